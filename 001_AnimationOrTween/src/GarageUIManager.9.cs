@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using JsonFx.Json;
+using tellalix.protocol;
+using UnityEngine;
+
+public partial class GarageUIManager : MonoBehaviour
+{
+	private enum GarageState
+	{
+		STATE_NONE = 0,
+		STATE_GARAGE_MAIN = 1,
+		STATE_GARAGE_RACE = 2,
+		STATE_GARAGE_TUNING = 3,
+		STATE_GARAGE_TUNING_DETAIL = 4,
+		STATE_GARAGE_CARD_LIST = 5,
+		STATE_GARAGE_COMPOUND = 6,
+		STATE_GARAGE_COMPOUND_DETAIL = 7
+	}
+
+	private sealed partial class ta
+	{
+		/// <summary>
+		/// Handles the server's answer to a cup race start. Result 1 is success, 23204 shows an
+		/// invalid-cup popup, and any other code goes to the generic error display.
+		/// </summary>
+		internal void emm(gc_ls_player_cup_race_start_ans ans)
+		{
+			int result = ans.GetResult();
+			if (result == 1)
+			{
+				// A positive value is an achievement number to report. Zero or less means nothing
+				// was earned.
+				int achievementNo = ans.GetAnswerInfo().GetPropTable(15235);
+				if (achievementNo > 0)
+				{
+					GoogleAchieveManager.SendAchievement(achievementNo);
+				}
+				RaceManager.raceServerKey = ans.GetAnswerInfo().GetPropTable(732);
+				// Cars and money are updated before the coin display refreshes, so the shown coins
+				// match the answer.
+				DataManager.instance.UpdatePlayerCarInfoDic(ans.GetCarTableInfo().GetCarTable());
+				DataManager.instance.UpdatePlayerMoneyInfo(ans.GetMoneyInfo().GetPropTable());
+				eml.ShowPlayerCoin();
+				int remainChance = ans.GetAnswerInfo().GetPropTable(533);
+				CupManager.instance.UpdateRemainChance(classNo, remainChance);
+				// The answer's tables are copied into new objects before the coroutine starts, so
+				// the race setup holds its own copies rather than the answer's instances.
+				Dictionary<short, player_cup_position_car_info> positionTable = new Dictionary<short, player_cup_position_car_info>(ans.GetPositionTableInfo().GetPositionTable());
+				player_cup_class_rank_table_info rankTable = new player_cup_class_rank_table_info(ans.GetRankTable());
+				int propValue709 = ans.GetAnswerInfo().GetPropTable(709);
+				int propValue710 = ans.GetAnswerInfo().GetPropTable(710);
+				int propValue711 = ans.GetAnswerInfo().GetPropTable(711);
+				short[] gameItems = new short[ans.GetGameItems().Length];
+				Array.Copy(ans.GetGameItems(), gameItems, ans.GetGameItems().Length);
+				player_ghost_play_table_info ghostTable = new player_ghost_play_table_info(ans.GetGhostTableInfo());
+				// Ghost data arrives compressed and is unpacked in place. An empty array is left
+				// as it is, so Decompress never sees zero bytes.
+				if (ghostTable.GetGhostInfo().Length > 0)
+				{
+					byte[] ghostInfo = Decompress(ghostTable.GetGhostInfo());
+					ghostTable.SetGhostInfo(ghostInfo);
+				}
+				game_car_level_stat_info carLevelStat = new game_car_level_stat_info(ans.GetCarLevelStatInfo());
+				eml.StartCoroutine(eml.InitCupRace(positionTable, rankTable, ghostTable, propValue709, propValue710, propValue711, gameItems, carLevelStat));
+			}
+			else if (result == 23204)
+			{
+				popupUIManager.OpenSinglePopup(Localization.Localize("CUI_POPUP_TITLE"), Localization.Localize("CUI_POPUP_INVALID_CUP_NO"), Localization.Localize("OK"), 22);
+			}
+			else
+			{
+				eml.ShowErrorResult(result);
+			}
+		}
+	}
+}

@@ -1,0 +1,149 @@
+using System.IO;
+using PelteRa.NET.Wave;
+
+namespace tellalix
+{
+	namespace protocol
+	{
+		/// <summary>
+		/// Ping test request. It uses the same header plus money layout as the other requests, so
+		/// only the type info tells them apart.
+		/// </summary>
+		public class gc_ls_player_ping_test_req : PelteRa.NET.Wave.IObjectBase
+		{
+			private player_request_info requestInfo_ = new player_request_info();
+			private player_money_info moneyInfo_ = new player_money_info();
+		
+			public gc_ls_player_ping_test_req()
+			{}
+		
+			public gc_ls_player_ping_test_req( gc_ls_player_ping_test_req from )
+			{
+				MergeFrom(from);
+			}
+		
+			/// <summary>
+			/// The numeric id and name identify this type to the framework. Keep them consistent
+			/// with the peer.
+			/// </summary>
+			static PelteRa.NET.Wave.TypeInfo gc_ls_player_ping_test_reqTypeInfo_=new PelteRa.NET.Wave.TypeInfo( 189531329, 1, "tellalix.protocol.gc_ls_player_ping_test_req" );
+		
+			public static PelteRa.NET.Wave.TypeInfo StaticTypeInfo()
+			{
+				return gc_ls_player_ping_test_reqTypeInfo_;
+			}
+		
+			public PelteRa.NET.Wave.TypeInfo RuntimeTypeInfo()
+			{
+				return StaticTypeInfo();
+			}
+		
+			public PelteRa.NET.Wave.IObjectBase NewInstance()
+			{
+				return new gc_ls_player_ping_test_req();
+			}
+		
+			public PelteRa.NET.Wave.IObjectBase Clone()
+			{
+				return new gc_ls_player_ping_test_req( this );
+			}
+		
+			public void Clear()
+			{
+				requestInfo_.Clear();
+				moneyInfo_.Clear();
+			}
+		
+			public bool Initialized()
+			{
+				return true;
+			}
+		
+			/// <summary>
+			/// Counts exactly the two fields Serialize writes, in the same order.
+			/// </summary>
+			public int Size()
+			{
+				int t = 0;
+				t += PelteRa.NET.Wave.Internal.Size(requestInfo_);
+				t += PelteRa.NET.Wave.Internal.Size(moneyInfo_);
+				return t;
+			}
+		
+			public void CopyFrom( PelteRa.NET.Wave.IObjectBase from )
+			{ CopyFrom((gc_ls_player_ping_test_req)from); }
+		
+			/// <summary>
+			/// The self-check stops Clear from emptying the source when it is this object.
+			/// </summary>
+			public void CopyFrom( gc_ls_player_ping_test_req from )
+			{
+				if (from == this) return;
+		
+				Clear();
+				MergeFrom(from);
+			}
+		
+			public void MergeFrom( PelteRa.NET.Wave.IObjectBase from )
+			{ MergeFrom((gc_ls_player_ping_test_req)from); }
+		
+			/// <summary>
+			/// Takes the source's sub-objects by reference, so a Clone shares them with the
+			/// original. A null source throws.
+			/// </summary>
+			public void MergeFrom( gc_ls_player_ping_test_req from )
+			{
+				if(from==this) return;
+		
+				SetRequestInfo(from.GetRequestInfo());
+				SetMoneyInfo(from.GetMoneyInfo());
+			}
+		
+			/// <summary>
+			/// requestInfo_ precedes moneyInfo_, and Deserialize depends on that order. The writer
+			/// is not closed, so the stream stays open.
+			/// </summary>
+			public bool Serialize(System.IO.Stream stream)
+			{
+				System.IO.BinaryWriter writer=new System.IO.BinaryWriter(stream);
+		
+				if( ! PelteRa.NET.Wave.Internal.Serialize(writer, requestInfo_) )
+				{
+					return false;
+				}
+		
+				if( ! PelteRa.NET.Wave.Internal.Serialize(writer, moneyInfo_) )
+				{
+					return false;
+				}
+		
+				return true;
+			}
+		
+			/// <summary>
+			/// On failure, fields read before it keep their new values.
+			/// </summary>
+			public bool Deserialize(System.IO.Stream stream)
+			{
+				System.IO.BinaryReader reader=new System.IO.BinaryReader(stream);
+		
+				if( ! PelteRa.NET.Wave.Internal.Deserialize(reader, requestInfo_) )
+				{
+					return false;
+				}
+		
+				if( ! PelteRa.NET.Wave.Internal.Deserialize(reader, moneyInfo_) )
+				{
+					return false;
+				}
+		
+				return true;
+			}
+		
+			public player_request_info GetRequestInfo() { return requestInfo_;}
+			public void SetRequestInfo(player_request_info _value_) { requestInfo_ = _value_; }
+			public player_money_info GetMoneyInfo() { return moneyInfo_;}
+			public void SetMoneyInfo(player_money_info _value_) { moneyInfo_ = _value_; }
+		}
+	}
+}

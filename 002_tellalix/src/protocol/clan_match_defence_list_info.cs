@@ -1,0 +1,205 @@
+namespace tellalix.protocol
+{
+    /// <summary>
+    /// List of defence entries, exchanged as a 4-byte element count followed by each entry's own
+    /// encoding.
+    /// </summary>
+    public class clan_match_defence_list_info : PelteRa.NET.Wave.IObjectBase
+    {
+        public clan_match_defence_list_info()
+        {
+        }
+
+        public clan_match_defence_list_info(clan_match_defence_list_info from)
+        {
+            // The new instance starts empty, so merging here copies the entry references.
+            MergeFrom(from);
+        }
+
+        private static PelteRa.NET.Wave.TypeInfo clan_match_defence_list_infoTypeInfo_ = new PelteRa.NET.Wave.TypeInfo(
+            118044991u,
+            1,
+            "revol.protocol.clan_match_defence_list_info");
+        public static PelteRa.NET.Wave.TypeInfo StaticTypeInfo()
+        {
+            return clan_match_defence_list_infoTypeInfo_;
+        }
+
+        public PelteRa.NET.Wave.TypeInfo RuntimeTypeInfo()
+        {
+            return StaticTypeInfo();
+        }
+
+        public PelteRa.NET.Wave.IObjectBase NewInstance()
+        {
+            return new clan_match_defence_list_info();
+        }
+
+        public PelteRa.NET.Wave.IObjectBase Clone()
+        {
+            return new clan_match_defence_list_info(this);
+        }
+
+        public void Clear()
+        {
+            // Leaves an empty array, never null, so later Length reads still work.
+            System.Array.Resize(ref infoList_, 0);
+        }
+
+        public bool Initialized()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Byte count of what Serialize writes: 4 for the count plus each entry's size. An empty
+        /// list gives 4.
+        /// </summary>
+        public int Size()
+        {
+            int size = 0;
+
+            // static array detail::array_serialize_gen< ::revol::protocol::clan_match_defence_info,false,false,true>::size element_count
+            size += 4;
+
+            // static array detail::array_serialize_gen< ::revol::protocol::clan_match_defence_info,false,false,true>::size infoList
+            for (uint i = 0U; i < infoList_.Length; ++i)
+            {
+                size += PelteRa.NET.Wave.Internal.Size(infoList_[i]);
+            }
+
+            return size;
+        }
+
+        public void CopyFrom(PelteRa.NET.Wave.IObjectBase from)
+        {
+            CopyFrom((clan_match_defence_list_info)from);
+        }
+
+        public void CopyFrom(clan_match_defence_list_info from)
+        {
+            // Self-copy returns early, because Clear would empty the source first.
+            if(object.ReferenceEquals(from, this))
+                return;
+
+            Clear();
+            MergeFrom(from);
+        }
+
+        public void MergeFrom(PelteRa.NET.Wave.IObjectBase from)
+        {
+            MergeFrom((clan_match_defence_list_info)from);
+        }
+
+        public void MergeFrom(clan_match_defence_list_info from)
+        {
+            // Self-merge returns early, so the list is not appended onto itself.
+            if(object.ReferenceEquals(from, this))
+                return;
+
+            // clan_match_defence_info:infoList_
+            {
+                // Appends the source entries after the existing ones. Both lists then share the
+                // same entry objects.
+                int len0 = infoList_.Length;
+                System.Array.Resize(ref infoList_, len0 + from.infoList_.Length);
+                System.Array.Copy(from.infoList_, 0, infoList_, len0, from.infoList_.Length);
+            }
+        }
+
+        public bool Serialize(System.IO.Stream stream)
+        {
+            System.IO.BinaryWriter writer = new System.IO.BinaryWriter(stream);
+
+            // static array detail::array_serialize_gen< ::revol::protocol::clan_match_defence_info,false,false,true>::serialize infoList
+            {
+                // Writes the count before the entries, so the reader can size its array.
+                uint arraySize = (uint)infoList_.Length;
+                if(!PelteRa.NET.Wave.Internal.Serialize(writer, arraySize))
+                    return false;
+
+                for(uint i = 0U; i < arraySize; ++i)
+                {
+                    if(!PelteRa.NET.Wave.Internal.Serialize(writer, infoList_[i]))
+                        return false;
+                }
+            }
+
+            return true;
+        }
+
+        public bool Deserialize(System.IO.Stream stream)
+        {
+            System.IO.BinaryReader reader = new System.IO.BinaryReader(stream);
+
+            // static array detail::array_deserialize_gen< ::revol::protocol::clan_match_defence_info,false,false,true>::deserialize infoList
+            {
+                uint arraySize = 0U;
+                if(!PelteRa.NET.Wave.Internal.Deserialize(reader, out arraySize))
+                    return false;
+
+                // Sized from the count read off the stream. If an entry fails, the remaining slots
+                // stay null.
+                System.Array.Resize(ref infoList_, (int)arraySize);
+                for(uint i = 0U; i < arraySize; ++i)
+                {
+                    clan_match_defence_info value0 = new clan_match_defence_info();
+                    if(!PelteRa.NET.Wave.Internal.Deserialize(reader, value0))
+                        return false;
+
+                    infoList_[i] = value0;
+                }
+            }
+
+            return true;
+        }
+
+        // member: infoList
+        //   C# type: clan_match_defence_info[]
+        private clan_match_defence_info[] infoList_ = new clan_match_defence_info[0];
+        public clan_match_defence_info[] GetInfoList()
+        {
+            return infoList_;
+        }
+
+        public clan_match_defence_info GetInfoList(int index)
+        {
+            return infoList_[index];
+        }
+
+        public void SetInfoList(clan_match_defence_info[] infoList)
+        {
+            // Keeps the caller's array itself, not a copy.
+            infoList_ = infoList;
+        }
+
+        public void AddInfoList(clan_match_defence_info infoList)
+        {
+            System.Array.Resize(ref infoList_, infoList_.Length + 1);
+            infoList_[infoList_.Length-1] = infoList;
+        }
+
+        public void RemoveInfoList(clan_match_defence_info infoList)
+        {
+            int i = 0;
+            for(; i < infoList_.Length; ++i)
+            {
+                // Matches by reference, and only the first match is removed.
+                if(object.ReferenceEquals(infoList_[i], infoList))
+                    break;
+            }
+
+            if(i == infoList_.Length)
+                return;
+
+            // Moves the later entries down one place to keep their order, then shrinks the array
+            // by one.
+            for(; i < infoList_.Length-1; ++i)
+            {
+                infoList_[i] = infoList_[i+1];
+            }
+            System.Array.Resize(ref infoList_, infoList_.Length - 1);
+        }
+
+    }
+}

@@ -1,0 +1,245 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+
+using PelteRa.NET.Wave;
+
+namespace tellalix.protocol
+{
+/// <summary>
+/// Short clan summary with Int16-keyed property and text tables.
+/// </summary>
+public class clan_simple_info : IObjectBase
+{
+    private Dictionary<Int16, Int32> propTable_ = new Dictionary<Int16, Int32>();
+    private Dictionary<Int16, string> textTable_ = new Dictionary<Int16, string>();
+
+    public clan_simple_info()
+    {
+    }
+
+    public clan_simple_info(clan_simple_info from)
+    {
+        MergeFrom(from);
+    }
+    /// <summary>
+    /// The numeric id and name identify this type to the Wave runtime, so changing either breaks
+    /// exchange with the peer that expects them.
+    /// </summary>
+    private static TypeInfo clan_simple_infoTypeInfo_ = new TypeInfo(135571583, 1, "tellalix.protocol.clan_simple_info");
+    public static TypeInfo StaticTypeInfo()
+    {
+        return clan_simple_infoTypeInfo_;
+    }
+
+    public TypeInfo RuntimeTypeInfo()
+    {
+        return StaticTypeInfo();
+    }
+
+    #region IObjectBase Members
+
+    public IObjectBase NewInstance()
+    {
+        return new clan_simple_info();
+    }
+
+    public IObjectBase Clone()
+    {
+        return new clan_simple_info(this);
+    }
+
+    public void Clear()
+    {
+        propTable_.Clear();
+        textTable_.Clear();
+    }
+
+    public bool Initialized()
+    {
+        return true;
+    }
+
+    /// <summary>
+    /// This mirrors Serialize: 4 + 6 bytes per property, then 4 + 2 bytes per text key plus each
+    /// string's encoded size. Two properties and no texts give 4 + 12 + 4 = 20.
+    /// </summary>
+    public int Size()
+    {
+        int bytesize = 0;
+
+        // propTable
+        bytesize += 4;
+        bytesize += 2 * propTable_.Count;
+        bytesize += 4 * propTable_.Count;
+        // textTable
+        bytesize += 4;
+        bytesize += 2 * textTable_.Count;
+        foreach (var i in textTable_)
+        {
+            bytesize += Internal.SizeUnicodeString(i.Value);
+        }
+
+        return bytesize;
+    }
+
+    public void CopyFrom(IObjectBase from)
+    {
+        CopyFrom((clan_simple_info)from);
+    }
+
+    public void CopyFrom(clan_simple_info from)
+    {
+        if(Object.ReferenceEquals(from, this))
+            return;
+        Clear();
+        MergeFrom(from);
+    }
+    public void MergeFrom(IObjectBase from)
+    {
+        MergeFrom((clan_simple_info)from);
+    }
+
+    /// <summary>
+    /// Entries with equal keys are overwritten by the source and others are kept, so existing data
+    /// survives a merge.
+    /// </summary>
+    public void MergeFrom(clan_simple_info from)
+    {
+        if(Object.ReferenceEquals(from, this))
+            return;
+        // propTable_
+        foreach (var i in from.GetPropTable())
+            SetPropTable(i.Key, i.Value);
+        // textTable_
+        foreach (var i in from.GetTextTable())
+            SetTextTable(i.Key, i.Value);
+    }
+
+    /// <summary>
+    /// Properties come before texts, and Deserialize relies on this order.
+    /// </summary>
+    public bool Serialize(Stream stream)
+    {
+        BinaryWriter Ostream = new BinaryWriter(stream);
+        // propTable
+        { 
+            uint length = (uint)propTable_.Count;
+            if (!Internal.Serialize(Ostream, length))
+                return false;
+            foreach (var i in propTable_)
+            {
+                if (!Internal.Serialize(Ostream, i.Key))
+                    return false;
+                if (!Internal.Serialize(Ostream, i.Value))
+                    return false;
+            }
+        }
+        // textTable
+        { 
+            uint length = (uint)textTable_.Count;
+            if (!Internal.Serialize(Ostream, length))
+                return false;
+            foreach (var i in textTable_)
+            {
+                if (!Internal.Serialize(Ostream, i.Key))
+                    return false;
+                if (!Internal.SerializeUnicodeString(Ostream, i.Value))
+                    return false;
+            }
+        }
+
+        return true;
+    }
+
+    /// <summary>
+    /// Tables are not cleared before reading, so new entries are added to any existing ones.
+    /// </summary>
+    public bool Deserialize(Stream stream)
+    {
+        BinaryReader Istream = new BinaryReader(stream);
+        // propTable
+        { 
+            uint length = 0;
+            if (!Internal.Deserialize(Istream, out length))
+                return false;
+            for (uint i = 0; i < length; ++i)
+            {
+                System.Int16 key;
+                if (!Internal.Deserialize(Istream, out key))
+                    return false;
+                System.Int32 value;
+                if (!Internal.Deserialize(Istream, out value))
+                    return false;
+                SetPropTable(key, value);
+            }
+        }
+        // textTable
+        { 
+            uint length = 0;
+            if (!Internal.Deserialize(Istream, out length))
+                return false;
+            for (uint i = 0; i < length; ++i)
+            {
+                System.Int16 key;
+                if (!Internal.Deserialize(Istream, out key))
+                    return false;
+                string value;
+                if (!Internal.DeserializeUnicodeString(Istream, out value))
+                    return false;
+                SetTextTable(key, value);
+            }
+        }
+
+        return true;
+    }
+
+    #endregion
+    public Dictionary<Int16, Int32> GetPropTable()
+    {
+        return propTable_;
+    }
+
+    public bool GetPropTable(Int16 key, out Int32 value)
+    {
+        return propTable_.TryGetValue(key, out value);
+    }
+
+    public Int32 GetPropTable(Int16 key)
+    {
+        Int32 value = 0;
+        propTable_.TryGetValue(key, out value);
+        return value;
+    }
+
+    public void SetPropTable(Int16 key, Int32 value)
+    {
+        propTable_[key] = value;
+    }
+
+    public Dictionary<Int16, string> GetTextTable()
+    {
+        return textTable_;
+    }
+
+    public bool GetTextTable(Int16 key, out string value)
+    {
+        return textTable_.TryGetValue(key, out value);
+    }
+
+    /// <summary>
+    /// When the key is missing, TryGetValue overwrites the string.Empty default with null.
+    /// </summary>
+    public string GetTextTable(Int16 key)
+    {
+        string value = string.Empty;
+        textTable_.TryGetValue(key, out value);
+        return value;
+    }
+
+    public void SetTextTable(Int16 key, string value)
+    {
+        textTable_[key] = value;
+    }
+}
+}

@@ -1,0 +1,110 @@
+using System;
+using PelteRa.NET.Wave;
+using System.IO;
+
+namespace tellalix.protocol
+{
+    /// <summary>
+    /// Reply with class rankings: result code, answer block and the rank table.
+    /// </summary>
+    public class gc_ls_player_cup_class_rank_ans : IObjectBase
+    {
+        public gc_ls_player_cup_class_rank_ans() { }
+        public gc_ls_player_cup_class_rank_ans(gc_ls_player_cup_class_rank_ans from) { MergeFrom(from); }
+
+        /// <summary>
+        /// The numeric id and name identify this message type; the peer must use the same values to
+        /// pick this class when reading.
+        /// </summary>
+        static TypeInfo gc_ls_player_cup_class_rank_ansTypeInfo_ = new PelteRa.NET.Wave.TypeInfo(226856595, 1, "revol.protocol.gc_ls_player_cup_class_rank_ans");
+
+        public static TypeInfo StaticTypeInfo() { return gc_ls_player_cup_class_rank_ansTypeInfo_; }
+
+        public TypeInfo RuntimeTypeInfo() { return StaticTypeInfo(); }
+
+        public IObjectBase NewInstance() { return new gc_ls_player_cup_class_rank_ans(); }
+
+        public IObjectBase Clone() { return new gc_ls_player_cup_class_rank_ans(this); }
+
+        /// <summary>
+        /// Clear empties the current instances; after MergeFrom those may be shared with another
+        /// message, which is cleared too.
+        /// </summary>
+        public void Clear()
+        {
+            result_ = 0;
+            answerInfo_.Clear();
+            rankTable_.Clear();
+        }
+
+        public bool Initialized()
+        {
+            return true;
+        }
+
+        public Int32 Size()
+        {
+            Int32 Size_temp__ = 0;
+            Size_temp__ += Internal.Size(result_);
+            Size_temp__ += Internal.Size(answerInfo_);
+            Size_temp__ += Internal.Size(rankTable_);
+            return Size_temp__;
+        }
+        public void CopyFrom(IObjectBase from) { CopyFrom((gc_ls_player_cup_class_rank_ans)from); }
+        public void CopyFrom(gc_ls_player_cup_class_rank_ans from)
+        {
+            if (System.Object.ReferenceEquals(from, this)) return;
+            Clear();
+            MergeFrom(from);
+        }
+
+        public void MergeFrom(IObjectBase from) { MergeFrom((gc_ls_player_cup_class_rank_ans)from); }
+        /// <summary>
+        /// All three blocks are assigned by reference, so the copy shares its answer and table
+        /// objects with the source.
+        /// </summary>
+        public void MergeFrom(gc_ls_player_cup_class_rank_ans from)
+        {
+            if (System.Object.ReferenceEquals(from, this)) return;
+            SetResult(from.GetResult());
+            SetAnswerInfo(from.GetAnswerInfo());
+            SetRankTable(from.GetRankTable());
+        }
+
+        /// <summary>
+        /// Field order here must match Deserialize exactly, since the stream carries no field tags.
+        /// </summary>
+        public bool Serialize(Stream stream)
+        {
+            System.IO.BinaryWriter writer = new System.IO.BinaryWriter(stream);
+            if (!Internal.Serialize(writer, result_)) return false;
+            if (!Internal.Serialize(writer, answerInfo_)) return false;
+            if (!Internal.Serialize(writer, rankTable_)) return false;
+            return true;
+        }
+
+        /// <summary>
+        /// On a false return the fields read so far keep their new values and the rest keep their
+        /// old ones.
+        /// </summary>
+        public bool Deserialize(Stream stream)
+        {
+            System.IO.BinaryReader reader = new System.IO.BinaryReader(stream);
+            if (!Internal.Deserialize(reader, out result_)) return false;
+            if (!Internal.Deserialize(reader, answerInfo_)) return false;
+            if (!Internal.Deserialize(reader, rankTable_)) return false;
+            return true;
+        }
+
+        public Int16 GetResult() { return result_; }
+        public void SetResult(Int16 value) { result_ = value; }
+        public player_answer_info GetAnswerInfo() { return answerInfo_; }
+        public void SetAnswerInfo(player_answer_info value) { answerInfo_ = value; }
+        public player_cup_class_rank_table_info GetRankTable() { return rankTable_; }
+        public void SetRankTable(player_cup_class_rank_table_info value) { rankTable_ = value; }
+
+        Int16 result_;
+        player_answer_info answerInfo_ = new player_answer_info();
+        player_cup_class_rank_table_info rankTable_ = new player_cup_class_rank_table_info();
+    }
+}
