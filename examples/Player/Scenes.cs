@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The scenes in build order and the objects each holds, as the scene files would make them (the scene
+/// files themselves are engine data that does not exist here). Each entry: an object path and the
+/// project components on it, by class name. What else a scene holds is made blank on demand
+/// (the placeholder rule of the engine stand-in).
+/// </summary>
+public static class Scenes
+{
+	static readonly Dictionary<string, string[][]> objects = new Dictionary<string, string[][]>
+	{
+		{ "Splash", new[] { new[] { "SplashSceneController", "GUITexture", "SplashSceneController" } } },
+		{ "Initial", new string[0][] },
+	};
+
+	public static void Register()
+	{
+		PlayerLoop.Scenes.Clear();
+		PlayerLoop.SceneBuilders.Clear();
+		foreach (var scene in objects)
+		{
+			PlayerLoop.Scenes.Add(scene.Key);
+			string[][] list = scene.Value;
+			PlayerLoop.SceneBuilders[scene.Key] = () =>
+			{
+				foreach (string[] o in list)
+				{
+					List<Type> types = new List<Type>();
+					for (int i = 1; i < o.Length; i++)
+					{
+						Type t = typeof(GameObject).Assembly.GetType("UnityEngine." + o[i]) ?? typeof(SplashSceneController).Assembly.GetType(o[i]);
+						if (t != null) types.Add(t); else PlayerLoop.Report("not in the build: " + o[i]);
+					}
+					PlayerLoop.SceneObject(o[0], types.ToArray());
+				}
+			};
+		}
+	}
+}

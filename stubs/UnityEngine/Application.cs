@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+	public sealed class Application
+	{
+		/// <summary>Where PlayerPrefs and the game's files are kept; the host may point it elsewhere (tests do).</summary>
+		public static string persistentDataPath { get; set; } = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")
+			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "AnimationOrTween");
+		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/'); } }
+		public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "cache"); } }
+		// The native code paths the game was built for run here: it answers Android.
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isPlaying { get { return true; } }
+		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static int targetFrameRate { get; set; } = -1;
+		public static bool runInBackground { get; set; }
+		public static string loadedLevelName { get; internal set; } = "";
+		public static int loadedLevel { get; internal set; } = -1;
+		public static int levelCount { get { return PlayerLoop.Scenes.Count; } }
+		public static bool isLoadingLevel { get { return false; } }
+
+		public static void LoadLevel(string name) { PlayerLoop.Report("LoadLevel " + name); PlayerLoop.LoadLevel(name); }
+		public static void LoadLevel(int index) { LoadLevel(PlayerLoop.Scenes[index]); }
+		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
+		public static void OpenURL(string url) { PlayerLoop.Report("open url: " + url); }
+		public static void Quit()
+		{
+			PlayerLoop.Report("quit");
+			PlayerLoop.Broadcast("OnApplicationQuit", null);
+			PlayerPrefs.Save();
+			PlayerLoop.QuitRequested = true;
+		}
+	}
+
+	public sealed class Time
+	{
+		public static float time { get; private set; }
+		public static float deltaTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
+		public static float smoothDeltaTime { get { return deltaTime; } }
+		public static float timeScale { get; set; } = 1f;
+		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedTime { get { return time; } }
+		public static float realtimeSinceStartup { get; private set; }
+		public static float timeSinceLevelLoad { get { return time; } }
+		public static int frameCount { get; private set; }
+		// Time.time is the time at the start of the frame: the first frame runs at 0.
+		internal static void Begin(float dt) { unscaledDeltaTime = dt; deltaTime = dt * timeScale; }
+		internal static void End() { time += deltaTime; realtimeSinceStartup += unscaledDeltaTime; frameCount++; }
+		internal static void Reset() { time = 0; deltaTime = 0; realtimeSinceStartup = 0; frameCount = 0; timeScale = 1f; }
+	}
+
+	/// <summary>PlayerPrefs, kept in a file under persistentDataPath; written by Save() and on quit, as Unity does.</summary>
+	public sealed class PlayerPrefs
+	{
+		static Dictionary<string, string> prefs;
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+		static Dictionary<string, string> Prefs
+		{
+			get
+			{
+				if (prefs == null)
+					prefs = File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
+				return prefs;
+			}
+		}
+		internal static void Reload() { prefs = null; }
+
+		static string Get(string key, char type) { return Prefs.TryGetValue(key, out string v) && v[0] == type ? v.Substring(2) : null; }
+		public static void SetInt(string key, int value) { Prefs[key] = "i:" + value; }
+		public static void SetFloat(string key, float value) { Prefs[key] = "f:" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture); }
+		public static void SetString(string key, string value) { Prefs[key] = "s:" + value; }
+		public static int GetInt(string key) { return GetInt(key, 0); }
+		public static int GetInt(string key, int defaultValue) { string v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v); }
+		public static float GetFloat(string key) { return GetFloat(key, 0f); }
+		public static float GetFloat(string key, float defaultValue) { string v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
+		public static string GetString(string key) { return GetString(key, ""); }
+		public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
+		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
+		public static void DeleteKey(string key) { Prefs.Remove(key); }
+		public static void DeleteAll() { Prefs.Clear(); }
+		public static void Save()
+		{
+			Directory.CreateDirectory(Application.persistentDataPath);
+			File.WriteAllText(FilePath, JsonSerializer.Serialize(Prefs));
+		}
+	}
+
+	public sealed class Debug
+	{
+		public static bool developerConsoleVisible { get; set; }
+		public static bool isDebugBuild { get { return true; } }
+		public static void Log(object message) { PlayerLoop.Report("log: " + message); }
+		public static void Log(object message, Object context) { Log(message); }
+		public static void LogWarning(object message) { PlayerLoop.Report("warning: " + message); }
+		public static void LogWarning(object message, Object context) { LogWarning(message); }
+		public static void LogError(object message) { PlayerLoop.Report("error: " + message); }
+		public static void LogError(object message, Object context) { LogError(message); }
+		public static void LogException(Exception e) { PlayerLoop.Report("exception: " + e); }
+		public static void LogException(Exception e, Object context) { LogException(e); }
+		public static void DrawLine(Vector3 start, Vector3 end) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+		public static void DrawRay(Vector3 start, Vector3 dir) { }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
+		public static void Break() { }
+		public static void ClearDeveloperConsole() { }
+	}
+
+	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+
+	/// <summary>Keys the host delivers; each press lasts one frame (down and up in the same frame).</summary>
+	public sealed class Input
+	{
+		static readonly HashSet<string> pressed = new HashSet<string>();
+		static string Name(KeyCode k) { return k == KeyCode.Escape ? "escape" : k.ToString().ToLowerInvariant(); }
+		public static void Press(KeyCode key) { pressed.Add(Name(key)); }
+		internal static void Clear() { pressed.Clear(); }
+		public static bool GetKeyDown(KeyCode key) { return pressed.Contains(Name(key)); }
+		public static bool GetKeyUp(KeyCode key) { return pressed.Contains(Name(key)); }
+		public static bool GetKey(KeyCode key) { return pressed.Contains(Name(key)); }
+		public static bool GetKeyDown(string name) { return pressed.Contains(name); }
+		public static bool GetKeyUp(string name) { return pressed.Contains(name); }
+		public static bool GetKey(string name) { return pressed.Contains(name); }
+	}
+
+	public class Texture : Object
+	{
+		public int width, height;
+		public Texture() { }
+	}
+	public sealed class GUITexture : Behaviour { public Texture texture { get; set; } }
+}
