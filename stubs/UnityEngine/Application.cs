@@ -133,10 +133,4 @@ namespace UnityEngine
 		public static bool GetKey(string name) { return pressed.Contains(name); }
 	}
 
-	public class Texture : Object
-	{
-		public int width, height;
-		public Texture() { }
-	}
-	public sealed class GUITexture : Behaviour { public Texture texture { get; set; } }
 }

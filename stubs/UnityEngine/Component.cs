@@ -9,6 +9,12 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } internal set { go = value; } }
 		public Transform transform { get { return go.transform; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public GUITexture guiTexture { get { return go.guiTexture; } }
+		public Renderer renderer { get { return go.renderer; } }
+		public Camera camera { get { return go.camera; } }
+		public Collider collider { get { return go.collider; } }
+		public Animation animation { get { return go.animation; } }
+		public AudioSource audio { get { return go.audio; } }
 
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }

@@ -157,6 +157,11 @@ namespace UnityEngine
 		}
 
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
+		public Animation animation { get { return GetComponent<Animation>(); } }
+		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		internal override void OnDestroyed()
 		{
