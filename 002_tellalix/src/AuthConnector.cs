@@ -64,6 +64,8 @@ public class AuthConnector : MonoBehaviour
 			m_instance = this;
 
 			deviceUniqueIdentifier = SystemInfo.deviceUniqueIdentifier;
+			// Every auth and lobby wait counts down from TIME_OUT (milliseconds).
+			Common.Def.SetTimeOut(10000);
 			playerID = 0;
 			DontDestroyOnLoad(gameObject);
 		}

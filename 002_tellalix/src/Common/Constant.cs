@@ -142,6 +142,17 @@ namespace Common
 		}
 
 		public const int CONNECT_TRY_COUNT				= 2;
+
+		// Lobby connector results: success is 1 as in tellalix.error_code.common, the failures are
+		// the tellalix.error_code.client codes that the screens test by number.
+		public const short ERR_CODE_OK						= 1;
+		public const short ERR_CODE_LB_NONE					= 10002;		// no lobby link (network_disabled)
+		public const short ERR_CODE_LB_CONNECT_FAIL			= 10021;		// lobby_conn_timeout
+		public const short ERR_CODE_LB_SERVER_NO_RESPONSE	= 10022;		// lobby_login_timeout
+		public const short ERR_CODE_LB_LOGIN_ANS_FAIL		= 10023;		// lobby_login_deserialize_fail
+
+		// Result of a request that succeeded, as the answers give it.
+		public const int DONE								= 1;
 		
 		// Crypto keys
 		private const ulong crypto_a = 11183557UL;
