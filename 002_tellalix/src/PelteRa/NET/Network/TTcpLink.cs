@@ -6,6 +6,8 @@ using PelteRa.NET.Wave;
 using PelteRa.NET.Network;
 using SimpleCrypto;
 
+using UnityEngine;
+
 namespace PelteRa.NET.Network
 {
 	/// <summary>
