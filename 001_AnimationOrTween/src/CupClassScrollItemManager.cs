@@ -141,12 +141,12 @@ public class CupClassScrollItemManager : MonoBehaviour
     /// </summary>
     public IEnumerator SetCupInfo(int classNo, game_cup_class_info classInfo)
     {
-		// This finds the cup whose map class matches classNo. Only when it is this entry's cup
+		// This finds the cups of this class (classInfo's cup table). Only when it is this entry's cup
 		// does the code make the button send OnClassSelected to the great-grandparent and copy the
 		// class data into the triger.
 		foreach(var cupInfo in DataManager.instance.gameCupInfoDictionary)
 		{
-			if(Common.GetMapClassNo(cupInfo.Value) == classNo)
+			if(classInfo.GetCupTable().ContainsKey((short)cupInfo.Key))
 			{
 				if(m_triger.cupNum == cupInfo.Key)
 				{
@@ -213,7 +213,7 @@ public class CupClassScrollItemManager : MonoBehaviour
 					
                 	// 상품 개수->티켓 번호
 					uint count = (uint)pair.Value;
-					m_spContent.spriteName = Common.GetItemSpriteName( (short)pair.Key);
+					m_spContent.spriteName = GetItemSpriteName( (short)pair.Key);
 	                m_lbPrizeCnt.text = count.ToString();
 	                break;
 				}
@@ -644,6 +644,20 @@ catch (System.Exception)
 			onItemReady = null;
         }
 	}
+
+    // Item icons come from the comm_class_* sprites, as the gacha pay icons and the attendance
+    // rewards use them; EXP cards (x998) show their class icon, c0 for 1998.
+    private static string GetItemSpriteName(short itemNo)
+    {
+        switch (itemNo)
+        {
+            case (short)ItemId.COIN: return "comm_class_coin";
+            case (short)ItemId.GEM: return "comm_class_cup";
+            case (short)ItemId.CARD: return "comm_class_clover";
+            case (short)ItemId.EVENT_COUPON: return "comm_class_coupon";
+        }
+        return "comm_class_c" + (itemNo / 1000 - 1);
+    }
 
     // Car 스위트 관련
     private void SetCarAttrib(int road, int weather)

@@ -156,7 +156,7 @@ public class UILeagueWorldRank : MonoBehaviour {
 	private IEnumerator BackButtonEffect()
 	{
 		// Touch stays off during the press effect. DestorySelf turns it back on.
-		Common.MainMenuManager.EnableTouch(false);
+		MainMenuManager.EnableTouch(false);
 		m_spBackButton_Pressed.gameObject.SetActive(true);
 		yield return new WaitForSeconds(0.3f);
 		m_spBackButton_Pressed.gameObject.SetActive(false);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Network;
+using PelteRa.NET.Network;
 using tellalix.protocol;
 using System;
 using Party;

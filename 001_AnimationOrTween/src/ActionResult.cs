@@ -1,0 +1,5 @@
+public enum ActionResult
+{
+	RESULT_SUCCESS = 1,
+	RESULT_LEAGUE_ALREADY_FINISHED = 23203
+}

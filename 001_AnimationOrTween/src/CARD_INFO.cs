@@ -1,0 +1,4 @@
+public enum CARD_INFO
+{
+	PRICE = 366
+}

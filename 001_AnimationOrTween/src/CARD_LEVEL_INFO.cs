@@ -1,0 +1,4 @@
+public enum CARD_LEVEL_INFO
+{
+	NEED_EXP = 312
+}

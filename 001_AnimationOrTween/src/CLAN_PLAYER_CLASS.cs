@@ -1,0 +1,7 @@
+public enum CLAN_PLAYER_CLASS
+{
+	MASTER = 0,
+	SUBMASTER = 1,
+	EXECUTIVE = 2,
+	STANDARD = 3
+}

@@ -1,0 +1,4 @@
+public enum CLAN_SCROLL_UPDATE
+{
+	MORE = 1
+}

@@ -1,0 +1,4 @@
+public enum CONSTS
+{
+	RESULT_SUCCESS = 1
+}

@@ -1,0 +1,5 @@
+public enum ClassInfo
+{
+	Int_Class_No = 396,
+	Int_Rank = 434
+}

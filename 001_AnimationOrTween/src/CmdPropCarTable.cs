@@ -1,0 +1,5 @@
+public enum CmdPropCarTable
+{
+	GASOLINE_CAPACITY = 722,
+	GASOLINE = 724
+}

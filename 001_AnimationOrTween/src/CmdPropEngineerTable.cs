@@ -1,0 +1,4 @@
+public enum CmdPropEngineerTable
+{
+	HALF_OVERLIMIT_PRICE = 701
+}

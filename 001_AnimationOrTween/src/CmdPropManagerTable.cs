@@ -1,0 +1,4 @@
+public enum CmdPropManagerTable
+{
+	GASOLINE_PRICE_SALE = 703
+}

@@ -1,0 +1,4 @@
+public enum CoinShopBuyResult
+{
+	SUCCESS = 1
+}

@@ -1,0 +1,5 @@
+public enum EN_CHECK
+{
+	Block = 0,
+	Allow = 1
+}

@@ -1,0 +1,5 @@
+public enum EN_COST_TYPE
+{
+	Cost_Chip = 1,
+	Cost_Cash = 2
+}

@@ -1,0 +1,5 @@
+public enum GAME_ERROR
+{
+	SUCCESS = 1,
+	NOT_EXIST_MEMBER_CLAN = 23510
+}

@@ -1,0 +1,4 @@
+public enum PLAYER
+{
+	NICKNAME = 15114
+}

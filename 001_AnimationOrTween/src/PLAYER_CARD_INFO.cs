@@ -1,0 +1,5 @@
+public enum PLAYER_CARD_INFO
+{
+	CARD_NO = 302,
+	CARD_CNT = 651
+}

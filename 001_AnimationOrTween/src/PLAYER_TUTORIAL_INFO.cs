@@ -1,0 +1,5 @@
+public enum PLAYER_TUTORIAL_INFO
+{
+	TUTORIAL = 761,
+	TUTORIAL_EX = 762
+}

@@ -1,0 +1,4 @@
+public enum PlayerLeagueInfoPropType
+{
+	_CPROP_LEAGUE_NO = 306
+}

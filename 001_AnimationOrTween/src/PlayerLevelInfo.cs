@@ -1,0 +1,7 @@
+public static class PlayerLevelInfo
+{
+	public static class Index
+	{
+		public const short REQUIRE_EXPERIENCE_VALUE = 312;
+	}
+}

@@ -1,0 +1,7 @@
+public static class PropConstant
+{
+	public enum Ids
+	{
+		crew_level = 685
+	}
+}

@@ -1,0 +1,4 @@
+public enum PropertyInfo_Game_mission
+{
+	DIFFICULT = 201
+}

@@ -1,0 +1,4 @@
+public enum ProtocolResult
+{
+	SUCCESS = 1
+}

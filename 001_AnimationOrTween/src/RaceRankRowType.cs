@@ -1,0 +1,7 @@
+public enum RaceRankRowType
+{
+	RACE_TIME = 361,
+	RACE_COIN = 540,
+	RACE_NATIONAL_FLAG_FILE = 356,
+	PLAYER_NAME_STRING = 403
+}

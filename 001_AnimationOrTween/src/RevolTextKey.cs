@@ -1,0 +1,5 @@
+public enum RevolTextKey
+{
+	CLAN_NAME = 15107,
+	CLAN_WELCIME = 15109
+}

@@ -1,0 +1,4 @@
+public enum SINGLEBTN_POPUPTYPE
+{
+	ERROR_RESULT = 1
+}

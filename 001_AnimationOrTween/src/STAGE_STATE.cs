@@ -1,0 +1,5 @@
+public enum STAGE_STATE
+{
+	STAGE_STATE_OPEN = 1,
+	STAGE_STATE_DEFAULT = 2
+}

@@ -1,0 +1,11 @@
+public enum SUFFIX_TYPE
+{
+	NORMAL = 1,
+	UNIQUE = 2,
+	PART_TYPE_A = 3,
+	PART_TYPE_B = 4,
+	PART_TYPE_C = 5,
+	PART_TYPE_D = 6,
+	PART_TYPE_E = 7,
+	JOKER = 9
+}

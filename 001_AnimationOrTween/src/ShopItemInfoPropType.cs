@@ -1,0 +1,4 @@
+public enum ShopItemInfoPropType
+{
+	_CPROP_SHOP_ITEM_PRICE = 366
+}

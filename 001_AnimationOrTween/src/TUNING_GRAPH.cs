@@ -1,0 +1,7 @@
+public enum TUNING_GRAPH
+{
+	SPEED = 0,
+	ACCEL = 1,
+	CORNERING = 2,
+	ACCELERATION = 3
+}

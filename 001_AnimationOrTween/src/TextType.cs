@@ -1,0 +1,4 @@
+public enum TextType
+{
+	LOGIN_ID = 403
+}

@@ -1,0 +1,5 @@
+public enum TutorialStep
+{
+	STEP_DISTANCERACE_END = 1,
+	STEP_RETURN = 3
+}

@@ -1,0 +1,5 @@
+public enum WeatherType
+{
+	SUNNY = 1,
+	RAINY = 2
+}

@@ -1,0 +1,11 @@
+public enum game_car_level_stat_info_key
+{
+	RACE_MAX_HP = 441,
+	RACE_MAX_ENGINE = 442,
+	RACE_MAX_HEAT = 443,
+	RACE_HP_GR_RATE = 444,
+	RACE_ENGINE_GR_RATE = 445,
+	RACE_HEAT_GR_RATE = 446,
+	RACE_TOP_SPEED = 449,
+	RACE_HANDLING = 451
+}

@@ -1,0 +1,5 @@
+public enum game_gacha_exec_result
+{
+	EVENT_STARTED = 23401,
+	EVENT_FINISHED = 23402
+}

@@ -1,0 +1,4 @@
+public enum game_gasoline_table_info
+{
+	GASOLINE_COST = 723
+}

@@ -1,0 +1,4 @@
+public enum game_trial_weather
+{
+	WEATHER_SUNNY = 1
+}

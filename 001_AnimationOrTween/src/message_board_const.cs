@@ -1,0 +1,4 @@
+public enum message_board_const
+{
+	MESSAGE_INT256_NO = 15143
+}

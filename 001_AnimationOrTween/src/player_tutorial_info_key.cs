@@ -1,0 +1,5 @@
+public enum player_tutorial_info_key
+{
+	TUTORIAL_LIMIT = 1,
+	TUTORIAL_GACHA = 2
+}

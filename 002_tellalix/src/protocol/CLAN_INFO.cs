@@ -1,0 +1,16 @@
+namespace tellalix.protocol
+{
+	public enum CLAN_INFO
+	{
+		CLAN_NO = 15100,
+		MEMBER_COUNT = 15101,
+		IS_OPEN = 15102,
+		IS_ATTEND = 15103,
+		POINT = 15104,
+		LEVEL = 15105,
+		ATTEND_LEVEL = 15106,
+		CLAN_NAME = 15107,
+		CLAN_RANK = 15108,
+		WELCOME_MSG = 15109
+	}
+}

@@ -1,0 +1,7 @@
+namespace tellalix.protocol
+{
+	public enum eRESULT
+	{
+		SUCC = 1
+	}
+}
