@@ -116,6 +116,33 @@ namespace UnityEngine
 		public static void ClearDeveloperConsole() { }
 	}
 
+	public sealed class SystemInfo
+	{
+		// A device id stable on one machine: derived from the machine name, as a device's id stays the same.
+		public static string deviceUniqueIdentifier
+		{
+			get { return Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName))).ToLowerInvariant(); }
+		}
+		public static string deviceModel { get { return "Headless " + System.Runtime.InteropServices.RuntimeInformation.OSArchitecture; } }
+		public static string operatingSystem { get { return System.Runtime.InteropServices.RuntimeInformation.OSDescription; } }
+		// No renderer here: image effects turn themselves off.
+		public static bool supportsImageEffects { get { return false; } }
+	}
+
+	public sealed class QualitySettings
+	{
+		public static string[] names { get { return new[] { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" }; } }
+		public static int GetQualityLevel() { return 3; }
+		public static int antiAliasing { get; set; }
+	}
+
+	public enum iPhoneGeneration { Unknown, iPhone3GS, iPodTouch3Gen, iPad1Gen, iPhone4, iPodTouch4Gen, iPad2Gen }
+	public sealed class iPhoneSettings
+	{
+		// Not an iOS device: the platform answers Android.
+		public static iPhoneGeneration generation { get { return iPhoneGeneration.Unknown; } }
+	}
+
 	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319 }
 
 	/// <summary>Keys the host delivers; each press lasts one frame (down and up in the same frame).</summary>

@@ -1,4 +1,4 @@
-// Rendering, audio and physics types: they keep their values and do nothing more (no renderer,
+// Rendering, audio, animation, particle and physics types: they keep their values and do nothing more (no renderer,
 // no audio device, no physics here).
 using System;
 using System.Collections.Generic;
@@ -154,6 +154,42 @@ namespace UnityEngine
 		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd) { return new AnimationCurve(timeStart, valueStart, timeEnd, valueEnd); }
 		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) { return new AnimationCurve(timeStart, valueStart, timeEnd, valueEnd); }
 		public float Evaluate(float time) { return t1 == t0 ? v1 : v0 + (v1 - v0) * Mathf.Clamp01((time - t0) / (t1 - t0)); }
+	}
+
+	public sealed class Rigidbody : Component
+	{
+		public Vector3 velocity { get; set; }
+		public bool isKinematic { get; set; }
+	}
+	public sealed class Collision
+	{
+		public Vector3 relativeVelocity { get; set; }
+	}
+	public sealed class Physics
+	{
+		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
+	}
+
+	public sealed class Animator : Behaviour
+	{
+		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		public void SetBool(string name, bool value) { bools[name] = value; }
+		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
+		public void Play(string name) { }
+		public void StopPlayback() { }
+	}
+
+	public sealed class ParticleSystem : Component
+	{
+		public Color startColor { get; set; } = Color.white;
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Clear() { }
+	}
+	public class ParticleEmitter : Component
+	{
+		public bool emit { get; set; } = true;
 	}
 
 	public sealed class AudioClip : Object

@@ -9,6 +9,7 @@ namespace UnityEngine
 		internal bool activeSelfValue = true;
 		internal bool persistent;          // DontDestroyOnLoad, kept on the root
 		internal bool placeholder;         // stands for scene or prefab data (the rule at the top of Object.cs)
+		internal bool asset;               // a loaded prefab: outside the scene, its scripts never wake; Instantiate brings in a copy
 		public string tag = "Untagged";
 		public int layer;
 
@@ -18,12 +19,13 @@ namespace UnityEngine
 		{
 			foreach (Type t in components) AddComponent(t);
 		}
-		internal GameObject(string name, bool placeholder)
+		internal GameObject(string name, bool placeholder, bool asset = false)
 		{
 			this.name = name;
 			this.placeholder = placeholder;
+			this.asset = asset;
 			components.Add(new Transform { gameObject = this });
-			PlayerLoop.Register(this);
+			if (!asset) PlayerLoop.Register(this);
 		}
 
 		public GameObject gameObject { get { return this; } }
@@ -162,6 +164,9 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+		public NetworkView networkView { get { return GetComponent<NetworkView>(); } }
+		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
 		internal override void OnDestroyed()
 		{

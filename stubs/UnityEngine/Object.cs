@@ -6,8 +6,9 @@
 //  - an object that the code looks up by a path that nothing created (GameObject.Find, Transform.Find under
 //    a placeholder, or a root name) is made on demand as a blank placeholder, and so are its missing children;
 //  - a component asked of a placeholder object (GetComponent) is added to it blank, on demand;
-//  - assets loaded by name (Resources.Load, AssetBundle.Load) are blank: an empty placeholder GameObject,
-//    a blank texture, a silent clip; a clone of a placeholder is a placeholder.
+//  - assets loaded by name (Resources.Load, and AssetBundle.Load of an asset the bundle lists) are blank: an
+//    empty placeholder GameObject outside the scene (a prefab, whose scripts wake only in a clone), a blank
+//    texture, a silent clip; a clone of a placeholder is a placeholder.
 // The objects a scene holds, which the host makes when a scene loads (PlayerLoop.SceneBuilders), are
 // placeholders too. Objects that the project's code creates itself (new GameObject, AddComponent) keep
 // Unity's rules exactly: a missing child is null, a missing component is null.

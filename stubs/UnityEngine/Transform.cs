@@ -51,7 +51,7 @@ namespace UnityEngine
 				if (next == null)
 				{
 					if (!t.go.placeholder) return null;
-					next = new GameObject(part, true).transform;
+					next = new GameObject(part, true, t.go.asset).transform;
 					next.SetParentRaw(t);
 				}
 				t = next;

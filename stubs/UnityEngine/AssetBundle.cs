@@ -1,0 +1,85 @@
+// AssetBundle. THE BUNDLE FORMAT used here (the content server stand-in serves bundles in it): a UTF-8 text,
+// one asset a line, its fields separated by tabs:
+//     name <TAB> kind [<TAB> detail]
+//  - name: the asset's name, as AssetBundle.Load asks for it (case is ignored);
+//  - kind: the engine class of the asset: GameObject (a prefab), Texture2D, AudioClip, TextAsset, Material,
+//    Font, Mesh, Shader, ...;
+//  - detail: for a GameObject, the project component classes at the prefab's root, comma separated; for a
+//    TextAsset, its text, in which \n, \t and \\ stand for a newline, a tab and a backslash.
+// The first line's asset is the bundle's mainAsset; empty lines are skipped. For example:
+//     Panel-Popup	GameObject	PopupUIManager,UIPanel
+//     car_001	Texture2D
+//     strings	TextAsset	first line\nsecond line
+// Loading an asset gives the blank placeholder of its kind (the rule at the top of Object.cs), carrying the
+// named components, or the text. A name the bundle does not list loads as null, as in Unity.
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace UnityEngine
+{
+	public sealed class AssetBundle : Object
+	{
+		readonly List<string[]> entries = new List<string[]>();
+		readonly Dictionary<string[], Object> loaded = new Dictionary<string[], Object>();
+
+		internal AssetBundle(byte[] data)
+		{
+			foreach (string line in Encoding.UTF8.GetString(data).Split('\n'))
+				if (line.TrimEnd('\r').Length > 0) entries.Add(line.TrimEnd('\r').Split(new[] { '\t' }, 3));
+		}
+
+		public Object mainAsset { get { return entries.Count == 0 ? null : Get(entries[0]); } }
+		public bool Contains(string name) { return Find(name, typeof(Object)) != null; }
+		public Object Load(string name) { return Load(name, typeof(Object)); }
+		public Object Load(string name, Type type) { string[] e = Find(name, type); return e == null ? null : Get(e); }
+		public Object[] LoadAll() { return LoadAll(typeof(Object)); }
+		public Object[] LoadAll(Type type)
+		{
+			List<Object> all = new List<Object>();
+			foreach (string[] e in entries) if (type.IsAssignableFrom(Kind(e) ?? typeof(void))) all.Add(Get(e));
+			return all.ToArray();
+		}
+		public void Unload(bool unloadAllLoadedObjects)
+		{
+			if (unloadAllLoadedObjects) foreach (Object o in loaded.Values) PlayerLoop.DestroyNow(o);
+			loaded.Clear();
+			destroyed = true;
+		}
+
+		string[] Find(string name, Type type)
+		{
+			foreach (string[] e in entries)
+				if (string.Equals(e[0], name, StringComparison.OrdinalIgnoreCase) && type.IsAssignableFrom(Kind(e) ?? typeof(void))) return e;
+			return null;
+		}
+		static Type Kind(string[] e) { return e.Length < 2 ? null : typeof(Object).Assembly.GetType("UnityEngine." + e[1]); }
+		Object Get(string[] e)
+		{
+			if (loaded.TryGetValue(e, out Object asset)) return asset;
+			if (Kind(e) == null) return null;
+			asset = Resources.Blank(Kind(e), e[0]);
+			string detail = e.Length > 2 ? e[2] : "";
+			if (asset is TextAsset text) text.text = Unescape(detail);
+			if (asset is GameObject prefab)
+				foreach (string c in detail.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+				{
+					Type t = Resources.FindType(c.Trim());
+					if (t != null && typeof(Component).IsAssignableFrom(t)) prefab.GetComponent(t);
+					else PlayerLoop.Report("bundle asset " + e[0] + ": no component class " + c.Trim());
+				}
+			return loaded[e] = asset;
+		}
+		static string Unescape(string s)
+		{
+			StringBuilder b = new StringBuilder();
+			for (int i = 0; i < s.Length; i++)
+			{
+				if (s[i] != '\\' || i + 1 == s.Length) { b.Append(s[i]); continue; }
+				char c = s[++i];
+				b.Append(c == 'n' ? '\n' : c == 't' ? '\t' : c);
+			}
+			return b.ToString();
+		}
+	}
+}
