@@ -1,0 +1,236 @@
+// Stand-in for NGUI's input widgets (NGUI 3.x): buttons, toggles, sliders, input fields, popup lists and
+// event triggers. A click reaches them as NGUI's UICamera delivers it: the message "OnClick" sent to the
+// tapped object (see UICamera.Notify). Written from the project's callers.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIButtonColor : MonoBehaviour
+{
+	public GameObject tweenTarget;
+	public Color hover = new Color(0.88f, 0.88f, 0.88f);
+	public Color pressed = new Color(0.72f, 0.72f, 0.72f);
+	public Color disabledColor = Color.gray;
+}
+
+/// <summary>Runs onClick when clicked, while it is enabled.</summary>
+public class UIButton : UIButtonColor
+{
+	public static UIButton current;
+	public List<EventDelegate> onClick = new List<EventDelegate>();
+
+	/// <summary>A button takes clicks while it and its collider are enabled.</summary>
+	public bool isEnabled
+	{
+		get { Collider c = GetComponent<Collider>(); return enabled && (c == null || c.enabled); }
+		set
+		{
+			Collider c = GetComponent<Collider>();
+			if (c != null) c.enabled = value; else enabled = value;
+		}
+	}
+
+	void OnClick()
+	{
+		if (!isEnabled) return;
+		UIButton before = current;
+		current = this;
+		EventDelegate.Execute(onClick);
+		current = before;
+	}
+}
+
+public class UIImageButton : MonoBehaviour
+{
+	public UISprite target;
+	public string normalSprite, hoverSprite, pressedSprite, disabledSprite;
+
+	public bool isEnabled
+	{
+		get { Collider c = GetComponent<Collider>(); return c != null && c.enabled; }
+		set
+		{
+			Collider c = GetComponent<Collider>();
+			if (c != null) c.enabled = value;
+			if (target != null) target.spriteName = value ? normalSprite : disabledSprite;
+		}
+	}
+}
+
+/// <summary>A click sends functionName to the target (this object when none is set), with this object as argument.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+	public GameObject target;
+	public string functionName;
+
+	void OnClick()
+	{
+		if (!enabled || string.IsNullOrEmpty(functionName)) return;
+		GameObject to = target != null ? target : gameObject;
+		to.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+	}
+}
+
+public class UIEventTrigger : MonoBehaviour
+{
+	public static UIEventTrigger current;
+	public List<EventDelegate> onClick = new List<EventDelegate>();
+
+	void OnClick()
+	{
+		if (!enabled) return;
+		current = this;
+		EventDelegate.Execute(onClick);
+		current = null;
+	}
+}
+
+/// <summary>
+/// A check box or, with a group number other than 0, a radio button: turning one on turns the others of its
+/// group off. onChange runs on every change, with current set to the toggle that changed.
+/// </summary>
+public class UIToggle : MonoBehaviour
+{
+	static readonly List<UIToggle> all = new List<UIToggle>();
+	public static UIToggle current;
+
+	public int group;
+	public bool startsActive;
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+	bool mValue, mStarted;
+
+	public bool value
+	{
+		get { return mValue; }
+		set
+		{
+			if (!mStarted) startsActive = value;
+			Set(value);
+		}
+	}
+
+	void Set(bool state)
+	{
+		if (state == mValue) return;
+		mValue = state;
+		if (state && group != 0)
+			foreach (UIToggle t in all.ToArray())
+				if (t != this && t.group == group) t.Set(false);
+		UIToggle before = current;
+		current = this;
+		EventDelegate.Execute(onChange);
+		current = before;
+	}
+
+	void Awake() { all.RemoveAll(t => t == null); all.Add(this); }
+	void OnDestroy() { all.Remove(this); }
+	void Start() { mStarted = true; Set(startsActive); }
+
+	/// <summary>A click turns it over; a radio button that is on stays on.</summary>
+	void OnClick()
+	{
+		if (!enabled || (group != 0 && mValue)) return;
+		value = !mValue;
+	}
+}
+
+/// <summary>A value from 0 to 1; onChange runs when it changes, with current set.</summary>
+public class UIProgressBar : MonoBehaviour
+{
+	public static UIProgressBar current;
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+	float mValue = 1f;
+
+	public float value
+	{
+		get { return mValue; }
+		set
+		{
+			float v = Mathf.Clamp01(value);
+			if (v == mValue) return;
+			mValue = v;
+			UIProgressBar before = current;
+			current = this;
+			EventDelegate.Execute(onChange);
+			current = before;
+		}
+	}
+}
+
+public class UISlider : UIProgressBar { }
+
+public class UIScrollBar : UISlider { }
+
+/// <summary>
+/// A text field. Typed text (Insert) passes onValidate and characterLimit a character at a time; value
+/// changes run onChange; Submit runs onSubmit. current is the field whose lists run.
+/// </summary>
+public class UIInput : MonoBehaviour
+{
+	public delegate char OnValidate(string text, int charIndex, char addedChar);
+
+	public static UIInput current;
+	public OnValidate onValidate;
+	public int characterLimit;
+	public string defaultText = "";
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+	public List<EventDelegate> onSubmit = new List<EventDelegate>();
+	string mValue = "";
+
+	public string value
+	{
+		get { return mValue; }
+		set
+		{
+			if (value == null) value = "";
+			if (value == mValue) return;
+			mValue = value;
+			Run(onChange);
+		}
+	}
+
+	/// <summary>Text typed at the end of the field.</summary>
+	public void Insert(string text)
+	{
+		string v = mValue;
+		foreach (char typed in text)
+		{
+			if (characterLimit > 0 && v.Length >= characterLimit) break;
+			char c = onValidate != null ? onValidate(v, v.Length, typed) : typed;
+			if (c != 0) v += c;
+		}
+		value = v;
+	}
+
+	public void Submit() { Run(onSubmit); }
+
+	void Run(List<EventDelegate> list)
+	{
+		UIInput before = current;
+		current = this;
+		EventDelegate.Execute(list);
+		current = before;
+	}
+}
+
+/// <summary>A choice among items; setting value runs onChange, with current set.</summary>
+public class UIPopupList : MonoBehaviour
+{
+	public static UIPopupList current;
+	public List<string> items = new List<string>();
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+	string mValue;
+
+	public string value
+	{
+		get { return mValue; }
+		set
+		{
+			if (value == mValue) return;
+			mValue = value;
+			UIPopupList before = current;
+			current = this;
+			EventDelegate.Execute(onChange);
+			current = before;
+		}
+	}
+}
