@@ -8,6 +8,7 @@ namespace UnityEngine
 		internal GameObject go;
 		public GameObject gameObject { get { return go; } internal set { go = value; } }
 		public Transform transform { get { return go.transform; } }
+		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public GUITexture guiTexture { get { return go.guiTexture; } }
 		public Renderer renderer { get { return go.renderer; } }

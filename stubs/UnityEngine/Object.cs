@@ -28,7 +28,7 @@ namespace UnityEngine
 		internal static int NewId() { return nextId++; }
 		internal bool destroyed;
 
-		public string name { get; set; }
+		public virtual string name { get; set; }
 		public HideFlags hideFlags { get; set; }
 		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
