@@ -460,7 +460,7 @@ public class CupClassScrollItemManager : MonoBehaviour
 					
 					if (Common.Util.IsEmptyRaceTime(raceTime) == false)
 					{
-						List<SummaryInfo> summaryInfoList = CupManager.instance.GetSummaryInfoByClassNo(m_triger.classNum);
+						List<player_cup_history_rank_summary_info> summaryInfoList = CupManager.instance.GetSummaryInfoByClassNo(m_triger.classNum);
 						if (summaryInfoList != null && summaryInfoList.Count > 0)
 						{
 							m_goChanceCounter.gameObject.SetActive(true);
