@@ -1,5 +1,5 @@
 // Stand-in for the Partytrack SDK's Unity class (ad-install tracking). Nothing is sent anywhere: it keeps the
-// app id, key and configuration it is given.
+// app id, key, configuration and events it is given.
 using System.Collections.Generic;
 
 public class Partytrack
@@ -17,4 +17,7 @@ public class Partytrack
 	}
 
 	public static void setConfigure(string name, string value) { configuration[name] = value; }
+
+	public static readonly List<int> events = new List<int>();
+	public static void sendEvent(int eventId) { events.Add(eventId); }
 }
