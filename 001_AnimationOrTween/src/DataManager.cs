@@ -17,13 +17,14 @@ public class DataManager
     }
 
     // Keys of the money table (item numbers; race items and badges are counted there too), of the
-    // level table and of the game config table. Coin, coupon, exp and level are the numbers the
-    // race answers are read with; the rest are this client's choice, and the server uses the same.
+    // level table and of the game config table. The money keys are the item numbers the screens
+    // read rewards with (314 trophy, 315 coin, 320 coupon, 321 clan key, 725 gasoline, 730 clover);
+    // the config keys are this client's choice, and the server uses the same.
     private const short MONEY_COIN = 315;
-    private const short MONEY_STAR = 316;
-    private const short MONEY_GACHA_POINT = 317;
-    private const short MONEY_CLOVER = 318;
-    private const short MONEY_GASOLINE_TANK = 319;
+    private const short MONEY_STAR = 314;
+    private const short MONEY_GACHA_POINT = 320;
+    private const short MONEY_CLOVER = 730;
+    private const short MONEY_GASOLINE_TANK = 725;
     private const short MONEY_COUPON = 320;
     private const short MONEY_CLAN_BADGE = 321;
     private const short LEVEL_EXP = 312;
