@@ -61,13 +61,7 @@ namespace UnityEngine
 			asset = Resources.Blank(Kind(e), e[0]);
 			string detail = e.Length > 2 ? e[2] : "";
 			if (asset is TextAsset text) text.text = Unescape(detail);
-			if (asset is GameObject prefab)
-				foreach (string c in detail.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-				{
-					Type t = Resources.FindType(c.Trim());
-					if (t != null && typeof(Component).IsAssignableFrom(t)) prefab.GetComponent(t);
-					else PlayerLoop.Report("bundle asset " + e[0] + ": no component class " + c.Trim());
-				}
+			if (asset is GameObject prefab) Resources.AddComponents(prefab, detail);
 			return loaded[e] = asset;
 		}
 		static string Unescape(string s)

@@ -10,13 +10,20 @@ namespace UnityEngine
 	public sealed class Resources
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		/// <summary>What the project's Resources folder would hold: a prefab's path and the project component
+		/// class names at its root (comma separated), as the bundle format names them. The host fills it.</summary>
+		public static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>();
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			string key = systemTypeInstance.FullName + ":" + path;
 			if (!loaded.TryGetValue(key, out Object asset) || asset == null)
+			{
 				loaded[key] = asset = Blank(systemTypeInstance, path.Substring(path.LastIndexOf('/') + 1));
+				if (Prefabs.TryGetValue(path, out string components))
+					AddComponents(asset as GameObject ?? (asset as Component)?.gameObject, components);
+			}
 			return asset;
 		}
 		public static Object[] LoadAll(string path) { return new Object[0]; }
@@ -46,6 +53,17 @@ namespace UnityEngine
 			else return null;
 			if (asset != null) asset.name = name;
 			return asset;
+		}
+
+		internal static void AddComponents(GameObject prefab, string classNames)
+		{
+			if (prefab == null) return;
+			foreach (string c in classNames.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				Type t = FindType(c.Trim());
+				if (t != null && typeof(Component).IsAssignableFrom(t)) prefab.GetComponent(t);
+				else PlayerLoop.Report("asset " + prefab.name + ": no component class " + c.Trim());
+			}
 		}
 
 		// A class by name among the loaded assemblies (the project's components named in a bundle).

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// The prefabs of the project's Resources folder that the code loads by path, and the project component
+/// at each one's root (the prefab files are engine data that does not exist here; the rest of each prefab
+/// is made blank on demand).
+/// </summary>
+public static class Prefabs
+{
+	public static void Register()
+	{
+		Resources.Prefabs.Clear();
+		Resources.Prefabs["NewUser/Panel-PlayerInfo"] = "InitialPlayerInfo";
+		Resources.Prefabs["NewUser/Panel-Country"] = "InputCountryCode";
+		Resources.Prefabs["Popup/Panel-Popup"] = "PopupUIManager";
+		Resources.Prefabs["Hud/HUD_UI"] = "GameUIHandler";
+		Resources.Prefabs["Sounds/StartSound"] = "StartSoundHandler";
+		Resources.Prefabs["Race/League"] = "LeagueResultHandler";
+		Resources.Prefabs["Race/LeagueRaceRankChange"] = "LeagueRaceRankChange";
+		Resources.Prefabs["Race/LeagueRankChange"] = "LeagueRankChange";
+		Resources.Prefabs["Race/Mission"] = "MissionResultHandler";
+		Resources.Prefabs["Race/Cup"] = "CupResultHandler";
+		Resources.Prefabs["Race/CupRankChange"] = "CupRankChange";
+		Resources.Prefabs["Race/ClanMission"] = "ClanMissionResultHandler";
+		Resources.Prefabs["Race/ClanRecord"] = "ClanRecordResultHandler";
+		Resources.Prefabs["Race/ClanAttack"] = "ClanAttackResultHandler";
+		Resources.Prefabs["Race/ClanDefence"] = "ClanDefenceResultHandler";
+	}
+}
