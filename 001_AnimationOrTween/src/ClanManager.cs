@@ -874,4 +874,15 @@ public class ClanManager
     /// </summary>
     public enum clanInfoType { RANK_CLAN_INFO, RECOMMEND_CLAN_INFO }
 
+    /// <summary>
+    /// Clan match results as the server sends them (1 win, 2 loss, 3 victory, 4 defeat, 5 draw);
+    /// 1 and 2 are the walkover results.
+    /// </summary>
+    public enum MatchResultType { WIN = 1 }
+
+    /// <summary>
+    /// The reply to a clan invitation; 0 joins the clan (UIClanInfoPopup), 1 turns it down.
+    /// </summary>
+    public enum ClanInviteReplyResult { REJECT = 1 }
+
 }

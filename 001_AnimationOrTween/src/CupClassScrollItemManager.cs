@@ -157,8 +157,8 @@ public class CupClassScrollItemManager : MonoBehaviour
 					m_triger.historyNum = CupManager.instance.IsClassHistoryExsit(m_triger.cupNum, m_triger.classNum);
 					m_triger.classCost = CupManager.instance.GetClassCost(m_triger.cupNum, m_triger.classNum);
 					
-					m_triger.className = CupManager.instance.GetClassName(m_triger.classNum);
-					m_triger.classChance = CupManager.instance.RemainChance(m_triger.cupNum, classInfo.GetPropTable((short)502));
+					m_triger.className = CupManager.instance.GetClassString(m_triger.classNum);
+					m_triger.classChance = CupManager.instance.RemainChance[m_triger.classNum];
 					m_triger.classCloseTime = classInfo.GetPropTable((short)501);
 					m_triger.limitCarGrade = CupManager.instance.GetLimitCarGrade(m_triger.cupNum, m_triger.classNum);
 					m_triger.classCostType = CupManager.instance.GetClassCostType(m_triger.cupNum, m_triger.classNum);
@@ -205,7 +205,7 @@ public class CupClassScrollItemManager : MonoBehaviour
 	                m_lbT1CouponRemainCnt.text = ((uint)couponNo).ToString();
 				}
 				
-                IntegerPair pairCount = brief.first; // TicketNo
+                Dictionary<short, int> pairCount = brief.first; // TicketNo
 				// Only the first pair of the cost brief is shown: its key is the item sprite and
 				// its value is the count.
 				foreach (var pair in pairCount)
@@ -381,7 +381,7 @@ public class CupClassScrollItemManager : MonoBehaviour
         }
 
 		m_goT1CouponLimit.SetActive(false);
-	    IntegerPair cost;
+	    Dictionary<short, int> cost;
 		// Only when the class has no cost does costType choose a fallback prize icon. When a cost
 		// exists the prize panel is shown, unless there is no race time and 503 is Block.
 		bool isCostExist = CupManager.instance.GetClassCostWithOutType(m_triger.cupNum, m_triger.classNum, out cost);
@@ -460,7 +460,7 @@ public class CupClassScrollItemManager : MonoBehaviour
 					
 					if (Common.Util.IsEmptyRaceTime(raceTime) == false)
 					{
-						List<SummaryInfo> summaryInfoList = CupManager.instance.GetSummaryInfoByClassNo(m_triger.classNum);
+						List<player_cup_history_rank_summary_info> summaryInfoList = CupManager.instance.GetSummaryInfoByClassNo(m_triger.classNum);
 						if (summaryInfoList != null && summaryInfoList.Count > 0)
 						{
 							m_goChanceCounter.gameObject.SetActive(true);
@@ -535,7 +535,7 @@ catch (System.Exception)
                 }
 				case CupClassScrollItemTriger.classState.JOINED:
 				{
-					if(CupManager.instance.RemainChance(m_triger.cupNum, classInfo.GetPropTable((short)502)) == 0)
+					if(CupManager.instance.RemainChance[m_triger.classNum] == 0)
 					{
 						m_spRankArrow.gameObject.SetActive(false);
 					}

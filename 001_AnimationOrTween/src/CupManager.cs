@@ -23,6 +23,39 @@ public class CupManager : MonoBehaviour
 	public int t1CouponAcquireCnt = 0;
 
     /// <summary>
+    /// Result codes of the cup requests: 1 is success, 23204 an invalid (closed) cup.
+    /// </summary>
+    public enum CupErrorCode { SUCCEED = 1, ERROR_CODE_INVALID_CUP_NO = 23204 }
+
+    /// <summary>
+    /// What GetCupCost finds for a cup: its cost as (cost type, amount) and its properties.
+    /// </summary>
+    public class CupCost
+    {
+        public Dictionary<short, int> first;
+        public CupProps second;
+    }
+
+    /// <summary>
+    /// A cup's properties as the class list reads them: a key the cup has gives its value as a
+    /// uint, any other key null.
+    /// </summary>
+    public class CupProps
+    {
+        public tellalix.protocol.game_cup_info cupInfo;
+
+        public object GetPropTable(short key)
+        {
+            int value;
+            if (cupInfo.GetPropTable(key, out value))
+                return (uint)value;
+            return null;
+        }
+    }
+
+    private const short CUP_COST_TYPE = 512;   // cost type key of a cup, as the class list reads it
+
+    /// <summary>
     /// The first instance is kept across scene loads; any later copy destroys itself, so
     /// CupManager.instance always points to the first one.
     /// </summary>
@@ -93,6 +126,21 @@ public class CupManager : MonoBehaviour
     }
 
     /// <summary>
+    /// The rank table of the class the server reports for this player (ClassNo) in the rank
+    /// summary; empty when the summary has none for it.
+    /// </summary>
+    public tellalix.protocol.player_cup_rank_table_info m_CupRankTableInfo
+    {
+        get
+        {
+            tellalix.protocol.player_cup_rank_table_info rankTable = null;
+            if (mCupRankSummaryTable == null || !mCupRankSummaryTable.GetRankSummaryTable((short)mClassNo, out rankTable))
+                rankTable = new tellalix.protocol.player_cup_rank_table_info();
+            return rankTable;
+        }
+    }
+
+    /// <summary>
     /// Remove then Add acts as insert-or-replace; Remove on a missing key does nothing, so a new
     /// class number is simply added.
     /// </summary>
@@ -100,6 +148,18 @@ public class CupManager : MonoBehaviour
     {
 		dicRemainChance.Remove(classNo);
         dicRemainChance.Add(classNo, remain);
+    }
+
+    /// <summary>
+    /// A race of the class's cup was started: the cup becomes the selected cup and the class has one
+    /// chance less until the start answer gives the server's count (UpdateRemainChance).
+    /// </summary>
+    public void UpdateChallengeChance(int classNo, int cupNo)
+    {
+        mSelectCupNo = cupNo;
+        int remain = 0;
+        if (dicRemainChance.TryGetValue(classNo, out remain) && remain > 0)
+            UpdateRemainChance(classNo, remain - 1);
     }
 
     public bool IsCupClosed(int closeTime)
@@ -418,6 +478,108 @@ public class CupManager : MonoBehaviour
         }
 
         return cost;
+    }
+
+    //---^_^------------------------------------------------------------
+    // 클래스 목록: 컵 번호와 클래스 번호로 찾는 컵 정보
+    //---------------------------------_^_^-
+    /// <summary>
+    /// The cup with this key in the class, or null when the class or the cup is not in the table.
+    /// </summary>
+    private tellalix.protocol.game_cup_info GetCupInfo(int cupNo, int classNo)
+    {
+        tellalix.protocol.game_cup_class_info classInfo = null;
+        tellalix.protocol.game_cup_info cupInfo = null;
+        if (m_CupClassInfo.GetClassTable((short)classNo, out classInfo))
+            classInfo.GetCupTable((short)cupNo, out cupInfo);
+        return cupInfo;
+    }
+
+    // The join cost of the class's cup; 0 when it is not in the table.
+    public int GetClassCost(int cupNo, int classNo)
+    {
+        tellalix.protocol.game_cup_info cupInfo = GetCupInfo(cupNo, classNo);
+        return cupInfo == null ? 0 : cupInfo.GetPropTable((short)tellalix.protocol.EGAME_CUP.COST);
+    }
+
+    public int GetClassCostType(int cupNo, int classNo)
+    {
+        tellalix.protocol.game_cup_info cupInfo = GetCupInfo(cupNo, classNo);
+        return cupInfo == null ? 0 : cupInfo.GetPropTable(CUP_COST_TYPE);
+    }
+
+    /// <summary>
+    /// The cost of the class's cup as (cost type, amount), whatever its type; false when the cup
+    /// costs nothing or is not in the table.
+    /// </summary>
+    public bool GetClassCostWithOutType(int cupNo, int classNo, out Dictionary<short, int> cost)
+    {
+        cost = new Dictionary<short, int>();
+        tellalix.protocol.game_cup_info cupInfo = GetCupInfo(cupNo, classNo);
+        if (cupInfo == null || cupInfo.GetPropTable((short)tellalix.protocol.EGAME_CUP.COST) <= 0)
+            return false;
+
+        cost.Add((short)cupInfo.GetPropTable(CUP_COST_TYPE), cupInfo.GetPropTable((short)tellalix.protocol.EGAME_CUP.COST));
+        return true;
+    }
+
+    /// <summary>
+    /// The cost and info of the cup with this key in whichever class holds it; null when no class
+    /// has it.
+    /// </summary>
+    public CupCost GetCupCost(int cupNo)
+    {
+        foreach (KeyValuePair<short, tellalix.protocol.game_cup_class_info> classInfo in m_CupClassInfo.GetClassTable())
+        {
+            CupCost cupCost = new CupCost();
+            cupCost.second = new CupProps();
+            if (classInfo.Value.GetCupTable((short)cupNo, out cupCost.second.cupInfo))
+            {
+                GetClassCostWithOutType(cupNo, classInfo.Key, out cupCost.first);
+                return cupCost;
+            }
+        }
+        return null;
+    }
+
+    // The car grade limit of the class's cup; 0 when it is not in the table.
+    public int GetLimitCarGrade(int cupNo, int classNo)
+    {
+        tellalix.protocol.game_cup_info cupInfo = GetCupInfo(cupNo, classNo);
+        return cupInfo == null ? 0 : cupInfo.GetPropTable((short)tellalix.protocol.EGAME_CUP.LIMIT_GRADE);
+    }
+
+    /// <summary>
+    /// The key of this cup and class in the history summary (what SelectCupHistoryNo takes), or 0
+    /// when the player has no history of it.
+    /// </summary>
+    public int IsClassHistoryExsit(int cupNo, int classNo)
+    {
+        if (mCupHistoryRankSummaryTable == null)
+            return 0;
+
+        foreach (KeyValuePair<short, tellalix.protocol.player_cup_history_rank_summary_info> history in mCupHistoryRankSummaryTable.GetRankTable())
+        {
+            if (history.Value.GetPropTable((short)tellalix.protocol.EPLAYER_CUP_HISTORY_RANK_SUMMARY.CLASSNO) == classNo &&
+                history.Value.GetPropTable((short)tellalix.protocol.EPLAYER_CUP_HISTORY_RANK_SUMMARY.SERVERID) == cupNo)
+                return history.Key;
+        }
+        return 0;
+    }
+
+    // The class's rows of the history summary; null before the summary is loaded.
+    public List<tellalix.protocol.player_cup_history_rank_summary_info> GetSummaryInfoByClassNo(int classNo)
+    {
+        if (mCupHistoryRankSummaryTable == null)
+            return null;
+
+        List<tellalix.protocol.player_cup_history_rank_summary_info> list = new List<tellalix.protocol.player_cup_history_rank_summary_info>();
+        foreach (KeyValuePair<short, tellalix.protocol.player_cup_history_rank_summary_info> history in mCupHistoryRankSummaryTable.GetRankTable())
+        {
+            if (history.Value.GetPropTable((short)tellalix.protocol.EPLAYER_CUP_HISTORY_RANK_SUMMARY.CLASSNO) == classNo)
+                list.Add(history.Value);
+        }
+        return list;
     }
 
     //---^_^---------------------------------------------------------------------------

@@ -22,8 +22,8 @@ public class GameSettings : MonoBehaviour {
 	public bool enableParticle = true;
 	public bool enableShadow = true;
 	
-	public enum ControlMode { WHEEL, ARROW, SLIDER };
-	public enum ViewMode { TOP_VIEW, BEHIND_VIEW };
+	public enum ControlMode { WHEEL, ARROW, SLIDER, DIRECTIONAL = WHEEL };
+	public enum ViewMode { TOP_VIEW, BEHIND_VIEW, FRONT_VIEW = TOP_VIEW };
 	
 	public bool flip;
 	public bool MPH;

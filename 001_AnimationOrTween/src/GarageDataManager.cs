@@ -25,6 +25,18 @@ public class GarageDataManager
     public event TuningResultSuccess tuningResultSuccess;
     public event CompoundResultSuccess compoundResultSuccess;
     public event ErrorResult errorResult;
+
+    /// <summary>
+    /// A car's brand is the hundreds digit of its number (GetCarBrand); brand 2 holds the cars
+    /// whose names GetCarName looks up in carNameDic.
+    /// </summary>
+    public enum Brand { BRAND_NONE = 0, BRAND_CYLARIX = 1, BRAND_KIA = 2, BRAND_CHOROQ = 3 }
+
+    /// <summary>
+    /// Road attributes, numbered as the car type list of GetCarTypeList.
+    /// </summary>
+    public enum CarAttrib { CARATTRIB_ONROAD = 0, CARATTRIB_ONROAD_RAIN = 1, CARATTRIB_OFFROAD = 2, CARATTRIB_OFFROAD_RAIN = 3 }
+
     private static Dictionary<short, object> carNameDic = new Dictionary<short, object> {
         {(short)CAR_NO.KM_MORNING, new string[]{ "Morning", "Picanto"}},
         {(short)CAR_NO.KM_RAY,     new string[]{ "Ray" }},

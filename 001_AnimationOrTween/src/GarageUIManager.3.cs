@@ -8,6 +8,7 @@ using tellalix.UI;
 using tellalix.Http;
 using tellalix.protocol;
 using tellalix.UTIL.CryptData;
+using POPUPUI = PopupUIManager;
 
 public partial class GarageUIManager : MonoBehaviour {
     //초월

@@ -4,6 +4,7 @@ using UnityEngine;
 using tellalix;
 using tellalix.mock;
 using tellalix.protocol;
+using PopupType = Common.PopupType;
 
 public partial class GarageUIManager : MonoBehaviour
 {
@@ -857,7 +858,7 @@ public partial class GarageUIManager : MonoBehaviour
 			
 			log("Start Race Gasolin2 : " + answer.GetResult());
 
-			CupManager.instance.StartCupRace (answer);
+			new ta { eml = this, classNo = classNo }.emm (answer);
 		});
 	}
 

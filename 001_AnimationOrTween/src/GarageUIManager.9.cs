@@ -6,20 +6,15 @@ using UnityEngine;
 
 public partial class GarageUIManager : MonoBehaviour
 {
-	private enum GarageState
-	{
-		STATE_NONE = 0,
-		STATE_GARAGE_MAIN = 1,
-		STATE_GARAGE_RACE = 2,
-		STATE_GARAGE_TUNING = 3,
-		STATE_GARAGE_TUNING_DETAIL = 4,
-		STATE_GARAGE_CARD_LIST = 5,
-		STATE_GARAGE_COMPOUND = 6,
-		STATE_GARAGE_COMPOUND_DETAIL = 7
-	}
-
+	/// <summary>
+	/// The answer handler of StartCupRace, with the garage that sent the request and the class it
+	/// started.
+	/// </summary>
 	private sealed partial class ta
 	{
+		internal GarageUIManager eml;
+		internal int classNo;
+
 		/// <summary>
 		/// Handles the server's answer to a cup race start. Result 1 is success, 23204 shows an
 		/// invalid-cup popup, and any other code goes to the generic error display.

@@ -415,7 +415,7 @@ public partial class GarageUIManager : MonoBehaviour
 	private IEnumerator SuspendUI()
 	{
 		GarageDataManager.isCollectionFromGarage = true;
-		yield return StartCoroutine(LoadMenuManager.instance.LoadUI("UIGacha", "Gacha", gameObject));
+		yield return StartCoroutine(LoadMenuManager.instance.LoadUI("UIGacha", "Gacha", gameObject, atlasGarageV2, null, false));
 	}
 
     /// <summary>

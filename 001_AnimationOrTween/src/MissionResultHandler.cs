@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using tellalix.protocol;
 using Common;
+using PopupManager = PopupUIManager;
 
 /// <summary>
 /// Result screen for a mission race. SetResult fills the labels and sliders. The animation chain

@@ -25,6 +25,7 @@ public class PopupUIManager : MonoBehaviour {
 	/// Values are explicit because callers pass them around as plain ints.
 	/// </summary>
 	public enum TYPE {
+		NONE = 0,
 		MESSAGE_EMPTY = 21,
 		MESSAGE_READALL_ITEM = 43,
 		MESSAGE_GET_ITEM = 2,
@@ -33,7 +34,57 @@ public class PopupUIManager : MonoBehaviour {
 		MISSION_MAINQUEST_NO_CAR_ERROR = 52,
 		GARAGE_GOTO_GARAGE_FIRST = 17,
 		GET_REWARD = 34,
-        GARAGE_TROPHY_EFFECT = 40
+        GARAGE_TROPHY_EFFECT = 40,
+		USE_UNION_CARD = 11
+	};
+
+	/// <summary>
+	/// The other popup type names the screens pass as ints. Where Common.PopupType has the same
+	/// popup, the value is its number.
+	/// </summary>
+	public enum PopupType {
+		NONE = 0,
+		BACKKEY_POPUP_TYPE = 15,
+		POPUP_TYPE_INSUFFICIENT_GEM = 4,
+		POPUP_TYPE_OVERLIMIT_ENABLE_DESC = 58,
+		POPUP_TYPE_GACHA_NO_EVENT_DESC = 59,
+		POPUP_TYPE_GACHA_EVENT_EXPIRED_DESC = 60
+	};
+
+	public enum Button {
+		NONE = 0
+	};
+
+	public enum POPUP_TYPE {
+		POPUP_ERR_NORMAL = 1,
+		POPUP_ERR_BACK_SCENE = 15,
+		POPUP_ERR_CHALLENGE_CLAN_MISSION = 31
+	};
+
+	public enum SinglePopupButtonCase {
+		CASE_CLOSE = 0,
+		CASE_NORMAL = 1,
+		CASE_BACK = 15,
+		CASE_REWARD = 52,
+		CASE_SINGLE_PRIMIUM = 63
+	};
+
+	public enum ChoosePopupLeftButtonCase {
+		CASE_COMMENT_NOT = 0
+	};
+
+	public enum ChoosePopupRightButtonCase {
+		CASE_OPEN_CHALLENGE_CUP = 26,
+		CASE_OPEN_UICLAN_NOT_JOIN = 45,
+		CASE_PLAYER_STAGE_OPEN = 64
+	};
+
+	public enum DefaultPopup {
+		ERROR_POPUP = 1
+	};
+
+	public enum TutorialPopup {
+		TUTORIAL_TUNING = 49
 	};
     
 	private int mCurPopupType;
@@ -82,7 +133,7 @@ public class PopupUIManager : MonoBehaviour {
 	}
 
 	#region outValue
-	public void OpenSinglePopup( string title, string desc, string btn, int popupType ) {
+	public void OpenSinglePopup( string title, string desc, string btn, int popupType = (int)TYPE.NONE ) {
         if (popupType == (int)TYPE.MESSAGE_ERROR)
             WrtSoundEffect.UISoundEffectPlayer.PlayClip(WrtSoundEffect.EffectName.ERROR);
 

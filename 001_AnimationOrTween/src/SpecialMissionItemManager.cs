@@ -68,6 +68,49 @@ public class SpecialMissionItemManager : MonoBehaviour
 
 	}
 	
+	/// <summary>
+	/// Fills the item from a special mission of the table (305 mission no, 359 close time, 744
+	/// trophies to earn) and the player's progress on it (742 trophies earned): the trophies, the
+	/// races done up to the current one, and the close countdown. A trophy whose animation is still
+	/// to play for the selected mission (needSPMTrophyAnimation) is left unchecked for
+	/// OnStopUnCheckAnimation.
+	/// </summary>
+	public IEnumerator SetMissionItem(tellalix.protocol.game_mission_info missionInfo)
+	{
+		m_missionNo = missionInfo.GetPropTable((short)305);
+		m_closeTime = missionInfo.GetPropTable((short)359);
+		m_lbDifficultyNo.text = missionInfo.GetPropTable((short)PropertyInfo_Game_mission.DIFFICULT).ToString();
+
+		tellalix.protocol.player_mission_progress_info progressInfo = null;
+		int currentRaceNo = 1;
+		m_todayCount = 0;
+		if (StageManager.instance.specialMissionProgressTable.GetProgressTable((short)m_missionNo, out progressInfo))
+		{
+			currentRaceNo = FindCurrentRaceNo(progressInfo);
+			m_todayCount = progressInfo.GetPropTable((short)742);
+		}
+
+		int maxTrophy = missionInfo.GetPropTable((short)744);
+		bool trophyToAnimate = StageManager.instance.needSPMTrophyAnimation && m_missionNo == StageManager.instance.selectedSpecialMissionNo;
+		int checkedTrophy = trophyToAnimate ? m_todayCount - 1 : m_todayCount;
+		for (int i = 0; i < m_goTrophyList.Length; i++)
+		{
+			m_goTrophyList[i].SetActive(i < maxTrophy);
+			m_goTrophyList[i].transform.Find("check_ani").gameObject.SetActive(i < checkedTrophy);
+		}
+
+		for (int i = 0; i < m_goRaceList.Length; i++)
+		{
+			m_goRaceList[i].transform.Find("check_blue").gameObject.SetActive(i < currentRaceNo - 1);
+			m_goRaceList[i].GetComponent<UISprite>().enabled = (i == currentRaceNo - 1);
+		}
+
+		StartCoroutine(RefreshCloseTime());
+		StartCoroutine(m_spSendClock.GetComponent<SendClockManager>().StartSendClockAnimation(m_closeTime));
+		m_spSendClock.gameObject.SetActive(true);
+		yield break;
+	}
+
 	public IEnumerator ClickedEffect()
 	{
 		m_spBgPressed.gameObject.SetActive(true);

@@ -10,6 +10,9 @@ public class StageManager
     // Singleton Attribute
 	private static StageManager m_instance = null;
 
+    // Rows shown in each list of the simple world rank panel.
+    public const int WORLDRANK_COUNT = 5;
+
     #region Attributes
 
     private game_stage_race_table_info m_raceTable = null;

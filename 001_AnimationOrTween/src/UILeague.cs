@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using tellalix.protocol;
+using PopupType = Common.PopupType;
 
 public partial class UILeague : MonoBehaviour
 {
@@ -921,6 +922,7 @@ public partial class UILeague : MonoBehaviour
 		player_world_rank_table_info neutWorldRankInfo = new player_world_rank_table_info();
 		if(!LeagueManager.instance.leagueWorldRankLocalDic.TryGetValue(trackUniqNo,out neutWorldRankInfo))
 		{
+			neutWorldRankInfo = new player_world_rank_table_info();
 		}
 
 

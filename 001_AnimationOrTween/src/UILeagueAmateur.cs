@@ -599,6 +599,7 @@ public partial class UILeagueAmateur : MonoBehaviour {
 		// ランキング情報を取得
 		player_world_rank_table_info worldRankTable = new player_world_rank_table_info();
 		if (!LeagueManager.instance.leagueWorldRankLocalDic.TryGetValue (trackUniqNo, out worldRankTable)) {
+			worldRankTable = new player_world_rank_table_info();
 		}
 		
 		int playerRank = worldRankTable.GetPlayerRank();

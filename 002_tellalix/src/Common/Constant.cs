@@ -72,6 +72,10 @@ namespace Common
         public const int POPUP_GACHA_EVENT_START                            = 59;
         public const int POPUP_GACHA_EVENT_FINISH                           = 60;
         public const int POPUP_LOGIN_GUIDE                                  = 61;
+        public const int POPUP_REFRESH                                      = 62;
+        public const int BACK_TO_MENU                                       = POPUP_ERROR_BACK;
+        public const int LEAGUE                                             = POPUP_ERROR;
+        public const int POPUP_LEAGUE_PROGRESS_CHANGED                      = POPUP_INVALID_LEAGUE;
     }
 
 	/// <summary>
@@ -142,6 +146,12 @@ namespace Common
 		}
 
 		public const int CONNECT_TRY_COUNT				= 2;
+
+		/// <summary>
+		/// Mission race modes, numbered as RaceMode (Normal 1 ... Reverse 5), whose value the race
+		/// passes in.
+		/// </summary>
+		public enum STAGE_RACE_MODE_TYPE { NORMAL = 1, ELIMINATION = 2, TIME_ATTACK = 3, BOSS = 4, ROUND_PACE = 5 }
 		
 		// Crypto keys
 		private const ulong crypto_a = 11183557UL;
@@ -413,6 +423,16 @@ namespace Common
 			long cur = GetCurTime();
 			timeGap = serverSideTime - cur;
 		}
+
+		/// <summary>
+		/// Turns a list item's collider back on at the end of the frame, so the item takes taps
+		/// again once it is filled.
+		/// </summary>
+		public static System.Collections.IEnumerator EnablePlayButton(Transform button)
+		{
+			yield return new WaitForEndOfFrame();
+			button.GetComponent<BoxCollider>().enabled = true;
+		}
 		
 		/// <summary>
 		/// 시간의 차이 구한다
@@ -453,7 +473,7 @@ namespace Common
 		/// <param name="closeTime">Close time.</param>
 		/// <param name="hour">Hour.</param>
 		/// <param name="min">Minimum.</param>
-		public static void GetCurTimeGapHourAndMin( long closeTime, out int hour, out int min)
+		public static void GetCurTimeGapHourAndMin( long closeTime, ref int hour, ref int min)
 		{
 			// With 150 min left this gives hour 2, min 30. min is the minutes component only.
 			System.DateTime t = TimestampToDateTime(closeTime);

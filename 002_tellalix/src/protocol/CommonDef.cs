@@ -247,6 +247,18 @@ namespace tellalix.protocol
 	}
 	public class game_car_info : IObjectBase
 	{
+		/// <summary>
+		/// Road-type keys of the car's property table (1 = the car suits that road); the same keys
+		/// as the bare 472-475 of GarageScrollList, whose order gives car types 0 to 3.
+		/// </summary>
+		public enum eProp { ROAD_TYPE_ONROAD = 472, ROAD_TYPE_OFFROAD = 473, ROAD_TYPE_RAIN = 474, ROAD_TYPE_OFFROAD_RAIN = 475 }
+
+		// The grip key for a track side and weather: left is the on-road surface, right off-road.
+		public const short Short_Grip_Left = (short)eProp.ROAD_TYPE_ONROAD;
+		public const short Short_Grip_Left_Rain = (short)eProp.ROAD_TYPE_RAIN;
+		public const short Short_Grip_Right = (short)eProp.ROAD_TYPE_OFFROAD;
+		public const short Short_Grip_Right_Rain = (short)eProp.ROAD_TYPE_OFFROAD_RAIN;
+
 		private Dictionary<short, int> propTable_ = new Dictionary<short, int>();
 		/// <summary>
 		/// Deserialize reads the two nested tables into these existing instances rather than new

@@ -455,6 +455,12 @@ namespace tellalix.protocol
     /// </summary>
     public class player_car_info : PelteRa.NET.Wave.IObjectBase
     {
+        /// <summary>
+        /// Keys of the player's car: its level (324) and the level it can reach (325), as the
+        /// other files use them bare, and its accumulated exp.
+        /// </summary>
+        public enum eProp { MAX_LEVEL_INDEX = 324, FULL_MAX_LEVEL_INDEX = 325, HAVE_CAR_EXP = 326 }
+
         public player_car_info() {}
         public player_car_info(player_car_info from) { MergeFrom(from); }
 

@@ -12,6 +12,12 @@ namespace tellalix.protocol
 /// </summary>
 public class game_crew_level_stat_info : PelteRa.NET.Wave.IObjectBase
 {
+    /// <summary>
+    /// Engineer rates, in 1/10000 (tuning cost down, tuning exp up, card sale price up), among the
+    /// engineer's stat keys 700-704 that the crew screens show.
+    /// </summary>
+    public enum eProp { TUNING_COIN_COST = 700, TUNING_CAR_EXP = 701, SALE_COIN = 704 }
+
     public game_crew_level_stat_info()
     {
     }

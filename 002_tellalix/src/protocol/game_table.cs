@@ -892,6 +892,23 @@ namespace tellalix.protocol
     /// </summary>
     public class game_car_level_stat_info : IObjectBase
     {
+        /// <summary>
+        /// Stat keys of one car level: speed (449) and the three accel stats (444-446) as the race
+        /// reads them bare; the grip ones are the handling keys (grip shown over 100, three tire
+        /// grips averaged).
+        /// </summary>
+        public enum eProp
+        {
+            SPEED_MAX = 449,
+            ACCEL_DISPLAY = 447,
+            POWER_ACCEL_GRIP_ONROAD = 448,
+            POWER_ACCEL_GRIP_ONROAD_RAIN = 451,
+            POWER_ACCEL_GRIP_OFFROAD = 453,
+            POWER_ACCEL_STAT_ONROAD = 444,
+            POWER_ACCEL_STAT_ONROAD_RAIN = 445,
+            POWER_ACCEL_STAT_OFFROAD = 446
+        }
+
         public game_car_level_stat_info() { }
 
         public game_car_level_stat_info(game_car_level_stat_info from)

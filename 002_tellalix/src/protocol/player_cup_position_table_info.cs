@@ -311,6 +311,13 @@ public class player_cup_position_table_info : IObjectBase {
 /// Holds one table of integer properties.
 /// </summary>
 public class player_cup_rank_info : IObjectBase {
+	// Keys of a rank row, the numbers the other rank rows use bare: the player id halves, the
+	// race time and the rank.
+	public const int Int_Atcd_ID_Lower = 212;
+	public const int Int_Atcd_ID_Upper = 213;
+	public const int Int_Record = 361;
+	public const int Int_Rank = 434;
+
 	public player_cup_rank_info() {
 	}
 	public player_cup_rank_info(player_cup_rank_info from) {

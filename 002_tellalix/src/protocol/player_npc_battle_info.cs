@@ -317,6 +317,13 @@ public class player_car_brand_collection_info : IObjectBase
 /// </summary>
 public class player_card_coin_shop_info : IObjectBase
 {
+	// Keys of a coin shop card, as GachaScrollList reads them bare.
+	public static class Index
+	{
+		public const short PRESENT_INDEX = 302;	// card number
+		public const short OPEN_USER_LV = 841;	// player level that opens it
+	}
+
 	public player_card_coin_shop_info() {}
 	public player_card_coin_shop_info(player_card_coin_shop_info from) { MergeFrom(from); }
 	private static TypeInfo player_card_coin_shop_infoTypeInfo_ = new TypeInfo(36325375, 1, "revol.protocol.player_card_coin_shop_info");

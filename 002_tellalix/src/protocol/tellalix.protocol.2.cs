@@ -722,6 +722,12 @@ namespace tellalix.protocol {
 
 
 	public class player_message_box_info : pb::IObjectBase {
+		/// <summary>
+		/// Keys of a message: MESSAGE_TYPE and REMAIN_TIME (seconds) in the prop table, the texts
+		/// in the text table.
+		/// </summary>
+		public enum argName { MESSAGE_TYPE = 880, REMAIN_TIME = 881, TITLE = 882, DESC = 883, BODY = 884 }
+
 		private System.Collections.Generic.Dictionary<global::System.Int16, global::System.Int32> propTable_ = new System.Collections.Generic.Dictionary<global::System.Int16, global::System.Int32>();
 
 		private System.Collections.Generic.Dictionary<global::System.Int16, string> textTable_ = new System.Collections.Generic.Dictionary<global::System.Int16, string>();

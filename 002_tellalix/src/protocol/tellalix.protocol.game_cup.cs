@@ -176,6 +176,21 @@ public class game_cup_class_info : PelteRa.NET.Wave.IObjectBase
 	/// as given.
 	/// </summary>
 	public void SetCupTable(System.Int16 key, game_cup_info value){ cupTable_[key] = value; }
+
+	/// <summary>
+	/// A class's properties are those of its cup: the key is read from the last cup in the table,
+	/// as CupManager takes the last cup of a class. 0 when the class has no cup or the cup lacks
+	/// the key.
+	/// </summary>
+	public System.Int32 GetPropTable(System.Int16 key)
+	{
+		System.Int32 value = 0;
+		foreach (game_cup_info cup in cupTable_.Values)
+		{
+			value = cup.GetPropTable(key);
+		}
+		return value;
+	}
 }
 
 /// <summary>
