@@ -297,10 +297,10 @@ public class ClanManager
                         string enemyName = mEnemyClanInfo.GetTextTable((short)clan_simple_property.CLAN_NAME);
                     }
 
-                    // The ref overload writes the result straight into mClanLastMatchResult. When
+                    // The out form writes the result straight into mClanLastMatchResult. When
                     // the key is absent, everything tied to it is cleared and the result is reset
                     // to -1, so an earlier match is not shown.
-                    if (ans.GetMatchResult().GetPropTable((short)clan_match_result_const.CLAN_MATCH_INT32_RESULT, ref mClanLastMatchResult))
+                    if (ans.GetMatchResult().GetPropTable((short)clan_match_result_const.CLAN_MATCH_INT32_RESULT, out mClanLastMatchResult))
                     {
                         mLastMatchResultInfo = new clan_match_result_info(ans.GetMatchResult());
                         mClanSimpleInfo1 = new clan_simple_info(ans.GetMatchResult().GetClan1Info());
@@ -315,7 +315,7 @@ public class ClanManager
                     }
 
                     // Same handling as the last match. -1 marks "no latest result".
-                    if (ans.GetLatestMatchResult().GetPropTable((short)clan_match_result_const.CLAN_MATCH_INT32_RESULT, ref mClanLastestMatchResult))
+                    if (ans.GetLatestMatchResult().GetPropTable((short)clan_match_result_const.CLAN_MATCH_INT32_RESULT, out mClanLastestMatchResult))
                     {
                         mLastestMatchResultInfo = new clan_match_result_info(ans.GetLatestMatchResult());
                         mLastestClanSimpleInfo1 = new clan_simple_info(ans.GetLatestMatchResult().GetClan1Info());
@@ -547,22 +547,22 @@ public class ClanManager
                     int clanPublicValue = 0;
                     // The cache is updated only for keys present in the answer. Fields the server
                     // does not echo keep their old cached value.
-                    if (ans.GetAnswerInfo().GetPropTable((short)player_clan_rent_property.PLAYER_CLAN_INT256_MAKE_PUBLIC, ref clanPublicValue))
+                    if (ans.GetAnswerInfo().GetPropTable((short)player_clan_rent_property.PLAYER_CLAN_INT256_MAKE_PUBLIC, out clanPublicValue))
                     {
                         mClanPublic = clanPublicValue;
                     }
                     int clanLimitLevelValue = 0;
-                    if (ans.GetAnswerInfo().GetPropTable((short)player_clan_rent_property.PLAYER_CLAN_INT256_MAKE_LIMIT_LEVEL, ref clanLimitLevelValue))
+                    if (ans.GetAnswerInfo().GetPropTable((short)player_clan_rent_property.PLAYER_CLAN_INT256_MAKE_LIMIT_LEVEL, out clanLimitLevelValue))
                     {
                         mClanLimitLevel = clanLimitLevelValue;
                     }
                     int clanAggressiveVlaue = 0;
-                    if (ans.GetAnswerInfo().GetPropTable((short)player_clan_rent_property.PLAYER_CLAN_INT256_MAKE_AGGRESSIVE, ref clanAggressiveVlaue))
+                    if (ans.GetAnswerInfo().GetPropTable((short)player_clan_rent_property.PLAYER_CLAN_INT256_MAKE_AGGRESSIVE, out clanAggressiveVlaue))
                     {
                         mClanAggressive = clanAggressiveVlaue;
                     }
                     int breakUpSec = 0;
-                    if (ans.GetAnswerInfo().GetPropTable((short)player_clan_rent_property.PLAYER_CLAN_INT256_LEAVE_SEC, ref breakUpSec))
+                    if (ans.GetAnswerInfo().GetPropTable((short)player_clan_rent_property.PLAYER_CLAN_INT256_LEAVE_SEC, out breakUpSec))
                     {
                         mClanBreakUpInSec = breakUpSec;
                     }
@@ -597,7 +597,7 @@ public class ClanManager
                     // The previous visit time is captured before it is overwritten, so the caller
                     // receives the old value for comparing members. It is 0 on failure.
                     visited_time = RankData.instance.ClanMemberLastVisitedTime;
-                    if (ans.GetAnswerInfo().GetPropTable((short)player_clan_rent_property.PLAYER_CLAN_INT256_LAST_VISITED_MEMBER_TIME, ref lastvisitedtime))
+                    if (ans.GetAnswerInfo().GetPropTable((short)player_clan_rent_property.PLAYER_CLAN_INT256_LAST_VISITED_MEMBER_TIME, out lastvisitedtime))
                     {
                         // Stored for the next RequestPlayerClan, which sends it back to the
                         // server.
@@ -636,7 +636,7 @@ public class ClanManager
                     // Stays -1 if the answer has no class. Only a change to STANDARD is copied
                     // into this player's own authority.
                     int editMemberClass = -1;
-                    ans.GetAnswerInfo().GetPropTable((short)player_clan_rent_const.PLAYER_CLAN_INT256_CLAN_CLASS, ref editMemberClass);
+                    ans.GetAnswerInfo().GetPropTable((short)player_clan_rent_const.PLAYER_CLAN_INT256_CLAN_CLASS, out editMemberClass);
                     if (editMemberClass == (int)CLAN_PLAYER_CLASS.STANDARD)
                     {
                         mClanAuthority = editMemberClass;

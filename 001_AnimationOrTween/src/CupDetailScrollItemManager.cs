@@ -82,7 +82,7 @@ public class CupDetailScrollItemManager : MonoBehaviour {
 		// This ends as the key of the last cup enumerated. It stays 0 if the class lookup fails or
 		// the class has no cups.
 		int topCupId = 0;
-		if( CupManager.instance.CupClassInfo.GetClassTable( (short)CupManager.instance.SelectClassNo, ref cci )){
+		if( CupManager.instance.CupClassInfo.GetClassTable( (short)CupManager.instance.SelectClassNo, out cci )){
 			foreach (KeyValuePair<short, game_cup_info> cup in cci.GetCupTable()) 
 			{
 				topCupId = (int)cup.Key;
@@ -281,7 +281,7 @@ public class CupDetailScrollItemManager : MonoBehaviour {
 		// 現在のCupの首位が何位か調べる
 		game_cup_class_info cci = null;
 		int topCupId = 0;
-		if( CupManager.instance.CupClassInfo.GetClassTable( (short)CupManager.instance.SelectClassNo, ref cci ) )
+		if( CupManager.instance.CupClassInfo.GetClassTable( (short)CupManager.instance.SelectClassNo, out cci ) )
 		{
 			foreach( KeyValuePair<short, game_cup_info> cup in cci.GetCupTable() )
 			{

@@ -47,7 +47,7 @@ public class MessageDataManager
 	public delegate void MessageBoxInfoResultSuccess();
 	public delegate void MessageBoxReadResultSuccess(game_item_info itemInfo);
 	public delegate void MessageBoxReadAllResultSuccess(game_item_info itemInfo);
-	public delegate void ErrorResult ( int errorCode );
+	public delegate void ErrorResult ( int errorCode, string popUpTitle = null, string popUpMessage = null );
 	
 	//=================
 	// イベント

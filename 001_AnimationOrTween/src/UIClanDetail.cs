@@ -223,7 +223,7 @@ public class UIClanDetail : MonoBehaviour {
 		}
 
 		int limitCount = -1;
-		detailClanInfo.GetPropTable((Int16)gameProperty.CSProperty.CCSI_LIMIT_COUNT, ref limitCount);
+		detailClanInfo.GetPropTable((Int16)gameProperty.CSProperty.CCSI_LIMIT_COUNT, out limitCount);
 
 		// 지난 클랜 조회로 넘어왔다면 가입인원 숨김
 		if(this.clanMatchSeason < this.clanMgr.mClanMatchSeason)
@@ -330,7 +330,7 @@ public class UIClanDetail : MonoBehaviour {
 		
 		// No team name means the team no longer exists; a placeholder message is shown instead,
 		// with wording based on whether the match was won.
-		if(detailClanInfo.GetTextTable((Int16)gameProperty.CSProperty.CCSI_CLAN_NAME, ref detailClanInfoName))	// 리스트에 있는 defDetail
+		if(detailClanInfo.GetTextTable((Int16)gameProperty.CSProperty.CCSI_CLAN_NAME, out detailClanInfoName))	// 리스트에 있는 defDetail
 		{
 			trClanInfo.Find("Name").GetComponent<UILabel>().text = detailClanInfo.GetTextTable((Int16)gameProperty.CSProperty.CCSI_CLAN_NAME);
 			

@@ -52,7 +52,7 @@ public class UIClanLastResult : MonoBehaviour
         int tempclanDiffPoint = enemyClanSimpleInfo.GetPropTable((short)RevolPropertyKey.CLAN_INCREASE_SCORE);
         string tempclanName = null;
         bool tempclanNameCheck = false;
-        tempclanNameCheck = enemyClanSimpleInfo.GetTextTable((short)RevolTextKey.CLAN_NAME, ref tempclanName);
+        tempclanNameCheck = enemyClanSimpleInfo.GetTextTable((short)RevolTextKey.CLAN_NAME, out tempclanName);
 
         int clanBattleResult = clanMgr.mClanLastestMatchResult;
 

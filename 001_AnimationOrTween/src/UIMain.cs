@@ -828,7 +828,7 @@ public class UIMain : MonoBehaviour
         int min = 0;
 
         // Uses local time without timeGap, unlike the attendance title.
-        int remainTime = Common.Util.RemainTimeToNextDay(cur, ref hour, ref min);
+        int remainTime = Common.Util.RemainTimeToNextDay(cur, out hour, out min);
 
         m_lbQuestRemainHour.text = hour.ToString() + "h";
         m_lbQuestRemainMin.text = min.ToString() + "m";

@@ -376,7 +376,7 @@ public class UIMissionStage : MonoBehaviour {
 			MissionStageItemManager mgr = missionStageItem.GetComponent<MissionStageItemManager>();
 			mgr.onItemReady += OnItemReady;
 
-			yield return StartCoroutine(mgr.SetMissionRaceInfo(race.Key, race.Value, current_info, state));
+			yield return StartCoroutine(mgr.SetSpMissionRaceInfo(race.Key, race.Value, current_info, state));
 			
 			
 			if( DataManager.instance.tutorial == 3 )
@@ -1500,7 +1500,7 @@ public class UIMissionStage : MonoBehaviour {
 			int maxTrophyCnt = mission_info.GetPropTable((short)744);
 			
 			player_mission_progress_info mission_progress_info = new player_mission_progress_info();
-			StageManager.instance.specialMissionProgressTable.GetProgressTable((Int16)missionNo, ref mission_progress_info);
+			StageManager.instance.specialMissionProgressTable.GetProgressTable((Int16)missionNo, out mission_progress_info);
 			int curTrophyCnt = 0;
 			
 			if(mission_progress_info != null){
