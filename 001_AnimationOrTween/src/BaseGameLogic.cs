@@ -1774,7 +1774,7 @@ public class BaseGameLogic : MonoBehaviour
         {
           game_mission_info specialMissionTableInfo = null;
           game_each_race_condition_table_info spRaceConTableInfo = null;
-          if (StageManager.instance.specialMissionTable.GetMissionTable((short)StageManager.instance.selectedSpecialMissionNo, ref specialMissionTableInfo))
+          if (StageManager.instance.specialMissionTable.GetMissionTable((short)StageManager.instance.selectedSpecialMissionNo, out specialMissionTableInfo))
           {
             spRaceConTableInfo = specialMissionTableInfo.GetRaceConditionTable();
             missionParamValue = spRaceConTableInfo.GetRaceConditionTable()[(short)StageManager.instance.raceNo].GetConditionTable()[(short)1];

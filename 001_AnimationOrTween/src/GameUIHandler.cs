@@ -1647,7 +1647,7 @@ public class GameUIHandler : MonoBehaviour
                 // overwrites it. The trophy animation is flagged only when the trophy count rose
                 // and is still no higher than the count the mission needs. With 5 needed, a change
                 // from 3 to 4 animates, but a change from 5 to 6 does not.
-                StageManager.instance.specialMissionProgressTable.GetProgressTable((short)missionNo, ref old_progress_info);
+                StageManager.instance.specialMissionProgressTable.GetProgressTable((short)missionNo, out old_progress_info);
                 int needTrophyCount = StageManager.instance.specialMissionTable.GetMissionTable()[(short)missionNo].GetPropTable((short)744);
                 if (old_progress_info != null && (old_progress_info.GetPropTable((short)742) < ans.GetProgressInfo().GetPropTable((short)742)) && ans.GetProgressInfo().GetPropTable((short)742) <= needTrophyCount)
                 {
