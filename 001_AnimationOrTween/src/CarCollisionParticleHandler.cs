@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The particles of a car collision. Only its type is used so far (GameSettings.carCollisionParticleHandler);
-/// the race (issue 11) gives it its members.
+/// The collision sparks prefab that GameSettings holds for the cars. Nothing in the code plays it.
 /// </summary>
 public class CarCollisionParticleHandler : MonoBehaviour
 {
