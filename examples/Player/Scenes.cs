@@ -13,7 +13,43 @@ public static class Scenes
 	static readonly Dictionary<string, string[][]> objects = new Dictionary<string, string[][]>
 	{
 		{ "Splash", new[] { new[] { "SplashSceneController", "GUITexture", "SplashSceneController" } } },
-		{ "Initial", new string[0][] },
+		{
+			"Initial", new[]
+			{
+				new[] { "GameManager", "GameManager", "WRTCrashReport" },
+				new[] { "GameManager/Setting", "GameSettings" },
+				new[] { "UI/Camera/Panel/Dialog", "InitialDialogController", "InitialButtonEventThrower" },
+				new[] { "UI/Camera/Panel/DownloadProgress", "DownloadProgressManager" },
+				new[] { "BuildVersion", "UILabel", "BuildVersion" },
+				new[] { "AuthConnector", "AuthConnector" },
+				new[] { "LobbyConnector", "LobbyConnector" },
+				new[] { "LobbySender", "LobbySender" },
+				new[] { "RequestErrorHandler", "RequestErrorHandler" },
+				new[] { "LoadingScreenController", "LoadingScreenController" },
+				new[] { "IABManager", "IABManager" },
+				new[] { "CalreLorPlugin", "CalreLorPlugin" },
+				new[] { "WWWDownloader", "WWWDownloader" },
+				new[] { "CupManager", "CupManager" },
+				new[] { "GoogleAchieveManager", "GoogleAchieveManager" },
+				new[] { "TestBed", "TestBed" },
+				new[] { "AssetBundleManager", "AssetBundleManager" },
+				new[] { "TransitionManager", "TransitionManager" },
+			}
+		},
+		{
+			"Main", new[]
+			{
+				new[] { "UI Root", "MainMenuManager", "LoadMenuManager" },
+				new[] { "UI Root/Camera", "UICamera" },
+				new[] { "UI Root/Camera/Panel-Menu_loading", "UIPanel" },
+				new[] { "UI Root/Camera/Panel-HelpPopup", "UIHelp" },
+				new[] { "UI Root/Camera/Panel-Shop", "UIPanel", "ShopUIManager" },
+				new[] { "UI Root/Camera/Panel-Popup", "UIPanel", "PopupUIManager" },
+				new[] { "UI Root/Camera/GameOptions", "GameOptionsUIManager" },
+				new[] { "UI Root/Camera/Panel-RealTimeNotification", "UIRealTimeNotificationManager" },
+				new[] { "BGMPlayer", "UIBGMPlayer" },
+			}
+		},
 	};
 
 	public static void Register()

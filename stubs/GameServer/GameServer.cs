@@ -6,7 +6,7 @@
 // whose second is the Session; it returns the answer. The methods sit in the partial class files
 // by area (Auth.cs, Lobby.*.cs) and are found by reflection: gc_as_* requests on the auth port,
 // the others on the lobby port. A request with no handler is logged and not answered, and so is a
-// lobby request before gc_ls_player_login.
+// lobby request before gc_ls_player_login. The content server (HTTP) is in Content.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,6 +58,7 @@ public partial class GameServer : IDisposable
         GameServer server = new GameServer();
         server.AuthPort = server.ListenWave(Common.Def.REVOL_AUTH_CRYPTO_KEY(), false);
         server.LobbyPort = server.ListenWave(Common.Def.REVOL_LOBBY_CRYPTO_SEED(), true);
+        server.ContentPort = server.ListenContent();
         return server;
     }
 
@@ -65,7 +66,7 @@ public partial class GameServer : IDisposable
     {
         using (GameServer server = Start())
         {
-            Console.WriteLine("auth port {0}, lobby port {1}", server.AuthPort, server.LobbyPort);
+            Console.WriteLine("auth port {0}, lobby port {1}, content {2}", server.AuthPort, server.LobbyPort, server.ContentUrl);
             while (Console.ReadLine() != null)
             {
             }

@@ -1,0 +1,380 @@
+// Stand-in for the game's servers: the content server (the CDN that Common.Def.CDN_CONTENTS_URL
+// names), plain HTTP on 127.0.0.1. It serves
+//  - the server info, at CDN_CONTENTS_URL's path (?platform_no=N): JSON with "server_name",
+//    "auth_ip", "auth_port", "emergency_message" (null: none), "update_info" ({"message",
+//    "install_url", "ver", "essential"}; by default ver 39, the client's own, so no update),
+//    "languages" and "font_info";
+//  - the bundle list, /bundle/Android/bundle.json, as Generate.cs writes it:
+//    {"bundle_list": {"NAME.unity3d": {"crc": "CRC-32 of the file", "ver": 1}}};
+//  - the bundles, /bundle/Android/NAME.unity3d, in the engine stand-in's format (the top of
+//    stubs/UnityEngine/AssetBundle.cs): each screen prefab names the class at its root; the art
+//    (atlas textures, icons, thumbnails, sounds) is listed by name and loads blank;
+//  - the language files, /language/LANGUAGE.xml, in the format at the top of
+//    stubs/Plugins/NGUI/Localization.cs: the keys the start-up and main screens show, each with
+//    plain English words, the same in every language;
+//  - any other .png path (the gacha backgrounds the gacha table names): a blank image.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using MiniJSON;
+
+public partial class GameServer
+{
+    const string BundlePath = "/bundle/Android/";
+
+    static readonly string[] Languages = { "English", "French", "German", "Italian", "Spanish", "Korean", "Japanese", "Chinese" };
+
+    /// <summary>
+    /// The screens: bundle, prefab, the class at the prefab's root (none where the project has no
+    /// such class), as LoadMenuManager, MainMenuManager and the screens load them.
+    /// </summary>
+    static readonly string[][] Screens =
+    {
+        new[] { "UIMain", "Main", "UIMain" },
+        new[] { "UIDualGarage", "DualGarage", "GarageUIManager" },
+        new[] { "Garage", "Garage", "GarageUIManager" },
+        new[] { "UIGacha", "Gacha", "GachaUIManager" },
+        new[] { "UIMission", "Mission", "UIMission" },
+        new[] { "UIMission", "MissionStage", "UIMissionStage" },
+        new[] { "UIMission", "UISpecialMissionMain", "UISpecialMissionMain" },
+        new[] { "UISpecialMission", "SpecialMissionMain", "UISpecialMissionMain" },
+        new[] { "UICrewSystem", "CrewSystemMain", "UICrewSystemMain" },
+        new[] { "UICrewSystem", "CrewSystemChange", "UICrewSystemChange" },
+        new[] { "UICrewSystem", "CrewSystemScout", "UICrewSystemScout" },
+        new[] { "UICup", "UIChallengeCup", "UICupMain" },
+        new[] { "UICup", "UIChallengeCupHistory", "UICupHistory" },
+        new[] { "UILeague", "League", "UILeague" },
+        new[] { "UILeague", "LeagueAmateur", "UILeagueAmateur" },
+        new[] { "UILeague", "LeagueHistory", "UILeagueHistory" },
+        new[] { "UILeague", "LeagueHistoryDetail", "UILeagueHistoryDetail" },
+        new[] { "UIWorldRank", "LeagueWorldRank", "UILeagueWorldRank" },
+        new[] { "UIWorldRank", "MissionWorldRank", "UIMissionWorldRank" },
+        new[] { "Message", "Message", "MessageUIManager" },
+        new[] { "UICarCollection", "CarCollection", "CarCollectionUIManager" },
+        new[] { "UIClanMission", "ClanMission", "UIClanMissionMain" },
+        new[] { "UICorpMission", "CorpMission", "" },
+        new[] { "UIAchievement", "Achievement", "" },
+        new[] { "UIClan", "Clanner", "UIClanner" },
+        new[] { "UIClan", "NonClanner", "UINonClanner" },
+        new[] { "UIClan", "ClanCreate", "UIClanCreate" },
+        new[] { "UIClan", "ClanRecommend", "UIClanRecommend" },
+        new[] { "UIClan", "ClanInfoPopup", "UIClanInfoPopup" },
+        new[] { "UIClan", "ClanMember", "UIClanMember" },
+        new[] { "UIClan", "ClanInvitePopup", "UIClanInvitePopup" },
+        new[] { "UIClan", "ClanMemberManagePopup", "UIClanMemberManage" },
+        new[] { "UIClan", "ClanManage", "UIClanManage" },
+        new[] { "UIClan", "ClanRanking", "UIClanRanking" },
+        new[] { "UIClan", "ClanLastResult", "UIClanLastResult" },
+        new[] { "UIClan", "ClanDailyRewardPopup", "UIClanDailyReward" },
+        new[] { "UIClan", "ClanResultPopup", "UIClanResultPopup" },
+        new[] { "UIClan", "ClanRace", "UIClanRace" },
+        new[] { "UIClan", "PracticeRace", "UIClanPracticeRace" },
+        new[] { "UIClan", "ClanDetail", "UIClanDetail" },
+    };
+
+    /// <summary>
+    /// The atlas textures the screens load by name.
+    /// </summary>
+    static readonly string[] Atlases =
+    {
+        "MainAtlas", "DualGarageV2Atlas", "GachaAtlas", "MessageAtlas", "ClanMissionAtlas", "ClanAtlas",
+        "CrewSystemAtlas", "UICupAtlas", "UILeagueAtlas", "UILeagueWorldRank", "MissionAtlas",
+    };
+
+    /// <summary>
+    /// The cars whose icons the loading screen shows besides those of the card table.
+    /// </summary>
+    static readonly int[] LoadingScreenCars = { 4011, 4021, 4031, 4051, 4071, 4081, 4091, 4111, 4131, 5011, 5031, 5071, 5091, 5131, 4141, 5141, 4211 };
+
+    /// <summary>
+    /// The texts of the language files.
+    /// </summary>
+    static readonly Dictionary<string, string> Texts = new Dictionary<string, string>
+    {
+        { "OK", "OK" },
+        { "CANCEL", "Cancel" },
+        { "LOADING", "Loading..." },
+        { "DOWNLOAD_PROGRESS", "{0} new files to download." },
+        { "ERROR_POPUP_TITLE", "Error" },
+        { "CONFIRM_RETRY", "Try again?" },
+        { "CHECK_INTERNET", "Check the internet connection." },
+        { "ERROR_LOG_IN_RETRY", "Login failed. Try again." },
+        { "ERROR_RE_LOGIN", "Please log in again." },
+        { "ERROR_SYSTEM_ERROR", "A system error occurred." },
+        { "ERROR_TIMEOUT", "The server did not answer in time." },
+        { "ERROR_DESERIALIZE_FAIL", "The server's answer could not be read." },
+        { "ERROR_NETWORK_DISABLED", "The network is off." },
+        { "ERROR_NETWORK_UNSTABLE", "The network is unstable." },
+        { "ERROR_CODE", "Error code {0}" },
+        { "ACCOUNT_NICKNAME_DESC", "Choose a nickname." },
+        { "NICKNAME_INPUT", "Nickname" },
+        { "ERROR_NICKNAME_SPACE", "A nickname cannot hold spaces." },
+        { "ERROR_NICKNAME_LENGTH", "A nickname needs at least 2 characters." },
+        { "ERROR_NICKNAME_OVERWRITE", "That nickname is taken." },
+        { "QUIT_TITLE", "Quit" },
+        { "QUIT_DESC", "Quit the game?" },
+        { "ATTENDENCE_TITLE", "Attendance for {0}" },
+        { "MAIN_DAILY_POPUP_DETAIL", "Today's reward: {0} x{1}" },
+        { "GOODS_NAME_GEM", "Gem" },
+        { "GOODS_NAME_CLOVER", "Clover" },
+        { "GOODS_NAME_GASOLINE", "Gasoline" },
+        { "GOODS_NAME_COUPON", "Coupon" },
+        { "DAILY_QUEST_MISSION", "Win {0} mission races" },
+        { "DAILY_QUEST_LEAGUE", "Run {0} league races" },
+        { "DAILY_QUEST_CUP", "Run {0} cup races" },
+        { "DAILY_QUEST_REWARD_COIN", "Coins" },
+        { "DAILY_QUEST_REWARD_COMPLETE", "Received" },
+        { "DAILY_QUEST_DONE", "Daily quest done" },
+        { "DAILY_QUEST_ING", "Daily quest" },
+        { "ACHIEVE_BUTTON_REWARD", "Get reward" },
+        { "POPUP_MAIN_EVENT_POLLING_ERROR", "Could not get the news. Try again." },
+        { "TITLE_LEAGUE", "League" },
+        { "TITLE_CHALLENGE_CUP", "Challenge Cup" },
+        { "CLAN_CLAN", "Clan" },
+        { "COMISSION_TITLE", "Clan Mission" },
+        { "MSG_MAIN_LEAGUECLS", "The league opens at a higher level." },
+        { "MSG_MAIN_CUPCLS", "The cup opens at a higher level." },
+        { "MSG_MAIN_CLANCLS", "Clans open at a higher level." },
+        { "MSG_MAIN_CLANMISSIONCLS", "Clan missions open at a higher level." },
+        { "MUI_LEAGUEJOIN_AMA", "Join the amateur league?" },
+        { "MAIN_ACCOUNT_LOGOUT_TITLE", "Log out" },
+        { "MAIN_ACCOUNT_LOGOUT", "Log out of this account?" },
+        { "EVENT_CODE", "Event code" },
+        { "EVENT_CODE_DESC", "Enter an event code." },
+        { "EVENT_CODE_SUCCESS", "The event code is accepted." },
+        { "EVENT_CODE_ERROR_NOT_EXISTS", "No such event code." },
+        { "EVENT_CODE_ERROR_EXPIRED", "The event code has expired." },
+        { "EVENT_CODE_ERROR_ALREADY_TAKED", "The reward is already taken." },
+        { "EVENT_CODE_ERROR_ALREADY_USED", "The event code is already used." },
+        { "EVENT_CODE_ERROR_REACH_MAX_CNT", "The event code is used up." },
+        { "NEW_TRACK_DOWNLOADING", "Downloading the new track..." },
+        { "ONROAD", "On-road" },
+        { "ONROAD_RAIN", "On-road, rain" },
+        { "OFFROAD", "Off-road" },
+        { "OFFROAD_RAIN", "Off-road, rain" },
+    };
+
+    static readonly Dictionary<string, byte[]> Bundles = MakeBundles();
+
+    public int ContentPort { get; private set; }
+
+    public string ContentUrl
+    {
+        get { return "http://127.0.0.1:" + ContentPort; }
+    }
+
+    /// <summary>
+    /// What the server info gives; a test may set them.
+    /// </summary>
+    public string EmergencyMessage;
+    public Dictionary<string, object> UpdateInfo;
+
+    /// <summary>
+    /// The paths asked for, in order.
+    /// </summary>
+    public readonly List<string> ContentRequests = new List<string>();
+
+    int ListenContent()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        lock (listeners)
+        {
+            listeners.Add(listener);
+        }
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        UpdateInfo = new Dictionary<string, object>
+        {
+            { "message", "A new version of the game is out." },
+            { "install_url", "http://127.0.0.1:" + port + "/install" },
+            { "ver", Common.Def.CLIENT_VER },
+            { "essential", false },
+        };
+        Thread thread = new Thread(() =>
+        {
+            while (true)
+            {
+                Socket socket;
+                try
+                {
+                    socket = listener.AcceptSocket();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                ThreadPool.QueueUserWorkItem(state => Serve(socket));
+            }
+        });
+        thread.IsBackground = true;
+        thread.Start();
+        return port;
+    }
+
+    /// <summary>
+    /// One GET a connection: the request line and headers, then the answer with its length.
+    /// </summary>
+    void Serve(Socket socket)
+    {
+        try
+        {
+            using (NetworkStream stream = new NetworkStream(socket, true))
+            {
+                StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                string path = reader.ReadLine().Split(' ')[1];
+                while (reader.ReadLine() != string.Empty)
+                {
+                }
+                lock (ContentRequests)
+                {
+                    ContentRequests.Add(path);
+                }
+                byte[] body = Content(path);
+                string head = body == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK";
+                byte[] answer = Encoding.ASCII.GetBytes(head + "\r\nContent-Length: " + (body == null ? 0 : body.Length) + "\r\nConnection: close\r\n\r\n");
+                stream.Write(answer, 0, answer.Length);
+                if (body != null)
+                {
+                    stream.Write(body, 0, body.Length);
+                }
+            }
+        }
+        catch (Exception e)
+        {
+            Log("content request failed: " + e.Message);
+        }
+    }
+
+    /// <summary>
+    /// The body for a path, or null when there is none.
+    /// </summary>
+    byte[] Content(string path)
+    {
+        path = path.Split('?')[0];
+        byte[] bundle;
+        if (path == new Uri(Common.Def.CDN_CONTENTS_URL).AbsolutePath)
+        {
+            return Encoding.UTF8.GetBytes(Json.Serialize(new Dictionary<string, object>
+            {
+                { "server_name", "Local" },
+                { "auth_ip", LobbyIp },
+                { "auth_port", AuthPort },
+                { "emergency_message", EmergencyMessage },
+                { "update_info", UpdateInfo },
+                { "languages", Languages },
+                { "font_info", "Default" },
+            }));
+        }
+        if (path == BundlePath + "bundle.json")
+        {
+            Dictionary<string, object> list = new Dictionary<string, object>();
+            foreach (KeyValuePair<string, byte[]> b in Bundles)
+            {
+                list[b.Key] = new Dictionary<string, object> { { "crc", Crc32(b.Value).ToString() }, { "ver", 1 } };
+            }
+            return Encoding.UTF8.GetBytes(Json.Serialize(new Dictionary<string, object> { { "bundle_list", list } }));
+        }
+        if (path.StartsWith(BundlePath) && Bundles.TryGetValue(path.Substring(BundlePath.Length), out bundle))
+        {
+            return bundle;
+        }
+        if (path.StartsWith("/language/") && Languages.Contains(Path.GetFileNameWithoutExtension(path)))
+        {
+            StringBuilder xml = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<language>\n");
+            foreach (KeyValuePair<string, string> text in Texts)
+            {
+                xml.Append("  <text key=\"" + text.Key + "\">" + WebUtility.HtmlEncode(text.Value) + "</text>\n");
+            }
+            return Encoding.UTF8.GetBytes(xml.Append("</language>\n").ToString());
+        }
+        return path.EndsWith(".png") ? new byte[0] : null;
+    }
+
+    /// <summary>
+    /// The bundles by file name. Icons and thumbnails named at run time from game data are
+    /// listed for what the game tables hold: cards (car icons, parts icons), tracks, crew, the
+    /// cars (one bundle each, named by car number: its mesh, its CarPrefabData, its skin).
+    /// Flags are every two-letter country code.
+    /// </summary>
+    static Dictionary<string, byte[]> MakeBundles()
+    {
+        Dictionary<string, StringBuilder> bundles = new Dictionary<string, StringBuilder>();
+        Action<string, string> add = (bundle, line) =>
+        {
+            if (!bundles.ContainsKey(bundle))
+            {
+                bundles[bundle] = new StringBuilder();
+            }
+            bundles[bundle].Append(line + "\n");
+        };
+        foreach (string[] screen in Screens)
+        {
+            add(screen[0], screen[1] + "\tGameObject\t" + screen[2]);
+        }
+        foreach (string atlas in Atlases)
+        {
+            add("UIAtlasTexture", atlas + "\tTexture2D");
+        }
+        IEnumerable<int> cards = GameTables.Cards.GetCardTable().Keys.Select(no => (int)no);
+        foreach (int carNo in cards.Union(LoadingScreenCars))
+        {
+            add("CarIcon", carNo + "\tTexture2D");
+            add("PartsCar", "parts_car_" + carNo + "\tTexture2D");
+        }
+        add("PartsCar", "parts_car_1111\tTexture2D");
+        foreach (short trackNo in GameTables.Tracks.GetTrackTable().Keys)
+        {
+            add("TrackThumbnail", "league_stage_" + trackNo + "_s\tTexture2D");
+            add("TrackThumbnail", "league_stage_" + trackNo + "\tTexture2D");
+        }
+        string[] jobs = { "", "dr", "me", "en", "ma" };
+        foreach (short crewNo in GameTables.Crew.GetCrewTable().Keys)
+        {
+            // CrewDataManager.GetCrewTextureNameString: the job is the thousands digit.
+            add("CrewIcon", "crew_" + jobs[crewNo % 10000 / 1000] + "_0" + crewNo % 100 + "l\tTexture2D");
+        }
+        for (char a = 'A'; a <= 'Z'; a++)
+        {
+            for (char b = 'A'; b <= 'Z'; b++)
+            {
+                add("NationalFlag", "" + a + b + "\tTexture2D");
+            }
+        }
+        add("Music", "BGM1\tAudioClip");
+        add("Music", "BGM2\tAudioClip");
+        add("Ambience", "Rain\tAudioClip");
+        foreach (string effect in Enum.GetNames(typeof(WrtSoundEffect.EffectName)))
+        {
+            add("SoundEffect", effect + "\tAudioClip");
+        }
+        foreach (short carNo in GameTables.CarNos)
+        {
+            add(carNo.ToString(), "Mesh\tGameObject");
+            add(carNo.ToString(), "Meta\tGameObject\tCarPrefabData");
+            add(carNo.ToString(), "Skin\tTexture2D");
+        }
+        return bundles.ToDictionary(b => b.Key + ".unity3d", b => Encoding.UTF8.GetBytes(b.Value.ToString()));
+    }
+
+    /// <summary>
+    /// CRC-32, as WWW.LoadFromCacheOrDownload checks it.
+    /// </summary>
+    static uint Crc32(byte[] data)
+    {
+        uint crc = 0xFFFFFFFF;
+        foreach (byte b in data)
+        {
+            crc ^= b;
+            for (int k = 0; k < 8; k++)
+            {
+                crc = (crc >> 1) ^ (0xEDB88320 & (uint)-(int)(crc & 1));
+            }
+        }
+        return ~crc;
+    }
+}
