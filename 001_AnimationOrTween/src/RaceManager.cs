@@ -88,7 +88,7 @@ public class RaceManager : MonoBehaviour
 		raceData.classNo = classNo;
 		raceData.cupNo = cupNo;
 		raceData.cupRaceRankTable = rankTable;
-		TransitionManager.instance.TransitionMainToRace();
+		TransitionManager.instance.TransitionMainToRace(LoadingScreenController.LoadingScreenType.StartCup);
 	}
 
 	public void InitializeLeague(short carNo, int trackNo, Dictionary<short, player_league_position_car_info> positionTable, player_league_race_rank_table_info rankTable, player_ghost_play_table_info ghostPlayTable, int teamSkillLv, int teamSkillDur, int teamSkillVol, short[] items, game_car_level_stat_info levelStatInfo)
@@ -102,7 +102,7 @@ public class RaceManager : MonoBehaviour
 		raceData = NewRaceData(RaceMode.League, trackNo, LeagueManager.instance.leagueRaceInfo[(short)trackNo].GetTrackInfo().GetPropTable(), carNo, levelStatInfo, opponents, ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol);
 		raceData.trackUniqNo = LeagueManager.instance.selectTrackUniqNo;
 		raceData.leagueRaceRankTable = rankTable;
-		TransitionManager.instance.TransitionMainToRace();
+		TransitionManager.instance.TransitionMainToRace(LoadingScreenController.LoadingScreenType.StartLeague);
 	}
 
 	public void InitializeClanMission(short carNo, int teamSkillLv, int teamSkillDur, int teamSkillVol, short[] items, game_car_level_stat_info levelStatInfo)
@@ -111,7 +111,7 @@ public class RaceManager : MonoBehaviour
 		raceData = NewRaceData(RaceMode.ClanMission, 0, clanMission.mRaceInfo.GetPropTable(), carNo, levelStatInfo, Opponents(clanMission.mClanMissionPositionTableInfo), null, teamSkillLv, teamSkillDur, teamSkillVol);
 		// The clock starts at the mission's condition time (361, ms); laps add nothing to it.
 		raceData.missionParams[0] = clanMission.mRaceInfo.GetPropTable((short)361);
-		TransitionManager.instance.TransitionMainToRace();
+		TransitionManager.instance.TransitionMainToRace(LoadingScreenController.LoadingScreenType.StartClanMission);
 	}
 
 	public void InitializeClanRecord(player_ghost_play_table_info ghostPlayTable, short carNo, int teamSkillLv, int teamSkillDur, int teamSkillVol, short[] items, game_car_level_stat_info levelStatInfo)
@@ -136,7 +136,7 @@ public class RaceManager : MonoBehaviour
 	{
 		raceData = NewRaceData(mode, 0, ClanManager.instance.mMatchRaceInfo.GetPropTable(), carNo, levelStatInfo, new SortedDictionary<int, RaceCarData>(), ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol);
 		raceData.trackUniqNo = ClanManager.instance.mSelectTrackUniqueNo;
-		TransitionManager.instance.TransitionMainToRace();
+		TransitionManager.instance.TransitionMainToRace(LoadingScreenController.LoadingScreenType.StartClanBattle);
 	}
 
 	/// <summary>
@@ -162,7 +162,7 @@ public class RaceManager : MonoBehaviour
 				raceData.missionParams[condition.Key - 1] = condition.Value;
 			}
 		}
-		TransitionManager.instance.TransitionMainToRace();
+		TransitionManager.instance.TransitionMainToRace(LoadingScreenController.LoadingScreenType.StartMission);
 	}
 
 	/// <summary>

@@ -154,6 +154,14 @@ public class StageManager
     /// Unknown mode numbers fall through to the NORMAL text. Elimination, time attack and round
     /// pace all show the lap count instead of the rank.
     /// </summary>
+    // Values of a mission race's condition and race tables: the race modes 1 to 5 are
+    // Common.Def.STAGE_RACE_MODE_TYPE's, the drift modes follow; road and weather as the tracks give them.
+    public enum MissionModeDefine { DRIFT = 6, REVOL_DRIFT = 7 }
+    public enum ConditionIndexDefine { ACHIEVEMENT_NO1 = 1 }
+    public enum ObstaclesAttrib { HURDLE = EN_CHECK.Allow }
+    public enum RoadType { ASPHALT = 1, WET = 2, BOTH = 3 }
+    public enum WeatherType { FINE = global::WeatherType.SUNNY, RAIN = global::WeatherType.RAINY }
+
     public static string GetMissionModeSubject(int raceModeNo, int rank, int lap)
     {
         switch (raceModeNo)

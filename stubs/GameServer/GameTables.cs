@@ -108,7 +108,7 @@ public static class GameTables
             for (int step = 0; step < CarLevelLimits.Length; step++)
             {
                 car.GetLevelLimitTableInfo().SetLevelLimitTable(CarLevelLimits[step], GameServer.Props(new game_car_level_limit_info(),
-                    PLAYER_REQUEST_INFO.COST, grade * 1000 * step));
+                    PLAYER_REQUEST_INFO.COST, grade * 1000 * step, (int)CarProp.CAR_LEVEL_LIMIT, CarLevelLimits[step]));
             }
             table.SetCarTable(carNo, car);
         }

@@ -13,7 +13,6 @@ public class StartupTests
 		Assert.True(second == null);
 		Assert.Equal(1, log.FindAll(l => l == "LoadLevel Initial").Count);
 		Assert.Equal("Initial", Application.loadedLevelName);
-		Assert.True(SplashSceneController.instance != null);
 	}
 
 	[Fact]

@@ -15,10 +15,10 @@ public class LanguageTests
 	{
 		Host.Reset();
 		// The platform's language, as the sign-in bridge stand-in reports it through getLanguage.
-		com.calrelor.api.CalreLorBridge.language = platformLanguage;
+		com.calrelor.api.CalreLorBridge.setLanguage(platformLanguage);
 		GameManager gm = new GameObject("GameManager").AddComponent<GameManager>();
 		// What follows the mapping (the bundle list, its dialogs) is not this test's part.
-		Record.Exception(() => gm.CheckAssetBundle());
+		Record.Exception(new System.Action(gm.CheckAssetBundle));
 		Assert.Equal(code, AuthConnector.languageCode);
 	}
 }

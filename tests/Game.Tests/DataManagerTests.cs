@@ -18,7 +18,7 @@ public class DataManagerTests
 		Host.Reset();
 		gc_ls_player_info_ans ans = new gc_ls_player_info_ans();
 		ans.GetMoneyInfo().SetPropTable(315, 1200);
-		ans.GetMoneyInfo().SetPropTable(316, 30);
+		ans.GetMoneyInfo().SetPropTable((short)ItemId.GEM, 30);
 		ans.GetLevelInfo().SetPropTable(313, 5);
 		player_car_info car = new player_car_info();
 		car.SetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL, 7);
@@ -36,7 +36,7 @@ public class DataManagerTests
 	public void MoneyUpdateChangesOnlyTheKeysTheAnswerHolds()
 	{
 		Host.Reset();
-		DataManager.instance.moneyInfoDic = new Dictionary<short, int> { { 315, 1000 }, { 316, 30 } };
+		DataManager.instance.moneyInfoDic = new Dictionary<short, int> { { 315, 1000 }, { (short)ItemId.GEM, 30 } };
 		DataManager.instance.UpdatePlayerMoneyInfo(new Dictionary<short, int> { { 315, 800 }, { 22601, 2 } });
 
 		Assert.Equal(800, PlayerDataManager.instance.GetPlayerCoin());
