@@ -6,10 +6,12 @@ using UnityEngine;
 /// The start: does Unity's part and no more. Starts the game's servers (stubs/GameServer) in this process and
 /// points the client at the content server through the setting CONTENT_SERVER_URL, boots the player loop,
 /// loads the first scene (Splash), runs frames and takes the user's input from standard input, one command a line:
-///   tap PATH [HANDLER]  a touch on the object at PATH: NGUI's OnClick to it (its button's onClick list, its
-///                       UIButtonMessage, its toggle); HANDLER, where the screen's prefab would wire the
-///                       button to a method by name, goes to the nearest object up from PATH that has it
-///   type PATH TEXT      types TEXT into the UIInput at PATH (as the keyboard would, through its checks)
+///   tap PATH [HANDLER [ARG]]  a touch on the object at PATH: NGUI's OnClick to it (its button's onClick list,
+///                       its UIButtonMessage, its toggle); HANDLER, where the screen's prefab would wire the
+///                       button to a method by name (with ARG, e.g. Yes), goes to the nearest object up from
+///                       PATH that has it
+///   type PATH TEXT      types TEXT into the UIInput at PATH (as the keyboard would, through its checks), or
+///                       into the UILabel at PATH that shows an input's text
 ///   submit PATH         the keyboard's return on the UIInput at PATH
 ///   button TEXT         taps the OnGUI button with that text
 ///   wait SECONDS        run frames for that much game time (real time passes too, for the servers)
@@ -45,8 +47,8 @@ public static class Program
 				case "": case "#": break;
 				case "wait": Wait(float.Parse(word[1], CultureInfo.InvariantCulture)); break;
 				case "tap": Tap(word[1]); break;
-				case "type": { string[] a = Split(word[1]); Find(a[0])?.GetComponent<UIInput>()?.Insert(a[1]); break; }
-				case "submit": Find(word[1])?.GetComponent<UIInput>()?.Submit(); break;
+				case "type": Type(word[1]); break;
+				case "submit": foreach (UIInput i in Target(word[1], out _)?.GetComponents<UIInput>() ?? new UIInput[0]) i.Submit(); break;
 				case "button": GUI.Tap(word[1]); break;
 				case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true)); PlayerLoop.Frame(); break;
 				case "quit": return 0;
@@ -69,20 +71,6 @@ public static class Program
 		}
 	}
 
-	// A path may hold spaces ("UI Root/Camera/Btn Start"): the last word is the handler or text when the
-	// whole line is not an object's path.
-	static string[] Split(string args)
-	{
-		int i = args.LastIndexOf(' ');
-		return i < 0 ? new[] { args, "" } : new[] { args.Substring(0, i), args.Substring(i + 1) };
-	}
-
-	static GameObject Find(string path)
-	{
-		GameObject go = Existing(path);
-		if (go == null) Console.WriteLine("no object at " + path);
-		return go;
-	}
 
 	// Only objects that are there: a tap never makes a placeholder.
 	static GameObject Existing(string path)
@@ -96,24 +84,54 @@ public static class Program
 	}
 	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
+	// The words of a command: the longest leading run that names an object, then the rest.
+	static GameObject Target(string args, out string[] rest)
+	{
+		string[] w = args.Split(' ');
+		for (int k = w.Length; k > 0; k--)
+		{
+			GameObject go = Existing(string.Join(" ", w, 0, k));
+			if (go != null) { rest = w[k..]; return go; }
+		}
+		rest = null;
+		Console.WriteLine("no object at " + args);
+		return null;
+	}
+
+	// Into a UIInput through its checks, as the keyboard types; into a UILabel where it is the label that shows
+	// an input's text (the screen's prefab ties the two; here the label is typed into directly).
+	static void Type(string args)
+	{
+		GameObject go = Target(args, out string[] words);
+		if (go == null) return;
+		string text = string.Join(" ", words);
+		UIInput[] input = go.GetComponents<UIInput>();
+		if (input.Length > 0) input[0].Insert(text);
+		else go.GetComponent<UILabel>().text = text;
+	}
+
 	static void Tap(string args)
 	{
-		string handler = null;
-		GameObject go = Existing(args);
-		if (go == null) { string[] a = Split(args); go = Find(a[0]); handler = a[1]; }
+		GameObject go = Target(args, out string[] rest);
 		if (go == null) return;
-		Collider c = go.GetComponent<Collider>();
-		if (!go.activeInHierarchy || (c != null && !c.enabled)) { Console.WriteLine("not tappable: " + args); return; }
+		Collider[] c = go.GetComponents<Collider>();
+		if (!go.activeInHierarchy || (c.Length > 0 && !c[0].enabled)) { Console.WriteLine("not tappable: " + args); return; }
 		UICamera.Notify(go, "OnClick", null);
-		if (handler == null) return;
+		if (rest.Length == 0) return;
 		for (Transform t = go.transform; t != null; t = t.parent)
 			foreach (MonoBehaviour mb in t.GetComponents<MonoBehaviour>())
 			{
-				System.Reflection.MethodInfo m = mb.GetType().GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+				System.Reflection.MethodInfo m = mb.GetType().GetMethod(rest[0], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
 				if (m == null) continue;
-				mb.SendMessage(handler, m.GetParameters().Length == 1 ? go : null, SendMessageOptions.DontRequireReceiver);
+				System.Reflection.ParameterInfo[] p = m.GetParameters();
+				object arg = p.Length == 0 ? null : rest.Length > 1 ? Parse(p[0].ParameterType, rest[1]) : go;
+				mb.SendMessage(rest[0], arg, SendMessageOptions.DontRequireReceiver);
 				return;
 			}
-		Console.WriteLine("no handler " + handler + " above " + PathOf(go.transform));
+		Console.WriteLine("no handler " + rest[0] + " above " + PathOf(go.transform));
+	}
+	static object Parse(Type type, string text)
+	{
+		return type.IsEnum ? Enum.Parse(type, text, true) : Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 	}
 }

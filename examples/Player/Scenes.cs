@@ -18,7 +18,7 @@ public static class Scenes
 			{
 				new[] { "GameManager", "GameManager", "WRTCrashReport" },
 				new[] { "GameManager/Setting", "GameSettings" },
-				new[] { "UI/Camera/Panel/Dialog", "InitialDialogController", "InitialButtonEventThrower" },
+				new[] { "UI/Camera/Panel/Dialog", "InitialDialogController" },
 				new[] { "UI/Camera/Panel/DownloadProgress", "DownloadProgressManager" },
 				new[] { "BuildVersion", "UILabel", "BuildVersion" },
 				new[] { "AuthConnector", "AuthConnector" },
@@ -39,7 +39,7 @@ public static class Scenes
 		{
 			"Main", new[]
 			{
-				new[] { "UI Root", "MainMenuManager", "LoadMenuManager" },
+				new[] { "UI Root", "LoadMenuManager", "MainMenuManager" },
 				new[] { "UI Root/Camera", "UICamera" },
 				new[] { "UI Root/Camera/Panel-Menu_loading", "UIPanel" },
 				new[] { "UI Root/Camera/Panel-HelpPopup", "UIHelp" },

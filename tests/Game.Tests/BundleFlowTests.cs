@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,20 +18,9 @@ public class BundleFlowTests
 		GameServer server = BundleTests.StartServer();
 		PlayerLoop.Start("Initial");
 		PlayerLoop.Run(0.1f);
-		Wire(GameObject.Find("/UI/Camera/Panel/Dialog").GetComponent<InitialDialogController>());
-		Wire(GameObject.Find("/UI/Camera/Panel/DownloadProgress").GetComponent<DownloadProgressManager>());
 		return server;
 	}
 
-	static void Wire(Component c)
-	{
-		foreach (FieldInfo f in c.GetType().GetFields())
-		{
-			GameObject part = c.transform.Find(f.Name).gameObject;
-			if (f.FieldType == typeof(GameObject)) f.SetValue(c, part);
-			else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, part.GetComponent(f.FieldType));
-		}
-	}
 
 	[Theory]
 	[InlineData("Closed for repairs.", 39, false, GameManager.GameManagerState.ServerEmergency)]

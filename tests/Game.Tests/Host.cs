@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
-/// <summary>Starts each test on a fresh engine, as the Player does: the scenes registered, an empty data folder.</summary>
+/// <summary>Starts each test on a fresh engine, as the Player does: the scenes and prefabs registered, an empty data folder.</summary>
 static class Host
 {
 	public static List<string> Reset()
@@ -11,8 +11,59 @@ static class Host
 		if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
 		PlayerLoop.Reset();
 		Scenes.Register();
+		Prefabs.Register();
 		List<string> log = new List<string>();
 		PlayerLoop.Log = log.Add;
 		return log;
+	}
+
+	/// <summary>The game's servers on this machine, the client pointed at them.</summary>
+	public static GameServer Server()
+	{
+		GameServer server = GameServer.Start();
+		server.Log = line => { };
+		Config.BASE_URL = server.ContentUrl;
+		return server;
+	}
+
+	/// <summary>A touch on the object at the path, as the Player's tap does.</summary>
+	public static void Tap(string path) { UICamera.Notify(GameObject.Find(path), "OnClick", null); }
+
+	/// <summary>Waits (in frames) for the object at the path to be there and active.</summary>
+	public static bool Shown(string path, float seconds = 20f)
+	{
+		return PlayerLoop.RunUntil(() => Existing(path) != null && Existing(path).activeInHierarchy, seconds);
+	}
+	static GameObject Existing(string path)
+	{
+		foreach (Object o in Object.FindObjectsOfType(typeof(Transform)))
+		{
+			Transform t = (Transform)o;
+			string p = t.name;
+			for (Transform a = t.parent; a != null; a = a.parent) p = a.name + "/" + p;
+			if (p == path) return t.gameObject;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The start-up job as a new player runs it: Splash, Initial, the start button, the download's OK, the
+	/// nickname, and on to the main menu.
+	/// </summary>
+	public static UIMain StartToMainMenu(string nickname)
+	{
+		PlayerLoop.Start("Splash");
+		Shown("UI/Camera/Panel/Btn-Start");
+		Tap("UI/Camera/Panel/Btn-Start");
+		Shown("UI/Camera/Panel/Dialog/yesGO");
+		GameObject.Find("UI/Camera/Panel/Dialog").GetComponent<InitialDialogController>().OnClick(DialogController.ButtonEventType.Yes);
+		Shown("UI/Camera/Panel-PlayerInfo(Clone)");
+		PlayerLoop.Run(0.1f);
+		InitialPlayerInfo info = GameObject.Find("UI/Camera/Panel-PlayerInfo(Clone)").GetComponent<InitialPlayerInfo>();
+		info.labelNickName.text = nickname;
+		info.SetPlayerNickName();
+		Shown("UI Root/Camera/Main(Clone)");
+		PlayerLoop.Run(0.5f);
+		return GameObject.Find("UI Root/Camera/Main(Clone)").GetComponent<UIMain>();
 	}
 }

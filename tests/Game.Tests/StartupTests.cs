@@ -32,3 +32,23 @@ public class StartupTests
 		Assert.Equal(-1, CryptoManager.GetInt("missing", -1));
 	}
 }
+
+public class StartupFlowTests
+{
+	[Fact]
+	public void ANewPlayerSignsInRegistersAndTheMainMenuShowsWhatTheServerHolds()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			UIMain main = Host.StartToMainMenu("racer");
+			Player player = server.Players[AuthConnector.playerID];
+			Assert.Equal("RACER", player.NickName);
+			Assert.Contains("label UI Root/Camera/Main(Clone)/labelPlayerName: RACER", log);
+			Assert.Contains("label UI Root/Camera/Main(Clone)/labelPlayerCoin: 5,000", log);
+			Assert.Contains("label UI Root/Camera/Main(Clone)/labelPlayerGem: 30", log);
+			Assert.Contains("label UI Root/Camera/Main(Clone)/labelPlayerLv: 1", log);
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
+}
