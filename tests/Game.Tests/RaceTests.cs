@@ -148,7 +148,9 @@ public class RaceTests
         player_car_info playerCar = new player_car_info();
         playerCar.SetPropTable(324, 12);
         DataManager.instance.playerCarDictionary[carNo] = playerCar;
-        new GameObject("TransitionManager", typeof(TransitionManager));
+        PlayerLoop.SceneObject("TransitionManager", typeof(TransitionManager));
+        PlayerLoop.SceneObject("LoadingScreenController", typeof(LoadingScreenController));
+        PlayerLoop.SceneObject("AssetBundleManager", typeof(AssetBundleManager));
 
         gc_ls_player_stage_race_start_ans answer = new gc_ls_player_stage_race_start_ans();
         answer.GetAnswerInfo().SetPropTable(732, 48213);
