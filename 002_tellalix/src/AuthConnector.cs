@@ -222,8 +222,8 @@ public class AuthConnector : MonoBehaviour
 		authNickNameReq.SetTextTable(TextValueId.TI_PLAYER_NICKNAME, registerNickName);
 		
 		connector.AddDispatcher(gc_as_player_verify_nickname_ans.StaticTypeInfo().Id, OnCompleteSetNickName);
+		pendingReq = true;	// before Send: the answer may come back on the link's thread before the next line
 		bool ret = connector.Link.Send(authNickNameReq);
-		pendingReq = true;
 
 		float TIMEOUT = Common.Def.TIME_OUT;
 		yield return StartCoroutine("WaitForComplete", TIMEOUT);
@@ -272,8 +272,8 @@ public class AuthConnector : MonoBehaviour
 		authCountryCodeReq.SetTextTable(TextValueId.TI_PLATFORM_TOKEN, cylarixAccessToken);
 		
 		connector.AddDispatcher(gc_as_player_register_ans.StaticTypeInfo().Id, OnCompleteSetCountryCode);
+		pendingReq = true;	// before Send: the answer may come back on the link's thread before the next line
 		bool ret = connector.Link.Send(authCountryCodeReq);
-		pendingReq = true;
 
 		float TIMEOUT = Common.Def.TIME_OUT;
 		yield return StartCoroutine("WaitForComplete", TIMEOUT);
@@ -328,8 +328,8 @@ public class AuthConnector : MonoBehaviour
 		}
 
 		connector.AddDispatcher(gc_as_player_login_ans.StaticTypeInfo().Id, OnCompleteCertification);
+		pendingReq = true;	// before Send: the answer may come back on the link's thread before the next line
 		bool ret = connector.Link.Send(authLoginReq);
-		pendingReq = true;
 
 		float TIMEOUT = Common.Def.TIME_OUT;
 		yield return StartCoroutine("WaitForComplete", TIMEOUT);

@@ -140,9 +140,8 @@ public class LobbyConnector : MonoBehaviour {
 
         // Registered before Send so that an early answer still finds its handler.
         connector.AddDispatcher( gc_ls_player_login_ans.StaticTypeInfo().Id, OnCompleteCertification );
+        pendingReq = true;	// before Send: the answer may come back on the link's thread before the next line
         bool ret = connector.Link.Send( lobbyLoginReq );
-
-        pendingReq = true;
         float TIMEOUT = Common.Def.TIME_OUT;
         // serverResult is set either by OnCompleteCertification or by the timeout branch in
         // WaitForComplete.
@@ -201,9 +200,8 @@ public class LobbyConnector : MonoBehaviour {
 
 
         connector.AddDispatcher( gc_ls_player_unregister_ans.StaticTypeInfo().Id, OnCompleteUnregister );
+        pendingReq = true;	// before Send: the answer may come back on the link's thread before the next line
         bool ret = connector.Link.Send( unregisterReq );
-
-        pendingReq = true;
         float TIMEOUT = Common.Def.TIME_OUT;
         yield return StartCoroutine( "WaitForComplete", TIMEOUT );
 

@@ -17,7 +17,8 @@ using UnityEngine;
 ///   wait SECONDS        run frames for that much game time (real time passes too, for the servers)
 ///   key escape          the back key, for one frame
 ///   quit                stop
-/// It prints what the game does, each line behind the game time.
+/// It prints what the game does (scenes, the start-up states, labels set, requests sent and answers got),
+/// each line behind the game time.
 /// </summary>
 public static class Program
 {
@@ -66,7 +67,11 @@ public static class Program
 		float end = Time.time + seconds;
 		while (Time.time < end - 1e-4f && !PlayerLoop.QuitRequested)
 		{
+			PelteRa.NET.Logging.Log.debugCallback_ = Traffic;
 			PlayerLoop.Frame();
+			string state = GameManager.instance != null ? GameManager.instance.hubState.ToString() : null;
+			if (state != lastState && state != null) PlayerLoop.Report("state " + state);
+			lastState = state;
 			System.Threading.Thread.Sleep((int)(PlayerLoop.FrameTime * 1000));
 		}
 	}
@@ -83,6 +88,28 @@ public static class Program
 		return null;
 	}
 	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+	static string lastState;
+
+	// The Wave library reports each message sent and received (the connectors install silent callbacks,
+	// so the Player puts its own back before each frame); the client's requests and answers are printed.
+	static readonly System.Collections.Generic.Dictionary<uint, string> names = MessageNames();
+	static System.Collections.Generic.Dictionary<uint, string> MessageNames()
+	{
+		var map = new System.Collections.Generic.Dictionary<uint, string>();
+		foreach (System.Type t in typeof(GameManager).Assembly.GetTypes())
+		{
+			System.Reflection.MethodInfo m = t.GetMethod("StaticTypeInfo", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, System.Type.EmptyTypes);
+			if (m != null && (t.Name.EndsWith("_req") || t.Name.EndsWith("_ans"))) map[((PelteRa.NET.Wave.TypeInfo)m.Invoke(null, null)).Id] = t.Name;
+		}
+		return map;
+	}
+	static void Traffic(string message, params object[] args)
+	{
+		if (args.Length == 0 || !(args[0] is uint id) || !names.TryGetValue(id, out string name)) return;
+		if (message.Contains("send") && name.EndsWith("_req")) PlayerLoop.Report("request " + name);
+		else if (message.Contains("received") && name.EndsWith("_ans")) PlayerLoop.Report("answer " + name);
+	}
 
 	// The words of a command: the longest leading run that names an object, then the rest.
 	static GameObject Target(string args, out string[] rest)

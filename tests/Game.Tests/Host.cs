@@ -21,7 +21,7 @@ static class Host
 	public static GameServer Server()
 	{
 		GameServer server = GameServer.Start();
-		server.Log = line => { };
+		server.Log = line => PlayerLoop.Report("server: " + line);
 		Config.BASE_URL = server.ContentUrl;
 		return server;
 	}
