@@ -4,7 +4,7 @@
 // last digit the kind (1 normal, 2 unique, 8 EXP card, 9 joker).
 using tellalix.protocol;
 
-public static class GameTables
+public static partial class GameTables
 {
     public static readonly short[] CarNos = { (short)CAR_NO.KM_MORNING, (short)CAR_NO.KM_RAY, (short)CAR_NO.KM_K3, (short)CAR_NO.KM_K5 };
     public const int MaxPlayerLevel = 20;

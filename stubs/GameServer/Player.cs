@@ -3,7 +3,7 @@
 using System.Collections.Generic;
 using tellalix.protocol;
 
-public class Player
+public partial class Player
 {
     public long Id;
     public string NickName;
