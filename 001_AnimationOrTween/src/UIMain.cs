@@ -2461,6 +2461,8 @@ public class UIMain : MonoBehaviour
         GameManager.isNewArticle = false;
         m_goBoardBtnBadge.SetActive(false);
         CalreLorPlugin.ShowArticlePage(0);
+
+        enableClick = true;
     }
 
     public void ShowCollection()

@@ -52,6 +52,36 @@ public static class Scenes
 		},
 	};
 
+	/// <summary>
+	/// What the scene files hold besides the objects' components: inspector fields that name scripts,
+	/// toggle groups, objects saved inactive.
+	/// </summary>
+	static readonly Dictionary<string, Action> data = new Dictionary<string, Action>
+	{
+		{
+			"Main", () =>
+			{
+				// The options screen is saved inactive (the main menu's option button shows it); its tabs,
+				// camera views and languages are radio groups.
+				GameOptionsUIManager options = PlayerLoop.SceneObject("UI Root/Camera/GameOptions").GetComponent<GameOptionsUIManager>();
+				foreach (string[] f in new[] { new[] { "togglePush", "0" }, new[] { "toggleFlip", "0" }, new[] { "toggleMPH", "0" },
+					new[] { "toggleTop", "1" }, new[] { "toggleBehind", "1" }, new[] { "toggleCommon", "2" }, new[] { "toggleControl", "2" }, new[] { "toggleSound", "2" } })
+					typeof(GameOptionsUIManager).GetField(f[0]).SetValue(options, Toggle("UI Root/Camera/GameOptions/" + f[0], int.Parse(f[1])));
+				Toggle("UI Root/Camera/GameOptions/trToggleBgmMute", 0);
+				Toggle("UI Root/Camera/GameOptions/trToggleSoundMute", 0);
+				options.toggleLanguage = new UIToggle[8];
+				for (int i = 0; i < 8; i++) options.toggleLanguage[i] = Toggle("UI Root/Camera/GameOptions/toggleLanguage/" + i, 3);
+				options.gameObject.SetActive(false);
+			}
+		},
+	};
+	static UIToggle Toggle(string path, int group)
+	{
+		UIToggle toggle = PlayerLoop.SceneObject(path, typeof(UIToggle)).GetComponent<UIToggle>();
+		toggle.group = group;
+		return toggle;
+	}
+
 	public static void Register()
 	{
 		PlayerLoop.Scenes.Clear();
@@ -72,6 +102,7 @@ public static class Scenes
 					}
 					PlayerLoop.SceneObject(o[0], types.ToArray());
 				}
+				if (data.TryGetValue(scene.Key, out Action more)) more();
 			};
 		}
 	}

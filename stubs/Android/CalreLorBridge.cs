@@ -4,8 +4,10 @@
 // GameObject named at initialize ("CylarixAPICallbackMgr"), with that object's method names and a
 // JSON message {"statusCode":1000,"result":{...}}. The user id is the setting CALRELOR_USER_ID
 // (default 1), so a new user can be chosen. The session is kept in memory: a first start has none,
-// so the game logs in. Calls with no answer here (createEvent, the session statistics, Google Play
-// start and stop, debug mode, the event popup page, dialogs) do nothing, as a missing stand-in does.
+// so the game logs in. The platform's own pages (the event popup page, the board, the login guide)
+// are shown as a line the host prints ("platform page: ..."); the board holds a new article until
+// the board is shown. Calls with no answer here (createEvent, the session statistics, Google Play
+// start and stop, debug mode, dialogs) do nothing, as a missing stand-in does.
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -23,6 +25,7 @@ namespace com.calrelor.api
 		static string nickName = string.Empty;
 		static string language = "en";
 		static bool pushEnabled = true;
+		static bool newArticle = true;
 
 		static string UserId { get { return Environment.GetEnvironmentVariable("CALRELOR_USER_ID") ?? "1"; } }
 
@@ -82,12 +85,20 @@ namespace com.calrelor.api
 		/// <summary>No other account to link here: the guide closes with the same user.</summary>
 		public static void showLoginGuidePage()
 		{
+			PlayerLoop.Report("platform page: login guide");
 			Answer(callbackObject, "onShowLoginGuidePage", OK, new Dictionary<string, object> { { "oldUserId", UserId }, { "newUserId", UserId } });
 		}
 
-		public static void showArticlePage(int categoryId) { Answer(callbackObject, "onShowArticlePage", OK, null); }
+		public static void showEventPopupPage(bool showBottom) { PlayerLoop.Report("platform page: events"); }
+
+		public static void showArticlePage(int categoryId)
+		{
+			PlayerLoop.Report("platform page: board " + categoryId);
+			newArticle = false;
+			Answer(callbackObject, "onShowArticlePage", OK, null);
+		}
 		public static void showClanArticlePage(string clanId) { Answer(callbackObject, "onShowClanArticlePage", OK, null); }
-		public static void hasNewArticle() { Answer(callbackObject, "onHasNewArticle", OK, new Dictionary<string, object> { { "isExist", false } }); }
+		public static void hasNewArticle() { Answer(callbackObject, "onHasNewArticle", OK, new Dictionary<string, object> { { "isExist", newArticle } }); }
 		public static void hasNewClanArticle(string clanId) { Answer(callbackObject, "onHasNewClanArticle", OK, new Dictionary<string, object> { { "isExist", false } }); }
 
 		public static void setPushEnabled(bool enabled) { pushEnabled = enabled; }

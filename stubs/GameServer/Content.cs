@@ -31,11 +31,12 @@ public partial class GameServer
 
     /// <summary>
     /// The screens: bundle, prefab, the class at the prefab's root (none where the project has no
-    /// such class), as LoadMenuManager, MainMenuManager and the screens load them.
+    /// such class), the scripts its children hold (child/Class) and its children saved inactive
+    /// (-child), as LoadMenuManager, MainMenuManager and the screens load them.
     /// </summary>
     static readonly string[][] Screens =
     {
-        new[] { "UIMain", "Main", "UIMain" },
+        new[] { "UIMain", "Main", "UIMain,m_scmSandClock/SendClockManager,-m_goPanelDailyReward,-m_goDailyRewardPopup,-m_plDailyQuest,-m_goMoreButtonGroup" },
         new[] { "UIDualGarage", "DualGarage", "GarageUIManager" },
         new[] { "Garage", "Garage", "GarageUIManager" },
         new[] { "UIGacha", "Gacha", "GachaUIManager" },

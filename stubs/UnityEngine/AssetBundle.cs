@@ -4,7 +4,8 @@
 //  - name: the asset's name, as AssetBundle.Load asks for it (case is ignored);
 //  - kind: the engine class of the asset: GameObject (a prefab), Texture2D, AudioClip, TextAsset, Material,
 //    Font, Mesh, Shader, ...;
-//  - detail: for a GameObject, the project component classes at the prefab's root, comma separated; for a
+//  - detail: for a GameObject, the project component classes at the prefab's root, comma separated (one
+//    written behind a child's path, child/Class, is on that child; -child is a child saved inactive); for a
 //    TextAsset, its text, in which \n, \t and \\ stand for a newline, a tab and a backslash.
 // The first line's asset is the bundle's mainAsset; empty lines are skipped. For example:
 //     Panel-Popup	GameObject	PopupUIManager,UIPanel

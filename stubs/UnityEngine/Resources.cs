@@ -2,6 +2,7 @@
 // of Object.cs): a GameObject placeholder named after the last part of the path, a blank texture, ...
 // The same path gives the same asset until it is unloaded.
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -58,10 +59,14 @@ namespace UnityEngine
 		internal static void AddComponents(GameObject prefab, string classNames)
 		{
 			if (prefab == null) return;
-			foreach (string c in classNames.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			// A class named behind a child's path ("child/Class") goes on that child, and "-child" is a child saved
+			// inactive; both before the root's classes, whose fields may name them.
+			foreach (string c in classNames.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).OrderBy(c => !c.Contains('/') && !c.Trim().StartsWith("-")))
 			{
-				Type t = FindType(c.Trim());
-				if (t != null && typeof(Component).IsAssignableFrom(t)) prefab.GetComponent(t);
+				if (c.Trim().StartsWith("-")) { prefab.transform.Find(c.Trim().Substring(1)).gameObject.SetActive(false); continue; }
+				int slash = c.Trim().LastIndexOf('/');
+				Type t = FindType(c.Trim().Substring(slash + 1));
+				if (t != null && typeof(Component).IsAssignableFrom(t)) (slash < 0 ? prefab : prefab.transform.Find(c.Trim().Substring(0, slash)).gameObject).GetComponent(t);
 				else PlayerLoop.Report("asset " + prefab.name + ": no component class " + c.Trim());
 			}
 		}
