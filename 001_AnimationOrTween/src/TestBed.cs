@@ -125,7 +125,7 @@ public class TestBed : MonoBehaviour {
 
 	public string[] GetTestBedFileList()
 	{
-        string url = "http://203.0.113.10/draco_dev_cdn/_list.txt";
+        string url = Config.BASE_URL + "/draco_dev_cdn/_list.txt";
 
         string serverString = WWWDownloader.instance.LoadServerString(url, null);
 
@@ -237,7 +237,7 @@ public class TestBed : MonoBehaviour {
 	/// </summary>
 	RaceCarData[] GetRaceCarDataFromServer(string fileName)
 	{
-		string url = "http://203.0.113.10/draco_dev_cdn/" + fileName;
+		string url = Config.BASE_URL + "/draco_dev_cdn/" + fileName;
 
         string serverString = WWWDownloader.instance.LoadServerString(url, null);
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The prefabs of the project's Resources folder that the code loads by path, and the project component
 /// at each one's root (the prefab files are engine data that does not exist here; the rest of each prefab
-/// is made blank on demand).
+/// is made blank on demand); and the length of the prefabs' inspector arrays that the code indexes.
 /// </summary>
 public static class Prefabs
 {
@@ -25,5 +25,14 @@ public static class Prefabs
 		Resources.Prefabs["Race/ClanRecord"] = "ClanRecordResultHandler";
 		Resources.Prefabs["Race/ClanAttack"] = "ClanAttackResultHandler";
 		Resources.Prefabs["Race/ClanDefence"] = "ClanDefenceResultHandler";
+		PlayerLoop.ArrayLengths.Clear();
+		foreach (string screen in new[] { "UIMain", "UIMission", "UIMissionStage", "GarageUIManager", "GachaUIManager" })
+			PlayerLoop.ArrayLengths[screen + ".tutorialCharacter"] = 2;
+		PlayerLoop.ArrayLengths["UIMain.tutorialObject"] = 2;
+		PlayerLoop.ArrayLengths["UIMission.tutorialObject"] = 5;
+		PlayerLoop.ArrayLengths["UIMissionStage.tutorialObject"] = 3;
+		PlayerLoop.ArrayLengths["GarageUIManager.tutorialObject"] = 19;
+		PlayerLoop.ArrayLengths["GachaUIManager.tutorialObject"] = 7;
+		PlayerLoop.ArrayLengths["GameUIHandler.tutorialStep"] = 4;
 	}
 }

@@ -5,8 +5,9 @@ using UnityEngine;
 /// <summary>
 /// The scenes in build order and the objects each holds, as the scene files would make them (the scene
 /// files themselves are engine data that does not exist here). Each entry: an object path and the
-/// project components on it, by class name. What else a scene holds is made blank on demand
-/// (the placeholder rule of the engine stand-in).
+/// project components on it, by class name; a path that starts with '!' is an object the scene holds
+/// inactive. What else a scene holds is made blank on demand (the placeholder rule of the engine
+/// stand-in).
 /// </summary>
 public static class Scenes
 {
@@ -42,10 +43,10 @@ public static class Scenes
 				new[] { "UI Root", "LoadMenuManager", "MainMenuManager" },
 				new[] { "UI Root/Camera", "UICamera" },
 				new[] { "UI Root/Camera/Panel-Menu_loading", "UIPanel" },
-				new[] { "UI Root/Camera/Panel-HelpPopup", "UIHelp" },
+				new[] { "!UI Root/Camera/Panel-HelpPopup", "UIHelp" },
 				new[] { "UI Root/Camera/Panel-Shop", "UIPanel", "ShopUIManager" },
 				new[] { "UI Root/Camera/Panel-Popup", "UIPanel", "PopupUIManager" },
-				new[] { "UI Root/Camera/GameOptions", "GameOptionsUIManager" },
+				new[] { "!UI Root/Camera/GameOptions", "GameOptionsUIManager" },
 				new[] { "UI Root/Camera/Panel-RealTimeNotification", "UIRealTimeNotificationManager" },
 				new[] { "BGMPlayer", "UIBGMPlayer" },
 			}
@@ -70,7 +71,8 @@ public static class Scenes
 						Type t = typeof(GameObject).Assembly.GetType("UnityEngine." + o[i]) ?? typeof(SplashSceneController).Assembly.GetType(o[i]);
 						if (t != null) types.Add(t); else PlayerLoop.Report("not in the build: " + o[i]);
 					}
-					PlayerLoop.SceneObject(o[0], types.ToArray());
+					if (o[0].StartsWith("!")) PlayerLoop.SceneObject(o[0].Substring(1)).SetActive(false);
+					PlayerLoop.SceneObject(o[0].TrimStart('!'), types.ToArray());
 				}
 			};
 		}

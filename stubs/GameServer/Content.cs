@@ -12,6 +12,7 @@
 //  - the language files, /language/LANGUAGE.xml, in the format at the top of
 //    stubs/Plugins/NGUI/Localization.cs: the keys the start-up and main screens show, each with
 //    plain English words, the same in every language;
+//  - the test bed's list and race files, under /draco_dev_cdn/ (Content.TestBed.cs);
 //  - any other .png path (the gacha backgrounds the gacha table names): a blank image.
 using System;
 using System.Collections.Generic;
@@ -118,6 +119,18 @@ public partial class GameServer
         { "ERROR_NICKNAME_OVERWRITE", "That nickname is taken." },
         { "QUIT_TITLE", "Quit" },
         { "QUIT_DESC", "Quit the game?" },
+        { "POPUP_MESSAGE_TITLE", "Messages" },
+        { "POPUP_MESSAGE_NONE_ERROR_DESC", "There are no messages." },
+        { "MSG_DESC_COIN", "{0:n0} coins" },
+        { "MSG_DESC_TROPHY", "{0:n0} gems" },
+        { "MSG_DESC_CARD", "{0} card x{1}" },
+        { "MSG_ALL_RECEIVE", "All rewards are received." },
+        { "CLAN_INVITEMESSAGE_DESC", "Clan invitation" },
+        { "CLAN_INVITEMESSAGE_POPUP_DESC", " invites you to join." },
+        { "CLAN_INVITEMESSAGE_REJECT", "Reject" },
+        { "CLAN_INVITEMESSAGE_JOINFAIL_DESC4", "You are already in a clan." },
+        { "BTN_BUY_GEM", "Buy gems" },
+        { "PURCHASE_CANCEL", "The purchase was cancelled." },
         { "ATTENDENCE_TITLE", "Attendance for {0}" },
         { "MAIN_DAILY_POPUP_DETAIL", "Today's reward: {0} x{1}" },
         { "GOODS_NAME_GEM", "Gem" },
@@ -291,6 +304,10 @@ public partial class GameServer
                 xml.Append("  <text key=\"" + text.Key + "\">" + WebUtility.HtmlEncode(text.Value) + "</text>\n");
             }
             return Encoding.UTF8.GetBytes(xml.Append("</language>\n").ToString());
+        }
+        if (path.StartsWith(TestBedPath))
+        {
+            return TestBedContent(path.Substring(TestBedPath.Length));
         }
         return path.EndsWith(".png") ? new byte[0] : null;
     }

@@ -1,5 +1,8 @@
-// Stand-in for the game's servers: the lobby's coin shop list and the store's product codes.
+// Stand-in for the game's servers: the lobby's coin shop list, the store's product codes, the gem
+// shop's catalogue and the purchase of a store product: the receipt (the store's order JSON) must name
+// the product and an order not credited before, else billing_verifier_rejected.
 using System.Collections.Generic;
+using System.Text.Json;
 using tellalix.protocol;
 
 public partial class GameServer
@@ -25,6 +28,63 @@ public partial class GameServer
         gc_ls_game_store_code_ans ans = new gc_ls_game_store_code_ans();
         ans.SetStoreCodeList(GameTables.StoreCodes);
         ans.SetResult((short)Common.Def.DONE);
+        return ans;
+    }
+
+    /// <summary>
+    /// The products of the item type asked for (514): the gem products for gems, none otherwise.
+    /// </summary>
+    gc_ls_game_shop_ans Handle(gc_ls_game_shop_req req, Session session)
+    {
+        gc_ls_game_shop_ans ans = new gc_ls_game_shop_ans();
+        if (req.GetRequestInfo().GetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_ALL_REQ_ITEM_TYPE) == (int)ItemId.GEM)
+        {
+            ans.SetProductTableInfo(GameTables.GemProducts);
+        }
+        ans.SetResult((short)MT17DataTypes.RESULT_ENUM.RESULT_SUCCESS);
+        return ans;
+    }
+
+    /// <summary>
+    /// Credits the product's gems (851 in the answer) for a receipt that names the product and an
+    /// order not credited before.
+    /// </summary>
+    gc_ls_player_shop_product_buy_ans Handle(gc_ls_player_shop_product_buy_req req, Session session)
+    {
+        Player player = session.Player;
+        string sku = req.GetTextTable((short)MT17DataTypes.TEXT_TABLE_TYPE_ENUM.TEXT_SHOP_REQ_ITUNES_NO);
+        gc_ls_player_shop_product_buy_ans ans = new gc_ls_player_shop_product_buy_ans();
+        game_shop_product_info product = null;
+        foreach (game_shop_product_info info in GameTables.GemProducts.GetInfoTable().Values)
+        {
+            if (info.GetTextTable((short)MT17DataTypes.TEXT_TABLE_TYPE_ENUM.TEXT_SHOP_REQ_ITUNES_NO) == sku)
+            {
+                product = info;
+            }
+        }
+        string order = null;
+        try
+        {
+            JsonElement receipt = JsonDocument.Parse(req.GetTextTable((short)MT17DataTypes.TEXT_TABLE_TYPE_ENUM.TEXT_SHOP_REQ_SIGNED_DATA) ?? "").RootElement;
+            if (receipt.GetProperty("productId").GetString() == sku)
+            {
+                order = receipt.GetProperty("orderId").GetString();
+            }
+        }
+        catch (System.Exception)
+        {
+        }
+        if (product == null || order == null || !player.CreditedOrders.Add(order))
+        {
+            ans.SetResult(tellalix.error_code.lobby.billing_verifier_rejected);
+            return ans;
+        }
+        int gems = product.GetPropTable((short)ItemId.GEM);
+        player.Money.SetPropTable((short)ItemId.GEM, player.Money.GetPropTable((short)ItemId.GEM) + gems);
+        ans.GetAnswerInfo().SetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_SHOP_ANS_BUYED_CASH, gems);
+        ans.SetMoneyInfo(player.Money);
+        ans.SetCardTableInfo(player.Cards);
+        ans.SetResult((short)MT17DataTypes.RESULT_ENUM.RESULT_SUCCESS);
         return ans;
     }
 }

@@ -52,7 +52,9 @@ public partial class Player
     public HashSet<short> CoinShopBought = new HashSet<short>();
 
     /// <summary>
-    /// A new player: level 1, past the opening and tuning tutorials (the main menu simply opens),
+    /// A new player: level 1, at the opening tutorial's step NewPlayerTutorial (by default past it
+    /// and past the tuning tutorial, so the main menu simply opens; in the tutorial, the tuning
+    /// tutorial is still to be offered),
     /// 5,000 coins, 30 gems and 3 gacha coupons, the first car of the table at level 1 with a full
     /// tank as title car, mission stage 1 open, no cards, no crew.
     /// </summary>
@@ -65,8 +67,8 @@ public partial class Player
         player.Locale = locale;
         GameServer.Props(player.Money, (int)ItemId.GEM, 30, (int)ItemId.COIN, 5000, (int)ItemId.EVENT_COUPON, 3);
         GameServer.Props(player.Level, (int)PropType.USER_LEVEL, 1, PlayerLevelInfo.Index.REQUIRE_EXPERIENCE_VALUE, 0);
-        player.Tutorial = 0;
-        player.TutorialEx = 2;
+        player.Tutorial = NewPlayerTutorial;
+        player.TutorialEx = player.Tutorial == 0 ? 2 : 1;
         player.TitleCar = GameTables.CarNos[0];
         player.AddCar(player.TitleCar);
         player.Stages.SetStageTable(1, GameServer.Props(new player_stage_info(),

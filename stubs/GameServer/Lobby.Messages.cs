@@ -1,0 +1,159 @@
+// Stand-in for the game's servers: the lobby's message box (mailbox): the list, reading a message
+// (claiming its rewards), claiming all rewards, and the clan invites in it. A number that is not
+// in the box (a message already read) answers mismatch_server_data.
+using System.Collections.Generic;
+using tellalix.error_code;
+using tellalix.protocol;
+
+public partial class GameServer
+{
+    gc_ls_player_message_box_ans Handle(gc_ls_player_message_box_req req, Session session)
+    {
+        Player.MessageBox mail = session.Player.Mail;
+        gc_ls_player_message_box_ans ans = new gc_ls_player_message_box_ans();
+        foreach (KeyValuePair<int, player_message_box_info> message in mail.Table.GetMsgTable())
+        {
+            player_message_box_info info = new player_message_box_info(message.Value);
+            info.SetPropTable((short)player_message_box_info.argName.REMAIN_TIME, (int)System.Math.Max(0, mail.Expires[message.Key] - Common.Util.GetCurTime()));
+            ans.GetMessageBoxTable().SetMsgTable(message.Key, info);
+        }
+        ans.SetResult(common.success);
+        return ans;
+    }
+
+    /// <summary>
+    /// Reads a message: a reward message gives its items (answered in the item table) and its
+    /// achievement (15235); the message leaves the box. A clan invite is answered by the invite
+    /// requests instead.
+    /// </summary>
+    gc_ls_player_message_box_read_ans Handle(gc_ls_player_message_box_read_req req, Session session)
+    {
+        Player player = session.Player;
+        int no = req.GetRequestInfo().GetPropTable((short)player_request_prop_info_key.PLAYER_REQUEST_MESSAGE_NO);
+        gc_ls_player_message_box_read_ans ans = new gc_ls_player_message_box_read_ans();
+        int category = player.Mail.Category(no);
+        if (category == 0 || category == tellalix.pval.message_category_clan_invite)
+        {
+            ans.SetResult(common.mismatch_server_data);
+            return ans;
+        }
+        Claim(player, no, ans.GetItemTableInfo(), ans.GetAnswerInfo());
+        ans.SetMoneyInfo(player.Money);
+        ans.SetCarTableInfo(player.Cars);
+        ans.SetCardTableInfo(player.Cards);
+        ans.SetResult(common.success);
+        return ans;
+    }
+
+    /// <summary>
+    /// Claims every reward message at once; with none left to claim, mismatch_server_data.
+    /// </summary>
+    gc_ls_player_message_box_all_read_ans Handle(gc_ls_player_message_box_all_read_req req, Session session)
+    {
+        Player player = session.Player;
+        gc_ls_player_message_box_all_read_ans ans = new gc_ls_player_message_box_all_read_ans();
+        List<int> rewards = new List<int>();
+        foreach (int no in player.Mail.Table.GetMsgTable().Keys)
+        {
+            if (player.Mail.Category(no) == tellalix.pval.message_category_reward)
+            {
+                rewards.Add(no);
+            }
+        }
+        if (rewards.Count == 0)
+        {
+            ans.SetResult(common.mismatch_server_data);
+            return ans;
+        }
+        foreach (int no in rewards)
+        {
+            Claim(player, no, ans.GetItemTableInfo(), ans.GetAnswerInfo());
+        }
+        ans.SetMoneyInfo(player.Money);
+        ans.SetCarTableInfo(player.Cars);
+        ans.SetCardTableInfo(player.Cards);
+        ans.SetResult(common.success);
+        return ans;
+    }
+
+    /// <summary>
+    /// Gives the message's items to the player, adding them up in items, records its achievement
+    /// in answer (15235) and takes the message out of the box.
+    /// </summary>
+    static void Claim(Player player, int no, game_item_info items, player_answer_info answer)
+    {
+        game_item_info given;
+        if (player.Mail.Items.TryGetValue(no, out given))
+        {
+            player.Give(given);
+            foreach (KeyValuePair<short, int> item in given.GetItemTable())
+            {
+                items.SetItemTable(item.Key, items.GetItemTable(item.Key) + item.Value);
+            }
+        }
+        int achievement;
+        if (player.Mail.Achievement.TryGetValue(no, out achievement))
+        {
+            player.Achievements.Add(achievement);
+            answer.SetPropTable((short)player_answer_info_key.PLAYER_ANSWER_REAL_REWARD_ITEM_NO, achievement);
+        }
+        player.Mail.Remove(no);
+    }
+
+    /// <summary>
+    /// The inviting clan of a clan invite; you_already_have_clan when the player is in a clan.
+    /// </summary>
+    gc_ls_player_clan_invite_message_ans Handle(gc_ls_player_clan_invite_message_req req, Session session)
+    {
+        Player player = session.Player;
+        int no = req.GetRequestInfo().GetPropTable((short)message_board_const.MESSAGE_INT256_NO);
+        gc_ls_player_clan_invite_message_ans ans = new gc_ls_player_clan_invite_message_ans();
+        clan_info clan;
+        if (!player.Mail.Invites.TryGetValue(no, out clan))
+        {
+            ans.SetResult(common.mismatch_server_data);
+        }
+        else if (player.Clan != null)
+        {
+            ans.SetResult(lobby.you_already_have_clan);
+        }
+        else
+        {
+            ans.SetClanInfo(clan);
+            ans.SetResult(common.success);
+        }
+        return ans;
+    }
+
+    /// <summary>
+    /// Answers a clan invite: reject (1) drops it; accept (0) joins the clan, unless the player
+    /// is in one already (you_already_have_clan). No wait before rejoining (15145 is 0).
+    /// </summary>
+    gc_ls_player_clan_invite_reply_ans Handle(gc_ls_player_clan_invite_reply_req req, Session session)
+    {
+        Player player = session.Player;
+        int no = req.GetRequestInfo().GetPropTable((short)message_board_const.MESSAGE_INT256_NO);
+        int reply = req.GetRequestInfo().GetPropTable((short)message_const.MESSAGE_INT256_ANER);
+        gc_ls_player_clan_invite_reply_ans ans = new gc_ls_player_clan_invite_reply_ans();
+        clan_info clan;
+        if (!player.Mail.Invites.TryGetValue(no, out clan))
+        {
+            ans.SetResult(common.mismatch_server_data);
+            return ans;
+        }
+        if (reply != (int)ClanManager.ClanInviteReplyResult.REJECT)
+        {
+            if (player.Clan != null)
+            {
+                ans.SetResult(lobby.you_already_have_clan);
+                return ans;
+            }
+            player.Clan = new clan_info(clan);
+            player.Clan.SetPropTable((short)RevolPropertyKey.CLAN_MEMBER_COUNT, clan.GetPropTable((short)RevolPropertyKey.CLAN_MEMBER_COUNT) + 1);
+        }
+        player.Mail.Remove(no);
+        ans.GetAnswerInfo().SetPropTable((short)message_id_const.PROPERTY_MESSAGE_CLAN_REJOIN_SECOND, 0);
+        ans.SetResult(common.success);
+        return ans;
+    }
+}

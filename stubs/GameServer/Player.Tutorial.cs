@@ -1,0 +1,13 @@
+// Stand-in for the game's servers: the opening tutorial's step a new player starts at.
+using System;
+
+public partial class Player
+{
+    /// <summary>
+    /// The setting NEW_PLAYER_TUTORIAL: 0 (the default) starts a new player past the opening
+    /// tutorial, so the main menu simply opens; 3 starts at its first step, as the game's code
+    /// expects for a new account (the main menu's intro comments, then the mission, garage and race
+    /// steps; 2 and 1 follow tutorial races).
+    /// </summary>
+    public static int NewPlayerTutorial = int.Parse(Environment.GetEnvironmentVariable("NEW_PLAYER_TUTORIAL") ?? "0");
+}
