@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the lobby's message box (mailbox): the list, reading a message
 // (claiming its rewards), claiming all rewards, and the clan invites in it. A number that is not
-// in the box (a message already read) answers mismatch_server_data.
+// in the box (a message already read) answers invalid_data_error.
 using System.Collections.Generic;
 using tellalix.error_code;
 using tellalix.protocol;
@@ -34,7 +34,7 @@ public partial class GameServer
         int category = player.Mail.Category(no);
         if (category == 0 || category == tellalix.pval.message_category_clan_invite)
         {
-            ans.SetResult(common.mismatch_server_data);
+            ans.SetResult(lobby.invalid_data_error);
             return ans;
         }
         Claim(player, no, ans.GetItemTableInfo(), ans.GetAnswerInfo());
@@ -46,7 +46,7 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// Claims every reward message at once; with none left to claim, mismatch_server_data.
+    /// Claims every reward message at once; with none left to claim, invalid_data_error.
     /// </summary>
     gc_ls_player_message_box_all_read_ans Handle(gc_ls_player_message_box_all_read_req req, Session session)
     {
@@ -62,7 +62,7 @@ public partial class GameServer
         }
         if (rewards.Count == 0)
         {
-            ans.SetResult(common.mismatch_server_data);
+            ans.SetResult(lobby.invalid_data_error);
             return ans;
         }
         foreach (int no in rewards)
@@ -111,7 +111,7 @@ public partial class GameServer
         clan_info clan;
         if (!player.Mail.Invites.TryGetValue(no, out clan))
         {
-            ans.SetResult(common.mismatch_server_data);
+            ans.SetResult(lobby.invalid_data_error);
         }
         else if (player.Clan != null)
         {
@@ -138,7 +138,7 @@ public partial class GameServer
         clan_info clan;
         if (!player.Mail.Invites.TryGetValue(no, out clan))
         {
-            ans.SetResult(common.mismatch_server_data);
+            ans.SetResult(lobby.invalid_data_error);
             return ans;
         }
         if (reply != (int)ClanManager.ClanInviteReplyResult.REJECT)

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the lobby's coin shop list, the store's product codes, the gem
 // shop's catalogue and the purchase of a store product: the receipt (the store's order JSON) must name
-// the product and an order not credited before, else billing_verifier_rejected.
+// the product, else billing_verifier_rejected; an order is credited once, and answered as credited
+// (851: 1 now, 2 before), below 4 as the client reads it, so the client consumes it either way.
 using System.Collections.Generic;
 using System.Text.Json;
 using tellalix.protocol;
@@ -46,8 +47,7 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// Credits the product's gems (851 in the answer) for a receipt that names the product and an
-    /// order not credited before.
+    /// Credits the product's gems for a receipt that names the product, once for each order.
     /// </summary>
     gc_ls_player_shop_product_buy_ans Handle(gc_ls_player_shop_product_buy_req req, Session session)
     {
@@ -74,14 +74,17 @@ public partial class GameServer
         catch (System.Exception)
         {
         }
-        if (product == null || order == null || !player.CreditedOrders.Add(order))
+        if (product == null || order == null)
         {
             ans.SetResult(tellalix.error_code.lobby.billing_verifier_rejected);
             return ans;
         }
-        int gems = product.GetPropTable((short)ItemId.GEM);
-        player.Money.SetPropTable((short)ItemId.GEM, player.Money.GetPropTable((short)ItemId.GEM) + gems);
-        ans.GetAnswerInfo().SetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_SHOP_ANS_BUYED_CASH, gems);
+        bool credited = player.CreditedOrders.Add(order);
+        if (credited)
+        {
+            player.Money.SetPropTable((short)ItemId.GEM, player.Money.GetPropTable((short)ItemId.GEM) + product.GetPropTable((short)ItemId.GEM));
+        }
+        ans.GetAnswerInfo().SetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_SHOP_ANS_BUYED_CASH, credited ? 1 : 2);
         ans.SetMoneyInfo(player.Money);
         ans.SetCardTableInfo(player.Cards);
         ans.SetResult((short)MT17DataTypes.RESULT_ENUM.RESULT_SUCCESS);

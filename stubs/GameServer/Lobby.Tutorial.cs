@@ -11,7 +11,7 @@ public partial class GameServer
         int step = req.GetRequestInfo().GetPropTable((short)PLAYER_TUTORIAL_INFO.TUTORIAL_EX);
         if (step != 1 && step != 2)
         {
-            ans.SetResult(tellalix.error_code.common.mismatch_server_data);
+            ans.SetResult(tellalix.error_code.lobby.invalid_data_error);
             return ans;
         }
         if (player.TutorialEx != 2)

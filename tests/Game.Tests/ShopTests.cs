@@ -92,4 +92,28 @@ public class ShopTests
 			listener.Stop();
 		}
 	}
+
+	[Fact]
+	public void AStartUpCreditsAnUnconsumedPurchaseAndTheGemShopListsTheProductsAndCancelsABuy()
+	{
+		var log = Host.Reset();
+		CalreLorBridge.AddPurchase("gem_100", "{\"orderId\":\"GPA.7\",\"productId\":\"gem_100\"}", "sig-7");
+		using (GameServer server = Host.Server())
+		{
+			UIMain main = Host.StartToMainMenu("racer");
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Main(Clone)/m_lbMessageBadgeCnt: 5"), 10));
+			Player player = server.Players[AuthConnector.playerID];
+			Assert.Equal(130, player.Money.GetPropTable((short)ItemId.GEM));
+			Assert.Contains("label UI Root/Camera/Main(Clone)/labelPlayerGem: 130", log);
+			Assert.False(CalreLorBridge.IsOwned("gem_100"));
+
+			main.OpenGemShop();
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Panel-Shop/Shop/Grid/Item2/Label-Count: 300"), 5));
+			Assert.Contains("label UI Root/Camera/Panel-Shop/Shop/Grid/Item1/Label-Price: $0.99", log);
+			Host.Tap("UI Root/Camera/Panel-Shop/Shop/Grid/Item1");
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: The purchase was cancelled."), 5));
+			Assert.Equal(130, player.Money.GetPropTable((short)ItemId.GEM));
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
 }

@@ -52,4 +52,39 @@ public class UIHelpTests
 		help.OnRight();
 		Assert.Equal("HELP_GARAGE_PAGE3", help.labelContents.text);
 	}
+
+	[Fact]
+	public void AHelpIconOpensItsPagesAndTheFirstVisitToTheClanScreenOpensItsHelpOnce()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			UIMain main = Host.StartToMainMenu("racer");
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Main(Clone)/m_lbMessageBadgeCnt: 5"), 10));
+			const string Help = "UI Root/Camera/Panel-HelpPopup";
+			Assert.False(Host.Shown(Help, 0.1f));
+			GameObject icon = new GameObject("HelpIcon", typeof(UISprite), typeof(HelpIconEventThrow));
+			icon.transform.parent = main.transform;
+			icon.GetComponent<HelpIconEventThrow>().helpTitle = UIHelp.HELP_TITLE.MESSAGE_BOX;
+			PlayerLoop.Frame();
+
+			Host.Tap("UI Root/Camera/Main(Clone)/HelpIcon");
+			Assert.True(Host.Shown(Help, 1f));
+			Assert.Contains("label " + Help + "/labelTitle: HELP_MESSAGE_BOX_TITLE", log);
+			UIHelp help = GameObject.Find(Help).GetComponent<UIHelp>();
+			help.OnRight();
+			help.OnRight();
+			Assert.Equal("2/2", help.labelPage.text);
+			Assert.Equal("HELP_MESSAGE_BOX_PAGE2", help.labelContents.text);
+			help.OnClose();
+			PlayerLoop.Frame();
+			Assert.False(help.gameObject.activeSelf);
+
+			main.OnClanClick();
+			Assert.True(Host.Shown(Help, 10f));
+			Assert.Equal("HELP_CLAN_START_TITLE", help.labelTitle.text);
+			Assert.True(RankData.instance.IsToolTipShow(RankData.ToolTipShow.TIP.CLAN_CREATE));
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
 }
