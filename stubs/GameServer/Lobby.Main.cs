@@ -1,7 +1,8 @@
 // Part of the game servers' stand-in: the main lobby's requests: the event poll (the server's time,
 // today's attendance stamp, the daily quest, the cups' newest numbers), the daily quest's reward,
-// event codes, the language setting and the notices. The poll answers no clan (15231 = -1), no new
-// achievement (15233) or clan mission (15232) and no class 1 cup coupons yet (846).
+// event codes, the language setting and the notices. The poll also gives the achievements earned
+// (15233), the messages in the box (15232), the clan's highest clan mission (15231; -1 when not in a
+// clan) and no class 1 cup coupons yet (846).
 using System.Collections.Generic;
 using System.Linq;
 using tellalix.protocol;
@@ -20,7 +21,8 @@ public partial class GameServer
         gc_ls_player_event_polling_ans ans = new gc_ls_player_event_polling_ans();
         int stamp = player.Attend(Player.Today);
         player.StartDailyQuest(Player.Today);
-        Props(ans.GetAnswerInfo(), 622, now, 15234, stamp, 15233, 0, 15232, 0, 15231, -1, 846, 0,
+        Props(ans.GetAnswerInfo(), 622, now, 15234, stamp, 15233, player.Achievements.Count,
+            15232, player.Mail.Table.GetMsgTable().Count, 15231, player.Clan == null ? -1 : 0, 846, 0,
             752, DailyQuestDone(player), 753, player.DailyQuestClaimed ? 1 : 0);
         game_item_info reward;
         if (stamp > 0 && GameTables.DailyRewards.GetItemTable((short)stamp, out reward))
