@@ -16,6 +16,7 @@ public class MessageTests
 			// The main menu takes taps once the event poll is answered (the message badge).
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Main(Clone)/m_lbMessageBadgeCnt: 5"), 10));
 			Player player = server.Players[AuthConnector.playerID];
+			int coins = PlayerDataManager.instance.GetPlayerCoin() + 1000;
 			main.onMessageButtonClicked();
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Box + "/labelMsgCount: 5"), 20));
 			MessageUIManager box = GameObject.Find(Box).GetComponent<MessageUIManager>();
@@ -26,13 +27,13 @@ public class MessageTests
 			popup.ClickSingleBtn();
 			PlayerLoop.Run(0.5f);
 			Assert.Contains("label " + Box + "/labelMsgCount: 4", log);
-			Assert.Equal(6000, player.Money.GetPropTable((short)ItemId.COIN));
-			Assert.Equal(6000, PlayerDataManager.instance.GetPlayerCoin());
+			Assert.Equal(coins, player.Money.GetPropTable((short)ItemId.COIN));
+			Assert.Equal(coins, PlayerDataManager.instance.GetPlayerCoin());
 
 			MessageDataManager.instance.RequestMessageRead(2);
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Popup + "/singlePopup/Label-Desc: Error code 23101"), 5));
 			popup.ClickSingleBtn();
-			Assert.Equal(6000, player.Money.GetPropTable((short)ItemId.COIN));
+			Assert.Equal(coins, player.Money.GetPropTable((short)ItemId.COIN));
 
 			box.MessageReadAll();
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Popup + "/singlePopup/Label-Desc: All rewards are received."), 5));
