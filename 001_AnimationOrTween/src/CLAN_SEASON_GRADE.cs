@@ -1,4 +1,4 @@
 public enum CLAN_SEASON_GRADE
 {
-	SEASON = 1
+	SEASON = 2
 }

@@ -59,6 +59,7 @@ public partial class GameServer : IDisposable
         server.AuthPort = server.ListenWave(Common.Def.REVOL_AUTH_CRYPTO_KEY(), false);
         server.LobbyPort = server.ListenWave(Common.Def.REVOL_LOBBY_CRYPTO_SEED(), true);
         server.ContentPort = server.ListenContent();
+        server.SeedClans();
         return server;
     }
 

@@ -17,6 +17,9 @@ public static partial class GameTables
         20071, 5,                                               // level that opens the league
         20072, 3,                                               // level that opens the cup
         20073, 7,                                               // level that opens the clan
+        20082, ClanMakeCost,                                    // coins a new clan costs
+        20083, ClanMaxMembers,                                  // members a clan holds
+        20084, ClanBadgeGachaCost,                              // keys the clan's badge chest costs
         20076, 5);                                              // coupons a day from class 1 cups
 
     public static readonly game_player_level_table_info PlayerLevels = MakePlayerLevels();

@@ -86,26 +86,23 @@ public class UIEventTrigger : MonoBehaviour
 
 /// <summary>
 /// A check box or, with a group number other than 0, a radio button: turning one on turns the others of its
-/// group off. onChange runs on every change, with current set to the toggle that changed.
+/// group off (the group's active toggles, as NGUI keeps its list of enabled ones). onChange runs on every
+/// change, with current set to the toggle that changed. It has no start-up code, so a screen's toggle field
+/// reads as a blank toggle, off, by the placeholder rule (top of Object.cs).
 /// </summary>
 public class UIToggle : MonoBehaviour
 {
-	static readonly List<UIToggle> all = new List<UIToggle>();
 	public static UIToggle current;
 
 	public int group;
 	public bool startsActive;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
-	bool mValue, mStarted;
+	bool mValue;
 
 	public bool value
 	{
 		get { return mValue; }
-		set
-		{
-			if (!mStarted) startsActive = value;
-			Set(value);
-		}
+		set { Set(value); }
 	}
 
 	void Set(bool state)
@@ -113,17 +110,13 @@ public class UIToggle : MonoBehaviour
 		if (state == mValue) return;
 		mValue = state;
 		if (state && group != 0)
-			foreach (UIToggle t in all.ToArray())
+			foreach (UIToggle t in FindObjectsOfType(typeof(UIToggle)))
 				if (t != this && t.group == group) t.Set(false);
 		UIToggle before = current;
 		current = this;
 		EventDelegate.Execute(onChange);
 		current = before;
 	}
-
-	void Awake() { all.RemoveAll(t => t == null); all.Add(this); }
-	void OnDestroy() { all.Remove(this); }
-	void Start() { mStarted = true; Set(startsActive); }
 
 	/// <summary>A click turns it over; a radio button that is on stays on.</summary>
 	void OnClick()

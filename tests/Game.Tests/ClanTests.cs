@@ -1,0 +1,356 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using tellalix.protocol;
+using UnityEngine;
+using Xunit;
+
+public class ClanTests
+{
+	/// <summary>
+	/// The start-up job as one of the server's own players (a registered id logs straight in), to the
+	/// main menu, with no race played yet in this run of the game.
+	/// </summary>
+	static UIMain StartAs(long playerId)
+	{
+		GameManager.raceMode = GameManager.RaceMode.RACE_NONE;
+		string before = Environment.GetEnvironmentVariable("CALRELOR_USER_ID");
+		Environment.SetEnvironmentVariable("CALRELOR_USER_ID", playerId.ToString());
+		try
+		{
+			PlayerLoop.Start("Splash");
+			Host.Shown("UI/Camera/Panel/Btn-Start");
+			Host.Tap("UI/Camera/Panel/Btn-Start");
+			Host.Shown("UI/Camera/Panel/Dialog/yesGO");
+			GameObject.Find("UI/Camera/Panel/Dialog").GetComponent<InitialDialogController>().OnClick(DialogController.ButtonEventType.Yes);
+			Host.Shown("UI Root/Camera/Main(Clone)");
+			UIMain main = GameObject.Find("UI Root/Camera/Main(Clone)").GetComponent<UIMain>();
+			// The menu takes taps once its event poll is answered.
+			Assert.True(PlayerLoop.RunUntil(() => (bool)typeof(UIMain).GetField("enableClick", Private).GetValue(main), 10f));
+			return main;
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("CALRELOR_USER_ID", before);
+		}
+	}
+
+	/// <summary>The screen's script once the screen at UI Root/Camera/NAME(Clone) is there.</summary>
+	static T Screen<T>(string name) where T : Component
+	{
+		Assert.True(Host.Shown("UI Root/Camera/" + name + "(Clone)"));
+		PlayerLoop.Run(0.3f);
+		return GameObject.Find("UI Root/Camera/" + name + "(Clone)").GetComponent<T>();
+	}
+
+	static void Shows(List<string> log, string line)
+	{
+		Assert.True(PlayerLoop.RunUntil(() => log.Contains(line), 10f), "not shown: " + line);
+	}
+
+	static void PopupOk()
+	{
+		GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
+		PlayerLoop.Run(0.3f);
+	}
+
+	[Fact]
+	public void ANonMemberWhoCannotAffordAClanJoinsARecommendedOne()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			StartAs(1101).OnClanClick();
+			Screen<UINonClanner>("NonClanner").OnClanCreate();
+			UIClanCreate create = Screen<UIClanCreate>("ClanCreate");
+			create.labelClanName.text = "ROOKIES";
+			create.OnClanCreateBtn();
+			Shows(log, "label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: CLAN_CLANMAKING_FAIL_DESC3");
+			PopupOk();
+
+			create.OnBack();
+			Screen<UINonClanner>("NonClanner").OnClanRecommend();
+			Shows(log, "label UI Root/Camera/ClanRecommend(Clone)/goScroll/UIGrid/1/Name: SHARKS");
+			Screen<UIClanRecommend>("ClanRecommend").OnClanInfo(GameObject.Find("UI Root/Camera/ClanRecommend(Clone)/goScroll/UIGrid/1/Detail"));
+			Screen<UIClanInfoPopup>("ClanInfoPopup").OnJoin();
+			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: SHARKS");
+
+			Player rookie = server.Players[1101];
+			Assert.Equal("SHARKS", rookie.Clan.Name);
+			Assert.Equal((int)CLAN_PLAYER_CLASS.STANDARD, rookie.ClanClass);
+			Assert.Equal(2000, rookie.Money.GetPropTable((short)ItemId.COIN));
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void MakingAClanRefusesAnEmptyNameThenTakesTheConfigsCoins()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			StartAs(1102).OnClanClick();
+			Screen<UINonClanner>("NonClanner").OnClanCreate();
+			UIClanCreate create = Screen<UIClanCreate>("ClanCreate");
+			create.OnClanCreateBtn();
+			Shows(log, "label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: CLAN_CLANMAKING_FAIL_DESC2");
+			PopupOk();
+			create.labelClanName.text = "EAGLES";
+			create.OnClanCreateBtn();
+			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: EAGLES");
+
+			Player richie = server.Players[1102];
+			Assert.Equal(richie, richie.Clan.Master);
+			Assert.Equal(7, richie.Clan.LimitLevel);
+			Assert.Equal(10000 - GameTables.ClanMakeCost, richie.Money.GetPropTable((short)ItemId.COIN));
+			Assert.Equal(10000 - GameTables.ClanMakeCost, DataManager.instance.playerCoin);
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AnInviteShowsItsClanAndJoinsItWhenAccepted()
+	{
+		Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			Player rookie = server.Players[1101];
+			Clan falcons = server.Clans.Values.Single(clan => clan.Name == "FALCONS");
+			rookie.ClanInvites[7] = falcons.No;
+			StartAs(1101);
+			clan_info invited = null;
+			int answer = 0;
+			ClanManager.instance.RequestPlayerClanInviteMessage((result, info) => invited = info, 7);
+			Assert.True(PlayerLoop.RunUntil(() => invited != null, 5f));
+			Assert.Equal("FALCONS", invited.GetTextTable((short)clan_info_const.CLAN_NAME));
+
+			ClanManager.instance.RequestPlayerClanInviteReply((result, wait) => answer = result, 7, 0);
+			Assert.True(PlayerLoop.RunUntil(() => answer != 0, 5f));
+			Assert.Equal(1, answer);
+			Assert.Equal(falcons, rookie.Clan);
+			Assert.Empty(rookie.ClanInvites);
+		}
+	}
+
+	[Fact]
+	public void AMemberTakesTheDailyKeysOpensTheChestAndInvitesFromTheMemberList()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			StartAs(1001).OnClanClick();
+			UIClanner clanner = Screen<UIClanner>("Clanner");
+			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/EnemyClan/ClanName/Label: SHARKS");
+			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanelTop/Key/Sprite/Value: 10");
+			clanner.OnBadgeGacha();
+			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanelTop/Key/Sprite/Value: 5");
+			Player maverick = server.Players[1001];
+			Assert.Equal(1, maverick.Cards.GetCardTable().Values.Single().GetPropTable((short)PLAYER_CARD_INFO.CARD_CNT));
+			clanner.OnGachaResultClose();
+			PlayerLoop.Run(0.5f);
+
+			clanner.OnClanMember();
+			UIClanMember members = Screen<UIClanMember>("ClanMember");
+			Shows(log, "label UI Root/Camera/ClanMember(Clone)/goScroll/UIGrid/3/Left/Name: ICEMAN");
+			members.OnInvite();
+			UIClanInvitePopup invite = Screen<UIClanInvitePopup>("ClanInvitePopup");
+			invite.inputNickname.value = "ROOKIE";
+			invite.OnInvite();
+			Shows(log, "label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: CLAN_INVITE_SUCCESS_DESC");
+			Assert.Equal(maverick.Clan.No, server.Players[1101].ClanInvites.Values.Single());
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AMemberWhoLeavesFindsTheMenuOpeningNonClanner()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			StartAs(1003).OnClanClick();
+			UIClanner clanner = Screen<UIClanner>("Clanner");
+			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: FALCONS");
+			clanner.OnManage();
+			UIClanManage manage = Screen<UIClanManage>("ClanManage");
+			manage.trLeave.Find("Yes").GetComponent<UIToggle>().value = true;
+			GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickChooseRightBtn();
+			PlayerLoop.Run(0.3f);
+			manage.OnClose();
+			UIMain main = Screen<UIMain>("Main");
+			PlayerLoop.Run(1f);
+			Assert.Null(server.Players[1003].Clan);
+			Assert.Equal(-1, PlayerDataManager.instance.maxClanMissionNo);
+			main.OnClanClick();
+			Assert.True(Host.Shown("UI Root/Camera/NonClanner(Clone)"));
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void TheMasterDisbandsTheClanADayLaterAndCanCancelIt()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			StartAs(1021).OnClanClick();
+			UIClanner clanner = Screen<UIClanner>("Clanner");
+			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: TORTOISES");
+			clanner.OnManage();
+			UIClanManage manage = Screen<UIClanManage>("ClanManage");
+			// The cancel choice is hidden, as the screen's prefab has it, until a disband is pending.
+			manage.trCancleBreakUp.gameObject.SetActive(false);
+			manage.trBreakUp.Find("Yes").GetComponent<UIToggle>().value = true;
+			manage.OnClose();
+			Assert.True(PlayerLoop.RunUntil(() => server.Players[1021].Clan.BreakUpAt > 0, 5f));
+			PlayerLoop.Run(1f);
+
+			Screen<UIClanner>("Clanner").OnManage();
+			manage = Screen<UIClanManage>("ClanManage");
+			Assert.True(manage.trCancleBreakUp.gameObject.activeSelf);
+			Shows(log, "label UI Root/Camera/ClanManage(Clone)/inputWelcome/RemainBreakUpTime: CLAN_BREAKUP_REMAIN");
+			manage.trCancleBreakUp.Find("Yes").GetComponent<UIToggle>().value = true;
+			manage.OnClose();
+			Assert.True(PlayerLoop.RunUntil(() => server.Players[1021].Clan.BreakUpAt == 0, 5f));
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AnAttackPickedFromTheClanRaceListBeatsTheDefendersTimeForTheClansPoints()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			StartAs(1001).OnClanClick();
+			UIClanner clanner = Screen<UIClanner>("Clanner");
+			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/EnemyClan/ClanName/Label: SHARKS");
+			clanner.ClanRaceStart();
+			UIClanRace clanRace = Screen<UIClanRace>("ClanRace");
+			Shows(log, "label UI Root/Camera/ClanRace(Clone)/trAttackRaceInfo/1/Left/Name: FINN");
+			PlayerLoop.Run(1f);
+			clanRace.OnAttackRaceClick(GameObject.Find("UI Root/Camera/ClanRace(Clone)/trAttackRaceInfo/1/Go"));
+			Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_ATTACK, GameManager.raceMode);
+
+			Assert.Equal(1, StartClanRace<gc_ls_player_clan_match_attack_race_start_req, gc_ls_player_clan_match_attack_race_start_ans>(
+				412, ClanManager.instance.mSelectUniqueNo));
+			FinishRace(RaceMode.ClanAttack, 60f);
+			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanAttack(Clone)/m_lbRemainChance: 2");
+			Assert.Equal(2 * GameTables.ClanAttackPoints, server.Players[1001].Clan.MatchPoint);
+			Assert.Equal(4, server.Players[1001].Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL));
+			// The garage the pick opened has faults of its own; none is the clan race's.
+			Assert.All(PlayerLoop.Exceptions, e => Assert.Contains("GarageUIManager", e.StackTrace));
+		}
+	}
+
+	[Fact]
+	public void ARevengeThatBeatsTheAttackersTimeWinsTheRevengePoints()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			StartAs(1001).OnClanClick();
+			UIClanner clanner = Screen<UIClanner>("Clanner");
+			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/EnemyClan/ClanName/Label: SHARKS");
+			clanner.ClanRaceStart();
+			UIClanRace clanRace = Screen<UIClanRace>("ClanRace");
+			Shows(log, "label UI Root/Camera/ClanRace(Clone)/trAttackRaceInfo/1/Left/Name: FINN");
+			PlayerLoop.Run(1f);
+			clanRace.OnDefence();
+			Shows(log, "label UI Root/Camera/ClanRace(Clone)/goScroll/UIGrid/0/Result/Label: CLAN_LOSING");
+			PlayerLoop.Run(1f);
+			clanRace.OnRevengeRaceClick(GameObject.Find("UI Root/Camera/ClanRace(Clone)/goScroll/UIGrid/0/0"));
+			Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_DEFENCE, GameManager.raceMode);
+
+			Assert.Equal(1, StartClanRace<gc_ls_player_clan_match_defence_race_start_req, gc_ls_player_clan_match_defence_race_start_ans>(
+				412, ClanManager.instance.mSelectUniqueNo));
+			FinishRace(RaceMode.ClanDefence, 60.4f);
+			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanDefence(Clone)/m_lbRaceTime: 01:00.400");
+			Assert.True(GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel/ClanDefence(Clone)/m_goHeaderSuccess").activeSelf);
+			Assert.Equal(GameTables.ClanAttackPoints + GameTables.ClanRevengePoints, server.Players[1001].Clan.MatchPoint);
+			Assert.All(PlayerLoop.Exceptions, e => Assert.Contains("GarageUIManager", e.StackTrace));
+		}
+	}
+
+	[Fact]
+	public void ARecordRaceKeepsTheMembersBestTimeOnTheClansTrack()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			StartAs(1021).OnClanClick();
+			UIClanner clanner = Screen<UIClanner>("Clanner");
+			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: TORTOISES");
+			clanner.OnClanRaceAttend();
+			UIClanPracticeRace practice = Screen<UIClanPracticeRace>("PracticeRace");
+			Shows(log, "label UI Root/Camera/PracticeRace(Clone)/trEntryCount/Value/Label: 0/1");
+			PlayerLoop.Run(1f);
+			practice.OnRaceInfo();
+			Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_RECORD, GameManager.raceMode);
+
+			foreach (float seconds in new[] { 70f, 75f })
+			{
+				Assert.Equal(1, StartClanRace<gc_ls_player_clan_match_record_race_start_req, gc_ls_player_clan_match_record_race_start_ans>(
+					411, ClanManager.instance.mSelectTrackUniqueNo));
+				FinishRace(RaceMode.ClanRecord, seconds);
+				Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)/m_lbCurrentRaceTime: " + Common.Util.RaceTimeToString((int)(seconds * 1000)));
+			}
+			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)/m_lbLastRaceTime: 01:10.000");
+			Assert.Equal(70000, server.Players[1021].ClanRecordTime);
+			Assert.Equal(1, server.Players[1021].Clan.EntryCount);
+			Assert.All(PlayerLoop.Exceptions, e => Assert.Contains("GarageUIManager", e.StackTrace));
+		}
+	}
+
+	/// <summary>
+	/// A clan race's start as the garage sends it (the title car, its fuel, this season and the
+	/// race's own keys); the race takes the answer's server key. Returns the answer's result.
+	/// </summary>
+	static int StartClanRace<TReq, TAns>(params int[] keyValues) where TReq : class, PelteRa.NET.Wave.IObjectBase, new() where TAns : class, PelteRa.NET.Wave.IObjectBase, new()
+	{
+		var start = new NetSender<TReq, TAns>();
+		player_request_info info = (player_request_info)typeof(TReq).GetMethod("GetRequestInfo").Invoke(start.GetReq(), null);
+		info.SetPropTable(303, (int)CAR_NO.KM_MORNING);
+		info.SetPropTable(724, DataManager.instance.playerCarDictionary[(short)CAR_NO.KM_MORNING].GetPropTable(724));
+		info.SetPropTable(15124, ClanManager.instance.mClanMatchSeason);
+		for (int i = 0; i < keyValues.Length; i += 2)
+		{
+			info.SetPropTable((short)keyValues[i], keyValues[i + 1]);
+		}
+		int result = 0;
+		start.Send(ans =>
+		{
+			result = (short)typeof(TAns).GetMethod("GetResult").Invoke(ans, null);
+			RaceManager.raceServerKey = ((player_answer_info)typeof(TAns).GetMethod("GetAnswerInfo").Invoke(ans, null)).GetPropTable(732);
+		});
+		Assert.True(PlayerLoop.RunUntil(() => result != 0, 5f));
+		return result;
+	}
+
+	/// <summary>
+	/// The race as it leaves the game when it ends: the race data with the player's time, the race
+	/// logic with its recorded ghost, and the HUD, whose RequestRaceResult sends the mode's finish.
+	/// </summary>
+	static void FinishRace(RaceMode mode, float seconds)
+	{
+		RaceData raceData = new RaceData(1);
+		raceData.raceMode = mode;
+		raceData.carNo = (int)CAR_NO.KM_MORNING;
+		raceData.numOfLap = 3;
+		raceData.raceTime[0]._Value = seconds;
+		RaceManager.instance.raceData = raceData;
+		GameObject logicObject = new GameObject("GameLogic");
+		logicObject.SetActive(false);
+		BaseGameLogic logic = logicObject.AddComponent<BaseGameLogic>();
+		typeof(BaseGameLogic).GetField("recordStream", Private).SetValue(logic, new System.IO.MemoryStream(new byte[] { 1, 2, 3 }));
+		GameObject hud = new GameObject("HUD");
+		hud.SetActive(false);
+		GameUIHandler ui = hud.AddComponent<GameUIHandler>();
+		typeof(GameUIHandler).GetField("raceData", Private).SetValue(ui, raceData);
+		typeof(GameUIHandler).GetField("raceMode", Private).SetValue(ui, mode);
+		typeof(GameUIHandler).GetField("baseGameLogic", Private).SetValue(ui, logic);
+		ui.RequestRaceResult();
+	}
+
+	const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+}
