@@ -32,8 +32,8 @@ public partial class GameServer
     {
         clanPhaseEnd = Now() + 2 * 24 * 3600;
         Clan falcons = SeedClan("FALCONS", "Fly high, race fast.", 1500, 2, 7);
-        Clan sharks = SeedClan("SHARKS", "We bite.", 1200, 1, 5);
-        Clan tortoises = SeedClan("TORTOISES", "Slow and steady.", 300, 0, 3);
+        Clan sharks = SeedClan("SHARKS", "We bite.", 1200, 1, 8);
+        Clan tortoises = SeedClan("TORTOISES", "Slow and steady.", 300, 0, 7);
         Clan shadows = SeedClan("SHADOWS", "Invitation only.", 800, 1, 20);
         tortoises.Aggressive = 0;
         shadows.Public = 0;
@@ -658,7 +658,8 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// The player's clan in the battle phase, or why not (0 when it is).
+    /// The player's clan in the battle phase with the player among its entries (a record set in
+    /// the record phase), or why not (0 when it is).
     /// </summary>
     static short BattleError(Player player)
     {
@@ -669,6 +670,10 @@ public partial class GameServer
         if (player.Clan.SeasonStatus != 2 || player.Clan.Enemy == null)
         {
             return lobby.clan_match_season_expired;
+        }
+        if (player.ClanRecordTime == 0)
+        {
+            return lobby.you_have_no_clan_match_record;
         }
         return 0;
     }
