@@ -88,6 +88,7 @@ public partial class GameServer
         req.GetTextTable(TextValueId.TI_COUNTRY_CODE, out country);
         checkedNickNames.Remove(id);
         Players[id] = Player.New(id, nickName, country, locale);
+        InviteNewPlayer(Players[id]);
         Props(ans.GetAnswerInfo(), PropValueId.PI_SESSION_KEY, NewId());
         ans.SetResult((short)eErrorCode.OK);
         return ans;

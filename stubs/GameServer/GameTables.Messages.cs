@@ -1,5 +1,5 @@
-// Stand-in for the game's servers: what a new player finds in the message box, and the clans that
-// invite new players.
+// Stand-in for the game's servers: what a new player finds in the message box (the clans' invites are
+// added by the clan side, Lobby.Clan.cs).
 using tellalix;
 using tellalix.protocol;
 
@@ -11,16 +11,10 @@ public static partial class GameTables
     /// </summary>
     public const int ReturnRewardAchievement = 30051;
 
-    public static readonly clan_info[] InvitingClans =
-    {
-        MakeClan(1, "Night Runners", "Fast laps, friendly crew."),
-        MakeClan(2, "Dirt Devils", "We love the off-road tracks."),
-    };
 
     /// <summary>
     /// A welcome letter; a starter gift of 1,000 coins and 20 gems; a return gift of two cards of
-    /// the first car, whose claim earns the return-reward achievement; an invite from each of the
-    /// inviting clans.
+    /// the first car, whose claim earns the return-reward achievement.
     /// </summary>
     public static Player.MessageBox WelcomeMessages()
     {
@@ -31,11 +25,6 @@ public static partial class GameTables
         int ret = box.Add(pval.message_category_reward, "Return gift", "Cards for your first car", "");
         box.Items[ret] = Items(CarNos[0], 2);
         box.Achievement[ret] = ReturnRewardAchievement;
-        foreach (clan_info clan in InvitingClans)
-        {
-            int invite = box.Add(pval.message_category_clan_invite, clan.GetTextTable((short)RevolTextKey.CLAN_NAME), "Clan invitation", "");
-            box.Invites[invite] = clan;
-        }
         return box;
     }
 
@@ -49,18 +38,4 @@ public static partial class GameTables
         return items;
     }
 
-    /// <summary>
-    /// An open clan that takes players from level 1, with five members.
-    /// </summary>
-    static clan_info MakeClan(int clanNo, string name, string welcome)
-    {
-        clan_info clan = GameServer.Props(new clan_info(),
-            (int)RevolPropertyKey.CLAN_NO, clanNo,
-            (int)RevolPropertyKey.CLAN_OPEN_TYPE, 1,
-            (int)RevolPropertyKey.CLAN_MEMBER_LEVEL_MIN, 1,
-            (int)RevolPropertyKey.CLAN_MEMBER_COUNT, 5);
-        clan.SetTextTable((short)RevolTextKey.CLAN_NAME, name);
-        clan.SetTextTable((short)RevolTextKey.CLAN_WELCIME, welcome);
-        return clan;
-    }
 }

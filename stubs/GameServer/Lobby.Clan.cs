@@ -6,6 +6,7 @@
 // in by their player id (the platform's user id): FALCONS (1001 MAVERICK master, 1002 GOOSE, 1003
 // ICEMAN, 1004 VIPER) and SHARKS (1011 JAWS master, 1012 FINN, 1013 BRUCE) are in the battle phase
 // against each other, TORTOISES (1021 SHELL) in the record phase, SHADOWS (1031 SPADE) is closed;
+// NIGHT RUNNERS (1041 NOVA) and DIRT DEVILS (1051 DUSTY) take players from level 1 and invite new ones;
 // ROOKIE (1101, 2,000 coins) and RICHIE (1102, 10,000 coins) have no clan. All are at least level 8.
 using System;
 using System.Collections.Generic;
@@ -18,7 +19,6 @@ public partial class GameServer
     public readonly Dictionary<int, Clan> Clans = new Dictionary<int, Clan>();
     readonly List<ClanMatchRace> clanMatchRaces = new List<ClanMatchRace>();
     int nextClanNo = 1;
-    int nextClanInviteNo = 1;
 
     /// <summary>
     /// When this season's phase ends, for the clan screen's countdown.
@@ -35,8 +35,10 @@ public partial class GameServer
         Clan sharks = SeedClan("SHARKS", "We bite.", 1200, 1, 8);
         Clan tortoises = SeedClan("TORTOISES", "Slow and steady.", 300, 0, 7);
         Clan shadows = SeedClan("SHADOWS", "Invitation only.", 800, 1, 20);
+        Clan runners = SeedClan("NIGHT RUNNERS", "Fast laps, friendly crew.", 100, 0, 1);
+        Clan devils = SeedClan("DIRT DEVILS", "We love the off-road tracks.", 90, 0, 1);
         tortoises.Aggressive = 0;
-        shadows.Public = 0;
+        shadows.Public = runners.Public = devils.Public = 0;
         SeedMember(falcons, 1001, "MAVERICK", "US", 15, CLAN_PLAYER_CLASS.MASTER, 61200);
         SeedMember(falcons, 1002, "GOOSE", "US", 12, CLAN_PLAYER_CLASS.SUBMASTER, 63400);
         SeedMember(falcons, 1003, "ICEMAN", "GB", 10, CLAN_PLAYER_CLASS.STANDARD, 62100);
@@ -46,6 +48,8 @@ public partial class GameServer
         SeedMember(sharks, 1013, "BRUCE", "AU", 8, CLAN_PLAYER_CLASS.STANDARD, 66000);
         SeedMember(tortoises, 1021, "SHELL", "JP", 9, CLAN_PLAYER_CLASS.MASTER, 0);
         SeedMember(shadows, 1031, "SPADE", "US", 20, CLAN_PLAYER_CLASS.MASTER, 0);
+        SeedMember(runners, 1041, "NOVA", "US", 6, CLAN_PLAYER_CLASS.MASTER, 0);
+        SeedMember(devils, 1051, "DUSTY", "AU", 5, CLAN_PLAYER_CLASS.MASTER, 0);
         SeedMember(null, 1101, "ROOKIE", "KR", 8, CLAN_PLAYER_CLASS.STANDARD, 0).Money.SetPropTable((short)ItemId.COIN, 2000);
         SeedMember(null, 1102, "RICHIE", "US", 9, CLAN_PLAYER_CLASS.STANDARD, 0).Money.SetPropTable((short)ItemId.COIN, 10000);
 
@@ -71,6 +75,25 @@ public partial class GameServer
         maverickWon.Chances = 2;
         maverickWon.Points = GameTables.ClanAttackPoints;
         falcons.MatchPoint = sharks.MatchPoint = GameTables.ClanAttackPoints;
+    }
+
+    /// <summary>
+    /// A clan invite: a message in the player's box, and the clan it is from.
+    /// </summary>
+    void Invite(Player player, Clan clan)
+    {
+        player.ClanInvites[player.Mail.Add(tellalix.pval.message_category_clan_invite, clan.Name, "Clan invitation", "")] = clan.No;
+    }
+
+    /// <summary>
+    /// A new player finds invites from the two clans that take players from level 1.
+    /// </summary>
+    public void InviteNewPlayer(Player player)
+    {
+        foreach (Clan clan in Clans.Values.Where(clan => clan.LimitLevel <= 1))
+        {
+            Invite(player, clan);
+        }
     }
 
     Clan SeedClan(string name, string welcome, int point, int grade, int limitLevel)
@@ -296,7 +319,7 @@ public partial class GameServer
         }
         else
         {
-            invited.ClanInvites[nextClanInviteNo++] = player.Clan.No;
+            Invite(invited, player.Clan);
             ans.SetResult((short)eErrorCode.OK);
         }
         return ans;
@@ -341,6 +364,7 @@ public partial class GameServer
             return ans;
         }
         player.ClanInvites.Remove(messageNo);
+        player.Mail.Remove(messageNo);
         Clans.TryGetValue(clanNo, out clan);
         short error = 0;
         if (req.GetRequestInfo().GetPropTable((short)message_const.MESSAGE_INT256_ANER) != (int)ClanManager.ClanInviteReplyResult.REJECT)

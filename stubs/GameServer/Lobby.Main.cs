@@ -22,7 +22,7 @@ public partial class GameServer
         int stamp = player.Attend(Player.Today);
         player.StartDailyQuest(Player.Today);
         Props(ans.GetAnswerInfo(), 622, now, 15234, stamp, 15233, player.Achievements.Count,
-            15232, player.Mail.Table.GetMsgTable().Count, 15231, player.Clan == null ? -1 : 0, 846, 0,
+            15232, player.Mail.Table.GetMsgTable().Count, 15231, player.MaxClanMissionNo, 846, 0,
             752, DailyQuestDone(player), 753, player.DailyQuestClaimed ? 1 : 0);
         game_item_info reward;
         if (stamp > 0 && GameTables.DailyRewards.GetItemTable((short)stamp, out reward))

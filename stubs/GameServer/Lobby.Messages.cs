@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the lobby's message box (mailbox): the list, reading a message
-// (claiming its rewards), claiming all rewards, and the clan invites in it. A number that is not
-// in the box (a message already read) answers invalid_data_error.
+// (claiming its rewards) and claiming all rewards; the clan invites in it are answered by the clan
+// side (Lobby.Clan.cs). A number that is not in the box (a message already read) answers
+// invalid_data_error.
 using System.Collections.Generic;
 using tellalix.error_code;
 using tellalix.protocol;
@@ -98,62 +99,5 @@ public partial class GameServer
             answer.SetPropTable((short)player_answer_info_key.PLAYER_ANSWER_REAL_REWARD_ITEM_NO, achievement);
         }
         player.Mail.Remove(no);
-    }
-
-    /// <summary>
-    /// The inviting clan of a clan invite; you_already_have_clan when the player is in a clan.
-    /// </summary>
-    gc_ls_player_clan_invite_message_ans Handle(gc_ls_player_clan_invite_message_req req, Session session)
-    {
-        Player player = session.Player;
-        int no = req.GetRequestInfo().GetPropTable((short)message_board_const.MESSAGE_INT256_NO);
-        gc_ls_player_clan_invite_message_ans ans = new gc_ls_player_clan_invite_message_ans();
-        clan_info clan;
-        if (!player.Mail.Invites.TryGetValue(no, out clan))
-        {
-            ans.SetResult(lobby.invalid_data_error);
-        }
-        else if (player.Clan != null)
-        {
-            ans.SetResult(lobby.you_already_have_clan);
-        }
-        else
-        {
-            ans.SetClanInfo(clan);
-            ans.SetResult(common.success);
-        }
-        return ans;
-    }
-
-    /// <summary>
-    /// Answers a clan invite: reject (1) drops it; accept (0) joins the clan, unless the player
-    /// is in one already (you_already_have_clan). No wait before rejoining (15145 is 0).
-    /// </summary>
-    gc_ls_player_clan_invite_reply_ans Handle(gc_ls_player_clan_invite_reply_req req, Session session)
-    {
-        Player player = session.Player;
-        int no = req.GetRequestInfo().GetPropTable((short)message_board_const.MESSAGE_INT256_NO);
-        int reply = req.GetRequestInfo().GetPropTable((short)message_const.MESSAGE_INT256_ANER);
-        gc_ls_player_clan_invite_reply_ans ans = new gc_ls_player_clan_invite_reply_ans();
-        clan_info clan;
-        if (!player.Mail.Invites.TryGetValue(no, out clan))
-        {
-            ans.SetResult(lobby.invalid_data_error);
-            return ans;
-        }
-        if (reply != (int)ClanManager.ClanInviteReplyResult.REJECT)
-        {
-            if (player.Clan != null)
-            {
-                ans.SetResult(lobby.you_already_have_clan);
-                return ans;
-            }
-            player.Clan = new clan_info(clan);
-            player.Clan.SetPropTable((short)RevolPropertyKey.CLAN_MEMBER_COUNT, clan.GetPropTable((short)RevolPropertyKey.CLAN_MEMBER_COUNT) + 1);
-        }
-        player.Mail.Remove(no);
-        ans.GetAnswerInfo().SetPropTable((short)message_id_const.PROPERTY_MESSAGE_CLAN_REJOIN_SECOND, 0);
-        ans.SetResult(common.success);
-        return ans;
     }
 }

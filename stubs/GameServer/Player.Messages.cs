@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: a player's message box (the mailbox) with each message's reward
-// items, the achievement its claim earns and, for a clan invite, the inviting clan; the clan the
-// player belongs to; the achievements the player has earned.
+// items and the achievement its claim earns (a clan invite's clan is in Player.ClanInvites); the
+// achievements the player has earned.
 using System.Collections.Generic;
 using tellalix.protocol;
 
@@ -10,11 +10,6 @@ public partial class Player
     /// A new player's box holds the welcome messages (GameTables.WelcomeMessages).
     /// </summary>
     public MessageBox Mail = GameTables.WelcomeMessages();
-
-    /// <summary>
-    /// The clan the player belongs to; null for none.
-    /// </summary>
-    public clan_info Clan;
 
     /// <summary>
     /// The achievements earned (the game's numbers, e.g. 30051), in the order earned.
@@ -31,7 +26,6 @@ public partial class Player
         public Dictionary<int, long> Expires = new Dictionary<int, long>();
         public Dictionary<int, game_item_info> Items = new Dictionary<int, game_item_info>();
         public Dictionary<int, int> Achievement = new Dictionary<int, int>();
-        public Dictionary<int, clan_info> Invites = new Dictionary<int, clan_info>();
         int lastNo;
 
         /// <summary>
@@ -61,7 +55,6 @@ public partial class Player
             Expires.Remove(no);
             Items.Remove(no);
             Achievement.Remove(no);
-            Invites.Remove(no);
         }
 
         public int Category(int no)

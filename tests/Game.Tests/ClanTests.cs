@@ -67,6 +67,7 @@ public class ClanTests
 			create.OnClanCreateBtn();
 			Shows(log, "label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: CLAN_CLANMAKING_FAIL_DESC3");
 			PopupOk();
+			int coins = server.Players[1101].Money.GetPropTable((short)ItemId.COIN);
 
 			create.OnBack();
 			Screen<UINonClanner>("NonClanner").OnClanRecommend();
@@ -78,7 +79,7 @@ public class ClanTests
 			Player rookie = server.Players[1101];
 			Assert.Equal("SHARKS", rookie.Clan.Name);
 			Assert.Equal((int)CLAN_PLAYER_CLASS.STANDARD, rookie.ClanClass);
-			Assert.Equal(2000, rookie.Money.GetPropTable((short)ItemId.COIN));
+			Assert.Equal(coins, rookie.Money.GetPropTable((short)ItemId.COIN));
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
@@ -96,14 +97,15 @@ public class ClanTests
 			Shows(log, "label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: CLAN_CLANMAKING_FAIL_DESC2");
 			PopupOk();
 			create.labelClanName.text = "EAGLES";
+			int coins = server.Players[1102].Money.GetPropTable((short)ItemId.COIN);
 			create.OnClanCreateBtn();
 			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: EAGLES");
 
 			Player richie = server.Players[1102];
 			Assert.Equal(richie, richie.Clan.Master);
 			Assert.Equal(7, richie.Clan.LimitLevel);
-			Assert.Equal(10000 - GameTables.ClanMakeCost, richie.Money.GetPropTable((short)ItemId.COIN));
-			Assert.Equal(10000 - GameTables.ClanMakeCost, DataManager.instance.playerCoin);
+			Assert.Equal(coins - GameTables.ClanMakeCost, richie.Money.GetPropTable((short)ItemId.COIN));
+			Assert.Equal(coins - GameTables.ClanMakeCost, DataManager.instance.playerCoin);
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}

@@ -175,7 +175,7 @@ public class LobbyTests
 			Popup().ClickChooseRightBtn();
 			Assert.True(PlayerLoop.RunUntil(() => log.FindAll(l => l == "LoadLevel Initial").Count == 3, 10));
 			Assert.Equal(0, AuthConnector.playerID);
-			Assert.Empty(server.Players);
+			Assert.False(server.Players.ContainsKey(id));
 			Assert.False(System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "CrewData.se")));
 
 			TapStart();
