@@ -293,6 +293,9 @@ public class DataManager
             {
                 gameConstTable = new gc_ls_game_const_table_ans(ans);
                 carCommonInfo = new game_car_common_info(ans.GetCarCommonInfo());
+                // The copy keeps the answer's own tables, and the sender clears its answer after
+                // this callback: the answer takes new ones first.
+                ans.MergeFrom(new gc_ls_game_const_table_ans());
             }
             OnComplete(result);
         });

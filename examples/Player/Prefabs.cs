@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The prefabs of the project's Resources folder that the code loads by path, and the project component
 /// at each one's root (the prefab files are engine data that does not exist here; the rest of each prefab
-/// is made blank on demand).
+/// is made blank on demand); and the lengths of the prefabs' serialized arrays that the code indexes.
 /// </summary>
 public static class Prefabs
 {
@@ -25,5 +25,17 @@ public static class Prefabs
 		Resources.Prefabs["Race/ClanRecord"] = "ClanRecordResultHandler";
 		Resources.Prefabs["Race/ClanAttack"] = "ClanAttackResultHandler";
 		Resources.Prefabs["Race/ClanDefence"] = "ClanDefenceResultHandler";
+
+		// The serialized arrays that the code indexes, with the lengths the prefabs give them.
+		PlayerLoop.ArrayLengths.Clear();
+		PlayerLoop.ArrayLengths["UIMissionStage.uiTrackRankResult"] = 4;
+		PlayerLoop.ArrayLengths["UIMissionStage.m_goStageClearDiamonds"] = 5;
+		PlayerLoop.ArrayLengths["UIMissionStage.m_lbCICouponCnt"] = 5;
+		PlayerLoop.ArrayLengths["UIMissionStage.m_goCIRewardList"] = 5;
+		PlayerLoop.ArrayLengths["UIMissionStage.m_spBestClearRankDiamond"] = 5;
+		PlayerLoop.ArrayLengths["SpecialMissionItemManager.m_goRaceList"] = 4;
+		PlayerLoop.ArrayLengths["SpecialMissionItemManager.m_goTrophyList"] = 3;
+		PlayerLoop.ArrayLengths["UIClanMissionMain.spriteCarTypeIcon"] = 2;
+		PlayerLoop.ArrayLengths["UIClanMissionMain.detailResultObject"] = 3;
 	}
 }

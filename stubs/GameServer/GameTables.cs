@@ -171,7 +171,7 @@ public static partial class GameTables
     }
 
     /// <summary>
-    /// The 30 normal mission stages.
+    /// The 30 normal mission stages, with the coupons a clear pays at rank D (609).
     /// </summary>
     static game_stage_table_info MakeStages()
     {
@@ -179,7 +179,8 @@ public static partial class GameTables
         for (short stageNo = 1; stageNo <= 30; stageNo++)
         {
             table.SetStageTable(stageNo, GameServer.Props(new game_stage_info(),
-                STAGE_INFO_PROP.STAGE_INFO_STATE, (int)STAGE_STATE.STAGE_STATE_OPEN));
+                STAGE_INFO_PROP.STAGE_INFO_STATE, (int)STAGE_STATE.STAGE_STATE_OPEN,
+                609, 50 + 10 * stageNo));
         }
         return table;
     }

@@ -10,10 +10,12 @@
 //    empty placeholder GameObject outside the scene (a prefab, whose scripts wake only in a clone), a blank
 //    texture, a silent clip; a clone of a placeholder is a placeholder;
 //  - a script's inspector fields (public or [SerializeField], not [HideInInspector]) on a placeholder object
-//    read as serialized data does: strings, arrays and lists empty, and an object field a blank placeholder
+//    read as serialized data does: strings, arrays and lists empty (an array of objects whose length the host
+//    gives, PlayerLoop.ArrayLengths, holds that many blank placeholders, named after the field and the index),
+//    and an object field a blank placeholder
 //    (a child object named after the field; for a component type, that component on it, when the component
-//    has no start-up code of its own; an asset). A field whose type is a script with start-up code (Awake,
-//    Start, OnEnable) stays null: scripts are not made up.
+//    has no start-up code of its own; an asset). A field whose type is a script with start-up code (an Awake,
+//    Start or OnEnable that does something) stays null: scripts are not made up.
 // The objects a scene holds, which the host makes when a scene loads (PlayerLoop.SceneBuilders), are
 // placeholders too. Objects that the project's code creates itself (new GameObject, AddComponent) keep
 // Unity's rules exactly: a missing child is null, a missing component is null.

@@ -21,7 +21,11 @@ public abstract class UIRect : MonoBehaviour
 
 	public abstract float alpha { get; set; }
 
-	/// <summary>The nearest UIRect above this one (a blank widget when the object above stands for scene data).</summary>
+	/// <summary>
+	/// The nearest UIRect above this one. With none above (the widget's container is prefab data, which does
+	/// not exist here), a blank container widget is made on demand between this one and the object above, so
+	/// that showing or hiding the container leaves the widget's siblings as they are.
+	/// </summary>
 	public UIRect parent
 	{
 		get
@@ -31,7 +35,11 @@ public abstract class UIRect : MonoBehaviour
 				UIRect r = t.GetComponent<UIRect>();
 				if (r != null) return r;
 			}
-			return transform.parent != null ? transform.parent.GetComponent<UIWidget>() : null;
+			if (transform.parent == null) return null;
+			GameObject container = new GameObject(name + "Container");
+			container.transform.parent = transform.parent;
+			transform.parent = container.transform;
+			return container.AddComponent<UIWidget>();
 		}
 	}
 }
