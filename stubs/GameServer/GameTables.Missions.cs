@@ -14,8 +14,8 @@ public static partial class GameTables
     public const int DayRaceTrophies = 3;
 
     /// <summary>
-    /// Two special missions of difficulty 1 and 2, open for a week from the server's start, each of
-    /// three races (missions 1 and 2 play stages 1 and 5's races and a third on the next track).
+    /// Two special missions of difficulty 1 and 2, open for a week from the server's start, each of a
+    /// Normal race (finished third or second better) and a Boss race, on the next tracks in turn.
     /// </summary>
     public static game_mission_table_info SpecialMissions { get { return specialMissions ?? (specialMissions = MakeSpecialMissions()); } }
     static game_mission_table_info specialMissions;
@@ -102,14 +102,14 @@ public static partial class GameTables
                 359, close,
                 390, 100 * missionNo,   // coupons for a clear
                 744, DayRaceTrophies);  // trophies to earn a day
-            for (short raceNo = 1; raceNo <= 3; raceNo++)
+            for (short raceNo = 1; raceNo <= 2; raceNo++)
             {
                 int level = 5 * missionNo;
                 game_mission_race_info race = new game_mission_race_info();
-                SetRace(race.GetPropTable(), (4 * missionNo + raceNo - 4) % Tracks.GetTrackTable().Count + 1, raceNo == 3 ? RaceMode.Boss : RaceMode.Normal, level);
+                SetRace(race.GetPropTable(), (missionNo + raceNo) % Tracks.GetTrackTable().Count + 1, raceNo == 2 ? RaceMode.Boss : RaceMode.Normal, level);
                 mission.GetRaceTableInfo().SetMissionRaceTable(raceNo, race);
-                mission.GetRacePositionTable().SetRacePositionTable(raceNo, Opponents(raceNo == 3 ? 1 : 3, level));
-                mission.GetRaceConditionTable().SetRaceConditionTable(raceNo, Condition(raceNo == 3 ? 1 : 3 - missionNo + 1));
+                mission.GetRacePositionTable().SetRacePositionTable(raceNo, Opponents(raceNo == 2 ? 1 : 3, level));
+                mission.GetRaceConditionTable().SetRaceConditionTable(raceNo, Condition(raceNo == 2 ? 1 : 4 - missionNo));
             }
             table.SetMissionTable(missionNo, mission);
         }

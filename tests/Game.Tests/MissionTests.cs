@@ -45,10 +45,61 @@ public class MissionTests
 	}
 
 	/// <summary>
+	/// A special mission race card's start, as the race preparation screen sends it
+	/// (GarageUIManager.StartSpecialMissionRace), the answer handed to RaceManager.
+	/// </summary>
+	static void StartSpecialMissionRace(MissionStageItemManager card)
+	{
+		StageManager stages = StageManager.instance;
+		stages.raceNo = card.raceNo;
+		short carNo = (short)DataManager.instance.titleCarNo;
+		player_car_info car = DataManager.instance.playerCarDictionary[carNo];
+		NetSender<gc_ls_player_mission_race_start_req, gc_ls_player_mission_race_start_ans> sender = new NetSender<gc_ls_player_mission_race_start_req, gc_ls_player_mission_race_start_ans>();
+		player_request_info info = sender.GetReq().GetRequestInfo();
+		info.SetPropTable(724, car.GetPropTable(724));
+		info.SetPropTable(305, stages.selectedSpecialMissionNo);
+		info.SetPropTable(307, card.raceNo);
+		info.SetPropTable(211, stages.selectedSpecialMissionInfo.GetRaceTableInfo().GetMissionRaceTable()[(short)card.raceNo].GetPropTable(211));
+		info.SetPropTable(201, stages.selectedSpecialMissionDifficultyNo);
+		info.SetPropTable(303, carNo);
+		info.SetPropTable(324, car.GetPropTable(324));
+		sender.Send(ans =>
+		{
+			Assert.Equal(1, ans.GetResult());
+			RaceManager.raceServerKey = ans.GetAnswerInfo().GetPropTable(732);
+			GameManager.isPlaySpecialMission = true;
+			GameManager.needMissionAnimation = true;
+			RaceManager.instance.InitializeSpecialMission(carNo, card.raceNo, 0, 0, 0, ans.GetGameItems(), new game_car_level_stat_info(ans.GetCarLevelStatInfo()));
+		});
+		Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
+	}
+
+	static MissionStageItemManager Card(int raceNo)
+	{
+		Assert.True(Host.Shown(Stage + "/m_goMissionStageItemList"));
+		MissionStageItemManager found = null;
+		PlayerLoop.RunUntil(() =>
+		{
+			foreach (MissionStageItemManager card in Object.FindObjectsOfType(typeof(MissionStageItemManager))) if (card.raceNo == raceNo && card.m_goButtonGo.activeSelf) found = card;
+			return found != null;
+		}, 20f);
+		PlayerLoop.Run(2f);
+		return found;
+	}
+
+	/// <summary>
 	/// The race's end as the race leaves it to the HUD (the place and the time in RaceManager's race data),
 	/// then the result path GameUIHandler takes after a race: the finish request and the result screen.
 	/// </summary>
 	static MissionResultHandler FinishRace(int place, float seconds)
+	{
+		EndRace(place, seconds);
+		MissionResultHandler result = GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel/Mission(Clone)").GetComponent<MissionResultHandler>();
+		Assert.True(PlayerLoop.RunUntil(() => result.clickEnable, 20f));
+		return result;
+	}
+
+	static void EndRace(int place, float seconds)
 	{
 		RaceData race = RaceManager.instance.raceData;
 		race.raceTime[0]._Value = seconds;
@@ -60,15 +111,12 @@ public class MissionTests
 		Set(ui, "raceMode", race.raceMode);
 		Set(ui, "racePosition", place);
 		ui.RequestRaceResult();
-		MissionResultHandler result = GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel/Mission(Clone)").GetComponent<MissionResultHandler>();
-		Assert.True(PlayerLoop.RunUntil(() => result.clickEnable, 20f));
-		return result;
 	}
 
 	/// <summary>
-	/// Job 14: the stage map from the main menu; a locked stage does nothing; stage 1 opens with its two
-	/// races, raced in order; the first finish ranks A and the second, run in S time, clears the stage
-	/// at A on average with a level-up; back on the map stage 2 opens.
+	/// Job 14: the stage map from the main menu; a locked stage's icon does nothing and the server refuses
+	/// to open it; stage 1 opens with its two races, raced in order; the first finish ranks A and the
+	/// second, run in S time, clears the stage at A on average with a level-up; the map then opens stage 2.
 	/// </summary>
 	[Fact]
 	public void StagesOpenInOrderAndEachFinishShowsItsRankAndLevel()
@@ -83,7 +131,11 @@ public class MissionTests
 			PlayerLoop.Run(1f);
 			Host.Tap(Map + "/goStageArea1/2");
 			PlayerLoop.Run(1f);
-			Assert.DoesNotContain("request gc_ls_player_stage_new_open_req", log);
+			Assert.Empty(PlayerLoop.Exceptions);
+			int refused = 0;
+			StageManager.instance.RequestPlayerStageOpen(2, 1, result => refused = result);
+			Assert.True(PlayerLoop.RunUntil(() => refused != 0, 20f));
+			Assert.Equal(tellalix.error_code.lobby.invalid_data_error, refused);
 
 			Host.Tap(Map + "/goStageArea1/1");
 			Assert.True(Host.Shown(Stage + "/m_goMissionStageItemList"));
@@ -136,6 +188,136 @@ public class MissionTests
 			Host.Tap(Map + "/goStageArea1/2");
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Stage + "/m_goMissionStageItemList/m_goMissionStageItem(Clone)/m_lbCarRecomLvCnt: 2"), 20f));
 			Assert.Equal(2, player.StageCurrent.GetPropTable(605));
+		}
+	}
+
+	/// <summary>
+	/// Job 15: the special missions from the stage map; mission 2's first race lost (4th, the
+	/// mission wants 2nd) and then won; its Boss race clears the run: a trophy, the coupons, the
+	/// world rank and the clear popup with the trophy's bonus popup.
+	/// </summary>
+	[Fact]
+	public void ASpecialMissionRunClearsForATrophyAndItsWorldRank()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			UIMain main = Host.StartToMainMenu("racer");
+			Host.Shown("UI Root/Camera/Main(Clone)/PanelMid");
+			main.onMissionButtonClicked();
+			Assert.True(Host.Shown(Map + "/goStageArea1/1"));
+			PlayerLoop.Run(1f);
+			GameObject.Find(Map).GetComponent<UIMission>().OnSpecialMissionClicked();
+			const string List = "UI Root/Camera/UISpecialMissionMain(Clone)/m_goMissionScrollView/Grid";
+			Assert.True(Host.Shown(List + "/2"));
+			PlayerLoop.Run(1f);
+			Assert.Contains("label " + List + "/2/m_lbDifficultyNo: 2", log);
+			GameObject.Find("UI Root/Camera/UISpecialMissionMain(Clone)").GetComponent<UISpecialMissionMain>().OnMissionSelected(GameObject.Find(List + "/2/m_goBg"));
+
+			Player player = server.Players[AuthConnector.playerID];
+			StartSpecialMissionRace(Card(1));
+			MissionResultHandler result = FinishRace(4, 85f);
+			Assert.Equal("RUI_MISSION_FAIL", result.labelResult.text);
+			result.OnOKButtonClicked();
+			StartSpecialMissionRace(Card(1));
+			FinishRace(2, 85f).OnOKButtonClicked();
+			StartSpecialMissionRace(Card(2));
+			result = FinishRace(1, 50f);
+			Assert.True(result.m_goResultRank_S.activeSelf);
+			Assert.Equal(31, player.Money.GetPropTable((short)ItemId.GEM));
+			Assert.Equal(3 + 200, player.Money.GetPropTable((short)ItemId.EVENT_COUPON));
+			Assert.Equal(1, player.SpecialMissions.GetProgressTable()[2].GetPropTable(742));
+
+			result.OnOKButtonClicked();
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Stage + "/m_goSimpleWorldRankInStageClear/Label_rank_value: #1"), 20f));
+			UIMissionStage stage = GameObject.Find(Stage).GetComponent<UIMissionStage>();
+			Assert.True(stage.m_goClearRankAni_S.activeSelf);
+			stage.StartCouponRewardCounting();
+			Assert.True(PlayerLoop.RunUntil(() => stage.m_goSPMBonusPopup.activeSelf && log.Contains("label " + Stage + "/m_lbSPMBonusDesc: SUI_REWARD_POPUP_DESC"), 20f));
+		}
+	}
+
+	/// <summary>
+	/// A clan mission race's start, as the race preparation screen sends it
+	/// (GarageUIManager.StartClanMissionRace), the answer handed to RaceManager.
+	/// </summary>
+	static void StartClanMissionRace()
+	{
+		ClanMissionManager clan = ClanMissionManager.instance;
+		clan.mRaceInfo = clan.mMissionInfo.GetRaceInfo();
+		short carNo = (short)DataManager.instance.titleCarNo;
+		player_car_info car = DataManager.instance.playerCarDictionary[carNo];
+		NetSender<gc_ls_player_clan_mission_race_start_req, gc_ls_player_clan_mission_race_start_ans> sender = new NetSender<gc_ls_player_clan_mission_race_start_req, gc_ls_player_clan_mission_race_start_ans>();
+		player_request_info info = sender.GetReq().GetRequestInfo();
+		info.SetPropTable(724, car.GetPropTable(724));
+		info.SetPropTable(305, clan.mSelectMissionNo);
+		info.SetPropTable(303, carNo);
+		info.SetPropTable(324, car.GetPropTable(324));
+		info.SetPropTable(15152, clan.mClanLoseCount);
+		sender.Send(ans =>
+		{
+			Assert.Equal(1, ans.GetResult());
+			RaceManager.raceServerKey = ans.GetAnswerInfo().GetPropTable(732);
+			clan.mClanMissionPositionTableInfo = new game_race_position_table_info(ans.GetPositionTable());
+			GameManager.isPlayClanMission = true;
+			RaceManager.instance.InitializeClanMission(carNo, 0, 0, 0, ans.GetGameItems(), new game_car_level_stat_info(ans.GetCarLevelStatInfo()));
+		});
+		Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
+	}
+
+	/// <summary>
+	/// Job 16: a clan member is offered a clan mission by a stage clear (key 1) and makes it; the
+	/// co-op screen lists it, its detail shows the race and the goal time; a race over the goal time
+	/// fails, one within it completes the mission, and the member takes its badges once.
+	/// </summary>
+	[Fact]
+	public void AClanMissionMadeFromAStageClearIsRacedAndRewarded()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			UIMain main = Host.StartToMainMenu("racer");
+			Player player = server.Players[AuthConnector.playerID];
+			player.ClanNo = 1;
+			player.ClanMissionKey = 1;
+			StageManager.instance.clanMissionKey = 1;
+			int made = 0;
+			StageManager.instance.RequestMakeClanMission(result => made = result);
+			Assert.True(PlayerLoop.RunUntil(() => made == 1, 20f));
+			Assert.Equal(1, StageManager.instance.clanMissionNo);
+
+			Host.Shown("UI Root/Camera/Main(Clone)/PanelMid");
+			main.onCooperationButtonClicked();
+			const string Screen = "UI Root/Camera/ClanMission(Clone)";
+			Assert.True(Host.Shown(Screen + "/panelClanMissionScrollView/Grid/Item(Clone)"));
+			PlayerLoop.Run(1f);
+			GameObject.Find(Screen + "/panelClanMissionScrollView/Grid/Item(Clone)").GetComponent<ClanMissionItemTrigger>().SelectItem();
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Screen + "/panelDetail/Label-GoalTime: 01:30.000"), 20f));
+			Assert.Contains("label " + Screen + "/panelDetail/Label-LapCount: 3 Lap", log);
+
+			const string Result = "RaceResult(Clone)/UI Root/Camera/Panel/ClanMission(Clone)";
+			StartClanMissionRace();
+			EndRace(1, 95f);
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Result + "/m_lbDiffRaceTime: +00:05.000"), 20f));
+			Assert.True(GameObject.Find(Result + "/m_goHeaderFail").activeSelf);
+			GameObject.Find(Result).GetComponent<ClanMissionResultHandler>().OnOkButtonClicked();
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Screen + "/panelDetail/Label-JoinUserCount: 1/1"), 20f));
+			Assert.Equal(1, ClanMissionManager.instance.mClanLoseCount);
+
+			StartClanMissionRace();
+			EndRace(1, 80f);
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Result + "/m_lbDiffRaceTime: -00:10.000"), 20f));
+			Assert.True(GameObject.Find(Result + "/m_goHeaderSuccess").activeSelf);
+			GameObject.Find(Result).GetComponent<ClanMissionResultHandler>().OnOkButtonClicked();
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Screen + "/detailResultObject2/Label-Btn: BTN_COMISSIONREWARD_2"), 20f));
+			PlayerLoop.Run(1f);
+			UIClanMissionMain screen = GameObject.Find(Screen).GetComponent<UIClanMissionMain>();
+			screen.RequestReward();
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Screen + "/panelRewardPopup/Label-Desc: COMISSION_POPUP_CLEAR_2"), 20f));
+			Assert.Equal(10, DataManager.instance.playerClanBadge);
+			screen.RequestReward();
+			PlayerLoop.Run(1f);
+			Assert.Equal(10, player.Money.GetPropTable(321));
 		}
 	}
 }
