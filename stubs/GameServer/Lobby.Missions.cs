@@ -95,7 +95,7 @@ public partial class GameServer
         Props(ans.GetAnswerInfo(), 617, lack, 504, rank);
         if (rank > 0)
         {
-            Props(current, PLAYER_STAGE_CURRENT_PROP.PLAYER_STAGE_MULTI_RACE_COUNT, 1, PLAYER_STAGE_PROP.PLAYER_STAGE_ARCHIVMENT_COUNT, rank, 361, info.GetPropTable(361));
+            Props(current, PLAYER_STAGE_CURRENT_PROP.PLAYER_STAGE_MULTI_RACE_COUNT, 1, PlayerStageCurrent.Index.ACHIEVE_HIGHEST_FLAG_, rank, 361, info.GetPropTable(361));
             player.RecordTime(stageNo * 100 + raceNo, info.GetPropTable(361));
             if (races.GetStageRaceTable().ContainsKey((short)(raceNo + 1)))
             {
@@ -126,7 +126,7 @@ public partial class GameServer
     void ClearStage(Player player, int stageNo, player_answer_info answer)
     {
         Dictionary<short, player_stage_current_info> races = player.StageCurrent.GetStageCurrentTable();
-        int rank = (int)System.Math.Round(races.Values.Average(r => r.GetPropTable(PLAYER_STAGE_PROP.PLAYER_STAGE_ARCHIVMENT_COUNT)), System.MidpointRounding.AwayFromZero);
+        int rank = (int)System.Math.Round(races.Values.Average(r => r.GetPropTable(PlayerStageCurrent.Index.ACHIEVE_HIGHEST_FLAG_)), System.MidpointRounding.AwayFromZero);
         player.RecordTime(stageNo * 100, races.Values.Sum(r => r.GetPropTable(361)));
         player_stage_info stage = player.Stages.GetStageTable()[(short)stageNo];
         int best = stage.GetPropTable(PLAYER_STAGE_PROP.PLAYER_STAGE_ARCHIVMENT_COUNT);
@@ -222,7 +222,7 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// EXP raise the level to the highest whose EXP (312) is reached; at the top level the EXP
+    /// EXP raises the level to the highest whose EXP (312) is reached; at the top level the EXP
     /// stays 0, as the client reads it.
     /// </summary>
     static void AddExp(Player player, int exp)
