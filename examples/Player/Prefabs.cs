@@ -34,5 +34,15 @@ public static class Prefabs
 		PlayerLoop.ArrayLengths["GarageUIManager.tutorialObject"] = 19;
 		PlayerLoop.ArrayLengths["GachaUIManager.tutorialObject"] = 7;
 		PlayerLoop.ArrayLengths["GameUIHandler.tutorialStep"] = 4;
+
+		PlayerLoop.ArrayLengths["UIMissionStage.uiTrackRankResult"] = 4;
+		PlayerLoop.ArrayLengths["UIMissionStage.m_goStageClearDiamonds"] = 5;
+		PlayerLoop.ArrayLengths["UIMissionStage.m_lbCICouponCnt"] = 5;
+		PlayerLoop.ArrayLengths["UIMissionStage.m_goCIRewardList"] = 5;
+		PlayerLoop.ArrayLengths["UIMissionStage.m_spBestClearRankDiamond"] = 5;
+		PlayerLoop.ArrayLengths["SpecialMissionItemManager.m_goRaceList"] = 4;
+		PlayerLoop.ArrayLengths["SpecialMissionItemManager.m_goTrophyList"] = 3;
+		PlayerLoop.ArrayLengths["UIClanMissionMain.spriteCarTypeIcon"] = 2;
+		PlayerLoop.ArrayLengths["UIClanMissionMain.detailResultObject"] = 3;
 	}
 }

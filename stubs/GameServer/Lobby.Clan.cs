@@ -142,7 +142,7 @@ public partial class GameServer
         return clan;
     }
 
-    void JoinClan(Player player, Clan clan, int clanClass)
+    public void JoinClan(Player player, Clan clan, int clanClass)
     {
         player.Clan = clan;
         player.ClanClass = clanClass;

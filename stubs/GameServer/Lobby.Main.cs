@@ -2,7 +2,7 @@
 // today's attendance stamp, the daily quest, the cups' newest numbers), the daily quest's reward,
 // event codes, the language setting and the notices. The poll also gives the achievements earned
 // (15233), the messages in the box (15232), the clan's highest clan mission (15231; -1 when not in a
-// clan) and no class 1 cup coupons yet (846).
+// clan), the special missions open (607) and no class 1 cup coupons yet (846).
 using System.Collections.Generic;
 using System.Linq;
 using tellalix.protocol;
@@ -22,7 +22,8 @@ public partial class GameServer
         int stamp = player.Attend(Player.Today);
         player.StartDailyQuest(Player.Today);
         Props(ans.GetAnswerInfo(), 622, now, 15234, stamp, 15233, player.Achievements.Count,
-            15232, player.Mail.Table.GetMsgTable().Count, 15231, player.MaxClanMissionNo, 846, 0,
+            15232, player.Mail.Table.GetMsgTable().Count, 15231, MaxClanMissionNo(player), 846, 0,
+            (int)PropertyInfo_Answer_ls_to_gc.PLAY_COUNT, GameTables.SpecialMissions.GetMissionTable().Count,
             752, DailyQuestDone(player), 753, player.DailyQuestClaimed ? 1 : 0);
         game_item_info reward;
         if (stamp > 0 && GameTables.DailyRewards.GetItemTable((short)stamp, out reward))

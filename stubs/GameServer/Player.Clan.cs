@@ -44,13 +44,4 @@ public partial class Player
     /// Clan invites by message number: the inviting clan's number.
     /// </summary>
     public readonly Dictionary<int, int> ClanInvites = new Dictionary<int, int>();
-
-    /// <summary>
-    /// What the lobby's event poll answers as the max clan mission number (15231): -1 without a
-    /// clan, which makes the main menu open NonClanner; 0 or more in a clan (Clanner).
-    /// </summary>
-    public int MaxClanMissionNo
-    {
-        get { return Clan == null ? -1 : 0; }
-    }
 }
