@@ -132,7 +132,7 @@ public partial class GameServer
         return info;
     }
 
-    Clan NewClan(string name)
+    public Clan NewClan(string name)
     {
         Clan clan = new Clan();
         clan.No = nextClanNo++;

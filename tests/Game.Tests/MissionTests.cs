@@ -278,7 +278,8 @@ public class MissionTests
 		{
 			UIMain main = Host.StartToMainMenu("racer");
 			Player player = server.Players[AuthConnector.playerID];
-			server.JoinClan(player, server.Clans[1], (int)CLAN_PLAYER_CLASS.STANDARD);
+			Clan clan = server.NewClan("EAGLES");
+			server.JoinClan(player, clan, (int)CLAN_PLAYER_CLASS.MASTER);
 			player.ClanMissionKey = 1;
 			StageManager.instance.clanMissionKey = 1;
 			int made = 0;
@@ -309,7 +310,7 @@ public class MissionTests
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Result + "/m_lbDiffRaceTime: -00:10.000"), 20f));
 			Assert.True(GameObject.Find(Result + "/m_goHeaderSuccess").activeSelf);
 			GameObject.Find(Result).GetComponent<ClanMissionResultHandler>().OnOkButtonClicked();
-			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Screen + "/detailResultObject2/Label-Btn: BTN_COMISSIONREWARD_2"), 20f));
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Screen + "/detailResultObject[2]/Label-Btn: BTN_COMISSIONREWARD_2"), 20f));
 			PlayerLoop.Run(1f);
 			UIClanMissionMain screen = GameObject.Find(Screen).GetComponent<UIClanMissionMain>();
 			screen.RequestReward();
