@@ -141,6 +141,11 @@ public class CupClassScrollItemManager : MonoBehaviour
     /// </summary>
     public IEnumerator SetCupInfo(int classNo, game_cup_class_info classInfo)
     {
+		// The entry is the class's cup (its last, as CupManager takes it), joined when the rank
+		// summary gave the player's chances for the class.
+		m_triger.classNum = classNo;
+		foreach(short cupNo in classInfo.GetCupTable().Keys) m_triger.cupNum = cupNo;
+		m_triger.state = CupManager.instance.RemainChance.ContainsKey(classNo) ? CupClassScrollItemTriger.classState.JOINED : CupClassScrollItemTriger.classState.NOT_JOINED;
 		// This finds the cups of this class (classInfo's cup table). Only when it is this entry's cup
 		// does the code make the button send OnClassSelected to the great-grandparent and copy the
 		// class data into the triger.
@@ -158,7 +163,9 @@ public class CupClassScrollItemManager : MonoBehaviour
 					m_triger.classCost = CupManager.instance.GetClassCost(m_triger.cupNum, m_triger.classNum);
 					
 					m_triger.className = CupManager.instance.GetClassString(m_triger.classNum);
-					m_triger.classChance = CupManager.instance.RemainChance[m_triger.classNum];
+					// A class not joined has its cup's chances (502) still to come.
+					int chance;
+					m_triger.classChance = CupManager.instance.RemainChance.TryGetValue(m_triger.classNum, out chance) ? chance : classInfo.GetPropTable((short)502);
 					m_triger.classCloseTime = classInfo.GetPropTable((short)501);
 					m_triger.limitCarGrade = CupManager.instance.GetLimitCarGrade(m_triger.cupNum, m_triger.classNum);
 					m_triger.classCostType = CupManager.instance.GetClassCostType(m_triger.cupNum, m_triger.classNum);
@@ -547,6 +554,20 @@ catch (System.Exception)
 				}
 			}
 			m_goChanceCounter.SetActive(true);			
+		}
+
+		// As SetHistoryInfo ends: the track, then the entry reports it is ready.
+		yield return StartCoroutine(AssetBundleManager.instance.LoadTexture("TrackThumbnail", "league_stage_" + trackNo.ToString(), (texture) =>
+		{
+			m_txTrackThumb.material = new Material(Shader.Find("Unlit/Transparent Colored"));
+			m_txTrackThumb.mainTexture = texture;
+			m_lbTrackName.text = GarageDataManager.GetTrackName(trackNo, direction, weather, hurdle);
+		}));
+		m_lbLapCnt.text = lap.ToString();
+		if (onItemReady != null)
+		{
+			onItemReady();
+			onItemReady = null;
 		}
     }
 

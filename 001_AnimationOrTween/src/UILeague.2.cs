@@ -95,7 +95,7 @@ public partial class UILeague : MonoBehaviour
 				uint low = (uint)rankInfo.Value.GetPropTable((short)CardEtt.player_league_race_rank_table_info_low_reg_guid);
 
 				goRank.transform.Find("Rank").GetComponent<UILabel>().text = rankInfo.Key.ToString();
-				goRank.transform.Find("Nickname").GetComponent<UILabel>().text = rankInfo.Value.GetTextTable((short)356);
+				goRank.transform.Find("Nickname").GetComponent<UILabel>().text = rankInfo.Value.GetTextTable((short)403);
 				goRank.transform.Find("RaceTime").GetComponent<UILabel>().text = Common.Util.IsEmptyRaceTime(raceTime) ? string.Empty : Common.Util.RaceTimeToString(raceTime);
 				goRank.transform.Find("Highlight").gameObject.SetActive((((long)high << 32) | (long)low) == AuthConnector.playerID);
 			}

@@ -83,7 +83,7 @@ public partial class UILeagueAmateur : MonoBehaviour {
 				int    raceTime      = infoRanking.Value.GetPropTable( 361 );
 
 				goRank.transform.Find("Rank").GetComponent<UILabel>().text = infoRanking.Key.ToString();
-				goRank.transform.Find("Nickname").GetComponent<UILabel>().text = infoRanking.Value.GetTextTable( 356 );
+				goRank.transform.Find("Nickname").GetComponent<UILabel>().text = infoRanking.Value.GetTextTable( 403 );
 				goRank.transform.Find("RaceTime").GetComponent<UILabel>().text = Util.IsEmptyRaceTime(raceTime) ? string.Empty : Util.RaceTimeToString(raceTime);
 				goRank.transform.Find("Highlight").gameObject.SetActive( (((Int64)playerIdUpper << 32) | (Int64)playerIdLower)==AuthConnector.playerID );
 			}

@@ -9,7 +9,7 @@ using UnityEngine;
 ///   tap PATH [HANDLER [ARG]]  a touch on the object at PATH: NGUI's OnClick to it (its button's onClick list,
 ///                       its UIButtonMessage, its toggle); HANDLER, where the screen's prefab would wire the
 ///                       button to a method by name (with ARG, e.g. Yes), goes to the nearest object up from
-///                       PATH that has it
+///                       PATH that has it; PATH#N is the Nth object at PATH (a list's items share a name)
 ///   type PATH TEXT      types TEXT into the UIInput at PATH (as the keyboard would, through its checks), or
 ///                       into the UILabel at PATH that shows an input's text
 ///   submit PATH         the keyboard's return on the UIInput at PATH
@@ -77,13 +77,16 @@ public static class Program
 	}
 
 
-	// Only objects that are there: a tap never makes a placeholder.
+	// Only objects that are there: a tap never makes a placeholder. PATH#N is the Nth object at PATH, in the
+	// order they were made (a list's items from one prefab share a name).
 	static GameObject Existing(string path)
 	{
+		int n = 1, hash = path.LastIndexOf('#');
+		if (hash > 0 && int.TryParse(path.Substring(hash + 1), out int k)) { n = k; path = path.Substring(0, hash); }
 		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
 		{
 			Transform t = (Transform)o;
-			if (PathOf(t) == path.TrimStart('/') || (!path.StartsWith("/") && PathOf(t).EndsWith("/" + path))) return t.gameObject;
+			if ((PathOf(t) == path.TrimStart('/') || (!path.StartsWith("/") && PathOf(t).EndsWith("/" + path))) && --n == 0) return t.gameObject;
 		}
 		return null;
 	}

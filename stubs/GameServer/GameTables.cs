@@ -34,25 +34,6 @@ public static partial class GameTables
     public static readonly string[] StoreCodes = { "gem_30", "gem_100", "gem_300" };
 
     /// <summary>
-    /// Cup classes 1 to 3 with one cup each; the server time (622) is set when answering.
-    /// </summary>
-    public static game_cup_class_table_info Cups(int now)
-    {
-        game_cup_class_table_info table = new game_cup_class_table_info();
-        for (short classNo = 1; classNo <= 3; classNo++)
-        {
-            game_cup_class_info cupClass = new game_cup_class_info();
-            cupClass.SetCupTable(1, GameServer.Props(new game_cup_info(),
-                (int)EGAME_CUP.LIMIT_GRADE, classNo,
-                (int)EGAME_CUP.COST, classNo * 100,
-                (int)EGAME_CUP.LIMIT_LEVEL, Config.GetPropTable(20072) + (classNo - 1) * 5,
-                (int)EGAME_CUP.SERVER_CLOSE_TIME, now));
-            table.SetClassTable(classNo, cupClass);
-        }
-        return table;
-    }
-
-    /// <summary>
     /// 312: the total EXP at which the level starts (level 1 at 0, level 2 at 100, level 3 at 300...).
     /// </summary>
     static game_player_level_table_info MakePlayerLevels()

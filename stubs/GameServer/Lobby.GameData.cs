@@ -36,14 +36,6 @@ public partial class GameServer
         return ans;
     }
 
-    gc_ls_game_cup_ans Handle(gc_ls_game_cup_req req, Session session)
-    {
-        gc_ls_game_cup_ans ans = new gc_ls_game_cup_ans();
-        ans.SetClassTableInfo(GameTables.Cups(Now()));
-        ans.SetResult((short)eRESULT.SUCC);
-        return ans;
-    }
-
     /// <summary>
     /// The server's time as the client counts it (Common.Util.GetCurTime), so the time gap the
     /// client derives from it is the real one.

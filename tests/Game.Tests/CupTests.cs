@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using tellalix.protocol;
+using Xunit;
+
+public class CupTests
+{
+	const string Cup = "UI Root/Camera/UIChallengeCup(Clone)";
+	const string Rows = Cup + "/Scroll View_cupDetailScrollView/Grid/";
+	const string Result = "RaceResult(Clone)/UI Root/Camera/Panel/";
+
+	/// <summary>
+	/// A player the server holds from before this login, at a level that opens the cup and the league (as
+	/// races' EXP would have raised it).
+	/// </summary>
+	public static Player Register(GameServer server, int level)
+	{
+		Player player = Player.New(1, "RACER", "KR", 15301);
+		GameServer.Props(player.Level, (int)PropType.USER_LEVEL, level);
+		server.Players[player.Id] = player;
+		return player;
+	}
+
+	/// <summary>
+	/// The start-up job for a registered player: the start button and the download's OK lead to the main
+	/// menu, which takes taps once the event polling has answered.
+	/// </summary>
+	public static void StartRegistered()
+	{
+		PlayerLoop.Start("Splash");
+		Host.Shown("UI/Camera/Panel/Btn-Start");
+		Host.Tap("UI/Camera/Panel/Btn-Start");
+		Host.Shown("UI/Camera/Panel/Dialog/yesGO");
+		GameObject.Find("UI/Camera/Panel/Dialog").GetComponent<InitialDialogController>().OnClick(DialogController.ButtonEventType.Yes);
+		Host.Shown("UI Root/Camera/Main(Clone)/PanelMid");
+	}
+
+	public static bool Shows(List<string> log, string line, float seconds = 20f)
+	{
+		return PlayerLoop.RunUntil(() => log.Contains("label " + line), seconds);
+	}
+
+	static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+	}
+
+	/// <summary>
+	/// The race's end as the game runs it: the HUD's result request with the race data RaceManager holds
+	/// (the race itself, its HUD and its ghost recording are the race's own; here they are as the finish
+	/// leaves them).
+	/// </summary>
+	public static void FinishRace(RaceMode mode, float seconds, int position)
+	{
+		RaceData raceData = RaceManager.instance.raceData;
+		raceData.raceTime[0]._Value = seconds;
+		GameObject logic = new GameObject("GameLogic");
+		logic.SetActive(false);
+		BaseGameLogic game = logic.AddComponent<BaseGameLogic>();
+		Set(game, "recordStream", new MemoryStream());
+		GameObject hud = new GameObject("HUD");
+		hud.SetActive(false);
+		GameUIHandler ui = hud.AddComponent<GameUIHandler>();
+		Set(ui, "raceData", raceData);
+		Set(ui, "raceMode", mode);
+		Set(ui, "baseGameLogic", game);
+		Set(ui, "racePosition", position);
+		ui.RequestRaceResult();
+	}
+
+	/// <summary>
+	/// The cup race start of the garage's race button (StartCupRace), its answer handed to the race as
+	/// InitCupRace does: the garage's race screen is the garage's own.
+	/// </summary>
+	static void StartCupRace(short carNo)
+	{
+		int classNo = CupManager.instance.SelectClassNo, cupNo = 0;
+		foreach (short cup in CupManager.instance.CupClassInfo.GetClassTable()[(short)classNo].GetCupTable().Keys) cupNo = cup;
+		var sender = new NetSender<gc_ls_player_cup_race_start_req, gc_ls_player_cup_race_start_ans>();
+		player_request_info info = sender.GetReq().GetRequestInfo();
+		info.SetPropTable(396, classNo);
+		info.SetPropTable(531, cupNo);
+		info.SetPropTable(303, carNo);
+		info.SetPropTable(533, CupManager.instance.RemainChance[classNo]);
+		bool started = false;
+		sender.Send(a =>
+		{
+			RaceManager.raceServerKey = a.GetAnswerInfo().GetPropTable(732);
+			CupManager.instance.UpdateRemainChance(classNo, a.GetAnswerInfo().GetPropTable(533));
+			RaceManager.instance.InitializeCup(carNo, classNo, new Dictionary<short, player_cup_position_car_info>(a.GetPositionTableInfo().GetPositionTable()),
+				new player_cup_class_rank_table_info(a.GetRankTable()), new player_ghost_play_table_info(a.GetGhostTableInfo()), 0, 0, 0, a.GetGameItems(), new game_car_level_stat_info(a.GetCarLevelStatInfo()));
+			started = true;
+		});
+		Assert.True(PlayerLoop.RunUntil(() => started, 10f));
+	}
+
+	/// <summary>The class list's entries (the grid's first child is the entries' prefab).</summary>
+	static void TapClass(int classNo)
+	{
+		UICamera.Notify(GameObject.Find(Cup + "/Scroll View_cupClassScrollView/Grid").transform.GetChild(classNo).gameObject, "OnClick", null);
+	}
+
+	static void OpenCup(List<string> log)
+	{
+		GameObject.Find("UI Root/Camera/Main(Clone)").GetComponent<UIMain>().onCupButtonClicked();
+		// Class 3's track has two laps; its entry is the last to be ready.
+		Assert.True(Shows(log, Cup + "/Scroll View_cupClassScrollView/Grid/m_goCupClassScrollItem(Clone)/m_lbLapCnt: 2"));
+	}
+
+	[Fact]
+	public void APlayerJoinsACupClassOfTheCarsGradeSeesItsRankingAndGoesToTheGarage()
+	{
+		List<string> log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			Player player = Register(server, 8);
+			StartRegistered();
+			OpenCup(log);
+			Assert.Contains("label " + Cup + "/Scroll View_cupClassScrollView/Grid/m_goCupClassScrollItem(Clone)/m_lbTrackName: TRACK_NAME_1", log);
+
+			// Class 2 asks for a grade 2 car; the first car is grade 1.
+			TapClass(2);
+			Assert.True(Shows(log, "UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: " + string.Format(Localization.Localize("LABEL_EMPTY_CAR"), 2)));
+			PlayerLoop.Run(1f);
+			GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
+			PlayerLoop.Run(1f);
+			Assert.Empty(player.CupEntries);
+
+			TapClass(1);
+			PlayerLoop.Run(1f);
+			GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickChooseRightBtn();
+			Assert.True(Shows(log, Rows + "0004/m_lbPlayerName: RACER"));
+			Assert.Contains("label " + Rows + "0001/m_lbPlayerName: ACE", log);
+			Assert.Contains("label " + Cup + "/m_lbCoinCnt: 4,900", log);
+			Assert.Equal(GameTables.CupChances, player.CupEntries[1].Chances);
+			Assert.Equal(GameTables.CupChances, CupManager.instance.RemainChance[1]);
+			Assert.Empty(PlayerLoop.Exceptions);
+
+			// The start button takes taps once the ranking has slid in.
+			PlayerLoop.Run(2f);
+			GameObject.Find(Cup).SendMessage("OnStartButtonClicked");
+			Assert.True(Host.Shown("UI Root/Camera/DualGarage(Clone)"));
+			Assert.Equal(GameManager.RaceMode.RACE_CHALLENGE, GameManager.raceMode);
+		}
+	}
+
+	[Fact]
+	public void ACupRaceUsesAChanceKeepsTheBestTimeAndPaysCoinsByPosition()
+	{
+		List<string> log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			Player player = Register(server, 8);
+			player.CupEntries[1] = new Player.CupEntry { ClassNo = 1, Chances = 3 };
+			StartRegistered();
+			OpenCup(log);
+			TapClass(1);
+			Assert.True(Shows(log, Rows + "0004/m_lbPlayerName: RACER"));
+
+			StartCupRace((short)CAR_NO.KM_MORNING);
+			Assert.Equal(2, player.CupEntries[1].Chances);
+			FinishRace(RaceMode.Cup, 91.25f, 2);
+			Assert.True(Shows(log, Result + "Cup(Clone)/labelRecordAfterValue: 01:31.250"));
+			GameObject.Find(Result + "Cup(Clone)").SendMessage("EndSpriteResultAnimation");
+			Assert.True(Shows(log, Result + "Cup(Clone)/labelGainCoinValue: 150"));
+			GameObject.Find(Result + "Cup(Clone)").SendMessage("OnNextButtonClicked");
+			// From no time to second, past BOLT and COMET.
+			Assert.True(Shows(log, Result + "CupRankChange(Clone)/goRankUnder/Label_rank: 2"));
+			Assert.Contains("label " + Result + "CupRankChange(Clone)/goRankAbove/Label_name: BOLT", log);
+			Assert.Equal(91250, player.CupEntries[1].BestTime);
+			Assert.Equal(5150, player.Money.GetPropTable((short)ItemId.COIN));
+		}
+	}
+
+	[Fact]
+	public void TheLastResultsListTheCupsOfPastSeasonsWithTheirRanking()
+	{
+		List<string> log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			server.CupSeason = 1;
+			Player player = Register(server, 8);
+			player.CupEntries[GameTables.CupNo(0, 2)] = new Player.CupEntry { ClassNo = 2, BestTime = 100500, CarNo = (short)CAR_NO.KM_K3, CarLevel = 1 };
+			StartRegistered();
+			OpenCup(log);
+			GameObject.Find(Cup).SendMessage("OnLastResultButtonClicked");
+			const string History = "UI Root/Camera/UIChallengeCupHistory(Clone)";
+			Assert.True(Shows(log, History + "/Scroll View_cupClassScrollView/Grid/m_goCupClassScrollItem(Clone)/m_lbTrackName: TRACK_NAME_2TN_ADD_REVERSE"));
+			PlayerLoop.Run(0.5f);
+			UICamera.Notify(GameObject.Find(History + "/Scroll View_cupClassScrollView/Grid").transform.GetChild(1).gameObject, "OnClick", null);
+			Assert.True(Shows(log, History + "/Scroll View_cupDetailScrollView/Grid/0003/m_lbPlayerName: RACER"));
+			Assert.Contains("label " + History + "/Scroll View_cupDetailScrollView/Grid/0003/m_lbRaceTime: 01:40.500", log);
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void StartingACupRaceUsesOneChanceOfItsClassUntilNoneIsLeft()
+	{
+		Host.Reset();
+		CupManager cupManager = new GameObject("CupManager").AddComponent<CupManager>();
+		cupManager.UpdateRemainChance(2, 1);
+
+		cupManager.UpdateChallengeChance(2, 7);
+		Assert.Equal(0, cupManager.RemainChance[2]);
+		Assert.Equal(7, cupManager.SelectCupNo);
+
+		cupManager.UpdateChallengeChance(2, 7);
+		Assert.Equal(0, cupManager.RemainChance[2]);
+	}
+}

@@ -1,0 +1,181 @@
+using System.Collections.Generic;
+using UnityEngine;
+using tellalix.protocol;
+using Xunit;
+
+public class LeagueTests
+{
+	const string Amateur = "UI Root/Camera/LeagueAmateur(Clone)";
+	const string League = "UI Root/Camera/League(Clone)";
+	const string Result = "RaceResult(Clone)/UI Root/Camera/";
+
+	static void OpenLeague()
+	{
+		GameObject.Find("UI Root/Camera/Main(Clone)").GetComponent<UIMain>().onLeagueGoButtonClicked();
+	}
+
+	/// <summary>
+	/// A league player (progress 1) of the current season, in class 2.
+	/// </summary>
+	static Player LeaguePlayer(GameServer server)
+	{
+		Player player = CupTests.Register(server, 8);
+		player.LeagueProgress = 1;
+		player.LeagueNo = server.LeagueNo;
+		player.LeagueClass = player.LeagueLastClass = 2;
+		player.LeagueRewardDay = (int)Common.Util.GetCurTime() / (24 * 3600);
+		return player;
+	}
+
+	/// <summary>
+	/// The league race start of the garage's race button (StartLeagueRace), its answer handed to the race
+	/// as InitLeagueRace does: the garage's race screen is the garage's own.
+	/// </summary>
+	static void StartLeagueRace(short carNo)
+	{
+		var sender = new NetSender<gc_ls_player_league_race_start_req, gc_ls_player_league_race_start_ans>();
+		if (LeagueManager.instance.LeagueProgress == 1)
+		{
+			sender.GetReq().GetRequestInfo().SetPropTable(306, LeagueManager.instance.leagueInfo.GetPropTable(306));
+		}
+		sender.GetReq().GetRequestInfo().SetPropTable(411, LeagueManager.instance.selectTrackNo);
+		sender.GetReq().GetRequestInfo().SetPropTable(303, carNo);
+		bool started = false;
+		sender.Send(a =>
+		{
+			RaceManager.raceServerKey = a.GetAnswerInfo().GetPropTable(732);
+			RaceManager.instance.InitializeLeague(carNo, LeagueManager.instance.selectTrackNo, new Dictionary<short, player_league_position_car_info>(a.GetPositionTableInfo().GetPositionTable()),
+				new player_league_race_rank_table_info(a.GetRaceRankTableInfo()), new player_ghost_play_table_info(a.GetGhostTableInfo()), 0, 0, 0, a.GetGameItems(), new game_car_level_stat_info(a.GetCarLevelStatInfo()));
+			started = true;
+		});
+		Assert.True(PlayerLoop.RunUntil(() => started, 10f));
+	}
+
+	[Fact]
+	public void APlayerJoinsTheAmateurLeagueOnEnteringAndSeesEachRacesRankingAndWorldRank()
+	{
+		List<string> log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			Player player = CupTests.Register(server, 8);
+			CupTests.StartRegistered();
+			OpenLeague();
+			Assert.True(CupTests.Shows(log, "UI Root/Camera/Panel-Popup/choosePopup/Label-Desc: " + Localization.Localize("MUI_LEAGUEJOIN_AMA")));
+			PlayerLoop.Run(1f);
+			GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickChooseRightBtn();
+			Assert.True(CupTests.Shows(log, Amateur + "/goPanelLeft/TrackRecord/Reward/Label: x0"));
+			Assert.Equal(2, player.LeagueProgress);
+			Assert.Contains("label " + Amateur + "/goTrackList/Track2/TrackName: TRACK_NAME_2TN_ADD_REVERSE", log);
+			Assert.DoesNotContain(log, line => line.Contains("goTrackList/Track3"));
+
+			PlayerLoop.Run(0.5f);
+			Host.Tap(Amateur + "/goTrackList/Track1");
+			Assert.True(CupTests.Shows(log, Amateur + "/goTrackRankList/6/Nickname: RACER"));
+			Assert.Contains("label " + Amateur + "/goTrackRankList/1/RaceTime: 01:26.000", log);
+			PlayerLoop.Run(0.5f);
+			Host.Tap(Amateur + "/goTrackList/Track2");
+			Assert.True(CupTests.Shows(log, Amateur + "/goTrackRankList/1/RaceTime: 01:31.000"));
+
+			PlayerLoop.Run(0.5f);
+			GameObject.Find(Amateur).SendMessage("OnClickWorldRankDetailButton");
+			Assert.True(CupTests.Shows(log, "UI Root/Camera/LeagueWorldRank(Clone)/m_goTopRankScrollView/Grid/Item(Clone)/Label-NickName: DASH"));
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void ALeagueRaceKeepsTheTimePaysCoinsAndEXPAndShowsTheRankChange()
+	{
+		List<string> log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			Player player = CupTests.Register(server, 8);
+			player.LeagueProgress = 2;
+			player.LeagueNo = server.LeagueNo;
+			CupTests.StartRegistered();
+			OpenLeague();
+			Assert.True(CupTests.Shows(log, Amateur + "/goPanelLeft/TrackRecord/Reward/Label: x0"));
+			PlayerLoop.Run(0.5f);
+			Host.Tap(Amateur + "/goTrackList/Track2");
+			Assert.True(CupTests.Shows(log, Amateur + "/goTrackRankList/6/Nickname: RACER"));
+			PlayerLoop.Run(0.5f);
+
+			StartLeagueRace((short)CAR_NO.KM_MORNING);
+			CupTests.FinishRace(RaceMode.League, 95.5f, 2);
+			Assert.True(CupTests.Shows(log, Result + "Panel/League(Clone)/labelRecordAfterValue: 01:35.500"));
+			GameObject.Find(Result + "Panel/League(Clone)").SendMessage("EndSpriteResultAnimation");
+			Assert.True(CupTests.Shows(log, Result + "Panel/League(Clone)/labelGainCoinValue: 125"));
+			GameObject.Find(Result + "Panel/League(Clone)").SendMessage("OnOKButtonClicked");
+			// From no time to second on the race, past ECHO and the others.
+			Assert.True(CupTests.Shows(log, Result + "Panel/LeagueRaceRankChange(Clone)/rank6/Label_rank: 2"));
+			Assert.Contains("label " + Result + "Panel/LeagueRaceRankChange(Clone)/rank2/Label_name: ECHO", log);
+			Assert.Equal(95500, player.LeagueTimes[2]);
+			Assert.Equal(5125, player.Money.GetPropTable((short)ItemId.COIN));
+			Assert.Equal(30, player.Level.GetPropTable(PlayerLevelInfo.Index.REQUIRE_EXPERIENCE_VALUE));
+		}
+	}
+
+	[Fact]
+	public void ARaceFinishedAfterTheSeasonEndedShowsTheLeagueEnded()
+	{
+		List<string> log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			LeaguePlayer(server);
+			CupTests.StartRegistered();
+			OpenLeague();
+			Assert.True(CupTests.Shows(log, League + "/goTrackList/Track3/Lap/Label: Lap"));
+			PlayerLoop.Run(0.5f);
+			Host.Tap(League + "/goTrackList/Track3");
+			PlayerLoop.Run(1f);
+
+			StartLeagueRace((short)CAR_NO.KM_MORNING);
+			server.LeagueNo++;
+			CupTests.FinishRace(RaceMode.League, 90f, 1);
+			Assert.True(CupTests.Shows(log, Result + "Panel-Popup/singlePopup/Label-Desc: " + Localization.Localize("LUI_LEAGUE_END")));
+		}
+	}
+
+	[Fact]
+	public void TheNextSeasonPaysTheFinalRewardMovesTheClassAndKeepsTheSeasonInTheHistory()
+	{
+		List<string> log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			Player player = LeaguePlayer(server);
+			server.LeagueNo++;
+			CupTests.StartRegistered();
+			OpenLeague();
+			// No race run: sixth, a class down, 5 gems and a clover.
+			Assert.True(CupTests.Shows(log, League + "/trPanelFinalReward/Rank: #6"));
+			Assert.Contains("label " + League + "/trPanelFinalReward/Trophy/Label: x5", log);
+			Assert.Equal(35, player.Money.GetPropTable((short)ItemId.GEM));
+			Assert.Equal(1, player.LeagueClass);
+
+			GameObject.Find(League).SendMessage("OnFinalRewardClose");
+			PlayerLoop.Run(1f);
+			Host.Tap(League + "/goPanelTop/Texture/History");
+			Assert.True(CupTests.Shows(log, "UI Root/Camera/LeagueHistory(Clone)/goScroll/UIGrid/1/ClassNo: 2"));
+			PlayerLoop.Run(0.5f);
+			Host.Tap("UI Root/Camera/LeagueHistory(Clone)/goScroll/UIGrid/1/Detail");
+			Assert.True(CupTests.Shows(log, "UI Root/Camera/LeagueHistoryDetail(Clone)/goPanelHistoryList/6/Left/Nickname: RACER"));
+			Assert.Contains("label UI Root/Camera/LeagueHistoryDetail(Clone)/goPanelHistoryList/1/Left/Nickname: DASH", log);
+		}
+	}
+
+	[Fact]
+	public void ALeaguePlayerIsPaidTheDailyRewardOfTheRankHeldOnceADay()
+	{
+		List<string> log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			Player player = LeaguePlayer(server);
+			player.LeagueRewardDay--;
+			CupTests.StartRegistered();
+			OpenLeague();
+			Assert.True(CupTests.Shows(log, League + "/trPanelDailyReward/Coin/Label: x100"));
+			Assert.Equal(5100, player.Money.GetPropTable((short)ItemId.COIN));
+			Assert.Equal((int)Common.Util.GetCurTime() / (24 * 3600), player.LeagueRewardDay);
+		}
+	}
+}
