@@ -9,7 +9,8 @@ using tellalix.protocol;
 
 /// <summary>
 /// One-shot sender: after the callback, req is cleared and both are nulled, so an instance cannot
-/// send twice. The answer is not cleared: callers keep copies of it that share its tables. ansT must expose a public static StaticTypeInfo, SetResult(short) and GetResult.
+/// send twice. The answer is not cleared: callers keep copies of it that share its tables. ansT
+/// must expose a public static StaticTypeInfo, SetResult(short) and GetResult.
 /// </summary>
 public class NetSender<reqT, ansT> where reqT : class, PelteRa.NET.Wave.IObjectBase, new() where ansT : class, PelteRa.NET.Wave.IObjectBase, new() {
 
