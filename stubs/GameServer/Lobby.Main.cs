@@ -32,7 +32,7 @@ public partial class GameServer
         }
         ans.SetDailyRewardTable(GameTables.DailyRewards);
         ans.SetDailyMissionInfo(GameTables.DailyQuest);
-        foreach (KeyValuePair<short, game_cup_class_info> cupClass in GameTables.Cups(now).GetClassTable())
+        foreach (KeyValuePair<short, game_cup_class_info> cupClass in GameTables.Cups(now, CupSeason).GetClassTable())
         {
             ans.GetCupNoInfo().SetCupNoTable(cupClass.Key, cupClass.Value.GetCupTable().Keys.Max());
         }
