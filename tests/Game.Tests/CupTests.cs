@@ -13,12 +13,13 @@ public class CupTests
 
 	/// <summary>
 	/// A player the server holds from before this login, at a level that opens the cup and the league (as
-	/// races' EXP would have raised it).
+	/// races' EXP would have raised it), who has already had today's attendance stamp.
 	/// </summary>
 	public static Player Register(GameServer server, int level)
 	{
 		Player player = Player.New(1, "RACER", "KR", 15301);
 		GameServer.Props(player.Level, (int)PropType.USER_LEVEL, level);
+		player.LastAttendance = Player.Today;
 		server.Players[player.Id] = player;
 		return player;
 	}
