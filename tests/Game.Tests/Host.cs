@@ -10,6 +10,8 @@ static class Host
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId);
 		if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
 		PlayerLoop.Reset();
+		// RankData keeps what it read from the data folder in memory; a new start reads the emptied folder.
+		typeof(RankData).GetField("m_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		Scenes.Register();
 		Prefabs.Register();
 		List<string> log = new List<string>();
