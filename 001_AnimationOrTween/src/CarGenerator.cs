@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Builds a spawned car from its bundle parts. InitialiseCarMeshes puts the loaded body and wheels on
-/// the car, the front wheels under the steering pivots (made when the car has none);
-/// InitialiseCarMataData places the pivots and the rear wheels where the car's CarPrefabData says.
-/// Each calls back when done.
+/// Builds a spawned car from its bundle parts. InitialiseCarMeshes puts the body and wheels of a copy
+/// of the loaded mesh on the car (the bundle keeps the mesh for the next car of its kind), the front
+/// wheels under the steering pivots (made when the car has none); InitialiseCarMataData places the
+/// pivots and the rear wheels where the car's CarPrefabData says. Each calls back when done.
 /// </summary>
 public class CarGenerator : MonoBehaviour
 {
@@ -15,6 +15,7 @@ public class CarGenerator : MonoBehaviour
 
 	public void InitialiseCarMeshes(Transform carMesh, System.Action onComplete)
 	{
+		carMesh = ((GameObject)Instantiate(carMesh.gameObject)).transform;
 		if (steerPivotLeft == null)
 			steerPivotLeft = Attach(new GameObject("SteerPivotLeft").transform, transform);
 		if (steerPivotRight == null)

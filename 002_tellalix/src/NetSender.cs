@@ -8,8 +8,10 @@ using tellalix.protocol;
 
 
 /// <summary>
-/// One-shot sender: after the callback, req and ans are cleared and nulled, so an instance cannot
-/// send twice. ansT must expose a public static StaticTypeInfo, SetResult(short) and GetResult.
+/// One-shot sender: after the callback, req is cleared and req and ans are nulled, so an instance
+/// cannot send twice. The answer is not cleared: what the callback kept of it (a copy of the answer
+/// shares its tables) stays as it came. ansT must expose a public static StaticTypeInfo,
+/// SetResult(short) and GetResult.
 /// </summary>
 public class NetSender<reqT, ansT> where reqT : class, PelteRa.NET.Wave.IObjectBase, new() where ansT : class, PelteRa.NET.Wave.IObjectBase, new() {
 
@@ -78,7 +80,6 @@ public class NetSender<reqT, ansT> where reqT : class, PelteRa.NET.Wave.IObjectB
         req.Clear();
         req = null;
 
-        ans.Clear();
         ans = null;
 
         callBack = null;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -13,7 +15,7 @@ public static class Prefabs
 		Resources.Prefabs["NewUser/Panel-PlayerInfo"] = "InitialPlayerInfo";
 		Resources.Prefabs["NewUser/Panel-Country"] = "InputCountryCode";
 		Resources.Prefabs["Popup/Panel-Popup"] = "PopupUIManager";
-		Resources.Prefabs["Hud/HUD_UI"] = "GameUIHandler";
+		Resources.Prefabs["Hud/HUD_UI"] = "PrefabData,GameUIHandler";
 		Resources.Prefabs["Sounds/StartSound"] = "StartSoundHandler";
 		Resources.Prefabs["Race/League"] = "LeagueResultHandler";
 		Resources.Prefabs["Race/LeagueRaceRankChange"] = "LeagueRaceRankChange";
@@ -25,5 +27,44 @@ public static class Prefabs
 		Resources.Prefabs["Race/ClanRecord"] = "ClanRecordResultHandler";
 		Resources.Prefabs["Race/ClanAttack"] = "ClanAttackResultHandler";
 		Resources.Prefabs["Race/ClanDefence"] = "ClanDefenceResultHandler";
+	}
+
+	/// <summary>
+	/// Each prefab's references to scripts on its other objects (by the prefab's name): the objects
+	/// are named after the fields, as the placeholder rule names the others.
+	/// </summary>
+	static readonly Dictionary<string, Action<GameObject>> references = new Dictionary<string, Action<GameObject>>
+	{
+		{ "HUD_UI", Hud },
+	};
+
+	/// <summary>
+	/// The race HUD: the options' toggles, the nitro gauge two levels down under the HUD camera's
+	/// anchor, and the minimap's eight car markers.
+	/// </summary>
+	static void Hud(GameObject hud)
+	{
+		GameUIHandler ui = hud.GetComponent<GameUIHandler>();
+		Children<UIToggle>(ui, "toggleTop", "toggleBehind", "toggleFlip", "toggleMPH", "toggleControl", "toggleSound", "toggleQuality", "toggleEngineSound", "toggleParticle", "toggleShadow");
+		ui.sliderNitro.transform.parent = hud.transform.Find("Camera/Anchor");
+		UIMiniMapHandler map = ui.ui_object_MiniMap.GetComponent<UIMiniMapHandler>();
+		map.marker = new GameObject[8];
+		map.markerTrans = new Transform[8];
+		for (int i = 0; i < 8; i++)
+		{
+			map.marker[i] = map.transform.Find("Marker" + i).gameObject;
+			map.markerTrans[i] = map.marker[i].transform;
+		}
+	}
+
+	public static void SetReferences(GameObject prefab)
+	{
+		if (references.TryGetValue(prefab.name.Replace("(Clone)", ""), out Action<GameObject> set)) set(prefab);
+	}
+
+	static void Children<T>(Component script, params string[] fields) where T : Component
+	{
+		foreach (string field in fields)
+			script.GetType().GetField(field).SetValue(script, script.transform.Find(field).GetComponent<T>());
 	}
 }

@@ -14,8 +14,9 @@ using UnityEngine;
 ///                       into the UILabel at PATH that shows an input's text
 ///   submit PATH         the keyboard's return on the UIInput at PATH
 ///   button TEXT         taps the OnGUI button with that text
-///   wait SECONDS        run frames for that much game time (real time passes too, for the servers)
+///   wait SECONDS        run frames for that much time, unscaled (real time passes too, for the servers)
 ///   key escape          the back key, for one frame
+///   race STAGE RACE     starts that mission stage race as the mission screens and the race garage do (StageRace)
 ///   quit                stop
 /// It prints what the game does (scenes, the start-up states, labels set, requests sent and answers got),
 /// each line behind the game time.
@@ -51,6 +52,7 @@ public static class Program
 				case "type": Type(word[1]); break;
 				case "submit": foreach (UIInput i in Target(word[1], out _)?.GetComponents<UIInput>() ?? new UIInput[0]) i.Submit(); break;
 				case "button": GUI.Tap(word[1]); break;
+				case "race": string[] n = word[1].Split(' '); StageRace.Start(int.Parse(n[0]), int.Parse(n[1])); break;
 				case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true)); PlayerLoop.Frame(); break;
 				case "quit": return 0;
 				default: Console.WriteLine("unknown command: " + line); break;
@@ -60,12 +62,12 @@ public static class Program
 		return 0;
 	}
 
-	// Frames for that much game time, each taking at least its real time, so that answers from the servers
-	// arrive while the game waits for them.
+	// Frames for that much time (unscaled, so that a paused game runs its frames too), each taking at least
+	// its real time, so that answers from the servers arrive while the game waits for them.
 	static void Wait(float seconds)
 	{
-		float end = Time.time + seconds;
-		while (Time.time < end - 1e-4f && !PlayerLoop.QuitRequested)
+		float end = Time.realtimeSinceStartup + seconds;
+		while (Time.realtimeSinceStartup < end - 1e-4f && !PlayerLoop.QuitRequested)
 		{
 			PelteRa.NET.Logging.Log.debugCallback_ = Traffic;
 			PlayerLoop.Frame();

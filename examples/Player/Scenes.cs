@@ -50,7 +50,90 @@ public static class Scenes
 				new[] { "BGMPlayer", "UIBGMPlayer" },
 			}
 		},
+		{
+			"Race", new[]
+			{
+				new[] { "GameLogic", "BaseGameLogic" },
+				new[] { "Main Camera", "Camera" },
+				new[] { "Cameras/StartCam", "Camera" },
+				new[] { "Cameras/ReverseCam", "Camera" },
+				new[] { "Cameras/EndCam", "Camera" },
+				new[] { "AIManager", "AIManager" },
+				new[] { "Track/Spawner", "Spawner" },
+				new[] { "Track/LapMarkers/Marker0", "LapCounter" },
+				new[] { "Track/LapMarkers/Marker1", "LapCounter" },
+				new[] { "Track/LapMarkers/Marker2", "LapCounter" },
+				new[] { "Track/LapMarkers/Marker3", "LapCounter" },
+			}
+		},
 	};
+
+	/// <summary>
+	/// What the scene files hold besides their objects' components: tags, places and the scripts'
+	/// references to other objects and to prefabs, set before the scene's scripts wake.
+	/// </summary>
+	static readonly Dictionary<string, Action> data = new Dictionary<string, Action>
+	{
+		{ "Initial", () => PlayerLoop.SceneObject("GameManager/Setting").GetComponent<GameSettings>().carMockupPrefab = CarPrefab() },
+		{ "Race", Track },
+	};
+
+	/// <summary>
+	/// The car every race spawns (GameSettings.carMockupPrefab, a prefab the settings object refers
+	/// to): tagged Car, with the race car's scripts at its root; its parts (the LogicCollider with its
+	/// CarLapCounterHandler, the AICollider, the body that the car's bundle fills) are made blank on
+	/// demand. Made as the engine stand-in makes a prefab asset, through Resources.
+	/// </summary>
+	static GameObject CarPrefab()
+	{
+		GameObject car = (GameObject)Resources.Load("CarMockup");
+		car.tag = "Car";
+		car.GetComponent<CarBaseLogic>();
+		car.GetComponent<CarGenerator>();
+		car.GetComponent<CarBodyRoll>();
+		return car;
+	}
+
+	/// <summary>
+	/// A 90 by 30 loop. The fast line runs round it, the slow line the other way (the reversed races'
+	/// line). Lap marker 0, the start line, is in the middle of the first side and markers 1 to 3 in
+	/// the middle of the others. The grid's eight places line up behind the start line, two abreast,
+	/// facing along the line (a car's nose is its right axis), the reversed grid on the other side of
+	/// it facing back. The main camera looks down on the track; the race logic moves it to the start
+	/// camera (or the reversed one) and at the end to the end camera.
+	/// </summary>
+	static void Track()
+	{
+		Vector3[] line = { new Vector3(30, 0, 0), new Vector3(60, 0, 0), new Vector3(90, 0, 0), new Vector3(90, 0, 30), new Vector3(60, 0, 30), new Vector3(30, 0, 30), new Vector3(0, 0, 30), new Vector3(0, 0, 0) };
+		for (int i = 0; i < line.Length; i++)
+		{
+			PlayerLoop.SceneObject("Track/FastWaypoints/Waypoint" + i).transform.position = line[i];
+			PlayerLoop.SceneObject("Track/SlowWaypoints/Waypoint" + i).transform.position = line[line.Length - 1 - i];
+		}
+		Vector3[] markers = { new Vector3(45, 0, 0), new Vector3(90, 0, 15), new Vector3(45, 0, 30), new Vector3(0, 0, 15) };
+		for (int i = 0; i < markers.Length; i++)
+		{
+			PlayerLoop.SceneObject("Track/LapMarkers/Marker" + i).transform.position = markers[i];
+		}
+		for (int i = 0; i < 8; i++)
+		{
+			Transform spawn = PlayerLoop.SceneObject("Track/Spawner/RaceSpawn" + (i + 1)).transform;
+			spawn.position = new Vector3(40 - 4 * i, 0, i % 2 == 0 ? -2 : 2);
+			Transform reverse = PlayerLoop.SceneObject("Track/Spawner/RaceSpawn_Reverse" + (i + 1)).transform;
+			reverse.position = new Vector3(50 + 4 * i, 0, i % 2 == 0 ? 2 : -2);
+			reverse.rotation = Quaternion.Euler(0, 180, 0);
+		}
+
+		GameObject mainCamera = PlayerLoop.SceneObject("Main Camera");
+		mainCamera.tag = "MainCamera";
+		mainCamera.transform.position = new Vector3(45, 60, -20);
+		mainCamera.transform.rotation = Quaternion.Euler(60, 0, 0);
+		BaseGameLogic logic = PlayerLoop.SceneObject("GameLogic").GetComponent<BaseGameLogic>();
+		logic.mainCam = mainCamera.transform;
+		logic.startCams = new[] { PlayerLoop.SceneObject("Cameras/StartCam") };
+		logic.reverseCams = new[] { PlayerLoop.SceneObject("Cameras/ReverseCam") };
+		logic.endCam0 = PlayerLoop.SceneObject("Cameras/EndCam");
+	}
 
 	public static void Register()
 	{
@@ -72,6 +155,7 @@ public static class Scenes
 					}
 					PlayerLoop.SceneObject(o[0], types.ToArray());
 				}
+				if (data.TryGetValue(scene.Key, out Action sceneData)) sceneData();
 			};
 		}
 	}

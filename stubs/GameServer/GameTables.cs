@@ -67,8 +67,10 @@ public static partial class GameTables
     }
 
     /// <summary>
-    /// Each car: its number, one track-type flag, base stats, per-level stat gains (in hundredths
-    /// of a percent) and the level limits that limit-breaks raise (the first is the base cap).
+    /// Each car: its number, one track-type flag, base stats, its stats at each level as the race and
+    /// the garage read them (grip and acceleration from 100 up, speeds in twelfths of a km/h up to the
+    /// speed limit and a little more each level, nitro in hundredths of a second) and the level
+    /// limits that limit-breaks raise (the first is the base cap).
     /// </summary>
     static game_car_table_info MakeCars()
     {
@@ -92,18 +94,19 @@ public static partial class GameTables
                 (int)PropType.CAR_FUEL_MAX, 5);
             for (short level = 1; level <= MaxCarLevel; level++)
             {
-                int gain = (level - 1) * 50;
+                int gain = level - 1;
+                int speed = (180 + grade * 20 + gain * 2) * 12;
                 car.GetLevelStatTableInfo().SetLevelStatTable(level, GameServer.Props(new game_car_level_stat_info(),
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_GRIP_UP_15, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_GRIP_UP_30, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_GRIP_UP_60, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_ACCEL_UP_15, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_ACCEL_UP_30, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_ACCEL_UP_60, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_SPPED_UP_15, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_SPPED_UP_30, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_SPPED_UP_60, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_NITRO_VOLUME, 10000 + gain));
+                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_GRIP_UP_15, 110 + grade * 5 + gain,
+                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_GRIP_UP_30, 105 + grade * 5 + gain,
+                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_GRIP_UP_60, 100 + grade * 5 + gain,
+                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_ACCEL_UP_15, 150 + grade * 10 + gain * 2,
+                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_ACCEL_UP_30, 130 + grade * 10 + gain * 2,
+                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_ACCEL_UP_60, 110 + grade * 10 + gain * 2,
+                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_SPPED_UP_15, speed / 3,
+                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_SPPED_UP_30, speed * 2 / 3,
+                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_SPPED_UP_60, speed,
+                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_NITRO_VOLUME, 300 + gain * 10));
             }
             for (int step = 0; step < CarLevelLimits.Length; step++)
             {

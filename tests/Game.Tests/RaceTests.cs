@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using MTCryptDataType;
 using tellalix.protocol;
@@ -182,5 +183,124 @@ public class RaceTests
         gc_ls_player_stage_race_finish_req request = (gc_ls_player_stage_race_finish_req)typeof(LobbySender).GetField("pendingMsg", Private).GetValue(sender);
         Assert.Equal(48213, request.GetRequestInfo().GetPropTable(732));
         Assert.Equal(61500, request.GetRequestInfo().GetPropTable(361));
+    }
+
+    /// <summary>
+    /// Stage 1's first race from the main menu, started as the mission screens and the race garage
+    /// start it (StageRace), run until the player's car finishes; then the rank list's Next button.
+    /// </summary>
+    static RaceData RaceStageOneToTheFinish()
+    {
+        Host.StartToMainMenu("racer");
+        StageRace.Start(1, 1);
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 10f));
+        RaceData race = RaceManager.instance.raceData;
+        Assert.True(PlayerLoop.RunUntil(() => race.raceRank > 0, 40f));
+        Assert.True(Host.Shown("Hud/HUD_UI/goMissionRank"));
+        ((GameUIHandler)Object.FindObjectOfType(typeof(GameUIHandler))).OnMissionRankNextButtonClicked();
+        return race;
+    }
+
+    /// <summary>
+    /// The only script exceptions are the race start loading screen's, which shows cars that the
+    /// server stand-in's car table does not hold (job 10).
+    /// </summary>
+    static void AssertNoRaceExceptions()
+    {
+        Assert.All(PlayerLoop.Exceptions, e => Assert.Contains("LoadingScreenController", e.StackTrace));
+    }
+
+    /// <summary>
+    /// The Race scene sets up the track, the spawner places the player's car and three AI cars behind
+    /// it, they drive the two laps, and the finish request carries the time and the place that the
+    /// race logic gave: the server keeps the time as the player's record and pays for first place
+    /// (100 a stage plus 50 a place within the cut line of 3).
+    /// </summary>
+    [Fact]
+    public void AStageRaceRunsToItsEndAndItsFinishRequestCarriesTheTimeAndPlaceItProduced()
+    {
+        Host.Reset();
+        using (GameServer server = Host.Server())
+        {
+            RaceData race = RaceStageOneToTheFinish();
+            Assert.Equal(4, GameObject.FindGameObjectsWithTag("Car").Length);
+            Assert.Equal(1, race.raceRank);
+            Assert.Equal(2, race.racedLap);
+
+            Assert.True(PlayerLoop.RunUntil(() => DataManager.instance.playerCoin != 5000, 10f));
+            Player player = server.Players[AuthConnector.playerID];
+            Assert.Equal((int)(race.raceTime[0]._PlainValue * 1000), player.StageRaceRecords[101].GetPropTable(361));
+            Assert.Equal(5200, player.Money.GetPropTable((short)ItemId.COIN));
+            AssertNoRaceExceptions();
+        }
+    }
+
+    /// <summary>
+    /// The mission result shows the server's answer (the place, the EXP gained, then the coins), and
+    /// OK goes back to Main, where the mission stage reopens with the race cleared.
+    /// </summary>
+    [Fact]
+    public void TheMissionResultShowsTheServersAnswerAndOkReopensTheStage()
+    {
+        var log = Host.Reset();
+        using (GameServer server = Host.Server())
+        {
+            RaceStageOneToTheFinish();
+            const string result = "RaceResult(Clone)/UI Root/Camera/Panel/Mission(Clone)";
+            Assert.True(Host.Shown(result));
+            Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + result + "/labelExpDetail: 30/100 [5A99E8](+30)[-]"), 5f));
+            Assert.Contains("label " + result + "/labelGoalResultValue: 1", log);
+
+            // The result animation's end starts the count-ups, then the buttons.
+            MissionResultHandler screen = GameObject.Find(result).GetComponent<MissionResultHandler>();
+            screen.EndSpriteResultAnimation();
+            Assert.True(PlayerLoop.RunUntil(() => screen.spriteButtonOK.activeSelf, 10f));
+            Assert.Contains("label " + result + "/labelGainCoinValue: 200", log);
+            Assert.Equal(5200, DataManager.instance.playerCoin);
+
+            screen.OnOKButtonClicked();
+            Assert.True(Host.Shown("UI Root/Camera/MissionStage(Clone)"));
+            Assert.Equal(1, StageManager.instance.player_stage_current_table.GetStageCurrentTable()[1].GetPropTable(PLAYER_STAGE_CURRENT_PROP.PLAYER_STAGE_MULTI_RACE_COUNT));
+            AssertNoRaceExceptions();
+        }
+    }
+
+    /// <summary>
+    /// The world rank screen lists the players with a record of the stage race, fastest first, and
+    /// the player's own place; a special mission nobody has run has no rank.
+    /// </summary>
+    [Fact]
+    public void TheWorldRankScreenListsTheRecordsFastestFirstWithThePlayersPlace()
+    {
+        var log = Host.Reset();
+        using (GameServer server = Host.Server())
+        {
+            UIMain main = Host.StartToMainMenu("racer");
+            Record(server.Players[AuthConnector.playerID], 50000);
+            Record(server.Players[901] = Player.New(901, "ACE", "KR", 1), 40000);
+            Record(server.Players[902] = Player.New(902, "LAST", "JP", 2), 60000);
+
+            int answered = 0;
+            StageManager.instance.RequestStageRaceWorldRanking(1, 1, r => answered = r);
+            Assert.True(PlayerLoop.RunUntil(() => answered == 1, 5f));
+            Assert.Equal(2, StageManager.instance.playerStageWorldRankInfo.GetPlayerRank());
+            main.StartCoroutine(LoadMenuManager.instance.LoadUI("UIWorldRank", "MissionWorldRank", main.gameObject, null, null, false));
+            Assert.True(Host.Shown("UI Root/Camera/MissionWorldRank(Clone)"));
+            PlayerLoop.Run(0.5f);
+            string[] top = log.Where(l => l.StartsWith("label UI Root/Camera/MissionWorldRank(Clone)/m_goTopRankScrollView/Grid/Item(Clone)/Label-NickName: ")).ToArray();
+            Assert.Equal(new[] { "ACE", "RACER", "LAST" }, top.Select(l => l.Substring(l.LastIndexOf(' ') + 1)));
+
+            answered = 0;
+            StageManager.instance.RequestSPMissionRaceWorldRanking(1, r => answered = r);
+            Assert.True(PlayerLoop.RunUntil(() => answered == 1, 5f));
+            Assert.Equal(0, StageManager.instance.playerStageWorldRankInfo.GetPlayerRank());
+        }
+    }
+
+    static void Record(Player player, int time)
+    {
+        player_world_rank_info row = GameServer.Props(new player_world_rank_info(), 212, (int)player.Id, 360, 2, 361, time, 303, 1201, 324, 1);
+        row.SetTextTable(403, player.NickName);
+        player.StageRaceRecords[101] = row;
     }
 }
