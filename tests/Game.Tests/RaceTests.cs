@@ -5,9 +5,19 @@ using tellalix.protocol;
 using UnityEngine;
 using Xunit;
 
-public class RaceTests
+public class RaceTests : System.IDisposable
 {
     const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+    /// <summary>
+    /// A stage race sets the game's static mission flags, which the game keeps across scenes; the
+    /// tests after it start from the main menu.
+    /// </summary>
+    public void Dispose()
+    {
+        GameManager.isPlayMission = false;
+        GameManager.needMissionAnimation = false;
+    }
 
     static void Set(object target, string field, object value)
     {
