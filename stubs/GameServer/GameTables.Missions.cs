@@ -57,7 +57,7 @@ public static partial class GameTables
     static game_race_position_table_info Opponents(int count, int level)
     {
         game_race_position_table_info table = new game_race_position_table_info();
-        for (short slot = 1; slot <= count; slot++)
+        for (short slot = 2; slot <= count + 1; slot++)    // the player takes slot 1, at the front of the grid
         {
             table.SetPositionTable(slot, GameServer.Props(new game_race_position_info(), 303, CarNos[slot % CarNos.Length], 324, level));
         }
