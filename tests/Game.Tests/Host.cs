@@ -10,8 +10,10 @@ static class Host
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId);
 		if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
 		PlayerLoop.Reset();
-		// RankData keeps what it read from the data folder in memory; a new start reads the emptied folder.
+		// What a new process would have anew of the game's static state that earlier tests leave behind:
+		// RankData's copy of the (now emptied) data folder, and the back key that a race turns off.
 		typeof(RankData).GetField("m_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+		BackKeyEventHandler.isEnableBackKey = true;
 		Scenes.Register();
 		Prefabs.Register();
 		List<string> log = new List<string>();
