@@ -177,7 +177,10 @@ public class AssetBundleManager : MonoBehaviour
 		loadAssetList.Add(assetName);
 		loadAssetIDList.Add(requestID);
 
-		yield return StartCoroutine(LoadBundle(bundleName));
+		// An asset of a bundle already open is given at once, within the caller's StartCoroutine:
+		// the scroll lists count the icons loaded right after starting them.
+		if (!loadedBundles.ContainsKey(bundleName))
+			yield return StartCoroutine(LoadBundle(bundleName));
 
 		T asset = null;
 		AssetBundle bundle;

@@ -281,7 +281,9 @@ public class DataManager
 
     /// <summary>
     /// The const table answer holds every table the following Request* steps read; they take
-    /// their part of it without a request of their own.
+    /// their part of it without a request of their own. It is kept as a copy read from its own
+    /// bytes: the answer's copy constructor shares its tables, which NetSender clears after the
+    /// callback.
     /// </summary>
     public void RequestGameConstData(Action<int> OnComplete)
     {
@@ -291,7 +293,11 @@ public class DataManager
             int result = ans.GetResult();
             if (result == 1)
             {
-                gameConstTable = new gc_ls_game_const_table_ans(ans);
+                System.IO.MemoryStream bytes = new System.IO.MemoryStream();
+                ans.Serialize(bytes);
+                bytes.Position = 0;
+                gameConstTable = new gc_ls_game_const_table_ans();
+                gameConstTable.Deserialize(bytes);
                 carCommonInfo = new game_car_common_info(ans.GetCarCommonInfo());
             }
             OnComplete(result);

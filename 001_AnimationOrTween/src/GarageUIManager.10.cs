@@ -125,9 +125,16 @@ public partial class GarageUIManager : MonoBehaviour
         garageDataManager.compoundResultSuccess += ShowCompoundResult;
         garageDataManager.errorResult += ShowErrorResult;
 
+        garageDataManager.changeTitleCarSuccess += ShowTitleCar;
+
         shopDataManager.selectCarShopInfoResultSuccess += ShowSelectCarShopInfo;
         shopDataManager.buySlotResultSuccess += ShowBuySlotResultSuccess;
         shopDataManager.errorResult += ShowErrorResult;
+
+        popupUIManager.pushSinglePopupBtn += PushSinglePopupBtn;
+        popupUIManager.pushChoosePopupLeftBtn += UnlockAfterPopup;
+        popupUIManager.pushChoosePopupRightBtn += PushChoosePopupRightBtn;
+        popupUIManager.pushPopupCloseBtn += UnlockAfterPopup;
     }
 
     private void RemoveAllDelegate()
@@ -141,9 +148,81 @@ public partial class GarageUIManager : MonoBehaviour
         garageDataManager.compoundResultSuccess -= ShowCompoundResult;
         garageDataManager.errorResult -= ShowErrorResult;
 
+        garageDataManager.changeTitleCarSuccess -= ShowTitleCar;
+
         shopDataManager.selectCarShopInfoResultSuccess -= ShowSelectCarShopInfo;
         shopDataManager.buySlotResultSuccess -= ShowBuySlotResultSuccess;
         shopDataManager.errorResult -= ShowErrorResult;
+
+        popupUIManager.pushSinglePopupBtn -= PushSinglePopupBtn;
+        popupUIManager.pushChoosePopupLeftBtn -= UnlockAfterPopup;
+        popupUIManager.pushChoosePopupRightBtn -= PushChoosePopupRightBtn;
+        popupUIManager.pushPopupCloseBtn -= UnlockAfterPopup;
+    }
+
+    /// <summary>
+    /// The popups' answers: the screen locks input when it opens a popup. A confirmed break,
+    /// limit-break, sale or build goes ahead, and the slot popup's button buys a slot; any other
+    /// answer gives input back.
+    /// </summary>
+    private void PushChoosePopupRightBtn(int popupType)
+    {
+        mIsEnableKey = true;
+        if (popupType == (int)PopupUITweenOffset.CAR_SPLIT) StartBreak();
+        else if (popupType == (int)PopupUIManager.TYPE.USE_UNION_CARD) StartOverLimit();
+        else if (popupType == (int)PopupState.STATE_SELL_CAR) StartSellCard();
+        else if (popupType == (int)PopupState.STATE_BUILD_CAR) StartBuild();
+    }
+
+    private void PushSinglePopupBtn(int popupType)
+    {
+        mIsEnableKey = true;
+        if (popupType == Common.PopupType.POPUP_BUY_SLOT) RequestBuySlot();
+    }
+
+    private void UnlockAfterPopup(int popupType)
+    {
+        mIsEnableKey = true;
+    }
+
+    /// <summary>
+    /// The title car toggle: the selected car becomes the title car; the list marks it once the
+    /// server has it.
+    /// </summary>
+    public void ChangeTitleCar()
+    {
+        if (!mIsEnableKey || mSelectCarNo <= 0 || mSelectCarNo == DataManager.instance.titleCarNo)
+            return;
+
+        garageDataManager.RequestChangeTitleCar(mSelectCarNo);
+    }
+
+    private void ShowTitleCar()
+    {
+        garageScrollList.SetTitleCar((short)DataManager.instance.titleCarNo);
+        btnTitleCar.value = mSelectCarNo == DataManager.instance.titleCarNo;
+    }
+
+    /// <summary>
+    /// The rent toggles of race selection: the second lists the clan's cars to rent
+    /// (ShowRentCarList), the first the player's own cars.
+    /// </summary>
+    public void ChangeRentMode()
+    {
+        if (!mIsEnableKey || mIsRentMode == toggleRent[1].value)
+            return;
+
+        mIsRentMode = toggleRent[1].value;
+        NGUITools.SetActive(objRentInfo, mIsRentMode);
+        NGUITools.SetActive(objMyInfo, !mIsRentMode);
+        if (!mIsRentMode)
+        {
+            ResetList();
+            return;
+        }
+
+        mIsEnableKey = false;
+        garageDataManager.RequestRentCarList(ShowRentCarList);
     }
 
     /// <summary>

@@ -31,20 +31,31 @@ public partial class GameServer
 
     /// <summary>
     /// The screens: bundle, prefab, the class at the prefab's root (none where the project has no
-    /// such class), as LoadMenuManager, MainMenuManager and the screens load them.
+    /// such class) with the fields the prefab holds (the bundle format's detail), as LoadMenuManager,
+    /// MainMenuManager and the screens load them.
     /// </summary>
+    /// <summary>
+    /// What the garage prefab holds: its toggles and tables, and its arrays with their lengths.
+    /// </summary>
+    const string GarageFields = "GarageUIManager btnTitleCar toggleGasolineTankStatus tableBreakResult tableItemList tableSelectItemList labelCarInfo[9] sliderCarInfo[3] spriteCarTypeIcon[2] tutorialCharacter[2] tutorialObject[19] toggleGarage[2] toggleRent[2] enableTuningIcon[5] spriteTangGage[5] expectTuningGage[4] tuningUpIcon[4] tuningUpGage[4] selectCardList[8] compoundViewObj[2] compoundObj[3] compoundCardTypeObj[3] objCompoundType[5] selectDetailCardList[8] spriteCompoundCardTypeIcon[2] uiEffectObj[4] uniqueIconEffect[2] buildEffect[2] effectCarTypeIcon[2] sliderEffectCarInfo[5] labelEffectCarInfo[5] raceItemObj[4] selectRaceItemObj[4] lockedObj[4]";
+
+    /// <summary>
+    /// What the gacha prefab holds: its tabs and its arrays with their lengths.
+    /// </summary>
+    const string GachaFields = "GachaUIManager gachaObject[5] toggleGacha[4] tutorialCharacter[2] tutorialObject[7] luckyIcon[7] effectCarmera[2] uiEffectObj[11] carGradeObj[6] starParticleObj[2] shineParticleObj[2] curtainAnimation[4] gachaAniBGTexture[4] carTypeIcon[2] sliderCarInfo[5] labelCarInfo[5] buildEffect[2] uniqueIconEffect[2] btnCoinShop[2] coinResultBtn[4]";
+
     static readonly string[][] Screens =
     {
         new[] { "UIMain", "Main", "UIMain" },
-        new[] { "UIDualGarage", "DualGarage", "GarageUIManager" },
-        new[] { "Garage", "Garage", "GarageUIManager" },
-        new[] { "UIGacha", "Gacha", "GachaUIManager" },
+        new[] { "UIDualGarage", "DualGarage", GarageFields },
+        new[] { "Garage", "Garage", GarageFields },
+        new[] { "UIGacha", "Gacha", GachaFields },
         new[] { "UIMission", "Mission", "UIMission" },
         new[] { "UIMission", "MissionStage", "UIMissionStage" },
         new[] { "UIMission", "UISpecialMissionMain", "UISpecialMissionMain" },
         new[] { "UISpecialMission", "SpecialMissionMain", "UISpecialMissionMain" },
-        new[] { "UICrewSystem", "CrewSystemMain", "UICrewSystemMain" },
-        new[] { "UICrewSystem", "CrewSystemChange", "UICrewSystemChange" },
+        new[] { "UICrewSystem", "CrewSystemMain", "UICrewSystemMain m_spChangeButtonPressed[4] m_spChangeButtonNewLabel[4] labelChange[4]" },
+        new[] { "UICrewSystem", "CrewSystemChange", "UICrewSystemChange m_crewScrollManager" },
         new[] { "UICrewSystem", "CrewSystemScout", "UICrewSystemScout" },
         new[] { "UICup", "UIChallengeCup", "UICupMain" },
         new[] { "UICup", "UIChallengeCupHistory", "UICupHistory" },
@@ -55,7 +66,7 @@ public partial class GameServer
         new[] { "UIWorldRank", "LeagueWorldRank", "UILeagueWorldRank" },
         new[] { "UIWorldRank", "MissionWorldRank", "UIMissionWorldRank" },
         new[] { "Message", "Message", "MessageUIManager" },
-        new[] { "UICarCollection", "CarCollection", "CarCollectionUIManager" },
+        new[] { "UICarCollection", "CarCollection", "CarCollectionUIManager toggleBrand[3]" },
         new[] { "UIClanMission", "ClanMission", "UIClanMissionMain" },
         new[] { "UICorpMission", "CorpMission", "" },
         new[] { "UIAchievement", "Achievement", "" },
@@ -324,6 +335,11 @@ public partial class GameServer
         foreach (int carNo in cards.Union(LoadingScreenCars))
         {
             add("CarIcon", carNo + "\tTexture2D");
+            add("PartsCar", "parts_car_" + carNo + "\tTexture2D");
+        }
+        foreach (int carNo in cards.Select(no => no / 10 * 10 + 1).Except(cards))
+        {
+            // The garage shows a card's parts icon under its car's number (ending in 1).
             add("PartsCar", "parts_car_" + carNo + "\tTexture2D");
         }
         add("PartsCar", "parts_car_1111\tTexture2D");

@@ -17,7 +17,8 @@ public static partial class GameTables
         20071, 5,                                               // level that opens the league
         20072, 3,                                               // level that opens the cup
         20073, 7,                                               // level that opens the clan
-        20076, 5);                                              // coupons a day from class 1 cups
+        20076, 5,                                               // coupons a day from class 1 cups
+        20081, 10);                                             // gems for a race item slot
 
     public static readonly game_player_level_table_info PlayerLevels = MakePlayerLevels();
     public static readonly game_car_table_info Cars = MakeCars();
@@ -67,16 +68,18 @@ public static partial class GameTables
     }
 
     /// <summary>
-    /// Each car: its number, one track-type flag, base stats, per-level stat gains (in hundredths
-    /// of a percent) and the level limits that limit-breaks raise (the first is the base cap).
+    /// Each car: its number, one track-type flag, base stats, per-level stat scores and the level
+    /// limits that limit-breaks raise (the first is the base cap). The EXP cards have rows too, as
+    /// the garage's card lists look every card up in the car table.
     /// </summary>
     static game_car_table_info MakeCars()
     {
-        TRACK_TYPE[] types = { TRACK_TYPE.LAND, TRACK_TYPE.DIRT, TRACK_TYPE.LAND, TRACK_TYPE.ROUNDEL };
+        TRACK_TYPE[] types = { TRACK_TYPE.LAND, TRACK_TYPE.DIRT, TRACK_TYPE.LAND, TRACK_TYPE.ROUNDEL, TRACK_TYPE.LAND, TRACK_TYPE.LAND, TRACK_TYPE.LAND };
+        short[] nos = { CarNos[0], CarNos[1], CarNos[2], CarNos[3], (short)ITEM_NO.EXP_100, (short)ITEM_NO.EXP_500, (short)ITEM_NO.EXP_1000 };
         game_car_table_info table = new game_car_table_info();
-        for (int i = 0; i < CarNos.Length; i++)
+        for (int i = 0; i < nos.Length; i++)
         {
-            short carNo = CarNos[i];
+            short carNo = nos[i];
             int grade = carNo / 1000;
             game_car_info car = GameServer.Props(new game_car_info(),
                 (int)gameProperty.CSProperty.ECI_CAR_NO, carNo,
@@ -89,21 +92,22 @@ public static partial class GameTables
                 (int)CarProp.CAR_GRIP_1, 60 + grade * 5,
                 (int)CarProp.CAR_GRIP_2, 55 + grade * 5,
                 (int)CarProp.CAR_GRIP_3, 50 + grade * 5,
-                (int)PropType.CAR_FUEL_MAX, 5);
+                (int)PropType.CAR_FUEL_MAX, 100);
             for (short level = 1; level <= MaxCarLevel; level++)
             {
-                int gain = (level - 1) * 50;
+                // The scores the garage shows: top speed in twelfths of km/h, grip 0 to 100,
+                // cornering 100 to 220 and acceleration 100 to 250, each rising with the level.
+                int gain = (level - 1) * 2;
                 car.GetLevelStatTableInfo().SetLevelStatTable(level, GameServer.Props(new game_car_level_stat_info(),
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_GRIP_UP_15, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_GRIP_UP_30, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_GRIP_UP_60, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_ACCEL_UP_15, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_ACCEL_UP_30, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_ACCEL_UP_60, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_SPPED_UP_15, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_SPPED_UP_30, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_SPPED_UP_60, gain,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_NITRO_VOLUME, 10000 + gain));
+                    (int)CmdPropCarLevelTable.ACCEL_POWERFUL_SCORE, (180 + grade * 20 + gain) * 12,
+                    (int)CmdPropCarLevelTable.ACCEL_SCORE, 50 + grade * 5 + level - 1,
+                    (int)CmdPropCarLevelTable.CORNER_SCORE1, 150 + grade * 10 + gain,
+                    (int)CmdPropCarLevelTable.CORNER_SCORE2, 150 + grade * 10 + gain,
+                    (int)CmdPropCarLevelTable.CORNER_SCORE3, 150 + grade * 10 + gain,
+                    (int)CmdPropCarLevelTable.SPEED_POWRFULNESS_SCORE1, 160 + grade * 10 + gain,
+                    (int)CmdPropCarLevelTable.SPEED_POWRFULNESS_SCORE2, 160 + grade * 10 + gain,
+                    (int)CmdPropCarLevelTable.SPEED_POWRFULNESS_SCORE3, 160 + grade * 10 + gain,
+                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_NITRO_VOLUME, 10000 + gain * 25));
             }
             for (int step = 0; step < CarLevelLimits.Length; step++)
             {
@@ -157,7 +161,7 @@ public static partial class GameTables
     }
 
     /// <summary>
-    /// The coin cost of a fuel charge, by car grade.
+    /// The fuel a race takes, by car grade.
     /// </summary>
     static game_car_gasoline_table_info MakeGasoline()
     {
@@ -165,7 +169,7 @@ public static partial class GameTables
         for (short grade = 1; grade <= 6; grade++)
         {
             table.SetGasolineTable(grade, GameServer.Props(new game_car_gasoline_info(),
-                (int)game_gasoline_table_info.GASOLINE_COST, grade * 50));
+                (int)game_gasoline_table_info.GASOLINE_COST, grade * 10));
         }
         return table;
     }

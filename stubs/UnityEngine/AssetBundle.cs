@@ -4,10 +4,13 @@
 //  - name: the asset's name, as AssetBundle.Load asks for it (case is ignored);
 //  - kind: the engine class of the asset: GameObject (a prefab), Texture2D, AudioClip, TextAsset, Material,
 //    Font, Mesh, Shader, ...;
-//  - detail: for a GameObject, the project component classes at the prefab's root, comma separated; for a
+//  - detail: for a GameObject, the project component classes at the prefab's root, comma separated, each
+//    followed (space separated) by the inspector fields the prefab holds beyond the blank rule of Object.cs:
+//    "field", a blank object even where its type is a script, "field[N]", an array of N blank objects; for a
 //    TextAsset, its text, in which \n, \t and \\ stand for a newline, a tab and a backslash.
 // The first line's asset is the bundle's mainAsset; empty lines are skipped. For example:
 //     Panel-Popup	GameObject	PopupUIManager,UIPanel
+//     Garage	GameObject	GarageUIManager btnTitleCar labelCarInfo[9]
 //     car_001	Texture2D
 //     strings	TextAsset	first line\nsecond line
 // Loading an asset gives the blank placeholder of its kind (the rule at the top of Object.cs), carrying the

@@ -13,7 +13,8 @@
 //    read as serialized data does: strings, arrays and lists empty, and an object field a blank placeholder
 //    (a child object named after the field; for a component type, that component on it, when the component
 //    has no start-up code of its own; an asset). A field whose type is a script with start-up code (Awake,
-//    Start, OnEnable) stays null: scripts are not made up.
+//    Start, OnEnable) stays null: scripts are not made up. Where a prefab's entry names fields it holds (the
+//    bundle format, AssetBundle.cs), those are blank objects, scripts too, and arrays of the length it says.
 // The objects a scene holds, which the host makes when a scene loads (PlayerLoop.SceneBuilders), are
 // placeholders too. Objects that the project's code creates itself (new GameObject, AddComponent) keep
 // Unity's rules exactly: a missing child is null, a missing component is null.

@@ -60,9 +60,11 @@ namespace UnityEngine
 			if (prefab == null) return;
 			foreach (string c in classNames.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
 			{
-				Type t = FindType(c.Trim());
-				if (t != null && typeof(Component).IsAssignableFrom(t)) prefab.GetComponent(t);
-				else PlayerLoop.Report("asset " + prefab.name + ": no component class " + c.Trim());
+				string[] words = c.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				Type t = FindType(words[0]);
+				if (t == null || !typeof(Component).IsAssignableFrom(t)) { PlayerLoop.Report("asset " + prefab.name + ": no component class " + words[0]); continue; }
+				Component component = prefab.GetComponent(t);
+				for (int i = 1; i < words.Length; i++) PlayerLoop.FillHeld(component, words[i]);
 			}
 		}
 
