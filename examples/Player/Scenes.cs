@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// The scenes in build order and the objects each holds, as the scene files would make them (the scene
 /// files themselves are engine data that does not exist here). Each entry: an object path and the
-/// project components on it, by class name. What else a scene holds is made blank on demand
+/// project components on it, by class name, each followed by the fields it holds beyond the blank rule,
+/// written as the bundle format writes them (AssetBundle.cs). What else a scene holds is made blank on demand
 /// (the placeholder rule of the engine stand-in).
 /// </summary>
 public static class Scenes
@@ -45,6 +46,7 @@ public static class Scenes
 				new[] { "UI Root/Camera/Panel-HelpPopup", "UIHelp" },
 				new[] { "UI Root/Camera/Panel-Shop", "UIPanel", "ShopUIManager" },
 				new[] { "UI Root/Camera/Panel-Popup", "UIPanel", "PopupUIManager" },
+				new[] { "UI Root/Camera/Panel-CarInfoPopup", "UIPanel", "UICarInfoPopupManager -goCarInfo spriteGrade[5] labelCarSpec[5] sliderCarInfo[3]" },
 				new[] { "UI Root/Camera/GameOptions", "GameOptionsUIManager" },
 				new[] { "UI Root/Camera/Panel-RealTimeNotification", "UIRealTimeNotificationManager" },
 				new[] { "BGMPlayer", "UIBGMPlayer" },
@@ -67,10 +69,14 @@ public static class Scenes
 					List<Type> types = new List<Type>();
 					for (int i = 1; i < o.Length; i++)
 					{
-						Type t = typeof(GameObject).Assembly.GetType("UnityEngine." + o[i]) ?? typeof(SplashSceneController).Assembly.GetType(o[i]);
-						if (t != null) types.Add(t); else PlayerLoop.Report("not in the build: " + o[i]);
+						string name = o[i].Split(' ')[0];
+						Type t = typeof(GameObject).Assembly.GetType("UnityEngine." + name) ?? typeof(SplashSceneController).Assembly.GetType(name);
+						if (t != null) types.Add(t); else PlayerLoop.Report("not in the build: " + name);
 					}
-					PlayerLoop.SceneObject(o[0], types.ToArray());
+					GameObject go = PlayerLoop.SceneObject(o[0], types.ToArray());
+					for (int i = 1; i < o.Length; i++)
+						foreach (string field in o[i].Split(' ')[1..])
+							PlayerLoop.FillHeld(go.GetComponent(o[i].Split(' ')[0]), field);
 				}
 			};
 		}

@@ -100,7 +100,7 @@ public partial class GameServer
     /// <summary>
     /// The cars whose icons the loading screen shows besides those of the card table.
     /// </summary>
-    static readonly int[] LoadingScreenCars = { 4011, 4021, 4031, 4051, 4071, 4081, 4091, 4111, 4131, 5011, 5031, 5071, 5091, 5131, 4141, 5141, 4211 };
+    internal static readonly int[] LoadingScreenCars = { 4011, 4021, 4031, 4051, 4071, 4081, 4091, 4111, 4131, 5011, 5031, 5071, 5091, 5131, 4141, 5141, 4211 };
 
     /// <summary>
     /// The texts of the language files.

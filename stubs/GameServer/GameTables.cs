@@ -2,6 +2,7 @@
 // the protocol's own table objects under the property keys the client reads. Car and card numbers
 // follow the client's rules: the thousands digit is the grade, the hundreds digit the brand, the
 // last digit the kind (1 normal, 2 unique, 8 EXP card, 9 joker).
+using System.Linq;
 using tellalix.protocol;
 
 public static partial class GameTables
@@ -70,12 +71,14 @@ public static partial class GameTables
     /// <summary>
     /// Each car: its number, one track-type flag, base stats, per-level stat scores and the level
     /// limits that limit-breaks raise (the first is the base cap). The EXP cards have rows too, as
-    /// the garage's card lists look every card up in the car table.
+    /// the garage's card lists look every card up in the car table, and so do the cars the loading
+    /// screen shows.
     /// </summary>
     static game_car_table_info MakeCars()
     {
-        TRACK_TYPE[] types = { TRACK_TYPE.LAND, TRACK_TYPE.DIRT, TRACK_TYPE.LAND, TRACK_TYPE.ROUNDEL, TRACK_TYPE.LAND, TRACK_TYPE.LAND, TRACK_TYPE.LAND };
+        TRACK_TYPE[] types = { TRACK_TYPE.LAND, TRACK_TYPE.DIRT, TRACK_TYPE.LAND, TRACK_TYPE.ROUNDEL };
         short[] nos = { CarNos[0], CarNos[1], CarNos[2], CarNos[3], (short)ITEM_NO.EXP_100, (short)ITEM_NO.EXP_500, (short)ITEM_NO.EXP_1000 };
+        nos = nos.Concat(GameServer.LoadingScreenCars.Select(no => (short)no)).ToArray();
         game_car_table_info table = new game_car_table_info();
         for (int i = 0; i < nos.Length; i++)
         {
@@ -83,7 +86,7 @@ public static partial class GameTables
             int grade = carNo / 1000;
             game_car_info car = GameServer.Props(new game_car_info(),
                 (int)gameProperty.CSProperty.ECI_CAR_NO, carNo,
-                (int)types[i], 1,
+                (int)types[i % types.Length], 1,
                 (int)CarProp.CAR_SPEED_LIMIT, 180 + grade * 20,
                 (int)CarProp.CAR_NITRO_SPEED_LIMIT, 220 + grade * 20,
                 (int)CarProp.CAR_ACCELERATION_1, 50 + grade * 10,
@@ -238,29 +241,33 @@ public static partial class GameTables
     }
 
     /// <summary>
-    /// 312: the total EXP at which a crew level starts.
+    /// 686: the total EXP at which a crew level starts, for the levels to 5 and the one after (the
+    /// scout's EXP bar reads the next level's threshold). A crew member's own EXP is under 686 too.
     /// </summary>
+    public const int CrewExp = 686;
+
     static game_crew_level_table_info MakeCrewLevels()
     {
         game_crew_level_table_info table = new game_crew_level_table_info();
-        for (short level = 1; level <= 5; level++)
+        for (short level = 1; level <= 6; level++)
         {
             table.SetLevelTable(level, GameServer.Props(new game_crew_level_info(),
-                PlayerLevelInfo.Index.REQUIRE_EXPERIENCE_VALUE, 100 * level * (level - 1)));
+                CrewExp, 100 * level * (level - 1)));
         }
         return table;
     }
 
     /// <summary>
-    /// Scout kinds 1 (coins) and 2 (a dearer one with better odds).
+    /// The scouts the crew screen runs, 10901 (normal) and 10902 (veteran, dearer with better
+    /// odds), paid in gems.
     /// </summary>
     static game_scout_table_info MakeScout()
     {
         game_scout_table_info table = new game_scout_table_info();
         for (short kind = 1; kind <= 2; kind++)
         {
-            table.SetScoutTable(kind, GameServer.Props(new game_scout_info(),
-                (int)game_scout_info_prop._use_money_value, kind * 1000,
+            table.SetScoutTable((short)(10900 + kind), GameServer.Props(new game_scout_info(),
+                (int)game_scout_info_prop._use_money_value, kind * kind * 10,
                 (int)game_scout_info_prop._add_true_rate_value, kind * 1000,
                 (int)game_scout_info_prop._crew_max_get_money_value, kind * 500,
                 (int)game_scout_info_prop._crew_max_rental_event_value, 0,

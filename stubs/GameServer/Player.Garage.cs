@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: the player's garage state, part of the Player: cards by count,
-// money by item number, the race item slots and the gacha's lucky points.
+// money by item number, the race item slots, the gacha's lucky points and draws, and the scouts.
 using tellalix.protocol;
 
 public partial class Player
@@ -14,6 +14,11 @@ public partial class Player
     /// </summary>
     public System.Collections.Generic.Dictionary<short, int> Lucky = new System.Collections.Generic.Dictionary<short, int>();
     public int Draws;
+
+    /// <summary>
+    /// Scouts run, which the stand-in's scout brings the crew in turn by.
+    /// </summary>
+    public int Scouts;
 
     public int GetMoney(ItemId kind)
     {

@@ -54,7 +54,8 @@ public partial class Player
     /// <summary>
     /// A new player: level 1, past the opening and tuning tutorials (the main menu simply opens),
     /// 5,000 coins, 30 gems and 3 gacha coupons, the first car of the table at level 1 with a full
-    /// tank as title car, mission stage 1 open, no cards, no crew.
+    /// tank as title car, mission stage 1 open, no cards, the default crew member 11101 at level 1
+    /// as driver (the crew screens hold the driver's slot never empty).
     /// </summary>
     public static Player New(long id, string nickName, string countryCode, int locale)
     {
@@ -73,6 +74,8 @@ public partial class Player
             PLAYER_STAGE_PROP.PLAYER_STAGE_CURED_COUNT, 0,
             PLAYER_STAGE_PROP.PLAYER_STAGE_ARCHIVMENT_COUNT, 0));
         GameServer.Props(player.StageCurrent, PLAYER_STAGE_CURRENT_PROP.PLAYER_STAGE_CURRENT_NO, 1);
+        player.Crew.SetCrewTable(11101, GameServer.Props(new player_crew_info(), (int)player_crew_info_key.CREW_LEVEL, 1, (int)player_crew_info_prop._game_crew_grade_no, 1));
+        GameServer.Props(player.CrewSet, (int)player_crew_set_info_prop._driver_crew_no, 11101);
         return player;
     }
 
