@@ -111,8 +111,8 @@ public partial class GarageUIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Listens to the answers of the garage and shop requests. The managers outlive this screen, so
-    /// RemoveAllDelegate must run before it goes away or hides.
+    /// Listens to the answers of the garage and shop requests and the popup's buttons. The managers
+    /// outlive this screen, so RemoveAllDelegate runs when it hides and when it goes away.
     /// </summary>
     private void AddAllDelegate()
     {
@@ -135,6 +135,11 @@ public partial class GarageUIManager : MonoBehaviour
         popupUIManager.pushChoosePopupLeftBtn += UnlockAfterPopup;
         popupUIManager.pushChoosePopupRightBtn += PushChoosePopupRightBtn;
         popupUIManager.pushPopupCloseBtn += UnlockAfterPopup;
+    }
+
+    void OnDestroy()
+    {
+        RemoveAllDelegate();
     }
 
     private void RemoveAllDelegate()

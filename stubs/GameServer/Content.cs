@@ -10,7 +10,8 @@
 //    stubs/UnityEngine/AssetBundle.cs): each screen prefab names the class at its root; the art
 //    (atlas textures, icons, thumbnails, sounds) is listed by name and loads blank;
 //  - the language files, /language/LANGUAGE.xml, in the format at the top of
-//    stubs/Plugins/NGUI/Localization.cs: the keys the start-up and main screens show, each with
+//    stubs/Plugins/NGUI/Localization.cs: the keys the start-up and main screens and the popups of
+//    the garage, gacha and crew show, each with
 //    plain English words, the same in every language;
 //  - any other .png path (the gacha backgrounds the gacha table names): a blank image.
 using System;
@@ -40,9 +41,10 @@ public partial class GameServer
     const string GarageFields = "GarageUIManager btnTitleCar toggleGasolineTankStatus tableBreakResult tableItemList tableSelectItemList labelCarInfo[9] sliderCarInfo[3] spriteCarTypeIcon[2] tutorialCharacter[2] tutorialObject[19] toggleGarage[2] toggleRent[2] enableTuningIcon[5] spriteTangGage[5] expectTuningGage[4] tuningUpIcon[4] tuningUpGage[4] selectCardList[8] compoundViewObj[2] compoundObj[3] compoundCardTypeObj[3] objCompoundType[5] selectDetailCardList[8] spriteCompoundCardTypeIcon[2] uiEffectObj[4] uniqueIconEffect[2] buildEffect[2] effectCarTypeIcon[2] sliderEffectCarInfo[5] labelEffectCarInfo[5] raceItemObj[4] selectRaceItemObj[4] lockedObj[4]";
 
     /// <summary>
-    /// What the gacha prefab holds: its tabs and its arrays with their lengths.
+    /// What the gacha prefab holds: its sorting panel, hidden, its tabs and its arrays with their
+    /// lengths.
     /// </summary>
-    const string GachaFields = "GachaUIManager gachaObject[5] toggleGacha[4] tutorialCharacter[2] tutorialObject[7] luckyIcon[7] effectCarmera[2] uiEffectObj[11] carGradeObj[6] starParticleObj[2] shineParticleObj[2] curtainAnimation[4] gachaAniBGTexture[4] carTypeIcon[2] sliderCarInfo[5] labelCarInfo[5] buildEffect[2] uniqueIconEffect[2] btnCoinShop[2] coinResultBtn[4]";
+    const string GachaFields = "GachaUIManager -panelSorting gachaObject[5] toggleGacha[4] tutorialCharacter[2] tutorialObject[7] luckyIcon[7] effectCarmera[2] uiEffectObj[11] carGradeObj[6] starParticleObj[2] shineParticleObj[2] curtainAnimation[4] gachaAniBGTexture[4] carTypeIcon[2] sliderCarInfo[5] labelCarInfo[5] buildEffect[2] uniqueIconEffect[2] btnCoinShop[2] coinResultBtn[4]";
 
     static readonly string[][] Screens =
     {
@@ -66,7 +68,7 @@ public partial class GameServer
         new[] { "UIWorldRank", "LeagueWorldRank", "UILeagueWorldRank" },
         new[] { "UIWorldRank", "MissionWorldRank", "UIMissionWorldRank" },
         new[] { "Message", "Message", "MessageUIManager" },
-        new[] { "UICarCollection", "CarCollection", "CarCollectionUIManager toggleBrand[3]" },
+        new[] { "UICarCollection", "CarCollection", "CarCollectionUIManager -panelSort toggleBrand[3]" },
         new[] { "UIClanMission", "ClanMission", "UIClanMissionMain" },
         new[] { "UICorpMission", "CorpMission", "" },
         new[] { "UIAchievement", "Achievement", "" },
@@ -168,6 +170,22 @@ public partial class GameServer
         { "ONROAD_RAIN", "On-road, rain" },
         { "OFFROAD", "Off-road" },
         { "OFFROAD_RAIN", "Off-road, rain" },
+        { "POPUP_INSUFFICIENT_COIN_TITLE", "Not enough coins" },
+        { "POPUP_INSUFFICIENT_COIN_DESC", "You do not have enough coins." },
+        { "POPUP_INSUFFICIENT_GEM_TITLE", "Not enough gems" },
+        { "POPUP_INSUFFICIENT_GEM_DESC", "You do not have enough gems." },
+        { "POPUP_INSUFFICIENT_COUPON_TITLE", "Not enough coupons" },
+        { "POPUP_INSUFFICIENT_COUPON", "You do not have enough coupons." },
+        { "POPUP_SELL_TITLE", "Sell" },
+        { "POPUP_SELL_DESC", "Sell {0} for {1} coins?" },
+        { "POPUP_BUILD_TITLE", "Build" },
+        { "POPUP_BUILD_DESC", "Build the {0}?" },
+        { "POPUP_BREAK_TITLE", "Break" },
+        { "POPUP_BREAK_DESC", "Break the car into {0} EXP of cards?" },
+        { "POPUP_OVERLIMIT_TITLE", "Limit break" },
+        { "POPUP_OVERLIMIT_DESC", "Raise the level limit for {0} coins?" },
+        { "POPUP_BUY_SLOT_TITLE", "Item slot" },
+        { "POPUP_BUY_SLOT_DESC", "Open one more item slot? You have {0} gems." },
     };
 
     static readonly Dictionary<string, byte[]> Bundles = MakeBundles();

@@ -136,7 +136,7 @@ namespace UnityEngine
 				if (go.activeInHierarchy) return go;
 				anyInactive = true;
 			}
-			if (anyInactive) return null;
+			if (anyInactive || Array.Exists(parts, p => p.EndsWith("(Clone)"))) return null;
 			GameObject root = null;
 			foreach (GameObject go in PlayerLoop.Live())
 				if (go.transform.parent == null && go.name == parts[0]) { root = go; break; }

@@ -5,6 +5,7 @@
 // for that data with blank placeholders, by this one rule:
 //  - an object that the code looks up by a path that nothing created (GameObject.Find, Transform.Find under
 //    a placeholder, or a root name) is made on demand as a blank placeholder, and so are its missing children;
+//    but not a path through a clone ("(Clone)"), which only the code's Instantiate makes: that is null;
 //  - a component asked of a placeholder object (GetComponent) is added to it blank, on demand;
 //  - assets loaded by name (Resources.Load, and AssetBundle.Load of an asset the bundle lists) are blank: an
 //    empty placeholder GameObject outside the scene (a prefab, whose scripts wake only in a clone), a blank

@@ -1,0 +1,62 @@
+using UnityEngine;
+using Xunit;
+
+public class GachaTests
+{
+	/// <summary>
+	/// The coupon tab draws the stand-in's cards in turn, the second one is built into a car, and
+	/// once the three coupons are spent the client's own check refuses the next draw; the coin
+	/// shop sells its first card.
+	/// </summary>
+	[Fact]
+	public void CouponDrawsGiveCardsTheDrawnCarIsBuiltAndAFourthDrawLacksCoupons()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			Host.StartToMainMenu("racer").onPartsButtonClicked();
+			Assert.True(Host.Shown("UI Root/Camera/Gacha(Clone)"));
+			GachaUIManager gacha = GameObject.Find("Gacha(Clone)").GetComponent<GachaUIManager>();
+			for (int draw = 0; draw < 3; draw++)
+			{
+				GarageTests.Ready(gacha);
+				gacha.StartGacha();
+				PlayerLoop.Run(1f);
+				gacha.SkipAnimation();
+				PlayerLoop.Run(0.5f);
+				gacha.SkipAnimation();
+				GarageTests.Ready(gacha);
+				if (draw == 1)
+				{
+					gacha.StartBuildCar();
+					PlayerLoop.Run(2f);
+					gacha.SkipAnimation();
+					PlayerLoop.Run(2f);
+				}
+				gacha.CloseGachaResult();
+			}
+			Player player = server.Players[AuthConnector.playerID];
+			Assert.Equal(new short[] { 1201, 2201 }, player.Cards.GetCardTable().Keys);
+			Assert.NotNull(player.Car(1211));
+			Assert.Contains("label UI Root/Camera/Gacha(Clone)/labelGachaPoint: 0", log);
+
+			GarageTests.Ready(gacha);
+			gacha.StartGacha();
+			PlayerLoop.Run(0.5f);
+			Assert.Contains("label UI Root/Camera/Panel-Popup/singlePopup/Label-Title: Not enough coupons", log);
+			GameObject.Find("Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
+			PlayerLoop.Run(0.5f);
+
+			GarageTests.Ready(gacha);
+			gacha.OpenCoinShop();
+			PlayerLoop.Run(1f);
+			GameObject.Find("UI Root/Camera/Gacha(Clone)/panelCoinShopScrollView/Grid/Item(Clone)/CardItem0").GetComponent<GachaTrigger>().SelectCardItem();
+			gacha.PurchaseCard();
+			PlayerLoop.Run(1f);
+			Assert.Equal(3000, player.GetMoney(ItemId.COIN));
+			Assert.Equal(1, player.CardCount(1211));
+			Assert.Empty(PlayerLoop.Exceptions);
+			GarageTests.Leave(gacha);
+		}
+	}
+}
