@@ -1,5 +1,7 @@
 /// <summary>
-/// EXP cards end in 8 and joker cards in 9; the thousands digit is the grade.
+/// EXP cards end in 8 and joker cards in 9; the thousands digit is the grade. The EXP cards'
+/// numbers are those the garage's card lists and break results show as raw numbers (5998 100 EXP,
+/// 1998 500, 2998 1,000, 3998 5,000, 4998 10,000).
 /// </summary>
 public enum ITEM_NO
 {

@@ -10,7 +10,8 @@
 //    stubs/UnityEngine/AssetBundle.cs): each screen prefab names the class at its root; the art
 //    (atlas textures, icons, thumbnails, sounds) is listed by name and loads blank;
 //  - the language files, /language/LANGUAGE.xml, in the format at the top of
-//    stubs/Plugins/NGUI/Localization.cs: the keys the start-up and main screens show, each with
+//    stubs/Plugins/NGUI/Localization.cs: the keys the start-up and main screens and the popups of
+//    the garage, gacha and crew show, each with
 //    plain English words, the same in every language;
 //  - the test bed's list and race files, under /draco_dev_cdn/ (Content.TestBed.cs);
 //  - any other .png path (the gacha backgrounds the gacha table names): a blank image.
@@ -32,21 +33,33 @@ public partial class GameServer
 
     /// <summary>
     /// The screens: bundle, prefab, the class at the prefab's root (none where the project has no
-    /// such class), the scripts its children hold (child/Class) and its children saved inactive
-    /// (-child), as LoadMenuManager, MainMenuManager and the screens load them.
+    /// such class) with the fields the prefab holds (the bundle format's detail), the scripts its
+    /// children hold (child/Class) and its children saved inactive (-child), as LoadMenuManager,
+    /// MainMenuManager and the screens load them.
     /// </summary>
+    /// <summary>
+    /// What the garage prefab holds: its toggles and tables, and its arrays with their lengths.
+    /// </summary>
+    const string GarageFields = "GarageUIManager btnTitleCar toggleGasolineTankStatus tableBreakResult tableItemList tableSelectItemList labelCarInfo[9] sliderCarInfo[3] spriteCarTypeIcon[2] tutorialCharacter[2] tutorialObject[19] toggleGarage[2] toggleRent[2] enableTuningIcon[5] spriteTangGage[5] expectTuningGage[4] tuningUpIcon[4] tuningUpGage[4] selectCardList[8] compoundViewObj[2] compoundObj[3] compoundCardTypeObj[3] objCompoundType[5] selectDetailCardList[8] spriteCompoundCardTypeIcon[2] uiEffectObj[4] uniqueIconEffect[2] buildEffect[2] effectCarTypeIcon[2] sliderEffectCarInfo[5] labelEffectCarInfo[5] raceItemObj[4] selectRaceItemObj[4] lockedObj[4]";
+
+    /// <summary>
+    /// What the gacha prefab holds: its sorting panel, hidden, its tabs and its arrays with their
+    /// lengths.
+    /// </summary>
+    const string GachaFields = "GachaUIManager -panelSorting gachaObject[5] toggleGacha[4] tutorialCharacter[2] tutorialObject[7] luckyIcon[7] effectCarmera[2] uiEffectObj[11] carGradeObj[6] starParticleObj[2] shineParticleObj[2] curtainAnimation[4] gachaAniBGTexture[4] carTypeIcon[2] sliderCarInfo[5] labelCarInfo[5] buildEffect[2] uniqueIconEffect[2] btnCoinShop[2] coinResultBtn[4]";
+
     static readonly string[][] Screens =
     {
         new[] { "UIMain", "Main", "UIMain,m_scmSandClock/SendClockManager,-m_goPanelDailyReward,-m_goDailyRewardPopup,-m_plDailyQuest,-m_goMoreButtonGroup" },
-        new[] { "UIDualGarage", "DualGarage", "GarageUIManager" },
-        new[] { "Garage", "Garage", "GarageUIManager" },
-        new[] { "UIGacha", "Gacha", "GachaUIManager" },
+        new[] { "UIDualGarage", "DualGarage", GarageFields },
+        new[] { "Garage", "Garage", GarageFields },
+        new[] { "UIGacha", "Gacha", GachaFields },
         new[] { "UIMission", "Mission", "UIMission" },
         new[] { "UIMission", "MissionStage", "UIMissionStage" },
         new[] { "UIMission", "UISpecialMissionMain", "UISpecialMissionMain" },
         new[] { "UISpecialMission", "SpecialMissionMain", "UISpecialMissionMain" },
-        new[] { "UICrewSystem", "CrewSystemMain", "UICrewSystemMain" },
-        new[] { "UICrewSystem", "CrewSystemChange", "UICrewSystemChange" },
+        new[] { "UICrewSystem", "CrewSystemMain", "UICrewSystemMain m_spChangeButtonPressed[4] m_spChangeButtonNewLabel[4] labelChange[4]" },
+        new[] { "UICrewSystem", "CrewSystemChange", "UICrewSystemChange m_crewScrollManager" },
         new[] { "UICrewSystem", "CrewSystemScout", "UICrewSystemScout" },
         new[] { "UICup", "UIChallengeCup", "UICupMain" },
         new[] { "UICup", "UIChallengeCupHistory", "UICupHistory" },
@@ -57,7 +70,7 @@ public partial class GameServer
         new[] { "UIWorldRank", "LeagueWorldRank", "UILeagueWorldRank" },
         new[] { "UIWorldRank", "MissionWorldRank", "UIMissionWorldRank" },
         new[] { "Message", "Message", "MessageUIManager" },
-        new[] { "UICarCollection", "CarCollection", "CarCollectionUIManager" },
+        new[] { "UICarCollection", "CarCollection", "CarCollectionUIManager -panelSort toggleBrand[3]" },
         new[] { "UIClanMission", "ClanMission", "UIClanMissionMain" },
         new[] { "UICorpMission", "CorpMission", "" },
         new[] { "UIAchievement", "Achievement", "" },
@@ -91,7 +104,7 @@ public partial class GameServer
     /// <summary>
     /// The cars whose icons the loading screen shows besides those of the card table.
     /// </summary>
-    static readonly int[] LoadingScreenCars = { 4011, 4021, 4031, 4051, 4071, 4081, 4091, 4111, 4131, 5011, 5031, 5071, 5091, 5131, 4141, 5141, 4211 };
+    internal static readonly int[] LoadingScreenCars = { 4011, 4021, 4031, 4051, 4071, 4081, 4091, 4111, 4131, 5011, 5031, 5071, 5091, 5131, 4141, 5141, 4211 };
 
     /// <summary>
     /// The texts of the language files.
@@ -171,6 +184,22 @@ public partial class GameServer
         { "ONROAD_RAIN", "On-road, rain" },
         { "OFFROAD", "Off-road" },
         { "OFFROAD_RAIN", "Off-road, rain" },
+        { "POPUP_INSUFFICIENT_COIN_TITLE", "Not enough coins" },
+        { "POPUP_INSUFFICIENT_COIN_DESC", "You do not have enough coins." },
+        { "POPUP_INSUFFICIENT_GEM_TITLE", "Not enough gems" },
+        { "POPUP_INSUFFICIENT_GEM_DESC", "You do not have enough gems." },
+        { "POPUP_INSUFFICIENT_COUPON_TITLE", "Not enough coupons" },
+        { "POPUP_INSUFFICIENT_COUPON", "You do not have enough coupons." },
+        { "POPUP_SELL_TITLE", "Sell" },
+        { "POPUP_SELL_DESC", "Sell {0} for {1} coins?" },
+        { "POPUP_BUILD_TITLE", "Build" },
+        { "POPUP_BUILD_DESC", "Build the {0}?" },
+        { "POPUP_BREAK_TITLE", "Break" },
+        { "POPUP_BREAK_DESC", "Break the car into {0} EXP of cards?" },
+        { "POPUP_OVERLIMIT_TITLE", "Limit break" },
+        { "POPUP_OVERLIMIT_DESC", "Raise the level limit for {0} coins?" },
+        { "POPUP_BUY_SLOT_TITLE", "Item slot" },
+        { "POPUP_BUY_SLOT_DESC", "Open one more item slot? You have {0} gems." },
     };
 
     static readonly Dictionary<string, byte[]> Bundles = MakeBundles();
@@ -342,6 +371,11 @@ public partial class GameServer
         foreach (int carNo in cards.Union(LoadingScreenCars))
         {
             add("CarIcon", carNo + "\tTexture2D");
+            add("PartsCar", "parts_car_" + carNo + "\tTexture2D");
+        }
+        foreach (int carNo in cards.Select(no => no / 10 * 10 + 1).Except(cards))
+        {
+            // The garage shows a card's parts icon under its car's number (ending in 1).
             add("PartsCar", "parts_car_" + carNo + "\tTexture2D");
         }
         add("PartsCar", "parts_car_1111\tTexture2D");

@@ -2,6 +2,7 @@
 // the protocol's own table objects under the property keys the client reads. Car and card numbers
 // follow the client's rules: the thousands digit is the grade, the hundreds digit the brand, the
 // last digit the kind (1 normal, 2 unique, 8 EXP card, 9 joker).
+using System.Linq;
 using tellalix.protocol;
 
 public static partial class GameTables
@@ -20,7 +21,8 @@ public static partial class GameTables
         20082, ClanMakeCost,                                    // coins a new clan costs
         20083, ClanMaxMembers,                                  // members a clan holds
         20084, ClanBadgeGachaCost,                              // keys the clan's badge chest costs
-        20076, 5);                                              // coupons a day from class 1 cups
+        20076, 5,                                               // coupons a day from class 1 cups
+        20081, 10);                                             // gems for a race item slot
 
     public static readonly game_player_level_table_info PlayerLevels = MakePlayerLevels();
     public static readonly game_car_table_info Cars = MakeCars();
@@ -54,19 +56,23 @@ public static partial class GameTables
     /// Each car: its number, one track-type flag, base stats, its stats at each level as the race and
     /// the garage read them (grip and acceleration from 100 up, speeds in twelfths of a km/h up to the
     /// speed limit and a little more each level, nitro in hundredths of a second) and the level
-    /// limits that limit-breaks raise (the first is the base cap).
+    /// limits that limit-breaks raise (the first is the base cap). The EXP cards have rows too, as
+    /// the garage's card lists look every card up in the car table, and so do the cars the loading
+    /// screen shows.
     /// </summary>
     static game_car_table_info MakeCars()
     {
         TRACK_TYPE[] types = { TRACK_TYPE.LAND, TRACK_TYPE.DIRT, TRACK_TYPE.LAND, TRACK_TYPE.ROUNDEL };
+        short[] nos = { CarNos[0], CarNos[1], CarNos[2], CarNos[3], (short)ITEM_NO.EXP_100, (short)ITEM_NO.EXP_500, (short)ITEM_NO.EXP_1000 };
+        nos = nos.Concat(GameServer.LoadingScreenCars.Select(no => (short)no)).ToArray();
         game_car_table_info table = new game_car_table_info();
-        for (int i = 0; i < CarNos.Length; i++)
+        for (int i = 0; i < nos.Length; i++)
         {
-            short carNo = CarNos[i];
+            short carNo = nos[i];
             int grade = carNo / 1000;
             game_car_info car = GameServer.Props(new game_car_info(),
                 (int)gameProperty.CSProperty.ECI_CAR_NO, carNo,
-                (int)types[i], 1,
+                (int)types[i % types.Length], 1,
                 (int)CarProp.CAR_SPEED_LIMIT, 180 + grade * 20,
                 (int)CarProp.CAR_NITRO_SPEED_LIMIT, 220 + grade * 20,
                 (int)CarProp.CAR_ACCELERATION_1, 50 + grade * 10,
@@ -75,7 +81,7 @@ public static partial class GameTables
                 (int)CarProp.CAR_GRIP_1, 60 + grade * 5,
                 (int)CarProp.CAR_GRIP_2, 55 + grade * 5,
                 (int)CarProp.CAR_GRIP_3, 50 + grade * 5,
-                (int)PropType.CAR_FUEL_MAX, 5);
+                (int)PropType.CAR_FUEL_MAX, 100);
             for (short level = 1; level <= MaxCarLevel; level++)
             {
                 int gain = level - 1;
@@ -90,7 +96,8 @@ public static partial class GameTables
                     (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_SPPED_UP_15, speed / 3,
                     (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_SPPED_UP_30, speed * 2 / 3,
                     (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_SPPED_UP_60, speed,
-                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_NITRO_VOLUME, 300 + gain * 10));
+                    (int)game_car_level_stat_prop_info_key.PLAYER_GAME_CAR_LEVEL_STAT_NITRO_VOLUME, 300 + gain * 10,
+                    (int)CmdPropCarLevelTable.ACCEL_SCORE, 50 + grade * 5 + gain));                // the garage's grip score, 0 to 100
             }
             for (int step = 0; step < CarLevelLimits.Length; step++)
             {
@@ -144,7 +151,7 @@ public static partial class GameTables
     }
 
     /// <summary>
-    /// The coin cost of a fuel charge, by car grade.
+    /// The fuel a race takes, by car grade.
     /// </summary>
     static game_car_gasoline_table_info MakeGasoline()
     {
@@ -152,7 +159,7 @@ public static partial class GameTables
         for (short grade = 1; grade <= 6; grade++)
         {
             table.SetGasolineTable(grade, GameServer.Props(new game_car_gasoline_info(),
-                (int)game_gasoline_table_info.GASOLINE_COST, grade * 50));
+                (int)game_gasoline_table_info.GASOLINE_COST, grade * 10));
         }
         return table;
     }
@@ -222,29 +229,33 @@ public static partial class GameTables
     }
 
     /// <summary>
-    /// 312: the total EXP at which a crew level starts.
+    /// 686: the total EXP at which a crew level starts, for the levels to 5 and the one after (the
+    /// scout's EXP bar reads the next level's threshold). A crew member's own EXP is under 686 too.
     /// </summary>
+    public const int CrewExp = 686;
+
     static game_crew_level_table_info MakeCrewLevels()
     {
         game_crew_level_table_info table = new game_crew_level_table_info();
-        for (short level = 1; level <= 5; level++)
+        for (short level = 1; level <= 6; level++)
         {
             table.SetLevelTable(level, GameServer.Props(new game_crew_level_info(),
-                PlayerLevelInfo.Index.REQUIRE_EXPERIENCE_VALUE, 100 * level * (level - 1)));
+                CrewExp, 100 * level * (level - 1)));
         }
         return table;
     }
 
     /// <summary>
-    /// Scout kinds 1 (coins) and 2 (a dearer one with better odds).
+    /// The scouts the crew screen runs, 10901 (normal) and 10902 (veteran, dearer with better
+    /// odds), paid in gems.
     /// </summary>
     static game_scout_table_info MakeScout()
     {
         game_scout_table_info table = new game_scout_table_info();
         for (short kind = 1; kind <= 2; kind++)
         {
-            table.SetScoutTable(kind, GameServer.Props(new game_scout_info(),
-                (int)game_scout_info_prop._use_money_value, kind * 1000,
+            table.SetScoutTable((short)(10900 + kind), GameServer.Props(new game_scout_info(),
+                (int)game_scout_info_prop._use_money_value, kind * kind * 10,
                 (int)game_scout_info_prop._add_true_rate_value, kind * 1000,
                 (int)game_scout_info_prop._crew_max_get_money_value, kind * 500,
                 (int)game_scout_info_prop._crew_max_rental_event_value, 0,

@@ -5,6 +5,7 @@
 // for that data with blank placeholders, by this one rule:
 //  - an object that the code looks up by a path that nothing created (GameObject.Find, Transform.Find under
 //    a placeholder, or a root name) is made on demand as a blank placeholder, and so are its missing children;
+//    but not a path through a clone ("(Clone)"), which only the code's Instantiate makes: that is null;
 //  - a component asked of a placeholder object (GetComponent) is added to it blank, on demand;
 //  - assets loaded by name (Resources.Load, and AssetBundle.Load of an asset the bundle lists) are blank: an
 //    empty placeholder GameObject outside the scene (a prefab, whose scripts wake only in a clone), a blank
@@ -16,7 +17,8 @@
 //    (a child object named after the field; for a component type, that component on it, when the component
 //    has no start-up code of its own; an asset). A field whose type is a script with start-up code (an Awake,
 //    Start or OnEnable that does something) stays null: scripts are not made up. A child of that name that a
-//    bundle's prefab lists (AssetBundle.cs) is the one the field names.
+//    bundle's prefab lists (AssetBundle.cs) is the one the field names; where a prefab's entry names fields
+//    it holds, those are blank objects, scripts too, and arrays of the length it says.
 // The objects a scene holds, which the host makes when a scene loads (PlayerLoop.SceneBuilders), are
 // placeholders too. Objects that the project's code creates itself (new GameObject, AddComponent) keep
 // Unity's rules exactly: a missing child is null, a missing component is null.

@@ -63,11 +63,14 @@ namespace UnityEngine
 			// inactive; both before the root's classes, whose fields may name them.
 			foreach (string c in classNames.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).OrderBy(c => !c.Contains('/') && !c.Trim().StartsWith("-")))
 			{
-				if (c.Trim().StartsWith("-")) { prefab.transform.Find(c.Trim().Substring(1)).gameObject.SetActive(false); continue; }
-				int slash = c.Trim().LastIndexOf('/');
-				Type t = FindType(c.Trim().Substring(slash + 1));
-				if (t != null && typeof(Component).IsAssignableFrom(t)) (slash < 0 ? prefab : prefab.transform.Find(c.Trim().Substring(0, slash)).gameObject).GetComponent(t);
-				else PlayerLoop.Report("asset " + prefab.name + ": no component class " + c.Trim());
+				string item = c.Trim();
+				if (item.StartsWith("-")) { prefab.transform.Find(item.Substring(1)).gameObject.SetActive(false); continue; }
+				string[] words = item.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				int slash = words[0].LastIndexOf('/');
+				Type t = FindType(words[0].Substring(slash + 1));
+				if (t == null || !typeof(Component).IsAssignableFrom(t)) { PlayerLoop.Report("asset " + prefab.name + ": no component class " + words[0]); continue; }
+				Component component = (slash < 0 ? prefab : prefab.transform.Find(words[0].Substring(0, slash)).gameObject).GetComponent(t);
+				for (int i = 1; i < words.Length; i++) PlayerLoop.FillHeld(component, words[i]);
 			}
 		}
 
