@@ -202,7 +202,8 @@ public partial class GameServer
         { "POPUP_BUY_SLOT_DESC", "Open one more item slot? You have {0} gems." },
     };
 
-    static readonly Dictionary<string, byte[]> Bundles = MakeBundles();
+    static Dictionary<string, byte[]> bundles;
+    static Dictionary<string, byte[]> Bundles { get { return bundles ?? (bundles = MakeBundles()); } }   // made on first use: they list the game tables
 
     public int ContentPort { get; private set; }
 

@@ -178,6 +178,7 @@ public partial class GameServer
         }
         entry.Chances--;
         car.SetPropTable((short)PropType.CAR_FUEL, car.GetPropTable((short)PropType.CAR_FUEL) - 1);
+        PayItems(player, req.GetGameItems());
         player.CupRaceKey = NewId();
         Props(ans.GetAnswerInfo(), 732, player.CupRaceKey, 533, entry.Chances, 709, 0, 710, 0, 711, 0);
         ans.SetMoneyInfo(player.Money);

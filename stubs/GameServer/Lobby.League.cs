@@ -130,6 +130,7 @@ public partial class GameServer
             return ans;
         }
         car.SetPropTable((short)PropType.CAR_FUEL, car.GetPropTable((short)PropType.CAR_FUEL) - 1);
+        PayItems(player, req.GetGameItems());
         player.LeagueRaceKey = NewId();
         Props(ans.GetAnswerInfo(), 732, player.LeagueRaceKey, 709, 0, 710, 0, 711, 0);
         ans.SetMoneyInfo(player.Money);

@@ -61,7 +61,7 @@ public partial class GameServer
         if (info.GetPropTable(601) != player.StageCurrent.GetPropTable(PLAYER_STAGE_CURRENT_PROP.PLAYER_STAGE_CURRENT_NO)
             || !player.StageCurrent.GetStageCurrentTable((short)info.GetPropTable(307), out race)
             || race.GetPropTable(PLAYER_STAGE_CURRENT_PROP.PLAYER_STAGE_MULTI_RACE_COUNT) > 0
-            || !StartRace(player, info, ans.GetAnswerInfo(), ans.GetCarLevelStatInfo()))
+            || !StartRace(player, info, req.GetGameItems(), ans.GetAnswerInfo(), ans.GetCarLevelStatInfo()))
         {
             ans.SetResult(tellalix.error_code.lobby.invalid_data_error);
             return ans;
@@ -161,7 +161,7 @@ public partial class GameServer
     /// Checks the car (the player's, with fuel), takes a unit of its fuel and a new server key for the
     /// race: its key (732) and the car's stats at its level into the answer.
     /// </summary>
-    bool StartRace(Player player, player_request_info info, player_answer_info answer, game_car_level_stat_info levelStat)
+    bool StartRace(Player player, player_request_info info, short[] items, player_answer_info answer, game_car_level_stat_info levelStat)
     {
         player_car_info car;
         if (!player.Cars.GetCarTable().TryGetValue((short)info.GetPropTable(303), out car) || car.GetPropTable((short)PropType.CAR_FUEL) <= 0)
@@ -169,6 +169,7 @@ public partial class GameServer
             return false;
         }
         car.SetPropTable((short)PropType.CAR_FUEL, car.GetPropTable((short)PropType.CAR_FUEL) - 1);
+        PayItems(player, items);
         game_car_level_stat_info stat;
         GameTables.Cars.GetCarTable()[(short)info.GetPropTable(303)].GetLevelStatTableInfo().GetLevelStatTable()
             .TryGetValue((short)car.GetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL), out stat);

@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: the lobby's race preparation: the ping test, the race item shop
-// and its slots. Each mode's race start is answered with its mode (Lobby.Missions.cs, Lobby.Cup.cs,
+// and its slots, and the items a race start takes. Each mode's race start is answered with its mode (Lobby.Missions.cs, Lobby.Cup.cs,
 // Lobby.League.cs, Lobby.ClanMissions.cs, Lobby.ClanMatch.cs, ...).
 using System.Collections.Generic;
 using tellalix.protocol;
@@ -45,5 +45,18 @@ public partial class GameServer
         ans.SetMoneyInfo(player.Money);
         ans.SetResult((short)eErrorCode.OK);
         return ans;
+    }
+
+    /// <summary>
+    /// The race items a start takes: an owned one is used, one not owned is bought at the shop's price.
+    /// </summary>
+    void PayItems(Player player, short[] items)
+    {
+        foreach (short item in items)
+        {
+            game_shop_item_info shopItem;
+            if (player.GetMoney((ItemId)item) > 0) player.Pay((ItemId)item, 1);
+            else if (GameTables.RaceItemShop().GetItemTable(item, out shopItem)) player.Pay(ItemId.COIN, shopItem.GetPropTable((short)ShopItemInfoPropType._CPROP_SHOP_ITEM_PRICE));
+        }
     }
 }

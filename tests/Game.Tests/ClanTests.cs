@@ -239,7 +239,7 @@ public class ClanTests
 			FinishRace(RaceMode.ClanAttack, 60f);
 			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanAttack(Clone)/m_lbRemainChance: 2");
 			Assert.Equal(2 * GameTables.ClanAttackPoints, server.Players[1001].Clan.MatchPoint);
-			Assert.Equal(4, server.Players[1001].Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL));
+			Assert.Equal(GameTables.Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL_MAX) - 1, server.Players[1001].Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL));
 			// The garage the pick opened has faults of its own; none is the clan race's.
 			Assert.All(PlayerLoop.Exceptions, e => Assert.Contains("GarageUIManager", e.StackTrace));
 		}

@@ -14,6 +14,7 @@ public class CrewTests
 		using (GameServer server = Host.Server())
 		{
 			Host.StartToMainMenu("racer").onCrewButtonClicked();
+			int coins = server.Players[AuthConnector.playerID].GetMoney(ItemId.COIN);
 			Assert.True(Host.Shown("UI Root/Camera/CrewSystemMain(Clone)"));
 			UICrewSystemMain main = GameObject.Find("CrewSystemMain(Clone)").GetComponent<UICrewSystemMain>();
 			GarageTests.Ready(main, "enableClick");
@@ -59,7 +60,7 @@ public class CrewTests
 			PlayerLoop.Run(2f);
 			Assert.False(player.Crew.GetCrewTable().ContainsKey(12101));
 			Assert.Equal(0, player.CrewSet.GetPropTable((short)player_crew_set_info_prop._mechanic_crew_no));
-			Assert.Equal(6000, player.GetMoney(ItemId.COIN));
+			Assert.Equal(coins + 1000, player.GetMoney(ItemId.COIN));
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}

@@ -15,6 +15,7 @@ public class GachaTests
 		using (GameServer server = Host.Server())
 		{
 			Host.StartToMainMenu("racer").onPartsButtonClicked();
+			int coins = server.Players[AuthConnector.playerID].GetMoney(ItemId.COIN);
 			Assert.True(Host.Shown("UI Root/Camera/Gacha(Clone)"));
 			GachaUIManager gacha = GameObject.Find("Gacha(Clone)").GetComponent<GachaUIManager>();
 			for (int draw = 0; draw < 3; draw++)
@@ -53,7 +54,7 @@ public class GachaTests
 			GameObject.Find("UI Root/Camera/Gacha(Clone)/panelCoinShopScrollView/Grid/Item(Clone)/CardItem0").GetComponent<GachaTrigger>().SelectCardItem();
 			gacha.PurchaseCard();
 			PlayerLoop.Run(1f);
-			Assert.Equal(3000, player.GetMoney(ItemId.COIN));
+			Assert.Equal(coins - 2000, player.GetMoney(ItemId.COIN));
 			Assert.Equal(1, player.CardCount(1211));
 			Assert.Empty(PlayerLoop.Exceptions);
 			GarageTests.Leave(gacha);

@@ -40,6 +40,7 @@ public class GarageTests
 		{
 			Host.StartToMainMenu("racer").onGarageButtonClicked();
 			Player player = GiveCards(server, 1211, 2201, 3201);
+			int coins = player.GetMoney(ItemId.COIN);
 			GarageUIManager garage = Open<GarageUIManager>("UI Root/Camera/DualGarage(Clone)");
 
 			garage.TuningCar();
@@ -53,7 +54,7 @@ public class GarageTests
 			garage.SkipTuningSlideEffect();
 			Assert.Equal(6, player.Car(1201).GetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL));
 			Assert.Contains("label UI Root/Camera/DualGarage(Clone)/labelTuningCarLvl: 6", log);
-			Assert.Contains("label UI Root/Camera/DualGarage(Clone)/labelTuningPlayerCoin: 3,500", log);
+			Assert.Contains("label UI Root/Camera/DualGarage(Clone)/labelTuningPlayerCoin: " + (coins - 1500).ToString("N0", System.Globalization.CultureInfo.InvariantCulture), log);
 
 			garage.CloseCardList();
 			garage.InitCardList();
@@ -63,8 +64,8 @@ public class GarageTests
 			GameObject.Find("Panel-Popup").GetComponent<PopupUIManager>().ClickChooseRightBtn();
 			PlayerLoop.Run(1f);
 			Assert.Equal(0, player.CardCount(3201));
-			Assert.Equal(5000, player.GetMoney(ItemId.COIN));
-			Assert.Contains("label UI Root/Camera/DualGarage(Clone)/labelCardListPlayerCoin: 5,000", log);
+			Assert.Equal(coins, player.GetMoney(ItemId.COIN));
+			Assert.Contains("label UI Root/Camera/DualGarage(Clone)/labelCardListPlayerCoin: " + coins.ToString("N0", System.Globalization.CultureInfo.InvariantCulture), log);
 			Assert.Empty(PlayerLoop.Exceptions);
 			Leave(garage);
 		}
@@ -82,6 +83,8 @@ public class GarageTests
 		using (GameServer server = Host.Server())
 		{
 			UIMain main = Host.StartToMainMenu("racer");
+			int coins = server.Players[AuthConnector.playerID].GetMoney(ItemId.COIN);
+			server.Players[AuthConnector.playerID].CupEntries[1] = new Player.CupEntry { ClassNo = 1, Chances = 3 };   // joined, as the cup screen's join does
 			CupManager.instance.SelectClassNo = 1;
 			CupManager.instance.UpdateRemainChance(1, 3);
 			GameManager.raceMode = GameManager.RaceMode.RACE_CHALLENGE;
@@ -109,8 +112,8 @@ public class GarageTests
 			Player player = server.Players[AuthConnector.playerID];
 			Assert.Equal(3, player.ItemSlots);
 			Assert.Equal(20, player.GetMoney(ItemId.GEM));
-			Assert.Equal(5000 - 600, player.GetMoney(ItemId.COIN));
-			Assert.Equal(90, player.Car(1201).GetPropTable((short)PropType.CAR_FUEL));
+			Assert.Equal(coins - 600, player.GetMoney(ItemId.COIN));
+			Assert.Equal(99, player.Car(1201).GetPropTable((short)PropType.CAR_FUEL));
 			Assert.NotEqual(0, RaceManager.raceServerKey);
 			Assert.Equal(2, CupManager.instance.RemainChance[1]);
 			Assert.Contains("label UI Root/Camera/DualGarage(Clone)/labelPlayerItemCoin: 600", log);

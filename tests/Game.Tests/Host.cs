@@ -67,7 +67,10 @@ static class Host
 		info.labelNickName.text = nickname;
 		info.SetPlayerNickName();
 		Shown("UI Root/Camera/Main(Clone)");
-		PlayerLoop.Run(0.5f);
-		return GameObject.Find("UI Root/Camera/Main(Clone)").GetComponent<UIMain>();
+		// The main menu takes taps once the event poll has answered (and today's attendance is stamped).
+		UIMain main = GameObject.Find("UI Root/Camera/Main(Clone)").GetComponent<UIMain>();
+		System.Reflection.FieldInfo enableClick = typeof(UIMain).GetField("enableClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		PlayerLoop.RunUntil(() => (bool)enableClick.GetValue(main), 10f);
+		return main;
 	}
 }
