@@ -16,7 +16,6 @@ using UnityEngine;
 ///   button TEXT         taps the OnGUI button with that text
 ///   wait SECONDS        run frames for that much time, unscaled (real time passes too, for the servers)
 ///   key escape          the back key, for one frame
-///   race STAGE RACE     starts that mission stage race as the mission screens and the race garage do (StageRace)
 ///   quit                stop
 /// It prints what the game does (scenes, the start-up states, labels set, requests sent and answers got),
 /// each line behind the game time.
@@ -52,7 +51,6 @@ public static class Program
 				case "type": Type(word[1]); break;
 				case "submit": foreach (UIInput i in Target(word[1], out _)?.GetComponents<UIInput>() ?? new UIInput[0]) i.Submit(); break;
 				case "button": GUI.Tap(word[1]); break;
-				case "race": string[] n = word[1].Split(' '); StageRace.Start(int.Parse(n[0]), int.Parse(n[1])); break;
 				case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true)); PlayerLoop.Frame(); break;
 				case "quit": return 0;
 				default: Console.WriteLine("unknown command: " + line); break;

@@ -14,63 +14,19 @@ public class MissionTests
 	}
 
 	/// <summary>
-	/// A race card's start button, and the race start as the race preparation screen that it opens
-	/// (GarageUIManager.StartMissionRace) sends it with the title car; its answer handed to RaceManager
-	/// as the garage hands it, which moves to the race scene.
+	/// A race card's start button, then the race preparation screen that it opens: its item shop and its
+	/// start (GarageUIManager.StartRace), which sends the mode's start request and hands the answer to
+	/// RaceManager, which moves to the race scene.
 	/// </summary>
-	static void StartStageRace(MissionStageItemManager card)
+	internal static void StartRace(MissionStageItemManager card)
 	{
-		StageManager.instance.raceNo = card.raceNo;
-		short carNo = (short)DataManager.instance.titleCarNo;
-		player_car_info car = DataManager.instance.playerCarDictionary[carNo];
-		int raceNo = StageManager.instance.raceNo;
-		NetSender<gc_ls_player_stage_race_start_req, gc_ls_player_stage_race_start_ans> sender = new NetSender<gc_ls_player_stage_race_start_req, gc_ls_player_stage_race_start_ans>();
-		player_request_info info = sender.GetReq().GetRequestInfo();
-		info.SetPropTable(724, car.GetPropTable(724));
-		info.SetPropTable(601, StageManager.instance.player_stage_current_table.GetPropTable(605));
-		info.SetPropTable(307, raceNo);
-		info.SetPropTable(211, StageManager.instance.raceTable.GetStageRaceTable()[(short)raceNo].GetPropTable(211));
-		info.SetPropTable(303, carNo);
-		info.SetPropTable(324, car.GetPropTable(324));
-		sender.Send(ans =>
-		{
-			Assert.Equal(1, ans.GetResult());
-			RaceManager.raceServerKey = ans.GetAnswerInfo().GetPropTable(732);
-			DataManager.instance.UpdatePlayerCarInfoDic(ans.GetCarTableInfo().GetCarTable());
-			GameManager.isPlayMission = true;
-			GameManager.needMissionAnimation = true;
-			RaceManager.instance.InitializeMission(carNo, raceNo, 0, 0, 0, ans.GetGameItems(), new game_car_level_stat_info(ans.GetCarLevelStatInfo()));
-		});
-		Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
-	}
-
-	/// <summary>
-	/// A special mission race card's start, as the race preparation screen sends it
-	/// (GarageUIManager.StartSpecialMissionRace), the answer handed to RaceManager.
-	/// </summary>
-	static void StartSpecialMissionRace(MissionStageItemManager card)
-	{
-		StageManager stages = StageManager.instance;
-		stages.raceNo = card.raceNo;
-		short carNo = (short)DataManager.instance.titleCarNo;
-		player_car_info car = DataManager.instance.playerCarDictionary[carNo];
-		NetSender<gc_ls_player_mission_race_start_req, gc_ls_player_mission_race_start_ans> sender = new NetSender<gc_ls_player_mission_race_start_req, gc_ls_player_mission_race_start_ans>();
-		player_request_info info = sender.GetReq().GetRequestInfo();
-		info.SetPropTable(724, car.GetPropTable(724));
-		info.SetPropTable(305, stages.selectedSpecialMissionNo);
-		info.SetPropTable(307, card.raceNo);
-		info.SetPropTable(211, stages.selectedSpecialMissionInfo.GetRaceTableInfo().GetMissionRaceTable()[(short)card.raceNo].GetPropTable(211));
-		info.SetPropTable(201, stages.selectedSpecialMissionDifficultyNo);
-		info.SetPropTable(303, carNo);
-		info.SetPropTable(324, car.GetPropTable(324));
-		sender.Send(ans =>
-		{
-			Assert.Equal(1, ans.GetResult());
-			RaceManager.raceServerKey = ans.GetAnswerInfo().GetPropTable(732);
-			GameManager.isPlaySpecialMission = true;
-			GameManager.needMissionAnimation = true;
-			RaceManager.instance.InitializeSpecialMission(carNo, card.raceNo, 0, 0, 0, ans.GetGameItems(), new game_car_level_stat_info(ans.GetCarLevelStatInfo()));
-		});
+		card.OnStartButtonClicked();
+		Assert.True(Host.Shown("UI Root/Camera/DualGarage(Clone)"));
+		PlayerLoop.Run(1f);
+		GarageUIManager garage = GameObject.Find("UI Root/Camera/DualGarage(Clone)").GetComponent<GarageUIManager>();
+		garage.OpenItemShop();
+		PlayerLoop.Run(1f);
+		garage.StartRace();
 		Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
 	}
 
@@ -143,7 +99,7 @@ public class MissionTests
 			Assert.Contains("label " + Stage + "/m_goMissionStageItemList/m_goMissionStageItem(Clone)/m_lbMissionDetail: MODE_BOSS", log);
 
 			Player player = server.Players[AuthConnector.playerID];
-			StartStageRace(GameObject.Find(Stage + "/m_goMissionStageItemList/m_goMissionStageItem(Clone)").GetComponent<MissionStageItemManager>());
+			StartRace(GameObject.Find(Stage + "/m_goMissionStageItemList/m_goMissionStageItem(Clone)").GetComponent<MissionStageItemManager>());
 			MissionResultHandler result = FinishRace(2, 95f);
 			Assert.Equal("RUI_MISSION_SUCCESS", result.labelResult.text);
 			Assert.Equal("ms_rank_1", result.m_spBCD.spriteName);
@@ -156,7 +112,7 @@ public class MissionTests
 			MissionStageItemManager race2 = null;
 			foreach (MissionStageItemManager card in Object.FindObjectsOfType(typeof(MissionStageItemManager))) if (card.raceNo == 2) race2 = card;
 			Assert.True(race2.m_goButtonGo.activeInHierarchy);
-			StartStageRace(race2);
+			StartRace(race2);
 			result = FinishRace(1, 80f);
 			Assert.True(result.m_goResultRank_S.activeSelf);
 			result.EndSpriteResultAnimation();
@@ -215,13 +171,13 @@ public class MissionTests
 			GameObject.Find("UI Root/Camera/UISpecialMissionMain(Clone)").GetComponent<UISpecialMissionMain>().OnMissionSelected(GameObject.Find(List + "/2/m_goBg"));
 
 			Player player = server.Players[AuthConnector.playerID];
-			StartSpecialMissionRace(Card(1));
+			StartRace(Card(1));
 			MissionResultHandler result = FinishRace(4, 85f);
 			Assert.Equal("RUI_MISSION_FAIL", result.labelResult.text);
 			result.OnOKButtonClicked();
-			StartSpecialMissionRace(Card(1));
+			StartRace(Card(1));
 			FinishRace(2, 85f).OnOKButtonClicked();
-			StartSpecialMissionRace(Card(2));
+			StartRace(Card(2));
 			result = FinishRace(1, 50f);
 			Assert.True(result.m_goResultRank_S.activeSelf);
 			Assert.Equal(31, player.Money.GetPropTable((short)ItemId.GEM));

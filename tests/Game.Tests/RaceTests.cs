@@ -196,14 +196,19 @@ public class RaceTests : System.IDisposable
     }
 
     /// <summary>
-    /// Stage 1's first race from the main menu, started as the mission screens and the race garage
-    /// start it (StageRace), run until the player's car finishes; then the rank list's Next button.
+    /// Stage 1's first race from the main menu, as the user starts it: the mission map, stage 1, the first
+    /// race's start, the race garage's item shop and its start; run until the player's car finishes, then
+    /// the rank list's Next button.
     /// </summary>
     static RaceData RaceStageOneToTheFinish()
     {
-        Host.StartToMainMenu("racer");
-        StageRace.Start(1, 1);
-        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 10f));
+        Host.StartToMainMenu("racer").onMissionButtonClicked();
+        Assert.True(Host.Shown("UI Root/Camera/Mission(Clone)"));
+        PlayerLoop.Run(1f);
+        Host.Tap("UI Root/Camera/Mission(Clone)/goStageArea1/1");
+        Assert.True(Host.Shown("UI Root/Camera/MissionStage(Clone)/m_goMissionStageItemList/m_goMissionStageItem(Clone)"));
+        PlayerLoop.Run(1f);
+        MissionTests.StartRace(GameObject.Find("UI Root/Camera/MissionStage(Clone)/m_goMissionStageItemList/m_goMissionStageItem(Clone)").GetComponent<MissionStageItemManager>());
         RaceData race = RaceManager.instance.raceData;
         Assert.True(PlayerLoop.RunUntil(() => race.raceRank > 0, 40f));
         Assert.True(Host.Shown("Hud/HUD_UI/goMissionRank"));
