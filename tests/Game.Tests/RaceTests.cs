@@ -216,13 +216,9 @@ public class RaceTests : System.IDisposable
         return race;
     }
 
-    /// <summary>
-    /// The only script exceptions are the race start loading screen's, which shows cars that the
-    /// server stand-in's car table does not hold (job 10).
-    /// </summary>
     static void AssertNoRaceExceptions()
     {
-        Assert.All(PlayerLoop.Exceptions, e => Assert.Contains("LoadingScreenController", e.StackTrace));
+        Assert.Empty(PlayerLoop.Exceptions);
     }
 
     /// <summary>
