@@ -202,6 +202,15 @@ public class RaceTests : System.IDisposable
     /// </summary>
     static RaceData RaceStageOneToTheFinish()
     {
+        RaceData race = StartStageOne();
+        Assert.True(PlayerLoop.RunUntil(() => race.raceRank > 0, 40f));
+        Assert.True(Host.Shown("Hud/HUD_UI/goMissionRank"));
+        ((GameUIHandler)Object.FindObjectOfType(typeof(GameUIHandler))).OnMissionRankNextButtonClicked();
+        return race;
+    }
+
+    static RaceData StartStageOne()
+    {
         Host.StartToMainMenu("racer").onMissionButtonClicked();
         Assert.True(Host.Shown("UI Root/Camera/Mission(Clone)"));
         PlayerLoop.Run(1f);
@@ -209,11 +218,46 @@ public class RaceTests : System.IDisposable
         Assert.True(Host.Shown("UI Root/Camera/MissionStage(Clone)/m_goMissionStageItemList/m_goMissionStageItem(Clone)"));
         PlayerLoop.Run(1f);
         MissionTests.StartRace(GameObject.Find("UI Root/Camera/MissionStage(Clone)/m_goMissionStageItemList/m_goMissionStageItem(Clone)").GetComponent<MissionStageItemManager>());
-        RaceData race = RaceManager.instance.raceData;
-        Assert.True(PlayerLoop.RunUntil(() => race.raceRank > 0, 40f));
-        Assert.True(Host.Shown("Hud/HUD_UI/goMissionRank"));
-        ((GameUIHandler)Object.FindObjectOfType(typeof(GameUIHandler))).OnMissionRankNextButtonClicked();
-        return race;
+        return RaceManager.instance.raceData;
+    }
+
+    /// <summary>
+    /// The back key pauses a race once its countdown is over (time stops, the pause menu shows); Retry
+    /// goes back to the race garage and its start runs the race again; the pause menu's RaceEnd goes back
+    /// to the mission stage, with no finish request sent.
+    /// </summary>
+    [Fact]
+    public void ThePauseMenuRetriesTheRaceFromTheRaceGarageAndEndsItBackAtTheStage()
+    {
+        Host.Reset();
+        using (GameServer server = Host.Server())
+        {
+            StartStageOne();
+            Assert.True(PlayerLoop.RunUntil(() => BaseGameLogic.pauseReady, 20f));
+            Input.Press(KeyCode.Escape);
+            PlayerLoop.Frame();
+            GameUIHandler hud = (GameUIHandler)Object.FindObjectOfType(typeof(GameUIHandler));
+            Assert.Equal(0f, Time.timeScale);
+            Assert.True(hud.goPause.activeSelf);
+
+            hud.OnRaceRetry(null);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.True(Host.Shown("UI Root/Camera/DualGarage(Clone)"));
+            PlayerLoop.Run(1f);
+            GarageUIManager garage = GameObject.Find("UI Root/Camera/DualGarage(Clone)").GetComponent<GarageUIManager>();
+            garage.OpenItemShop();
+            PlayerLoop.Run(1f);
+            garage.StartRace();
+            Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
+            PlayerLoop.Run(1f);
+            Assert.True(PlayerLoop.RunUntil(() => BaseGameLogic.pauseReady, 20f));
+            hud = (GameUIHandler)Object.FindObjectOfType(typeof(GameUIHandler));
+            hud.OnPause();
+            hud.OnRaceEnd(null);
+            Assert.True(Host.Shown("UI Root/Camera/MissionStage(Clone)"));
+            Assert.Empty(server.Players[AuthConnector.playerID].BestTimes);
+            AssertNoRaceExceptions();
+        }
     }
 
     static void AssertNoRaceExceptions()
