@@ -234,14 +234,12 @@ public class ClanTests
 			clanRace.OnAttackRaceClick(GameObject.Find("UI Root/Camera/ClanRace(Clone)/trAttackRaceInfo/1/Go"));
 			Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_ATTACK, GameManager.raceMode);
 
-			Assert.Equal(1, StartClanRace<gc_ls_player_clan_match_attack_race_start_req, gc_ls_player_clan_match_attack_race_start_ans>(
-				412, ClanManager.instance.mSelectUniqueNo));
-			FinishRace(RaceMode.ClanAttack, 60f);
+			Host.StartRaceFromTheGarage();
+			FinishRace(60f);
 			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanAttack(Clone)/m_lbRemainChance: 2");
 			Assert.Equal(2 * GameTables.ClanAttackPoints, server.Players[1001].Clan.MatchPoint);
 			Assert.Equal(GameTables.Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL_MAX) - 1, server.Players[1001].Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL));
-			// The garage the pick opened has faults of its own; none is the clan race's.
-			Assert.All(PlayerLoop.Exceptions, e => Assert.Contains("GarageUIManager", e.StackTrace));
+			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
 
@@ -264,13 +262,12 @@ public class ClanTests
 			clanRace.OnRevengeRaceClick(GameObject.Find("UI Root/Camera/ClanRace(Clone)/goScroll/UIGrid/0/0"));
 			Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_DEFENCE, GameManager.raceMode);
 
-			Assert.Equal(1, StartClanRace<gc_ls_player_clan_match_defence_race_start_req, gc_ls_player_clan_match_defence_race_start_ans>(
-				412, ClanManager.instance.mSelectUniqueNo));
-			FinishRace(RaceMode.ClanDefence, 60.4f);
+			Host.StartRaceFromTheGarage();
+			FinishRace(60.4f);
 			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanDefence(Clone)/m_lbRaceTime: 01:00.400");
 			Assert.True(GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel/ClanDefence(Clone)/m_goHeaderSuccess").activeSelf);
 			Assert.Equal(GameTables.ClanAttackPoints + GameTables.ClanRevengePoints, server.Players[1001].Clan.MatchPoint);
-			Assert.All(PlayerLoop.Exceptions, e => Assert.Contains("GarageUIManager", e.StackTrace));
+			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
 
@@ -286,71 +283,40 @@ public class ClanTests
 			clanner.OnClanRaceAttend();
 			UIClanPracticeRace practice = Screen<UIClanPracticeRace>("PracticeRace");
 			Shows(log, "label UI Root/Camera/PracticeRace(Clone)/trEntryCount/Value/Label: 0/1");
-			PlayerLoop.Run(1f);
-			practice.OnRaceInfo();
-			Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_RECORD, GameManager.raceMode);
-
 			foreach (float seconds in new[] { 70f, 75f })
 			{
-				Assert.Equal(1, StartClanRace<gc_ls_player_clan_match_record_race_start_req, gc_ls_player_clan_match_record_race_start_ans>(
-					411, ClanManager.instance.mSelectTrackUniqueNo));
-				FinishRace(RaceMode.ClanRecord, seconds);
+				PlayerLoop.Run(1f);
+				practice.OnRaceInfo();
+				Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_RECORD, GameManager.raceMode);
+				Host.StartRaceFromTheGarage();
+				FinishRace(seconds);
 				Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)/m_lbCurrentRaceTime: " + Common.Util.RaceTimeToString((int)(seconds * 1000)));
+				PlayerLoop.Run(1f);
+				GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)").GetComponent<ClanRecordResultHandler>().OnOkButtonClicked();
+				practice = Screen<UIClanPracticeRace>("PracticeRace");
 			}
 			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)/m_lbLastRaceTime: 01:10.000");
 			Assert.Equal(70000, server.Players[1021].ClanRecordTime);
 			Assert.Equal(1, server.Players[1021].Clan.EntryCount);
-			Assert.All(PlayerLoop.Exceptions, e => Assert.Contains("GarageUIManager", e.StackTrace));
+			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
 
 	/// <summary>
-	/// A clan race's start as the garage sends it (the title car, its fuel, this season and the
-	/// race's own keys); the race takes the answer's server key. Returns the answer's result.
+	/// The race's end as the race leaves it to the HUD (the player's time in RaceManager's race data, the race
+	/// logic with its recorded ghost), then the HUD's RequestRaceResult, which sends the mode's finish.
 	/// </summary>
-	static int StartClanRace<TReq, TAns>(params int[] keyValues) where TReq : class, PelteRa.NET.Wave.IObjectBase, new() where TAns : class, PelteRa.NET.Wave.IObjectBase, new()
+	static void FinishRace(float seconds)
 	{
-		var start = new NetSender<TReq, TAns>();
-		player_request_info info = (player_request_info)typeof(TReq).GetMethod("GetRequestInfo").Invoke(start.GetReq(), null);
-		info.SetPropTable(303, (int)CAR_NO.KM_MORNING);
-		info.SetPropTable(724, DataManager.instance.playerCarDictionary[(short)CAR_NO.KM_MORNING].GetPropTable(724));
-		info.SetPropTable(15124, ClanManager.instance.mClanMatchSeason);
-		for (int i = 0; i < keyValues.Length; i += 2)
-		{
-			info.SetPropTable((short)keyValues[i], keyValues[i + 1]);
-		}
-		int result = 0;
-		start.Send(ans =>
-		{
-			result = (short)typeof(TAns).GetMethod("GetResult").Invoke(ans, null);
-			RaceManager.raceServerKey = ((player_answer_info)typeof(TAns).GetMethod("GetAnswerInfo").Invoke(ans, null)).GetPropTable(732);
-		});
-		Assert.True(PlayerLoop.RunUntil(() => result != 0, 5f));
-		return result;
-	}
-
-	/// <summary>
-	/// The race as it leaves the game when it ends: the race data with the player's time, the race
-	/// logic with its recorded ghost, and the HUD, whose RequestRaceResult sends the mode's finish.
-	/// </summary>
-	static void FinishRace(RaceMode mode, float seconds)
-	{
-		RaceData raceData = new RaceData(1);
-		raceData.raceMode = mode;
-		raceData.carNo = (int)CAR_NO.KM_MORNING;
-		raceData.numOfLap = 3;
+		RaceData raceData = RaceManager.instance.raceData;
 		raceData.raceTime[0]._Value = seconds;
-		RaceManager.instance.raceData = raceData;
-		GameObject logicObject = new GameObject("GameLogic");
-		logicObject.SetActive(false);
-		BaseGameLogic logic = logicObject.AddComponent<BaseGameLogic>();
-		typeof(BaseGameLogic).GetField("recordStream", Private).SetValue(logic, new System.IO.MemoryStream(new byte[] { 1, 2, 3 }));
+		raceData.racedLap = raceData.numOfLap;
 		GameObject hud = new GameObject("HUD");
 		hud.SetActive(false);
 		GameUIHandler ui = hud.AddComponent<GameUIHandler>();
 		typeof(GameUIHandler).GetField("raceData", Private).SetValue(ui, raceData);
-		typeof(GameUIHandler).GetField("raceMode", Private).SetValue(ui, mode);
-		typeof(GameUIHandler).GetField("baseGameLogic", Private).SetValue(ui, logic);
+		typeof(GameUIHandler).GetField("raceMode", Private).SetValue(ui, raceData.raceMode);
+		typeof(GameUIHandler).GetField("baseGameLogic", Private).SetValue(ui, UnityEngine.Object.FindObjectOfType(typeof(BaseGameLogic)));
 		ui.RequestRaceResult();
 	}
 

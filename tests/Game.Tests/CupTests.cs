@@ -71,32 +71,6 @@ public class CupTests
 		ui.RequestRaceResult();
 	}
 
-	/// <summary>
-	/// The cup race start of the garage's race button (StartCupRace), its answer handed to the race as
-	/// InitCupRace does: the garage's race screen is the garage's own.
-	/// </summary>
-	static void StartCupRace(short carNo)
-	{
-		int classNo = CupManager.instance.SelectClassNo, cupNo = 0;
-		foreach (short cup in CupManager.instance.CupClassInfo.GetClassTable()[(short)classNo].GetCupTable().Keys) cupNo = cup;
-		var sender = new NetSender<gc_ls_player_cup_race_start_req, gc_ls_player_cup_race_start_ans>();
-		player_request_info info = sender.GetReq().GetRequestInfo();
-		info.SetPropTable(396, classNo);
-		info.SetPropTable(531, cupNo);
-		info.SetPropTable(303, carNo);
-		info.SetPropTable(533, CupManager.instance.RemainChance[classNo]);
-		bool started = false;
-		sender.Send(a =>
-		{
-			RaceManager.raceServerKey = a.GetAnswerInfo().GetPropTable(732);
-			CupManager.instance.UpdateRemainChance(classNo, a.GetAnswerInfo().GetPropTable(533));
-			RaceManager.instance.InitializeCup(carNo, classNo, new Dictionary<short, player_cup_position_car_info>(a.GetPositionTableInfo().GetPositionTable()),
-				new player_cup_class_rank_table_info(a.GetRankTable()), new player_ghost_play_table_info(a.GetGhostTableInfo()), 0, 0, 0, a.GetGameItems(), new game_car_level_stat_info(a.GetCarLevelStatInfo()));
-			started = true;
-		});
-		Assert.True(PlayerLoop.RunUntil(() => started, 10f));
-	}
-
 	/// <summary>The class list's entries (the grid's first child is the entries' prefab).</summary>
 	static void TapClass(int classNo)
 	{
@@ -160,7 +134,9 @@ public class CupTests
 			TapClass(1);
 			Assert.True(Shows(log, Rows + "0004/m_lbPlayerName: RACER"));
 
-			StartCupRace((short)CAR_NO.KM_MORNING);
+			PlayerLoop.Run(2f);
+			GameObject.Find(Cup).SendMessage("OnStartButtonClicked");
+			Host.StartRaceFromTheGarage();
 			Assert.Equal(2, player.CupEntries[1].Chances);
 			FinishRace(RaceMode.Cup, 91.25f, 2);
 			Assert.True(Shows(log, Result + "Cup(Clone)/labelRecordAfterValue: 01:31.250"));

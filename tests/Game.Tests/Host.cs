@@ -11,7 +11,10 @@ static class Host
 		if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
 		PlayerLoop.Reset();
 		// What a new process would have anew of the game's static state that earlier tests leave behind:
-		// RankData's copy of the (now emptied) data folder, and the back key that a race turns off.
+		// RankData's copy of the (now emptied) data folder, the back key that a race turns off, and
+		// GameManager's navigation and race flags (all false from its static constructor).
+		foreach (System.Reflection.FieldInfo flag in typeof(GameManager).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+			if (flag.FieldType == typeof(bool) && !flag.IsInitOnly && !flag.IsLiteral) flag.SetValue(null, false);
 		typeof(RankData).GetField("m_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		BackKeyEventHandler.isEnableBackKey = true;
 		Scenes.Register();
@@ -72,5 +75,22 @@ static class Host
 		System.Reflection.FieldInfo enableClick = typeof(UIMain).GetField("enableClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 		PlayerLoop.RunUntil(() => (bool)enableClick.GetValue(main), 10f);
 		return main;
+	}
+
+	/// <summary>
+	/// The race preparation screen that a race's pick opened: its item shop, then its start
+	/// (GarageUIManager.StartRace), which sends the mode's start request and hands the answer to
+	/// RaceManager, which moves to the race scene; a second for the race to set up.
+	/// </summary>
+	public static void StartRaceFromTheGarage()
+	{
+		Xunit.Assert.True(Shown("UI Root/Camera/DualGarage(Clone)"));
+		PlayerLoop.Run(1f);
+		GarageUIManager garage = GameObject.Find("UI Root/Camera/DualGarage(Clone)").GetComponent<GarageUIManager>();
+		garage.OpenItemShop();
+		PlayerLoop.Run(1f);
+		garage.StartRace();
+		Xunit.Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
+		PlayerLoop.Run(1f);
 	}
 }

@@ -27,28 +27,11 @@ public class LeagueTests
 		return player;
 	}
 
-	/// <summary>
-	/// The league race start of the garage's race button (StartLeagueRace), its answer handed to the race
-	/// as InitLeagueRace does: the garage's race screen is the garage's own.
-	/// </summary>
-	static void StartLeagueRace(short carNo)
+	/// <summary>The league screen's GO button, then the race preparation screen that it opens.</summary>
+	static void StartLeagueRace(string screen)
 	{
-		var sender = new NetSender<gc_ls_player_league_race_start_req, gc_ls_player_league_race_start_ans>();
-		if (LeagueManager.instance.LeagueProgress == 1)
-		{
-			sender.GetReq().GetRequestInfo().SetPropTable(306, LeagueManager.instance.leagueInfo.GetPropTable(306));
-		}
-		sender.GetReq().GetRequestInfo().SetPropTable(411, LeagueManager.instance.selectTrackNo);
-		sender.GetReq().GetRequestInfo().SetPropTable(303, carNo);
-		bool started = false;
-		sender.Send(a =>
-		{
-			RaceManager.raceServerKey = a.GetAnswerInfo().GetPropTable(732);
-			RaceManager.instance.InitializeLeague(carNo, LeagueManager.instance.selectTrackNo, new Dictionary<short, player_league_position_car_info>(a.GetPositionTableInfo().GetPositionTable()),
-				new player_league_race_rank_table_info(a.GetRaceRankTableInfo()), new player_ghost_play_table_info(a.GetGhostTableInfo()), 0, 0, 0, a.GetGameItems(), new game_car_level_stat_info(a.GetCarLevelStatInfo()));
-			started = true;
-		});
-		Assert.True(PlayerLoop.RunUntil(() => started, 10f));
+		GameObject.Find(screen).SendMessage("OnClick", GameObject.Find(screen + "/GO"));
+		Host.StartRaceFromTheGarage();
 	}
 
 	[Fact]
@@ -100,7 +83,7 @@ public class LeagueTests
 			Assert.True(CupTests.Shows(log, Amateur + "/goTrackRankList/6/Nickname: RACER"));
 			PlayerLoop.Run(0.5f);
 
-			StartLeagueRace((short)CAR_NO.KM_MORNING);
+			StartLeagueRace(Amateur);
 			CupTests.FinishRace(RaceMode.League, 95.5f, 2);
 			Assert.True(CupTests.Shows(log, Result + "Panel/League(Clone)/labelRecordAfterValue: 01:35.500"));
 			GameObject.Find(Result + "Panel/League(Clone)").SendMessage("EndSpriteResultAnimation");
@@ -129,7 +112,7 @@ public class LeagueTests
 			Host.Tap(League + "/goTrackList/Track3");
 			PlayerLoop.Run(1f);
 
-			StartLeagueRace((short)CAR_NO.KM_MORNING);
+			StartLeagueRace(League);
 			server.LeagueNo++;
 			CupTests.FinishRace(RaceMode.League, 90f, 1);
 			Assert.True(CupTests.Shows(log, Result + "Panel-Popup/singlePopup/Label-Desc: " + Localization.Localize("LUI_LEAGUE_END")));

@@ -13,21 +13,11 @@ public class MissionTests
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 	}
 
-	/// <summary>
-	/// A race card's start button, then the race preparation screen that it opens: its item shop and its
-	/// start (GarageUIManager.StartRace), which sends the mode's start request and hands the answer to
-	/// RaceManager, which moves to the race scene.
-	/// </summary>
+	/// <summary>A race card's start button, then the race preparation screen that it opens.</summary>
 	internal static void StartRace(MissionStageItemManager card)
 	{
 		card.OnStartButtonClicked();
-		Assert.True(Host.Shown("UI Root/Camera/DualGarage(Clone)"));
-		PlayerLoop.Run(1f);
-		GarageUIManager garage = GameObject.Find("UI Root/Camera/DualGarage(Clone)").GetComponent<GarageUIManager>();
-		garage.OpenItemShop();
-		PlayerLoop.Run(1f);
-		garage.StartRace();
-		Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
+		Host.StartRaceFromTheGarage();
 	}
 
 	static MissionStageItemManager Card(int raceNo)
@@ -193,32 +183,11 @@ public class MissionTests
 		}
 	}
 
-	/// <summary>
-	/// A clan mission race's start, as the race preparation screen sends it
-	/// (GarageUIManager.StartClanMissionRace), the answer handed to RaceManager.
-	/// </summary>
+	/// <summary>The clan mission screen's race start, then the race preparation screen that it opens.</summary>
 	static void StartClanMissionRace()
 	{
-		ClanMissionManager clan = ClanMissionManager.instance;
-		clan.mRaceInfo = clan.mMissionInfo.GetRaceInfo();
-		short carNo = (short)DataManager.instance.titleCarNo;
-		player_car_info car = DataManager.instance.playerCarDictionary[carNo];
-		NetSender<gc_ls_player_clan_mission_race_start_req, gc_ls_player_clan_mission_race_start_ans> sender = new NetSender<gc_ls_player_clan_mission_race_start_req, gc_ls_player_clan_mission_race_start_ans>();
-		player_request_info info = sender.GetReq().GetRequestInfo();
-		info.SetPropTable(724, car.GetPropTable(724));
-		info.SetPropTable(305, clan.mSelectMissionNo);
-		info.SetPropTable(303, carNo);
-		info.SetPropTable(324, car.GetPropTable(324));
-		info.SetPropTable(15152, clan.mClanLoseCount);
-		sender.Send(ans =>
-		{
-			Assert.Equal(1, ans.GetResult());
-			RaceManager.raceServerKey = ans.GetAnswerInfo().GetPropTable(732);
-			clan.mClanMissionPositionTableInfo = new game_race_position_table_info(ans.GetPositionTable());
-			GameManager.isPlayClanMission = true;
-			RaceManager.instance.InitializeClanMission(carNo, 0, 0, 0, ans.GetGameItems(), new game_car_level_stat_info(ans.GetCarLevelStatInfo()));
-		});
-		Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
+		GameObject.Find("UI Root/Camera/ClanMission(Clone)").GetComponent<UIClanMissionMain>().StartClanMissionRace();
+		Host.StartRaceFromTheGarage();
 	}
 
 	/// <summary>

@@ -242,13 +242,7 @@ public class RaceTests : System.IDisposable
 
             hud.OnRaceRetry(null);
             Assert.Equal(1f, Time.timeScale);
-            Assert.True(Host.Shown("UI Root/Camera/DualGarage(Clone)"));
-            PlayerLoop.Run(1f);
-            GarageUIManager garage = GameObject.Find("UI Root/Camera/DualGarage(Clone)").GetComponent<GarageUIManager>();
-            garage.OpenItemShop();
-            PlayerLoop.Run(1f);
-            garage.StartRace();
-            Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
+            Host.StartRaceFromTheGarage();
             PlayerLoop.Run(1f);
             Assert.True(PlayerLoop.RunUntil(() => BaseGameLogic.pauseReady, 20f));
             hud = (GameUIHandler)Object.FindObjectOfType(typeof(GameUIHandler));
