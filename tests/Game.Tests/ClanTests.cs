@@ -218,24 +218,31 @@ public class ClanTests
 		}
 	}
 
+	/// <summary>The clan match list of master 1001's clan, opened from the clan screen.</summary>
+	static UIClanRace OpenClanRace(List<string> log)
+	{
+		StartAs(1001).OnClanClick();
+		UIClanner clanner = Screen<UIClanner>("Clanner");
+		Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/EnemyClan/ClanName/Label: SHARKS");
+		clanner.ClanRaceStart();
+		UIClanRace clanRace = Screen<UIClanRace>("ClanRace");
+		Shows(log, "label UI Root/Camera/ClanRace(Clone)/trAttackRaceInfo/1/Left/Name: FINN");
+		PlayerLoop.Run(1f);
+		return clanRace;
+	}
+
 	[Fact]
 	public void AnAttackPickedFromTheClanRaceListBeatsTheDefendersTimeForTheClansPoints()
 	{
 		var log = Host.Reset();
 		using (GameServer server = Host.Server())
 		{
-			StartAs(1001).OnClanClick();
-			UIClanner clanner = Screen<UIClanner>("Clanner");
-			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/EnemyClan/ClanName/Label: SHARKS");
-			clanner.ClanRaceStart();
-			UIClanRace clanRace = Screen<UIClanRace>("ClanRace");
-			Shows(log, "label UI Root/Camera/ClanRace(Clone)/trAttackRaceInfo/1/Left/Name: FINN");
-			PlayerLoop.Run(1f);
+			UIClanRace clanRace = OpenClanRace(log);
 			clanRace.OnAttackRaceClick(GameObject.Find("UI Root/Camera/ClanRace(Clone)/trAttackRaceInfo/1/Go"));
 			Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_ATTACK, GameManager.raceMode);
 
 			Host.StartRaceFromTheGarage();
-			FinishRace(60f);
+			Host.FinishRace(1, 60f);
 			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanAttack(Clone)/m_lbRemainChance: 2");
 			Assert.Equal(2 * GameTables.ClanAttackPoints, server.Players[1001].Clan.MatchPoint);
 			Assert.Equal(GameTables.Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL_MAX) - 1, server.Players[1001].Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL));
@@ -249,13 +256,7 @@ public class ClanTests
 		var log = Host.Reset();
 		using (GameServer server = Host.Server())
 		{
-			StartAs(1001).OnClanClick();
-			UIClanner clanner = Screen<UIClanner>("Clanner");
-			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/EnemyClan/ClanName/Label: SHARKS");
-			clanner.ClanRaceStart();
-			UIClanRace clanRace = Screen<UIClanRace>("ClanRace");
-			Shows(log, "label UI Root/Camera/ClanRace(Clone)/trAttackRaceInfo/1/Left/Name: FINN");
-			PlayerLoop.Run(1f);
+			UIClanRace clanRace = OpenClanRace(log);
 			clanRace.OnDefence();
 			Shows(log, "label UI Root/Camera/ClanRace(Clone)/goScroll/UIGrid/0/Result/Label: CLAN_LOSING");
 			PlayerLoop.Run(1f);
@@ -263,7 +264,7 @@ public class ClanTests
 			Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_DEFENCE, GameManager.raceMode);
 
 			Host.StartRaceFromTheGarage();
-			FinishRace(60.4f);
+			Host.FinishRace(1, 60.4f);
 			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanDefence(Clone)/m_lbRaceTime: 01:00.400");
 			Assert.True(GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel/ClanDefence(Clone)/m_goHeaderSuccess").activeSelf);
 			Assert.Equal(GameTables.ClanAttackPoints + GameTables.ClanRevengePoints, server.Players[1001].Clan.MatchPoint);
@@ -289,7 +290,7 @@ public class ClanTests
 				practice.OnRaceInfo();
 				Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_RECORD, GameManager.raceMode);
 				Host.StartRaceFromTheGarage();
-				FinishRace(seconds);
+				Host.FinishRace(1, seconds);
 				Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)/m_lbCurrentRaceTime: " + Common.Util.RaceTimeToString((int)(seconds * 1000)));
 				PlayerLoop.Run(1f);
 				GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)").GetComponent<ClanRecordResultHandler>().OnOkButtonClicked();
@@ -300,24 +301,6 @@ public class ClanTests
 			Assert.Equal(1, server.Players[1021].Clan.EntryCount);
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
-	}
-
-	/// <summary>
-	/// The race's end as the race leaves it to the HUD (the player's time in RaceManager's race data, the race
-	/// logic with its recorded ghost), then the HUD's RequestRaceResult, which sends the mode's finish.
-	/// </summary>
-	static void FinishRace(float seconds)
-	{
-		RaceData raceData = RaceManager.instance.raceData;
-		raceData.raceTime[0]._Value = seconds;
-		raceData.racedLap = raceData.numOfLap;
-		GameObject hud = new GameObject("HUD");
-		hud.SetActive(false);
-		GameUIHandler ui = hud.AddComponent<GameUIHandler>();
-		typeof(GameUIHandler).GetField("raceData", Private).SetValue(ui, raceData);
-		typeof(GameUIHandler).GetField("raceMode", Private).SetValue(ui, raceData.raceMode);
-		typeof(GameUIHandler).GetField("baseGameLogic", Private).SetValue(ui, UnityEngine.Object.FindObjectOfType(typeof(BaseGameLogic)));
-		ui.RequestRaceResult();
 	}
 
 	const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;

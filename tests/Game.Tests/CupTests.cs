@@ -43,34 +43,6 @@ public class CupTests
 		return PlayerLoop.RunUntil(() => log.Contains("label " + line), seconds);
 	}
 
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
-	}
-
-	/// <summary>
-	/// The race's end as the game runs it: the HUD's result request with the race data RaceManager holds
-	/// (the race itself, its HUD and its ghost recording are the race's own; here they are as the finish
-	/// leaves them).
-	/// </summary>
-	public static void FinishRace(RaceMode mode, float seconds, int position)
-	{
-		RaceData raceData = RaceManager.instance.raceData;
-		raceData.raceTime[0]._Value = seconds;
-		GameObject logic = new GameObject("GameLogic");
-		logic.SetActive(false);
-		BaseGameLogic game = logic.AddComponent<BaseGameLogic>();
-		Set(game, "recordStream", new MemoryStream());
-		GameObject hud = new GameObject("HUD");
-		hud.SetActive(false);
-		GameUIHandler ui = hud.AddComponent<GameUIHandler>();
-		Set(ui, "raceData", raceData);
-		Set(ui, "raceMode", mode);
-		Set(ui, "baseGameLogic", game);
-		Set(ui, "racePosition", position);
-		ui.RequestRaceResult();
-	}
-
 	/// <summary>The class list's entries (the grid's first child is the entries' prefab).</summary>
 	static void TapClass(int classNo)
 	{
@@ -138,7 +110,7 @@ public class CupTests
 			GameObject.Find(Cup).SendMessage("OnStartButtonClicked");
 			Host.StartRaceFromTheGarage();
 			Assert.Equal(2, player.CupEntries[1].Chances);
-			FinishRace(RaceMode.Cup, 91.25f, 2);
+			Host.FinishRace(2, 91.25f);
 			Assert.True(Shows(log, Result + "Cup(Clone)/labelRecordAfterValue: 01:31.250"));
 			GameObject.Find(Result + "Cup(Clone)").SendMessage("EndSpriteResultAnimation");
 			Assert.True(Shows(log, Result + "Cup(Clone)/labelGainCoinValue: 150"));

@@ -93,4 +93,25 @@ static class Host
 		Xunit.Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
 		PlayerLoop.Run(1f);
 	}
+
+	/// <summary>
+	/// The race's end as the race leaves it to the HUD: the player's time and place with RaceManager's race
+	/// data and the race logic (its recorded ghost); then the HUD's RequestRaceResult, which sends the mode's
+	/// finish request and opens its result screen.
+	/// </summary>
+	public static void FinishRace(int place, float seconds)
+	{
+		const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+		RaceData race = RaceManager.instance.raceData;
+		race.raceTime[0]._Value = seconds;
+		race.racedLap = race.numOfLap;
+		GameObject hud = new GameObject("HUD");
+		hud.SetActive(false);
+		GameUIHandler ui = hud.AddComponent<GameUIHandler>();
+		typeof(GameUIHandler).GetField("raceData", Private).SetValue(ui, race);
+		typeof(GameUIHandler).GetField("raceMode", Private).SetValue(ui, race.raceMode);
+		typeof(GameUIHandler).GetField("racePosition", Private).SetValue(ui, place);
+		typeof(GameUIHandler).GetField("baseGameLogic", Private).SetValue(ui, Object.FindObjectOfType(typeof(BaseGameLogic)));
+		ui.RequestRaceResult();
+	}
 }

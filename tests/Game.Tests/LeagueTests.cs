@@ -84,7 +84,7 @@ public class LeagueTests
 			PlayerLoop.Run(0.5f);
 
 			StartLeagueRace(Amateur);
-			CupTests.FinishRace(RaceMode.League, 95.5f, 2);
+			Host.FinishRace(2, 95.5f);
 			Assert.True(CupTests.Shows(log, Result + "Panel/League(Clone)/labelRecordAfterValue: 01:35.500"));
 			GameObject.Find(Result + "Panel/League(Clone)").SendMessage("EndSpriteResultAnimation");
 			Assert.True(CupTests.Shows(log, Result + "Panel/League(Clone)/labelGainCoinValue: 125"));
@@ -114,7 +114,7 @@ public class LeagueTests
 
 			StartLeagueRace(League);
 			server.LeagueNo++;
-			CupTests.FinishRace(RaceMode.League, 90f, 1);
+			Host.FinishRace(1, 90f);
 			Assert.True(CupTests.Shows(log, Result + "Panel-Popup/singlePopup/Label-Desc: " + Localization.Localize("LUI_LEAGUE_END")));
 		}
 	}

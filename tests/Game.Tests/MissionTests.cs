@@ -8,11 +8,6 @@ public class MissionTests
 	const string Map = "UI Root/Camera/Mission(Clone)";
 	const string Stage = "UI Root/Camera/MissionStage(Clone)";
 
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-	}
-
 	/// <summary>A race card's start button, then the race preparation screen that it opens.</summary>
 	internal static void StartRace(MissionStageItemManager card)
 	{
@@ -39,24 +34,10 @@ public class MissionTests
 	/// </summary>
 	static MissionResultHandler FinishRace(int place, float seconds)
 	{
-		EndRace(place, seconds);
+		Host.FinishRace(place, seconds);
 		MissionResultHandler result = GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel/Mission(Clone)").GetComponent<MissionResultHandler>();
 		Assert.True(PlayerLoop.RunUntil(() => result.clickEnable, 20f));
 		return result;
-	}
-
-	static void EndRace(int place, float seconds)
-	{
-		RaceData race = RaceManager.instance.raceData;
-		race.raceTime[0]._Value = seconds;
-		race.racedLap = race.numOfLap;
-		GameObject hud = new GameObject("HUD_UI");
-		hud.SetActive(false);
-		GameUIHandler ui = hud.AddComponent<GameUIHandler>();
-		Set(ui, "raceData", race);
-		Set(ui, "raceMode", race.raceMode);
-		Set(ui, "racePosition", place);
-		ui.RequestRaceResult();
 	}
 
 	/// <summary>
@@ -223,7 +204,7 @@ public class MissionTests
 
 			const string Result = "RaceResult(Clone)/UI Root/Camera/Panel/ClanMission(Clone)";
 			StartClanMissionRace();
-			EndRace(1, 95f);
+			Host.FinishRace(1, 95f);
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Result + "/m_lbDiffRaceTime: +00:05.000"), 20f));
 			Assert.True(GameObject.Find(Result + "/m_goHeaderFail").activeSelf);
 			GameObject.Find(Result).GetComponent<ClanMissionResultHandler>().OnOkButtonClicked();
@@ -231,7 +212,7 @@ public class MissionTests
 			Assert.Equal(1, ClanMissionManager.instance.mClanLoseCount);
 
 			StartClanMissionRace();
-			EndRace(1, 80f);
+			Host.FinishRace(1, 80f);
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Result + "/m_lbDiffRaceTime: -00:10.000"), 20f));
 			Assert.True(GameObject.Find(Result + "/m_goHeaderSuccess").activeSelf);
 			GameObject.Find(Result).GetComponent<ClanMissionResultHandler>().OnOkButtonClicked();
