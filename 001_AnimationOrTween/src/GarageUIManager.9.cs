@@ -6,6 +6,21 @@ using UnityEngine;
 
 public partial class GarageUIManager : MonoBehaviour
 {
+	// A second copy of GarageUIManager.cs's GarageState, with other values: kept, out of the build.
+#if false
+	private enum GarageState
+	{
+		STATE_NONE = 0,
+		STATE_GARAGE_MAIN = 1,
+		STATE_GARAGE_RACE = 2,
+		STATE_GARAGE_TUNING = 3,
+		STATE_GARAGE_TUNING_DETAIL = 4,
+		STATE_GARAGE_CARD_LIST = 5,
+		STATE_GARAGE_COMPOUND = 6,
+		STATE_GARAGE_COMPOUND_DETAIL = 7
+	}
+#endif
+
 	/// <summary>
 	/// The answer handler of StartCupRace, with the garage that sent the request and the class it
 	/// started.
