@@ -3,9 +3,7 @@ using Xunit;
 
 /// <summary>
 /// The version check and the bundles through GameManager and AssetBundleManager, against the
-/// content server stand-in. Pending until GameManager compiles (it waits on SoundEffectLoader,
-/// GameSettings, IABManager, RequestErrorHandler and TestBed); rename to .cs then, and drop
-/// BundleTests.ServerInfoGivesTheEmergencyMessageAndTheUpdateInfo, which this replaces.
+/// content server stand-in.
 /// </summary>
 public class BundleFlowTests
 {
@@ -22,6 +20,10 @@ public class BundleFlowTests
 	}
 
 
+	/// <summary>
+	/// The four cases GameManager.OnVersionCheckComplete tells apart: an emergency message, a
+	/// forced update, an optional update (a newer version), none (the client's own version 39).
+	/// </summary>
 	[Theory]
 	[InlineData("Closed for repairs.", 39, false, GameManager.GameManagerState.ServerEmergency)]
 	[InlineData(null, 40, true, GameManager.GameManagerState.ClientUpdateForce)]

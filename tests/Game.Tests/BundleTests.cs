@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -20,32 +19,6 @@ public class BundleTests
 		new GameObject("AuthConnector").AddComponent<AuthConnector>();
 		new GameObject("WWWDownloader").AddComponent<WWWDownloader>();
 		return server;
-	}
-
-	/// <summary>
-	/// The four cases GameManager.OnVersionCheckComplete tells apart: an emergency message, a
-	/// forced update, an optional update (a newer version), none (the client's own version 39).
-	/// </summary>
-	[Theory]
-	[InlineData("Closed for repairs.", 39, false)]
-	[InlineData(null, 40, true)]
-	[InlineData(null, 40, false)]
-	[InlineData(null, 39, false)]
-	public void ServerInfoGivesTheEmergencyMessageAndTheUpdateInfo(string emergency, int version, bool essential)
-	{
-		Host.Reset();
-		using (GameServer server = StartServer())
-		{
-			server.EmergencyMessage = emergency;
-			server.UpdateInfo["ver"] = version;
-			server.UpdateInfo["essential"] = essential;
-			Assert.True(BundleData.CheckAssetBundles());
-			Assert.Equal(emergency, BundleData.GetEmergencyMessage());
-			Dictionary<string, object> updateInfo = BundleData.GetUpdateInfo();
-			Assert.Equal((long)version, updateInfo["ver"]);
-			Assert.Equal(essential, updateInfo["essential"]);
-			Assert.Contains("UIMain.unity3d", BundleData.bundleList.Keys);
-		}
 	}
 
 	[Fact]
