@@ -76,7 +76,6 @@ public static class Program
 		}
 	}
 
-
 	// Only objects that are there: a tap never makes a placeholder. PATH#N is the Nth object at PATH, in the
 	// order they were made (a list's items from one prefab share a name).
 	static GameObject Existing(string path)
@@ -86,11 +85,11 @@ public static class Program
 		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
 		{
 			Transform t = (Transform)o;
-			if ((PathOf(t) == path.TrimStart('/') || (!path.StartsWith("/") && PathOf(t).EndsWith("/" + path))) && --n == 0) return t.gameObject;
+			string at = PlayerLoop.PathOf(t);
+			if ((at == path.TrimStart('/') || (!path.StartsWith("/") && at.EndsWith("/" + path))) && --n == 0) return t.gameObject;
 		}
 		return null;
 	}
-	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
 	static string lastState;
 
@@ -158,7 +157,7 @@ public static class Program
 				mb.SendMessage(rest[0], arg, SendMessageOptions.DontRequireReceiver);
 				return;
 			}
-		Console.WriteLine("no handler " + rest[0] + " above " + PathOf(go.transform));
+		Console.WriteLine("no handler " + rest[0] + " above " + PlayerLoop.PathOf(go.transform));
 	}
 	static object Parse(Type type, string text)
 	{

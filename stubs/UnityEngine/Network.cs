@@ -65,8 +65,7 @@ namespace UnityEngine
 				if (assigned == NetworkViewID.unassigned)
 				{
 					// A scene's view: its id from the object's path (FNV-1a), the same on every peer.
-					string path = "";
-					for (Transform t = transform; t != null; t = t.parent) path = "/" + t.gameObject.name + path;
+					string path = "/" + PlayerLoop.PathOf(transform);
 					uint h = 2166136261;
 					foreach (char c in path) h = (h ^ c) * 16777619;
 					assigned = new NetworkViewID { id = (int)(h & 0x7fffffff) | 1, scene = true };

@@ -78,11 +78,9 @@ public class UILabel : UIWidget
 			if (value == null) value = "";
 			if (value == mText) return;
 			mText = value;
-			PlayerLoop.Report("label " + Path(transform) + ": " + value.Replace("\n", "\\n"));
+			PlayerLoop.Report("label " + PlayerLoop.PathOf(transform) + ": " + value.Replace("\n", "\\n"));
 		}
 	}
-
-	static string Path(Transform t) { return t.parent == null ? t.gameObject.name : Path(t.parent) + "/" + t.gameObject.name; }
 
 	public void UpdateNGUIText() { }
 }
