@@ -18,16 +18,7 @@ public class ClanTests
 		Environment.SetEnvironmentVariable("CALRELOR_USER_ID", playerId.ToString());
 		try
 		{
-			PlayerLoop.Start("Splash");
-			Host.Shown("UI/Camera/Panel/Btn-Start");
-			Host.Tap("UI/Camera/Panel/Btn-Start");
-			Host.Shown("UI/Camera/Panel/Dialog/yesGO");
-			GameObject.Find("UI/Camera/Panel/Dialog").GetComponent<InitialDialogController>().OnClick(DialogController.ButtonEventType.Yes);
-			Host.Shown("UI Root/Camera/Main(Clone)");
-			UIMain main = GameObject.Find("UI Root/Camera/Main(Clone)").GetComponent<UIMain>();
-			// The menu takes taps once its event poll is answered.
-			Assert.True(PlayerLoop.RunUntil(() => (bool)typeof(UIMain).GetField("enableClick", Private).GetValue(main), 10f));
-			return main;
+			return Host.StartRegistered();
 		}
 		finally
 		{
@@ -302,6 +293,4 @@ public class ClanTests
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
-
-	const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 }

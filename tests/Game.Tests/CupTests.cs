@@ -24,20 +24,6 @@ public class CupTests
 		return player;
 	}
 
-	/// <summary>
-	/// The start-up job for a registered player: the start button and the download's OK lead to the main
-	/// menu, which takes taps once the event polling has answered.
-	/// </summary>
-	public static void StartRegistered()
-	{
-		PlayerLoop.Start("Splash");
-		Host.Shown("UI/Camera/Panel/Btn-Start");
-		Host.Tap("UI/Camera/Panel/Btn-Start");
-		Host.Shown("UI/Camera/Panel/Dialog/yesGO");
-		GameObject.Find("UI/Camera/Panel/Dialog").GetComponent<InitialDialogController>().OnClick(DialogController.ButtonEventType.Yes);
-		Host.Shown("UI Root/Camera/Main(Clone)/PanelMid");
-	}
-
 	public static bool Shows(List<string> log, string line, float seconds = 20f)
 	{
 		return PlayerLoop.RunUntil(() => log.Contains("label " + line), seconds);
@@ -63,7 +49,7 @@ public class CupTests
 		using (GameServer server = Host.Server())
 		{
 			Player player = Register(server, 8);
-			StartRegistered();
+			Host.StartRegistered();
 			OpenCup(log);
 			Assert.Contains("label " + Cup + "/Scroll View_cupClassScrollView/Grid/m_goCupClassScrollItem(Clone)/m_lbTrackName: TRACK_NAME_1", log);
 
@@ -101,7 +87,7 @@ public class CupTests
 		{
 			Player player = Register(server, 8);
 			player.CupEntries[1] = new Player.CupEntry { ClassNo = 1, Chances = 3 };
-			StartRegistered();
+			Host.StartRegistered();
 			OpenCup(log);
 			TapClass(1);
 			Assert.True(Shows(log, Rows + "0004/m_lbPlayerName: RACER"));
@@ -132,7 +118,7 @@ public class CupTests
 			server.CupSeason = 1;
 			Player player = Register(server, 8);
 			player.CupEntries[GameTables.CupNo(0, 2)] = new Player.CupEntry { ClassNo = 2, BestTime = 100500, CarNo = (short)CAR_NO.KM_K3, CarLevel = 1 };
-			StartRegistered();
+			Host.StartRegistered();
 			OpenCup(log);
 			GameObject.Find(Cup).SendMessage("OnLastResultButtonClicked");
 			const string History = "UI Root/Camera/UIChallengeCupHistory(Clone)";

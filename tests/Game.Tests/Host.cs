@@ -46,9 +46,7 @@ static class Host
 		foreach (Object o in Object.FindObjectsOfType(typeof(Transform)))
 		{
 			Transform t = (Transform)o;
-			string p = t.name;
-			for (Transform a = t.parent; a != null; a = a.parent) p = a.name + "/" + p;
-			if (p == path) return t.gameObject;
+			if (PlayerLoop.PathOf(t) == path) return t.gameObject;
 		}
 		return null;
 	}
@@ -59,21 +57,41 @@ static class Host
 	/// </summary>
 	public static UIMain StartToMainMenu(string nickname)
 	{
-		PlayerLoop.Start("Splash");
-		Shown("UI/Camera/Panel/Btn-Start");
-		Tap("UI/Camera/Panel/Btn-Start");
-		Shown("UI/Camera/Panel/Dialog/yesGO");
-		GameObject.Find("UI/Camera/Panel/Dialog").GetComponent<InitialDialogController>().OnClick(DialogController.ButtonEventType.Yes);
+		StartAndTakeTheDownload();
 		Shown("UI/Camera/Panel-PlayerInfo(Clone)");
 		PlayerLoop.Run(0.1f);
 		InitialPlayerInfo info = GameObject.Find("UI/Camera/Panel-PlayerInfo(Clone)").GetComponent<InitialPlayerInfo>();
 		info.labelNickName.text = nickname;
 		info.SetPlayerNickName();
+		return MainMenu();
+	}
+
+	/// <summary>
+	/// The start-up job for a registered player (the platform's user id, CALRELOR_USER_ID, logs straight
+	/// in): the start button and the download's OK lead to the main menu.
+	/// </summary>
+	public static UIMain StartRegistered()
+	{
+		StartAndTakeTheDownload();
+		return MainMenu();
+	}
+
+	static void StartAndTakeTheDownload()
+	{
+		PlayerLoop.Start("Splash");
+		Shown("UI/Camera/Panel/Btn-Start");
+		Tap("UI/Camera/Panel/Btn-Start");
+		Shown("UI/Camera/Panel/Dialog/yesGO");
+		GameObject.Find("UI/Camera/Panel/Dialog").GetComponent<InitialDialogController>().OnClick(DialogController.ButtonEventType.Yes);
+	}
+
+	// The main menu takes taps once the event poll has answered (and today's attendance is stamped).
+	static UIMain MainMenu()
+	{
 		Shown("UI Root/Camera/Main(Clone)");
-		// The main menu takes taps once the event poll has answered (and today's attendance is stamped).
 		UIMain main = GameObject.Find("UI Root/Camera/Main(Clone)").GetComponent<UIMain>();
 		System.Reflection.FieldInfo enableClick = typeof(UIMain).GetField("enableClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-		PlayerLoop.RunUntil(() => (bool)enableClick.GetValue(main), 10f);
+		Xunit.Assert.True(PlayerLoop.RunUntil(() => (bool)enableClick.GetValue(main), 10f));
 		return main;
 	}
 

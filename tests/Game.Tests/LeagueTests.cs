@@ -41,7 +41,7 @@ public class LeagueTests
 		using (GameServer server = Host.Server())
 		{
 			Player player = CupTests.Register(server, 8);
-			CupTests.StartRegistered();
+			Host.StartRegistered();
 			OpenLeague();
 			Assert.True(CupTests.Shows(log, "UI Root/Camera/Panel-Popup/choosePopup/Label-Desc: " + Localization.Localize("MUI_LEAGUEJOIN_AMA")));
 			PlayerLoop.Run(1f);
@@ -75,7 +75,7 @@ public class LeagueTests
 			Player player = CupTests.Register(server, 8);
 			player.LeagueProgress = 2;
 			player.LeagueNo = server.LeagueNo;
-			CupTests.StartRegistered();
+			Host.StartRegistered();
 			OpenLeague();
 			Assert.True(CupTests.Shows(log, Amateur + "/goPanelLeft/TrackRecord/Reward/Label: x0"));
 			PlayerLoop.Run(0.5f);
@@ -105,7 +105,7 @@ public class LeagueTests
 		using (GameServer server = Host.Server())
 		{
 			LeaguePlayer(server);
-			CupTests.StartRegistered();
+			Host.StartRegistered();
 			OpenLeague();
 			Assert.True(CupTests.Shows(log, League + "/goTrackList/Track3/Lap/Label: Lap"));
 			PlayerLoop.Run(0.5f);
@@ -127,7 +127,7 @@ public class LeagueTests
 		{
 			Player player = LeaguePlayer(server);
 			server.LeagueNo++;
-			CupTests.StartRegistered();
+			Host.StartRegistered();
 			OpenLeague();
 			// No race run: sixth, a class down, 5 gems and a clover.
 			Assert.True(CupTests.Shows(log, League + "/trPanelFinalReward/Rank: #6"));
@@ -154,7 +154,7 @@ public class LeagueTests
 		{
 			Player player = LeaguePlayer(server);
 			player.LeagueRewardDay--;
-			CupTests.StartRegistered();
+			Host.StartRegistered();
 			OpenLeague();
 			Assert.True(CupTests.Shows(log, League + "/trPanelDailyReward/Coin/Label: x100"));
 			Assert.Equal(5100, player.Money.GetPropTable((short)ItemId.COIN));
