@@ -225,13 +225,7 @@ public partial class GameServer
 
     int ListenContent()
     {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        lock (listeners)
-        {
-            listeners.Add(listener);
-        }
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        int port = Listen(socket => ThreadPool.QueueUserWorkItem(state => Serve(socket)));
         UpdateInfo = new Dictionary<string, object>
         {
             { "message", "A new version of the game is out." },
@@ -239,24 +233,6 @@ public partial class GameServer
             { "ver", Common.Def.CLIENT_VER },
             { "essential", false },
         };
-        Thread thread = new Thread(() =>
-        {
-            while (true)
-            {
-                Socket socket;
-                try
-                {
-                    socket = listener.AcceptSocket();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                ThreadPool.QueueUserWorkItem(state => Serve(socket));
-            }
-        });
-        thread.IsBackground = true;
-        thread.Start();
         return port;
     }
 

@@ -95,7 +95,11 @@ public partial class GameServer : IDisposable
         }
     }
 
-    int ListenWave(ulong key, bool lobby)
+    /// <summary>
+    /// A listener on a free port of 127.0.0.1, closed with the server, whose connections go to serve
+    /// one by one from a background thread; gives the port.
+    /// </summary>
+    int Listen(Action<Socket> serve)
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -103,41 +107,50 @@ public partial class GameServer : IDisposable
         {
             listeners.Add(listener);
         }
-        Thread thread = new Thread(() => Accept(listener, KeyBytes(key), lobby));
+        Thread thread = new Thread(() =>
+        {
+            while (true)
+            {
+                Socket socket;
+                try
+                {
+                    socket = listener.AcceptSocket();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                serve(socket);
+            }
+        });
         thread.IsBackground = true;
         thread.Start();
         return ((IPEndPoint)listener.LocalEndpoint).Port;
     }
 
-    void Accept(TcpListener listener, byte[] key, bool lobby)
+    int ListenWave(ulong key, bool lobby)
     {
-        while (true)
+        byte[] keyBytes = KeyBytes(key);
+        return Listen(socket => Open(socket, keyBytes, lobby));
+    }
+
+    void Open(Socket socket, byte[] key, bool lobby)
+    {
+        Session session = new Session();
+        PacketHandler handler = new PacketHandler();
+        foreach (KeyValuePair<uint, Type> request in requestTypes)
         {
-            Socket socket;
-            try
-            {
-                socket = listener.AcceptSocket();
-            }
-            catch (Exception)
-            {
-                return;
-            }
-            Session session = new Session();
-            PacketHandler handler = new PacketHandler();
-            foreach (KeyValuePair<uint, Type> request in requestTypes)
-            {
-                Type type = request.Value;
-                handler.AddDispatcher(request.Key, (link, stream) => Dispatch(session, type, stream, lobby));
-            }
-            TCPLink tcpLink = new TCPLink(socket, handler);
-            tcpLink.SetCryptoKey(key);
-            session.Link = tcpLink;
-            lock (links)
-            {
-                links.Add(tcpLink);
-            }
-            tcpLink.Start((closed, context) => { lock (links) links.Remove(closed); }, null);
+            Type type = request.Value;
+            handler.AddDispatcher(request.Key, (link, stream) => Dispatch(session, type, stream, lobby));
         }
+        TCPLink tcpLink = new TCPLink(socket, handler);
+        tcpLink.SetCryptoKey(key);
+        session.Link = tcpLink;
+        lock (links)
+        {
+            links.Add(tcpLink);
+        }
+        tcpLink.Start((closed, context) => { lock (links) links.Remove(closed); }, null);
     }
 
     void Dispatch(Session session, Type type, Stream stream, bool lobby)
