@@ -352,9 +352,9 @@ public class MissionStageItemManager : MonoBehaviour {
     /// スタートボタンが押された時
     /// </summary>
     public void OnStartButtonClicked() {
-        // The screen is found by its name, as the special and clan mission items find theirs, so the
-        // start button works at any depth of the card in the list.
-        GameObject _missionStage = GameObject.Find("MissionStage(Clone)");
+        // This relies on the card sitting exactly three levels below the object that holds
+        // UIMissionStage. Changing the prefab nesting breaks the start button.
+        GameObject _missionStage = transform.parent.parent.parent.gameObject;
         _missionStage.GetComponent<UIMissionStage>().OnStartButtonClicked(gameObject);
     }
 

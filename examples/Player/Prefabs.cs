@@ -55,7 +55,18 @@ public static class Prefabs
 	static readonly Dictionary<string, Action<GameObject>> references = new Dictionary<string, Action<GameObject>>
 	{
 		{ "HUD_UI", Hud },
+		{ "MissionStage", MissionStage },
 	};
+
+	/// <summary>
+	/// The mission stage: its list of stage cards inside the middle panel, so that a card sits three
+	/// levels below the screen, as the card's start button expects.
+	/// </summary>
+	static void MissionStage(GameObject stage)
+	{
+		UIMissionStage ui = stage.GetComponent<UIMissionStage>();
+		ui.m_goMissionStageItemList.transform.parent = ui.m_goPanelMid.transform;
+	}
 
 	/// <summary>
 	/// The race HUD: the options' toggles, the nitro gauge two levels down under the HUD camera's

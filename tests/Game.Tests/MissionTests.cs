@@ -17,7 +17,7 @@ public class MissionTests
 
 	static MissionStageItemManager Card(int raceNo)
 	{
-		Assert.True(Host.Shown(Stage + "/m_goMissionStageItemList"));
+		Assert.True(Host.Shown(Stage + "/m_goPanelMid/m_goMissionStageItemList"));
 		MissionStageItemManager found = null;
 		PlayerLoop.RunUntil(() =>
 		{
@@ -65,12 +65,12 @@ public class MissionTests
 			Assert.Equal(tellalix.error_code.lobby.invalid_data_error, refused);
 
 			Host.Tap(Map + "/goStageArea1/1");
-			Assert.True(Host.Shown(Stage + "/m_goMissionStageItemList"));
+			Assert.True(Host.Shown(Stage + "/m_goPanelMid/m_goMissionStageItemList"));
 			PlayerLoop.Run(2f);
-			Assert.Contains("label " + Stage + "/m_goMissionStageItemList/m_goMissionStageItem(Clone)/m_lbMissionDetail: MODE_BOSS", log);
+			Assert.Contains("label " + Stage + "/m_goPanelMid/m_goMissionStageItemList/m_goMissionStageItem(Clone)/m_lbMissionDetail: MODE_BOSS", log);
 
 			Player player = server.Players[AuthConnector.playerID];
-			StartRace(GameObject.Find(Stage + "/m_goMissionStageItemList/m_goMissionStageItem(Clone)").GetComponent<MissionStageItemManager>());
+			StartRace(GameObject.Find(Stage + "/m_goPanelMid/m_goMissionStageItemList/m_goMissionStageItem(Clone)").GetComponent<MissionStageItemManager>());
 			MissionResultHandler result = FinishRace(2, 95f);
 			Assert.Equal("RUI_MISSION_SUCCESS", result.labelResult.text);
 			Assert.Equal("ms_rank_1", result.m_spBCD.spriteName);
@@ -78,7 +78,7 @@ public class MissionTests
 
 			// Back to the stage: race 1 cleared, race 2 open; an S time clears it with a level-up.
 			result.OnOKButtonClicked();
-			Assert.True(Host.Shown(Stage + "/m_goMissionStageItemList"));
+			Assert.True(Host.Shown(Stage + "/m_goPanelMid/m_goMissionStageItemList"));
 			PlayerLoop.Run(3f);
 			MissionStageItemManager race2 = null;
 			foreach (MissionStageItemManager card in Object.FindObjectsOfType(typeof(MissionStageItemManager))) if (card.raceNo == 2) race2 = card;
@@ -113,7 +113,7 @@ public class MissionTests
 			PlayerLoop.Run(1f);
 			Assert.Equal("ms_map_unlock", GameObject.Find(Map + "/goStageArea1/2/StageIcon").GetComponent<UISprite>().spriteName);
 			Host.Tap(Map + "/goStageArea1/2");
-			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Stage + "/m_goMissionStageItemList/m_goMissionStageItem(Clone)/m_lbCarRecomLvCnt: 2"), 20f));
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Stage + "/m_goPanelMid/m_goMissionStageItemList/m_goMissionStageItem(Clone)/m_lbCarRecomLvCnt: 2"), 20f));
 			Assert.Equal(2, player.StageCurrent.GetPropTable(605));
 		}
 	}

@@ -215,9 +215,9 @@ public class RaceTests : System.IDisposable
         Assert.True(Host.Shown("UI Root/Camera/Mission(Clone)"));
         PlayerLoop.Run(1f);
         Host.Tap("UI Root/Camera/Mission(Clone)/goStageArea1/1");
-        Assert.True(Host.Shown("UI Root/Camera/MissionStage(Clone)/m_goMissionStageItemList/m_goMissionStageItem(Clone)"));
+        Assert.True(Host.Shown("UI Root/Camera/MissionStage(Clone)/m_goPanelMid/m_goMissionStageItemList/m_goMissionStageItem(Clone)"));
         PlayerLoop.Run(1f);
-        MissionTests.StartRace(GameObject.Find("UI Root/Camera/MissionStage(Clone)/m_goMissionStageItemList/m_goMissionStageItem(Clone)").GetComponent<MissionStageItemManager>());
+        MissionTests.StartRace(GameObject.Find("UI Root/Camera/MissionStage(Clone)/m_goPanelMid/m_goMissionStageItemList/m_goMissionStageItem(Clone)").GetComponent<MissionStageItemManager>());
         return RaceManager.instance.raceData;
     }
 
