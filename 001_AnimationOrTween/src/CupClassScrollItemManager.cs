@@ -146,12 +146,12 @@ public class CupClassScrollItemManager : MonoBehaviour
 		m_triger.classNum = classNo;
 		foreach(short cupNo in classInfo.GetCupTable().Keys) m_triger.cupNum = cupNo;
 		m_triger.state = CupManager.instance.RemainChance.ContainsKey(classNo) ? CupClassScrollItemTriger.classState.JOINED : CupClassScrollItemTriger.classState.NOT_JOINED;
-		// This finds the cups of this class (classInfo's cup table). Only when it is this entry's cup
+		// This finds the cup whose map class matches classNo. Only when it is this entry's cup
 		// does the code make the button send OnClassSelected to the great-grandparent and copy the
 		// class data into the triger.
 		foreach(var cupInfo in DataManager.instance.gameCupInfoDictionary)
 		{
-			if(classInfo.GetCupTable().ContainsKey((short)cupInfo.Key))
+			if(Common.Util.GetMapClassNo(cupInfo.Value) == classNo)
 			{
 				if(m_triger.cupNum == cupInfo.Key)
 				{
@@ -212,7 +212,7 @@ public class CupClassScrollItemManager : MonoBehaviour
 	                m_lbT1CouponRemainCnt.text = ((uint)couponNo).ToString();
 				}
 				
-                Dictionary<short, int> pairCount = brief.first; // TicketNo
+                IntegerPair pairCount = brief.first; // TicketNo
 				// Only the first pair of the cost brief is shown: its key is the item sprite and
 				// its value is the count.
 				foreach (var pair in pairCount)
@@ -220,7 +220,7 @@ public class CupClassScrollItemManager : MonoBehaviour
 					
                 	// 상품 개수->티켓 번호
 					uint count = (uint)pair.Value;
-					m_spContent.spriteName = GetItemSpriteName( (short)pair.Key);
+					m_spContent.spriteName = Common.Util.GetItemSpriteName( (short)pair.Key);
 	                m_lbPrizeCnt.text = count.ToString();
 	                break;
 				}
@@ -388,7 +388,7 @@ public class CupClassScrollItemManager : MonoBehaviour
         }
 
 		m_goT1CouponLimit.SetActive(false);
-	    Dictionary<short, int> cost;
+	    IntegerPair cost;
 		// Only when the class has no cost does costType choose a fallback prize icon. When a cost
 		// exists the prize panel is shown, unless there is no race time and 503 is Block.
 		bool isCostExist = CupManager.instance.GetClassCostWithOutType(m_triger.cupNum, m_triger.classNum, out cost);
@@ -665,20 +665,6 @@ catch (System.Exception)
 			onItemReady = null;
         }
 	}
-
-    // Item icons come from the comm_class_* sprites, as the gacha pay icons and the attendance
-    // rewards use them; EXP cards (x998) show their class icon, c0 for 1998.
-    private static string GetItemSpriteName(short itemNo)
-    {
-        switch (itemNo)
-        {
-            case (short)ItemId.COIN: return "comm_class_coin";
-            case (short)ItemId.GEM: return "comm_class_cup";
-            case (short)ItemId.CARD: return "comm_class_clover";
-            case (short)ItemId.EVENT_COUPON: return "comm_class_coupon";
-        }
-        return "comm_class_c" + (itemNo / 1000 - 1);
-    }
 
     // Car 스위트 관련
     private void SetCarAttrib(int road, int weather)

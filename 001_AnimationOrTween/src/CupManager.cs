@@ -32,7 +32,7 @@ public class CupManager : MonoBehaviour
     /// </summary>
     public class CupCost
     {
-        public Dictionary<short, int> first;
+        public IntegerPair first;
         public CupProps second;
     }
 
@@ -512,14 +512,14 @@ public class CupManager : MonoBehaviour
     /// The cost of the class's cup as (cost type, amount), whatever its type; false when the cup
     /// costs nothing or is not in the table.
     /// </summary>
-    public bool GetClassCostWithOutType(int cupNo, int classNo, out Dictionary<short, int> cost)
+    public bool GetClassCostWithOutType(int cupNo, int classNo, out IntegerPair cost)
     {
-        cost = new Dictionary<short, int>();
+        cost = new IntegerPair();
         tellalix.protocol.game_cup_info cupInfo = GetCupInfo(cupNo, classNo);
         if (cupInfo == null || cupInfo.GetPropTable((short)tellalix.protocol.EGAME_CUP.COST) <= 0)
             return false;
 
-        cost.Add((short)cupInfo.GetPropTable(CUP_COST_TYPE), cupInfo.GetPropTable((short)tellalix.protocol.EGAME_CUP.COST));
+        cost.Add(cupInfo.GetPropTable(CUP_COST_TYPE), cupInfo.GetPropTable((short)tellalix.protocol.EGAME_CUP.COST));
         return true;
     }
 

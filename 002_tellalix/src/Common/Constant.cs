@@ -444,6 +444,32 @@ namespace Common
 			yield return new WaitForEndOfFrame();
 			button.GetComponent<BoxCollider>().enabled = true;
 		}
+
+		/// <summary>
+		/// The class of the cup class table (CupManager's) whose cups hold this cup; 0 when none does.
+		/// </summary>
+		public static int GetMapClassNo(tellalix.protocol.game_cup_info cupInfo)
+		{
+			foreach (System.Collections.Generic.KeyValuePair<short, tellalix.protocol.game_cup_class_info> cupClass in CupManager.instance.CupClassInfo.GetClassTable())
+				if (cupClass.Value.GetCupTable().ContainsValue(cupInfo)) return cupClass.Key;
+			return 0;
+		}
+
+		/// <summary>
+		/// An item's icon among the comm_class_* sprites, as the gacha pay icons and the attendance
+		/// rewards use them; EXP cards (x998) show their class icon, c0 for 1998.
+		/// </summary>
+		public static string GetItemSpriteName(short itemNo)
+		{
+			switch (itemNo)
+			{
+				case (short)ItemId.COIN: return "comm_class_coin";
+				case (short)ItemId.GEM: return "comm_class_cup";
+				case (short)ItemId.CARD: return "comm_class_clover";
+				case (short)ItemId.EVENT_COUPON: return "comm_class_coupon";
+			}
+			return "comm_class_c" + (itemNo / 1000 - 1);
+		}
 		
 		/// <summary>
 		/// 시간의 차이 구한다
