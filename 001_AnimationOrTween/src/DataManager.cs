@@ -281,9 +281,7 @@ public class DataManager
 
     /// <summary>
     /// The const table answer holds every table the following Request* steps read; they take
-    /// their part of it without a request of their own. It is kept as a copy read from its own
-    /// bytes: the answer's copy constructor shares its tables, which NetSender clears after the
-    /// callback.
+    /// their part of it without a request of their own.
     /// </summary>
     public void RequestGameConstData(Action<int> OnComplete)
     {
@@ -293,15 +291,8 @@ public class DataManager
             int result = ans.GetResult();
             if (result == 1)
             {
-                System.IO.MemoryStream bytes = new System.IO.MemoryStream();
-                ans.Serialize(bytes);
-                bytes.Position = 0;
-                gameConstTable = new gc_ls_game_const_table_ans();
-                gameConstTable.Deserialize(bytes);
+                gameConstTable = new gc_ls_game_const_table_ans(ans);
                 carCommonInfo = new game_car_common_info(ans.GetCarCommonInfo());
-                // The copy keeps the answer's own tables, and the sender clears its answer after
-                // this callback: the answer takes new ones first.
-                ans.MergeFrom(new gc_ls_game_const_table_ans());
             }
             OnComplete(result);
         });

@@ -930,8 +930,8 @@ public partial class GarageUIManager : MonoBehaviour
 		
 		player_car_info      playerCarInfo = garageDataManager.GetPlayerCarInfo( mSelectCarNo ) ;
 		
-		// Tuning is refused once the car's level reaches its level limit. Higher grades pick their
-		// message by whether the car can still go over its limit.
+		// Tuning is refused once acceleration and handling are at the same level. Higher grades
+		// pick their message by whether the car can still go over its limit.
 		int      currentAccelLevel = playerCarInfo.GetPropTable( ( short )CarInfo.Property.CAR_ACCEL ) ;
 		int      currentHandleLevel = playerCarInfo.GetPropTable( ( short )CarInfo.Property.CAR_HANDLE ) ;
 		int      carGrade = GarageDataManager.GetCarGrade( mSelectCarNo ) ;

@@ -150,10 +150,6 @@ public class StageManager
         }
     }
 
-    /// <summary>
-    /// Unknown mode numbers fall through to the NORMAL text. Elimination, time attack and round
-    /// pace all show the lap count instead of the rank.
-    /// </summary>
     // Values of a mission race's condition and race tables: the race modes 1 to 5 are
     // Common.Def.STAGE_RACE_MODE_TYPE's, the drift modes follow; road and weather as the tracks give them.
     public enum MissionModeDefine { DRIFT = 6, REVOL_DRIFT = 7 }
@@ -162,6 +158,10 @@ public class StageManager
     public enum RoadType { ASPHALT = 1, WET = 2, BOTH = 3 }
     public enum WeatherType { FINE = global::WeatherType.SUNNY, RAIN = global::WeatherType.RAINY }
 
+    /// <summary>
+    /// Unknown mode numbers fall through to the NORMAL text. Elimination, time attack and round
+    /// pace all show the lap count instead of the rank.
+    /// </summary>
     public static string GetMissionModeSubject(int raceModeNo, int rank, int lap)
     {
         switch (raceModeNo)
