@@ -6,7 +6,7 @@ using UnityEngine;
 /// counts up the coins, and leaves through OK, retry (after a loss with chances left) or the back key.
 /// GameUIHandler sends the finish request and calls SetResult with its answer.
 /// </summary>
-public class ClanAttackResultHandler : ClanRaceResultHandler {
+public class ClanAttackResultHandler : ClanRecordResultHandler {
 	public UILabel m_lbRaceTime;
 	public UILabel m_lbRemainChance;
 

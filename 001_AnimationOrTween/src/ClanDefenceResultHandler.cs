@@ -6,7 +6,7 @@ using UnityEngine;
 /// coins, and leaves through OK, retry (after a loss) or the back key.
 /// GameUIHandler sends the finish request and calls SetResult with its answer.
 /// </summary>
-public class ClanDefenceResultHandler : ClanRaceResultHandler {
+public class ClanDefenceResultHandler : ClanRecordResultHandler {
 	public UILabel m_lbRaceTime;
 
 	/// <summary>

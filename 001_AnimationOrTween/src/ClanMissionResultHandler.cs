@@ -6,10 +6,8 @@ using UnityEngine;
 /// retry (after a failure) or the back key.
 /// GameUIHandler sends the finish request and calls SetResult with its answer.
 /// </summary>
-public class ClanMissionResultHandler : ClanRaceResultHandler {
+public class ClanMissionResultHandler : ClanRecordResultHandler {
 	public UILabel m_lbConditionRaceTime;
-	public UILabel m_lbCurrentRaceTime;
-	public UILabel m_lbDiffRaceTime;
 
 	/// <summary>
 	/// Both times are in milliseconds; the difference is red when the race was slower than the

@@ -131,6 +131,19 @@ public class ClanRecordResultHandler : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// The header, the retry button and the coins to count up for a result that a clan race screen
+	/// (attack, defence, mission) decides itself; clicks are taken from here on.
+	/// </summary>
+	protected void ShowResult (bool success, bool canRetry, int gainCoinValue) {
+		this.mIsSuccess = success;
+		m_spRetryButton.gameObject.SetActive (canRetry);
+		this.m_goHeaderFail.SetActive (!success);
+		this.m_goHeaderSuccess.SetActive (success);
+		m_coinValue = gainCoinValue;
+		clickEnable = true;
+	}
+
+	/// <summary>
 	/// 腕を振るアニメーションを開始するエンドポイント
 	/// </summary>
 	private void StartShakeAnimation() {
