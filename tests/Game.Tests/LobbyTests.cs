@@ -167,6 +167,7 @@ public class LobbyTests
 
 			main = LogOutAndIn(main);
 			Assert.Equal(2, log.FindAll(l => l == "LoadLevel Initial").Count);
+			Assert.Equal(2, log.FindAll(l => l == "log: onInitialize").Count);
 			Assert.Equal("RACER", server.Players[id].NickName);
 
 			main.onOptionButtonClicked();
