@@ -1,3 +1,5 @@
+// Stand-in for Unity's Application, Time, PlayerPrefs, Debug, SystemInfo, QualitySettings, iPhoneSettings and
+// Input: the members the scripts use. The player loop (PlayerLoop.cs) drives Time and loads the levels.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -5,8 +7,8 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum RuntimePlatform { OSXEditor, Android }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public sealed class Application
 	{
@@ -14,21 +16,13 @@ namespace UnityEngine
 		public static string persistentDataPath { get; set; } = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")
 			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "AnimationOrTween");
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/'); } }
-		public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "cache"); } }
 		// The native code paths the game was built for run here: it answers Android.
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 		public static string loadedLevelName { get; internal set; } = "";
-		public static int loadedLevel { get; internal set; } = -1;
-		public static int levelCount { get { return PlayerLoop.Scenes.Count; } }
-		public static bool isLoadingLevel { get { return false; } }
 
 		public static void LoadLevel(string name) { PlayerLoop.Report("LoadLevel " + name); PlayerLoop.LoadLevel(name); }
-		public static void LoadLevel(int index) { LoadLevel(PlayerLoop.Scenes[index]); }
 		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
 		public static void OpenURL(string url) { PlayerLoop.Report("open url: " + url); }
 		public static void Quit()
@@ -44,17 +38,15 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return time; } }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static int frameCount { get; private set; }
+		static float frameTime;
 		// Time.time is the time at the start of the frame: the first frame runs at 0.
-		internal static void Begin(float dt) { unscaledDeltaTime = dt; deltaTime = dt * timeScale; }
-		internal static void End() { time += deltaTime; realtimeSinceStartup += unscaledDeltaTime; frameCount++; }
+		internal static void Begin(float dt) { frameTime = dt; deltaTime = dt * timeScale; }
+		internal static void End() { time += deltaTime; realtimeSinceStartup += frameTime; frameCount++; }
 		internal static void Reset() { time = 0; deltaTime = 0; realtimeSinceStartup = 0; frameCount = 0; timeScale = 1f; }
 	}
 
@@ -86,7 +78,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { Prefs.Remove(key); }
-		public static void DeleteAll() { Prefs.Clear(); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -99,21 +90,7 @@ namespace UnityEngine
 		public static bool developerConsoleVisible { get; set; }
 		public static bool isDebugBuild { get { return true; } }
 		public static void Log(object message) { PlayerLoop.Report("log: " + message); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { PlayerLoop.Report("warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { PlayerLoop.Report("error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception e) { PlayerLoop.Report("exception: " + e); }
-		public static void LogException(Exception e, Object context) { LogException(e); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void Break() { }
-		public static void ClearDeveloperConsole() { }
 	}
 
 	public sealed class SystemInfo
@@ -143,19 +120,16 @@ namespace UnityEngine
 		public static iPhoneGeneration generation { get { return iPhoneGeneration.Unknown; } }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+	public enum KeyCode { Escape }
 
 	/// <summary>Keys the host delivers; each press lasts one frame (down and up in the same frame).</summary>
 	public sealed class Input
 	{
 		static readonly HashSet<string> pressed = new HashSet<string>();
-		static string Name(KeyCode k) { return k == KeyCode.Escape ? "escape" : k.ToString().ToLowerInvariant(); }
+		static string Name(KeyCode k) { return k.ToString().ToLowerInvariant(); }
 		public static void Press(KeyCode key) { pressed.Add(Name(key)); }
 		internal static void Clear() { pressed.Clear(); }
 		public static bool GetKeyDown(KeyCode key) { return pressed.Contains(Name(key)); }
-		public static bool GetKeyUp(KeyCode key) { return pressed.Contains(Name(key)); }
-		public static bool GetKey(KeyCode key) { return pressed.Contains(Name(key)); }
-		public static bool GetKeyDown(string name) { return pressed.Contains(name); }
 		public static bool GetKeyUp(string name) { return pressed.Contains(name); }
 		public static bool GetKey(string name) { return pressed.Contains(name); }
 	}

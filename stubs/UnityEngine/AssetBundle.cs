@@ -10,7 +10,7 @@
 //    "field", a blank object even where its type is a script, "-field", one that is inactive, "field[N]", an
 //    array of N blank objects; for a
 //    TextAsset, its text, in which \n, \t and \\ stand for a newline, a tab and a backslash.
-// The first line's asset is the bundle's mainAsset; empty lines are skipped. For example:
+// Empty lines are skipped. For example:
 //     Panel-Popup	GameObject	PopupUIManager,UIPanel
 //     Garage	GameObject	GarageUIManager btnTitleCar labelCarInfo[9]
 //     car_001	Texture2D
@@ -34,7 +34,6 @@ namespace UnityEngine
 				if (line.TrimEnd('\r').Length > 0) entries.Add(line.TrimEnd('\r').Split(new[] { '\t' }, 3));
 		}
 
-		public Object mainAsset { get { return entries.Count == 0 ? null : Get(entries[0]); } }
 		public bool Contains(string name) { return Find(name, typeof(Object)) != null; }
 		public Object Load(string name) { return Load(name, typeof(Object)); }
 		public Object Load(string name, Type type) { string[] e = Find(name, type); return e == null ? null : Get(e); }
@@ -44,12 +43,6 @@ namespace UnityEngine
 			List<Object> all = new List<Object>();
 			foreach (string[] e in entries) if (type.IsAssignableFrom(Kind(e) ?? typeof(void))) all.Add(Get(e));
 			return all.ToArray();
-		}
-		public void Unload(bool unloadAllLoadedObjects)
-		{
-			if (unloadAllLoadedObjects) foreach (Object o in loaded.Values) PlayerLoop.DestroyNow(o);
-			loaded.Clear();
-			destroyed = true;
 		}
 
 		string[] Find(string name, Type type)

@@ -30,7 +30,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 		public Material(Shader shader) { this.shader = shader; name = shader?.name; }
-		public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; color = source.color; properties = new Dictionary<string, object>(source.properties); }
 		public Shader shader { get; set; }
 		public Texture mainTexture { get; set; }
 		public Color color { get; set; } = Color.white;
@@ -38,24 +37,19 @@ namespace UnityEngine
 		public Vector2 mainTextureScale { get; set; } = Vector2.one;
 		public int renderQueue { get; set; } = 2000;
 		public void SetFloat(string n, float v) { properties[n] = v; }
-		public float GetFloat(string n) { return properties.TryGetValue(n, out object v) ? (float)v : 0f; }
 		public void SetColor(string n, Color v) { properties[n] = v; }
 		public Color GetColor(string n) { return properties.TryGetValue(n, out object v) ? (Color)v : n == "_Color" ? color : default(Color); }
 		public void SetTexture(string n, Texture t) { properties[n] = t; }
-		public Texture GetTexture(string n) { return properties.TryGetValue(n, out object v) ? (Texture)v : null; }
 		public void SetTextureOffset(string n, Vector2 v) { properties[n + "_ST_offset"] = v; }
 		public void SetTextureScale(string n, Vector2 v) { properties[n + "_ST_scale"] = v; }
-		public bool HasProperty(string n) { return true; }
 	}
 	public sealed class Font : Object { }
 	public class TextAsset : Object
 	{
 		public string text { get; set; } = "";
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 	public sealed class Mesh : Object
 	{
-		public Vector3[] vertices = new Vector3[0];
 		public Vector2[] uv { get; set; } = new Vector2[0];
 	}
 
@@ -68,13 +62,8 @@ namespace UnityEngine
 			get { if (materialList.Length == 0) materialList = new[] { new Material((Shader)null) }; return materialList[0]; }
 			set { if (materialList.Length == 0) materialList = new Material[1]; materialList[0] = value; }
 		}
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return materialList; } set { materialList = value; } }
-		public Material[] sharedMaterials { get { return materialList; } set { materialList = value; } }
-		public bool castShadows { get; set; }
-		public bool receiveShadows { get; set; }
 	}
-	public class MeshRenderer : Renderer { }
 	public sealed class MeshFilter : Component
 	{
 		Mesh m = new Mesh();
@@ -87,64 +76,40 @@ namespace UnityEngine
 		public static Camera main { get { GameObject go = GameObject.FindWithTag("MainCamera"); return go != null ? go.GetComponent<Camera>() : null; } }
 		public float depth { get; set; }
 		public float fieldOfView { get; set; } = 60f;
-		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
-		public bool orthographic { get; set; }
-		public float orthographicSize { get; set; } = 5f;
-		public int cullingMask { get; set; } = -1;
-		public Color backgroundColor { get; set; }
-		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
 		public Vector3 WorldToViewportPoint(Vector3 p)
 		{
 			Vector3 l = transform.InverseTransformPoint(p);
 			float h = l.z <= 0 ? 1 : (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2) * l.z;
 			return new Vector3(0.5f + l.x / (2 * h), 0.5f + l.y / (2 * h), l.z);
 		}
-		public Vector3 WorldToScreenPoint(Vector3 p) { Vector3 v = WorldToViewportPoint(p); return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
 	}
 
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
-		public PhysicMaterial material { get; set; }
 	}
 	public class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
 	}
-	public enum PhysicMaterialCombine { Average, Minimum = 2, Multiply = 1, Maximum = 3 }
-	public class PhysicMaterial : Object
-	{
-		public float dynamicFriction, staticFriction, bounciness;
-		public PhysicMaterialCombine frictionCombine, bounceCombine;
-	}
+	// Numbered as the car data numbers them (TestBed reads them as numbers).
+	public enum PhysicMaterialCombine { Average, Multiply, Minimum, Maximum }
+	public class PhysicMaterial : Object { }
 
 	public sealed class AnimationState
 	{
-		public string name;
-		public float speed = 1f, time, weight = 1f;
-		public bool enabled;
-		public float length;
+		public float speed = 1f, time;
 	}
-	public sealed class Animation : Behaviour, System.Collections.IEnumerable
+	public sealed class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public string clipName = "";
-		public bool playAutomatically = true;
-		public bool isPlaying { get; private set; }
 		public AnimationState this[string name]
 		{
-			get { if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState { name = name }; return s; }
+			get { if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState(); return s; }
 		}
-		public bool Play() { isPlaying = true; return true; }
-		public bool Play(string animation) { clipName = animation; return Play(); }
-		public void Stop() { isPlaying = false; }
-		public void Stop(string animation) { Stop(); }
-		public bool IsPlaying(string animation) { return isPlaying && clipName == animation; }
-		public void Sample() { }
-		public System.Collections.IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
+		public void Play() { }
+		public void Stop() { }
 	}
 	public sealed class AnimationCurve
 	{
@@ -152,7 +117,6 @@ namespace UnityEngine
 		public AnimationCurve() : this(0, 0, 1, 1) { }
 		AnimationCurve(float t0, float v0, float t1, float v1) { this.t0 = t0; this.v0 = v0; this.t1 = t1; this.v1 = v1; }
 		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd) { return new AnimationCurve(timeStart, valueStart, timeEnd, valueEnd); }
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) { return new AnimationCurve(timeStart, valueStart, timeEnd, valueEnd); }
 		public float Evaluate(float time) { return t1 == t0 ? v1 : v0 + (v1 - v0) * Mathf.Clamp01((time - t0) / (t1 - t0)); }
 	}
 
@@ -172,9 +136,7 @@ namespace UnityEngine
 
 	public sealed class Animator : Behaviour
 	{
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
+		public void SetBool(string name, bool value) { }
 		public void Play(string name) { }
 		public void StopPlayback() { }
 	}
@@ -182,9 +144,8 @@ namespace UnityEngine
 	public sealed class ParticleSystem : Component
 	{
 		public Color startColor { get; set; } = Color.white;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 		public void Clear() { }
 	}
 	public class ParticleEmitter : Component
@@ -192,46 +153,37 @@ namespace UnityEngine
 		public bool emit { get; set; } = true;
 	}
 
-	public sealed class AudioClip : Object
-	{
-		public float length { get; set; }
-	}
+	public sealed class AudioClip : Object { }
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public bool playOnAwake { get; set; } = true;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
-		public void Play(ulong delay) { Play(); }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float volumeScale) { }
 		public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
 		public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { }
 	}
 	public sealed class AudioListener : Behaviour
 	{
 		public static float volume { get; set; } = 1f;
-		public static bool pause { get; set; }
 	}
 
 	public struct LayerMask
 	{
 		int mask;
-		public int value { get { return mask; } set { mask = value; } }
-		static readonly List<string> layers = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+		// A layer's number: one for each name, in the order they are asked for.
+		static readonly List<string> layers = new List<string>();
 		public static int NameToLayer(string layerName)
 		{
-			int i = layers.IndexOf(layerName);
-			if (i < 0) { layers.Add(layerName); i = layers.Count - 1; }
-			return i;
+			if (!layers.Contains(layerName)) layers.Add(layerName);
+			return layers.IndexOf(layerName);
 		}
-		public static string LayerToName(int layer) { return layer < layers.Count ? layers[layer] : ""; }
 		public static implicit operator int(LayerMask m) { return m.mask; }
 		public static implicit operator LayerMask(int i) { return new LayerMask { mask = i }; }
 	}
@@ -241,13 +193,10 @@ namespace UnityEngine
 		public static int width { get; set; } = 1280;
 		public static int height { get; set; } = 720;
 		public static float dpi { get; set; } = 320f;
-		public static bool fullScreen { get; set; } = true;
-		public static int sleepTimeout { get; set; }
 	}
 
 	public sealed class GUITexture : Behaviour
 	{
 		public Texture texture { get; set; }
-		public Color color { get; set; } = Color.gray;
 	}
 }

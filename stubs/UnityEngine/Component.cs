@@ -1,3 +1,5 @@
+// Stand-in for Unity's Component, Behaviour and MonoBehaviour (the scripts' base: coroutines, Invoke,
+// SendMessage) and the yield instructions a coroutine may wait on; PlayerLoop.cs runs them.
 using System;
 using System.Collections;
 
@@ -10,31 +12,22 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public GUITexture guiTexture { get { return go.guiTexture; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public Camera camera { get { return go.camera; } }
-		public Collider collider { get { return go.collider; } }
 		public Animation animation { get { return go.animation; } }
 		public AudioSource audio { get { return go.audio; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public NetworkView networkView { get { return go.networkView; } }
-		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
 
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
 		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
-		public bool CompareTag(string t) { return go.tag == t; }
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { go.BroadcastMessage(methodName, value, options); }
 
 		internal override void OnDestroyed() { go.components.Remove(this); }
 	}
@@ -67,14 +60,12 @@ namespace UnityEngine
 			return routine == null ? null : PlayerLoop.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(this, methodName); }
-		public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutine(this, routine); }
 		public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, null); }
 
 		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -86,9 +77,7 @@ namespace UnityEngine
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public class AsyncOperation : YieldInstruction, IPendingOperation
 	{
-		public bool isDone { get; internal set; } = true;
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
+		public bool isDone { get { return true; } }
+		public float progress { get { return 1f; } }
 	}
 }

@@ -20,14 +20,10 @@ using System.Threading;
 
 namespace UnityEngine
 {
-	public enum RPCMode { Server = 0, Others = 1, All = 2, OthersBuffered = 5, AllBuffered = 6 }
-	public enum NetworkPeerType { Disconnected = 0, Server = 1, Client = 2, Connecting = 3 }
-	public enum NetworkDisconnection { LostConnection = 20, Disconnected = 19 }
-	public enum NetworkConnectionError
-	{
-		NoError = 0, CreateSocketOrThreadFailure = -2, AlreadyConnectedToAnotherServer = -1,
-		ConnectionFailed = 15, TooManyConnectedPlayers = 18
-	}
+	public enum RPCMode { Server, Others, All, OthersBuffered, AllBuffered }
+	public enum NetworkPeerType { Disconnected, Server, Client, Connecting }
+	public enum NetworkDisconnection { LostConnection, Disconnected }
+	public enum NetworkConnectionError { NoError, CreateSocketOrThreadFailure, AlreadyConnectedToAnotherServer, ConnectionFailed }
 
 	public struct NetworkPlayer
 	{
@@ -36,11 +32,6 @@ namespace UnityEngine
 		internal NetworkPlayer(int index, string address, string id) { this.index = index; this.address = address; this.id = id; }
 		public string ipAddress { get { return address ?? Network.LocalAddress; } }
 		public string guid { get { return id ?? ""; } }
-		public static bool operator ==(NetworkPlayer a, NetworkPlayer b) { return a.index == b.index; }
-		public static bool operator !=(NetworkPlayer a, NetworkPlayer b) { return a.index != b.index; }
-		public override bool Equals(object o) { return o is NetworkPlayer p && p == this; }
-		public override int GetHashCode() { return index; }
-		public override string ToString() { return index.ToString(); }
 	}
 
 	public struct NetworkViewID
@@ -51,14 +42,14 @@ namespace UnityEngine
 		public static bool operator ==(NetworkViewID a, NetworkViewID b) { return a.id == b.id && a.owner == b.owner && a.scene == b.scene; }
 		public static bool operator !=(NetworkViewID a, NetworkViewID b) { return !(a == b); }
 		public override bool Equals(object o) { return o is NetworkViewID v && v == this; }
-		public override int GetHashCode() { return id ^ (owner << 24); }
-		public override string ToString() { return (scene ? "SceneID: " : "AllocatedID: ") + id; }
+		public override int GetHashCode() { return HashCode.Combine(id, owner, scene); }
+		public override string ToString() { return id.ToString(); }
 	}
 
 	public sealed class NetworkView : Behaviour
 	{
 		NetworkViewID assigned;
-		public NetworkViewID viewID
+		internal NetworkViewID viewID
 		{
 			get
 			{
@@ -72,7 +63,6 @@ namespace UnityEngine
 				}
 				return assigned;
 			}
-			set { assigned = value; }
 		}
 		public void RPC(string name, RPCMode mode, params object[] args) { Network.Send(viewID, name, mode, args); }
 	}

@@ -27,7 +27,6 @@ namespace UnityEngine
 			}
 			return asset;
 		}
-		public static Object[] LoadAll(string path) { return new Object[0]; }
 		public static void UnloadAsset(Object assetToUnload)
 		{
 			foreach (KeyValuePair<string, Object> a in new List<KeyValuePair<string, Object>>(loaded))

@@ -1,16 +1,15 @@
 // Stand-in for NGUI's tweens (NGUI 3.x): UITweener and TweenAlpha, TweenPosition, TweenScale, TweenRotation,
 // TweenColor, and ActiveAnimation. A tween runs in Update over game time (Time.deltaTime): after delay it
 // goes from "from" to "to" in duration seconds, shaped by animationCurve; a Once tween then stops and runs
-// onFinished (with current set). Written from the project's callers.
+// onFinished. Written from the project's callers.
 using System.Collections.Generic;
 using AnimationOrTween;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
+	public enum Style { Once, PingPong }
 
-	public static UITweener current;
 	public AnimationCurve animationCurve = new AnimationCurve();
 	public Style style;
 	public float delay;
@@ -21,9 +20,6 @@ public abstract class UITweener : MonoBehaviour
 	int mDirection = 1;
 	bool mStarted;
 	float mStartTime;
-
-	/// <summary>How far the tween is, 0 at from and 1 at to.</summary>
-	public float tweenFactor { get { return mFactor; } }
 
 	public void Play(bool forward)
 	{
@@ -48,12 +44,7 @@ public abstract class UITweener : MonoBehaviour
 		if (Time.time < mStartTime) return;
 		mFactor += (duration > 0f ? Time.deltaTime / duration : 1f) * mDirection;
 		bool finished = false;
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-			else if (mFactor < 0f) mFactor += Mathf.Ceil(-mFactor);
-		}
-		else if (style == Style.PingPong)
+		if (style == Style.PingPong)
 		{
 			if (mFactor > 1f) { mFactor = 2f - mFactor; mDirection = -1; }
 			else if (mFactor < 0f) { mFactor = -mFactor; mDirection = 1; }
@@ -63,10 +54,7 @@ public abstract class UITweener : MonoBehaviour
 		Sample();
 		if (!finished) return;
 		enabled = false;
-		UITweener before = current;
-		current = this;
 		EventDelegate.Execute(onFinished);
-		current = before;
 	}
 
 	void Sample() { OnUpdate(animationCurve != null ? animationCurve.Evaluate(mFactor) : mFactor); }
@@ -155,9 +143,7 @@ public class TweenColor : UITweener
 /// </summary>
 public class ActiveAnimation : MonoBehaviour
 {
-	public static ActiveAnimation current;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
-	public string clipName;
 	Direction mDirection;
 	DisableCondition mDisable;
 	bool mPlaying;
@@ -169,7 +155,6 @@ public class ActiveAnimation : MonoBehaviour
 		GameObject go = anim.gameObject;
 		if (enableBeforePlay == EnableCondition.EnableThenPlay && !go.activeInHierarchy) NGUITools.SetActive(go, true);
 		ActiveAnimation aa = NGUITools.AddMissingComponent<ActiveAnimation>(go);
-		aa.clipName = clipName;
 		aa.mDirection = playDirection;
 		aa.mDisable = disableCondition;
 		aa.mPlaying = true;
@@ -181,10 +166,7 @@ public class ActiveAnimation : MonoBehaviour
 	{
 		if (!mPlaying) return;
 		mPlaying = false;
-		ActiveAnimation before = current;
-		current = this;
 		EventDelegate.Execute(onFinished);
-		current = before;
 		if (mDisable != DisableCondition.DoNotDisable && (int)mDisable == (int)mDirection) NGUITools.SetActive(gameObject, false);
 	}
 }

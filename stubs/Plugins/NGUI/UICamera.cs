@@ -12,7 +12,6 @@ public class UICamera : MonoBehaviour
 
 	public LayerMask eventReceiverMask = -1;
 	public bool useTouch = true;
-	public bool useMouse = true;
 
 	void Awake()
 	{

@@ -9,13 +9,11 @@ public class UIButtonColor : MonoBehaviour
 	public GameObject tweenTarget;
 	public Color hover = new Color(0.88f, 0.88f, 0.88f);
 	public Color pressed = new Color(0.72f, 0.72f, 0.72f);
-	public Color disabledColor = Color.gray;
 }
 
 /// <summary>Runs onClick when clicked, while it is enabled.</summary>
 public class UIButton : UIButtonColor
 {
-	public static UIButton current;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	/// <summary>A button takes clicks while it and its collider are enabled.</summary>
@@ -31,18 +29,14 @@ public class UIButton : UIButtonColor
 
 	void OnClick()
 	{
-		if (!isEnabled) return;
-		UIButton before = current;
-		current = this;
-		EventDelegate.Execute(onClick);
-		current = before;
+		if (isEnabled) EventDelegate.Execute(onClick);
 	}
 }
 
 public class UIImageButton : MonoBehaviour
 {
 	public UISprite target;
-	public string normalSprite, hoverSprite, pressedSprite, disabledSprite;
+	public string normalSprite, disabledSprite;
 
 	public bool isEnabled
 	{
@@ -72,15 +66,11 @@ public class UIButtonMessage : MonoBehaviour
 
 public class UIEventTrigger : MonoBehaviour
 {
-	public static UIEventTrigger current;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	void OnClick()
 	{
-		if (!enabled) return;
-		current = this;
-		EventDelegate.Execute(onClick);
-		current = null;
+		if (enabled) EventDelegate.Execute(onClick);
 	}
 }
 
@@ -126,10 +116,9 @@ public class UIToggle : MonoBehaviour
 	}
 }
 
-/// <summary>A value from 0 to 1; onChange runs when it changes, with current set.</summary>
+/// <summary>A value from 0 to 1; onChange runs when it changes.</summary>
 public class UIProgressBar : MonoBehaviour
 {
-	public static UIProgressBar current;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	float mValue = 1f;
 
@@ -141,10 +130,7 @@ public class UIProgressBar : MonoBehaviour
 			float v = Mathf.Clamp01(value);
 			if (v == mValue) return;
 			mValue = v;
-			UIProgressBar before = current;
-			current = this;
 			EventDelegate.Execute(onChange);
-			current = before;
 		}
 	}
 }
@@ -155,13 +141,12 @@ public class UIScrollBar : UISlider { }
 
 /// <summary>
 /// A text field. Typed text (Insert) passes onValidate and characterLimit a character at a time; value
-/// changes run onChange; Submit runs onSubmit. current is the field whose lists run.
+/// changes run onChange; Submit runs onSubmit.
 /// </summary>
 public class UIInput : MonoBehaviour
 {
 	public delegate char OnValidate(string text, int charIndex, char addedChar);
 
-	public static UIInput current;
 	public OnValidate onValidate;
 	public int characterLimit;
 	public string defaultText = "";
@@ -177,7 +162,7 @@ public class UIInput : MonoBehaviour
 			if (value == null) value = "";
 			if (value == mValue) return;
 			mValue = value;
-			Run(onChange);
+			EventDelegate.Execute(onChange);
 		}
 	}
 
@@ -194,36 +179,12 @@ public class UIInput : MonoBehaviour
 		value = v;
 	}
 
-	public void Submit() { Run(onSubmit); }
-
-	void Run(List<EventDelegate> list)
-	{
-		UIInput before = current;
-		current = this;
-		EventDelegate.Execute(list);
-		current = before;
-	}
+	public void Submit() { EventDelegate.Execute(onSubmit); }
 }
 
-/// <summary>A choice among items; setting value runs onChange, with current set.</summary>
+/// <summary>A choice among items.</summary>
 public class UIPopupList : MonoBehaviour
 {
-	public static UIPopupList current;
 	public List<string> items = new List<string>();
-	public List<EventDelegate> onChange = new List<EventDelegate>();
-	string mValue;
-
-	public string value
-	{
-		get { return mValue; }
-		set
-		{
-			if (value == mValue) return;
-			mValue = value;
-			UIPopupList before = current;
-			current = this;
-			EventDelegate.Execute(onChange);
-			current = before;
-		}
-	}
+	public string value { get; set; }
 }
