@@ -200,17 +200,25 @@ public class AssetBundleManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Keeps each bundle open once loaded. A bundle that cannot be had leaves bundleError set and
-	/// stays out of loadedBundles.
+	/// Keeps each bundle open once loaded, while it is cached. A bundle that cannot be had leaves
+	/// bundleError set and stays out of loadedBundles.
 	/// </summary>
 	private IEnumerator LoadBundle(string bundleName)
 	{
 		while (loadingBundles.Contains(bundleName))
 			yield return null;
-		if (loadedBundles.ContainsKey(bundleName))
-			yield break;
-
 		string file = bundleName + ".unity3d";
+		AssetBundle open;
+		if (loadedBundles.TryGetValue(bundleName, out open))
+		{
+			// One open from before the cache was cleaned (the start screen's clear) is dropped and
+			// downloaded again.
+			if (!BundleData.bundleList.ContainsKey(file) || Caching.IsVersionCached(Config.BUNDLE_URL + file, GetVersion(file)))
+				yield break;
+			open.Unload(false);
+			loadedBundles.Remove(bundleName);
+		}
+
 		if (!BundleData.bundleList.ContainsKey(file))
 		{
 			bundleError = "No asset bundle " + file;

@@ -3,8 +3,8 @@ using System.Globalization;
 using UnityEngine;
 
 /// <summary>
-/// The start: does Unity's part and no more. Starts the game's servers (stubs/GameServer) in this process and
-/// points the client at the content server through the setting CONTENT_SERVER_URL, boots the player loop,
+/// The start: does Unity's part and no more. Starts the game's servers (stubs/GameServer) in this process (the
+/// content server on the port of the setting CONTENT_SERVER_PORT, default 8090) and points the client at the content server through the setting CONTENT_SERVER_URL, boots the player loop,
 /// loads the first scene (Splash), runs frames and takes the user's input from standard input, one command a line:
 ///   tap PATH [HANDLER [ARG]]  a touch on the object at PATH: NGUI's OnClick to it (its button's onClick list,
 ///                       its UIButtonMessage, its toggle); HANDLER, where the screen's prefab would wire the
@@ -24,7 +24,7 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		using (GameServer server = GameServer.Start())
+		using (GameServer server = GameServer.Start(GameServer.ContentPortSetting))
 		{
 			Environment.SetEnvironmentVariable("CONTENT_SERVER_URL", server.ContentUrl);
 			Console.WriteLine("game server: auth port {0}, lobby port {1}, content {2}", server.AuthPort, server.LobbyPort, server.ContentUrl);

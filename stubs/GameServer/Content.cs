@@ -126,6 +126,9 @@ public partial class GameServer
         { "ERROR_NETWORK_DISABLED", "The network is off." },
         { "ERROR_NETWORK_UNSTABLE", "The network is unstable." },
         { "ERROR_CODE", "Error code {0}" },
+        { "ERROR_UNDER_MAINTENANCE", "The servers are under maintenance." },
+        { "ERROR_CLIENT_VERSION_MISMATCH", "Update the game to play on." },
+        { "ERROR_BLOCKED_PLAYER", "This account is blocked." },
         { "ACCOUNT_NICKNAME_DESC", "Choose a nickname." },
         { "NICKNAME_INPUT", "Nickname" },
         { "ERROR_NICKNAME_SPACE", "A nickname cannot hold spaces." },
@@ -207,13 +210,22 @@ public partial class GameServer
 
     public int ContentPort { get; private set; }
 
+    /// <summary>
+    /// The content server's port where the Player or the server program starts it: the setting
+    /// CONTENT_SERVER_PORT (default 8090), so that its address, and the bundle cache's keys with it,
+    /// stay the same from start to start.
+    /// </summary>
+    public static int ContentPortSetting = int.Parse(Environment.GetEnvironmentVariable("CONTENT_SERVER_PORT") ?? "8090");
+
     public string ContentUrl
     {
         get { return "http://127.0.0.1:" + ContentPort; }
     }
 
     /// <summary>
-    /// What the server info gives; a test may set them.
+    /// What the server info gives, from the settings SERVER_EMERGENCY_MESSAGE (default none),
+    /// SERVER_UPDATE_VER (the newest client version, default the client's own 39) and
+    /// SERVER_UPDATE_ESSENTIAL (1: the update is forced); a test may set them.
     /// </summary>
     public string EmergencyMessage;
     public Dictionary<string, object> UpdateInfo;
@@ -223,15 +235,16 @@ public partial class GameServer
     /// </summary>
     public readonly List<string> ContentRequests = new List<string>();
 
-    int ListenContent()
+    int ListenContent(int contentPort)
     {
-        int port = Listen(socket => ThreadPool.QueueUserWorkItem(state => Serve(socket)));
+        int port = Listen(socket => ThreadPool.QueueUserWorkItem(state => Serve(socket)), contentPort);
+        EmergencyMessage = Environment.GetEnvironmentVariable("SERVER_EMERGENCY_MESSAGE");
         UpdateInfo = new Dictionary<string, object>
         {
             { "message", "A new version of the game is out." },
             { "install_url", "http://127.0.0.1:" + port + "/install" },
-            { "ver", Common.Def.CLIENT_VER },
-            { "essential", false },
+            { "ver", Setting("SERVER_UPDATE_VER", Common.Def.CLIENT_VER) },
+            { "essential", Setting("SERVER_UPDATE_ESSENTIAL", 0) == 1 },
         };
         return port;
     }

@@ -6,7 +6,8 @@
 // whose second is the Session; it returns the answer. The methods sit in the partial class files
 // by area (Auth.cs, Lobby.*.cs) and are found by reflection: gc_as_* requests on the auth port,
 // the others on the lobby port. A request with no handler is logged and not answered, and so is a
-// lobby request before gc_ls_player_login. The content server (HTTP) is in Content.cs.
+// lobby request before gc_ls_player_login; a refused lobby login closes the connection. The
+// content server (HTTP) is in Content.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,21 +52,22 @@ public partial class GameServer : IDisposable
     readonly List<TCPLink> links = new List<TCPLink>();
 
     /// <summary>
-    /// Listens on free loopback ports and returns at once; Dispose stops it.
+    /// Listens on free loopback ports, the content server on contentPort where one is given, and
+    /// returns at once; Dispose stops it.
     /// </summary>
-    public static GameServer Start()
+    public static GameServer Start(int contentPort = 0)
     {
         GameServer server = new GameServer();
         server.AuthPort = server.ListenWave(Common.Def.REVOL_AUTH_CRYPTO_KEY(), false);
         server.LobbyPort = server.ListenWave(Common.Def.REVOL_LOBBY_CRYPTO_SEED(), true);
-        server.ContentPort = server.ListenContent();
+        server.ContentPort = server.ListenContent(contentPort);
         server.SeedClans();
         return server;
     }
 
     public static void Main()
     {
-        using (GameServer server = Start())
+        using (GameServer server = Start(ContentPortSetting))
         {
             Console.WriteLine("auth port {0}, lobby port {1}, content {2}", server.AuthPort, server.LobbyPort, server.ContentUrl);
             while (Console.ReadLine() != null)
@@ -96,12 +98,12 @@ public partial class GameServer : IDisposable
     }
 
     /// <summary>
-    /// A listener on a free port of 127.0.0.1, closed with the server, whose connections go to serve
-    /// one by one from a background thread; gives the port.
+    /// A listener on the port of 127.0.0.1 (0: a free one), closed with the server, whose
+    /// connections go to serve one by one from a background thread; gives the port.
     /// </summary>
-    int Listen(Action<Socket> serve)
+    int Listen(Action<Socket> serve, int port = 0)
     {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        TcpListener listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
         lock (listeners)
         {
@@ -185,6 +187,10 @@ public partial class GameServer : IDisposable
                 return;
             }
             session.Link.Send(answer);
+            if (type == typeof(gc_ls_player_login_req) && session.Player == null)
+            {
+                session.Link.Close();   // a refused lobby login ends the connection
+            }
         }
     }
 

@@ -8,6 +8,7 @@
 // against each other, TORTOISES (1021 SHELL) in the record phase, SHADOWS (1031 SPADE) is closed;
 // NIGHT RUNNERS (1041 NOVA) and DIRT DEVILS (1051 DUSTY) take players from level 1 and invite new ones;
 // ROOKIE (1101, 2,000 coins) and RICHIE (1102, 10,000 coins) have no clan. All are at least level 8.
+// OUTLAW (1103) is blocked: the auth login refuses him.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,6 +53,7 @@ public partial class GameServer
         SeedMember(devils, 1051, "DUSTY", "AU", 5, CLAN_PLAYER_CLASS.MASTER, 0);
         SeedMember(null, 1101, "ROOKIE", "KR", 8, CLAN_PLAYER_CLASS.STANDARD, 0).Money.SetPropTable((short)ItemId.COIN, 2000);
         SeedMember(null, 1102, "RICHIE", "US", 9, CLAN_PLAYER_CLASS.STANDARD, 0).Money.SetPropTable((short)ItemId.COIN, 10000);
+        SeedMember(null, 1103, "OUTLAW", "US", 8, CLAN_PLAYER_CLASS.STANDARD, 0).Blocked = true;
 
         // Last season FALCONS beat SHARKS; this season they meet again. JAWS has beaten MAVERICK
         // (MAVERICK may take revenge), FINN has lost to him once, and MAVERICK has beaten JAWS.

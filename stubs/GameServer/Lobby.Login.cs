@@ -29,6 +29,12 @@ public partial class GameServer
             ans.SetResult(tellalix.error_code.auth.lost_session);
             return ans;
         }
+        if (AuthKeyLifetime > 0 && Now() - platformSignIns[player.PlatformToken] > AuthKeyLifetime)
+        {
+            platformSignIns.Remove(player.PlatformToken);
+            ans.SetResult((short)error_type.ERROR_AUTHENTICATION_KEY_EXPIRED);
+            return ans;
+        }
         player.LsSessionId = NewId();
         session.Player = player;
         Props(ans.GetAnswerInfo(), (int)AnswerPropKey.kAnswerPropKeyLsSessionId, player.LsSessionId);

@@ -16,6 +16,12 @@ public partial class Player
     public int LsSessionId;
 
     /// <summary>
+    /// The platform token of the last auth login; a blocked player's logins are refused.
+    /// </summary>
+    public string PlatformToken;
+    public bool Blocked;
+
+    /// <summary>
     /// 314 gems, 315 coins, 320 gacha coupons.
     /// </summary>
     public player_money_info Money = new player_money_info();

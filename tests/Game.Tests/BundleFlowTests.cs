@@ -47,21 +47,28 @@ public class BundleFlowTests
 
 	/// <summary>
 	/// First start: the OK on the download dialog fetches every bundle of the list, then the
-	/// language files, and the flow goes on to the login.
+	/// language files, and the flow goes on to the login. After the start screen's clear, the
+	/// bundles (still open) are offered and fetched again.
 	/// </summary>
 	[Fact]
-	public void TheOkOnTheDownloadDialogFetchesTheBundlesThenTheLanguages()
+	public void TheOkOnTheDownloadDialogFetchesTheBundlesThenTheLanguagesAndAgainAfterTheClear()
 	{
 		Host.Reset();
 		using (GameServer server = StartInitial())
 		{
-			GameManager.instance.CheckAssetBundle();
-			PlayerLoop.Run(0.1f);
-			GameObject.Find("/UI/Camera/Panel/DownloadProgress").GetComponent<DownloadProgressManager>().OnTouchYes();
-			Assert.True(PlayerLoop.RunUntil(() => GameManager.instance.hubState == GameManager.GameManagerState.PassValidation, 20f));
-			foreach (string bundle in BundleData.bundleList.Keys)
-				Assert.Contains(Config.BUNDLE_URL.Substring(server.ContentUrl.Length) + bundle, server.ContentRequests);
-			Assert.Equal("Quit", Localization.Localize("QUIT_TITLE"));
+			for (int start = 0; start < 2; start++)
+			{
+				server.ContentRequests.Clear();
+				GameManager.instance.CheckAssetBundle();
+				PlayerLoop.Run(0.1f);
+				GameObject.Find("/UI/Camera/Panel/DownloadProgress").GetComponent<DownloadProgressManager>().OnTouchYes();
+				Assert.True(PlayerLoop.RunUntil(() => GameManager.instance.hubState == GameManager.GameManagerState.PassValidation, 20f));
+				foreach (string bundle in BundleData.bundleList.Keys)
+					Assert.Contains(Config.BUNDLE_URL.Substring(server.ContentUrl.Length) + bundle, server.ContentRequests);
+				Assert.Equal("Quit", Localization.Localize("QUIT_TITLE"));
+				GameManager.instance.dialog.OnClearAsset();
+				PlayerLoop.Run(0.1f);
+			}
 		}
 	}
 

@@ -76,7 +76,7 @@ static class Host
 		return MainMenu();
 	}
 
-	static void StartAndTakeTheDownload()
+	public static void StartAndTakeTheDownload()
 	{
 		PlayerLoop.Start("Splash");
 		Shown("UI/Camera/Panel/Btn-Start");

@@ -51,4 +51,44 @@ public class StartupFlowTests
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
+
+	/// <summary>A login the auth server refuses (here: under maintenance) shows the system popup, whose OK quits.</summary>
+	[Fact]
+	public void ARefusedLoginShowsTheSystemPopupWhoseOkQuits()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			server.Maintenance = true;
+			Host.StartAndTakeTheDownload();
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label RequestErrorHandler/m_lbDesc: The servers are under maintenance."), 20));
+			RequestErrorHandler.instance.OnOkBtnClicked();
+			Assert.True(PlayerLoop.QuitRequested);
+		}
+	}
+
+	/// <summary>
+	/// An auth key that has expired by the lobby login (the nickname took longer than its lifetime): the
+	/// platform is initialized again, and the start button logs in to the main menu.
+	/// </summary>
+	[Fact]
+	public void AnExpiredAuthKeyInitializesThePlatformAgainAndTheLoginGoesOn()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			server.AuthKeyLifetime = 1;
+			Host.StartAndTakeTheDownload();
+			Assert.True(Host.Shown("UI/Camera/Panel-PlayerInfo(Clone)"));
+			System.Threading.Thread.Sleep(2100);
+			PlayerLoop.Run(0.1f);
+			InitialPlayerInfo info = GameObject.Find("UI/Camera/Panel-PlayerInfo(Clone)").GetComponent<InitialPlayerInfo>();
+			info.labelNickName.text = "racer";
+			info.SetPlayerNickName();
+			Assert.True(PlayerLoop.RunUntil(() => log.FindAll(l => l == "log: onInitialize").Count == 2, 20));
+			Assert.True(Host.Shown("UI/Camera/Panel/Btn-Start"));
+			Host.Tap("UI/Camera/Panel/Btn-Start");
+			Assert.True(Host.Shown("UI Root/Camera/Main(Clone)"));
+		}
+	}
 }
