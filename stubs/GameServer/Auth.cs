@@ -47,9 +47,10 @@ public partial class GameServer
         int version = req.GetRequestInfo().GetPropTable(PropValueId.PI_LANGUAGE_CODE);
         string token;
         req.GetTextTable(TextValueId.TI_PLATFORM_TOKEN, out token);
-        if (!platformSignIns.ContainsKey(token ?? string.Empty))
+        token = token ?? string.Empty;
+        if (!platformSignIns.ContainsKey(token))
         {
-            platformSignIns[token ?? string.Empty] = Now();
+            platformSignIns[token] = Now();
         }
         Player player = null;
         short refusal = Maintenance ? (short)error_type.ERROR_UNDER_MAINTENANCE
@@ -62,7 +63,7 @@ public partial class GameServer
             ans.SetResult(refusal);
             return ans;
         }
-        player.PlatformToken = token ?? string.Empty;
+        player.PlatformToken = token;
         player.AccessToken = NewId();
         player.AuthSessionId = NewId();
         Props(ans.GetAnswerInfo(),
