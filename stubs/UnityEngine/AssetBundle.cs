@@ -44,6 +44,12 @@ namespace UnityEngine
 			foreach (string[] e in entries) if (type.IsAssignableFrom(Kind(e) ?? typeof(void))) all.Add(Get(e));
 			return all.ToArray();
 		}
+		public void Unload(bool unloadAllLoadedObjects)
+		{
+			if (unloadAllLoadedObjects) foreach (Object o in loaded.Values) PlayerLoop.DestroyNow(o);
+			loaded.Clear();
+			destroyed = true;
+		}
 
 		string[] Find(string name, Type type)
 		{
