@@ -3,10 +3,16 @@ using tellalix.protocol;
 
 /// <summary>
 /// The notice line on "Panel-RealTimeNotification" of the Main scene: the server's notice messages,
-/// in the player's language. The options screen hides and shows it again after a language change.
+/// in the player's language, fetched as the main menu opens. The options screen hides and shows it
+/// again after a language change.
 /// </summary>
 public class UIRealTimeNotificationManager : MonoBehaviour
 {
+	void Start()
+	{
+		ShowRealTimeNotification();
+	}
+
 	public void ShowRealTimeNotification()
 	{
 		NetSender<gc_ls_player_notice_message_req, gc_ls_player_notice_message_ans> sender = new NetSender<gc_ls_player_notice_message_req, gc_ls_player_notice_message_ans>();

@@ -13,6 +13,8 @@ using UnityEngine;
 ///   type PATH TEXT      types TEXT into the UIInput at PATH (as the keyboard would, through its checks), or
 ///                       into the UILabel at PATH that shows an input's text
 ///   submit PATH         the keyboard's return on the UIInput at PATH
+///   slide PATH VALUE    drags the UISlider at PATH to VALUE (0 to 1): its change handlers run; prints the
+///                       value it was at and the new one
 ///   button TEXT         taps the OnGUI button with that text
 ///   wait SECONDS        run frames for that much time, unscaled (real time passes too, for the servers)
 ///   key escape          the back key, for one frame
@@ -50,6 +52,7 @@ public static class Program
 				case "tap": Tap(word[1]); break;
 				case "type": Type(word[1]); break;
 				case "submit": foreach (UIInput i in Target(word[1], out _)?.GetComponents<UIInput>() ?? new UIInput[0]) i.Submit(); break;
+				case "slide": Slide(word[1]); break;
 				case "button": GUI.Tap(word[1]); break;
 				case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true)); PlayerLoop.Frame(); break;
 				case "quit": return 0;
@@ -137,6 +140,17 @@ public static class Program
 		UIInput[] input = go.GetComponents<UIInput>();
 		if (input.Length > 0) input[0].Insert(text);
 		else go.GetComponent<UILabel>().text = text;
+	}
+
+	static void Slide(string args)
+	{
+		GameObject go = Target(args, out string[] rest);
+		foreach (UISlider slider in go?.GetComponents<UISlider>() ?? new UISlider[0])
+		{
+			float before = slider.value;
+			slider.value = float.Parse(rest[0], CultureInfo.InvariantCulture);
+			PlayerLoop.Report("slider " + PlayerLoop.PathOf(go.transform) + ": " + before.ToString(CultureInfo.InvariantCulture) + " -> " + slider.value.ToString(CultureInfo.InvariantCulture));
+		}
 	}
 
 	static void Tap(string args)

@@ -83,7 +83,8 @@ public static class Scenes
 			"Main", () =>
 			{
 				// The options screen is saved inactive (the main menu's option button shows it); its tabs,
-				// camera views and languages are radio groups.
+				// camera views and languages are radio groups; each tab's toggle runs its handler, and the
+				// screen is saved on the Common tab, its toggle checked.
 				GameOptionsUIManager options = PlayerLoop.SceneObject("UI Root/Camera/GameOptions").GetComponent<GameOptionsUIManager>();
 				foreach (string[] f in new[] { new[] { "togglePush", "0" }, new[] { "toggleFlip", "0" }, new[] { "toggleMPH", "0" },
 					new[] { "toggleTop", "1" }, new[] { "toggleBehind", "1" }, new[] { "toggleCommon", "2" }, new[] { "toggleControl", "2" }, new[] { "toggleSound", "2" } })
@@ -92,6 +93,10 @@ public static class Scenes
 				Toggle("UI Root/Camera/GameOptions/trToggleSoundMute", 0);
 				options.toggleLanguage = new UIToggle[8];
 				for (int i = 0; i < 8; i++) options.toggleLanguage[i] = Toggle("UI Root/Camera/GameOptions/toggleLanguage/" + i, 3);
+				EventDelegate.Add(options.toggleCommon.onChange, options.OnCommonlTab);
+				EventDelegate.Add(options.toggleControl.onChange, options.OnControlTab);
+				EventDelegate.Add(options.toggleSound.onChange, options.OnSoundTab);
+				options.toggleCommon.value = true;
 				options.gameObject.SetActive(false);
 			}
 		},

@@ -6,8 +6,10 @@
 // (default 1), so a new user can be chosen. The session is kept in memory: a first start has none,
 // so the game logs in. The platform's own pages (the event popup page, the board, the login guide)
 // are shown as a line the host prints ("platform page: ..."); the board holds a new article until
-// the board is shown. Calls with no answer here (createEvent, the session statistics, Google Play
-// start and stop, debug mode, dialogs) do nothing, as a missing stand-in does.
+// the board is shown. The push setting is printed as the game sets it ("platform push: on") and kept
+// in the file CalreLorPush under the data folder, so a next start reads it back. Calls with no answer
+// here (createEvent, the session statistics, Google Play start and stop, debug mode, dialogs) do
+// nothing, as a missing stand-in does.
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -24,7 +26,6 @@ namespace com.calrelor.api
 		static bool loggedIn;
 		static string nickName = string.Empty;
 		static string language = "en";
-		static bool pushEnabled = true;
 		static bool newArticle = true;
 
 		static string UserId { get { return Environment.GetEnvironmentVariable("CALRELOR_USER_ID") ?? "1"; } }
@@ -101,7 +102,14 @@ namespace com.calrelor.api
 		public static void hasNewArticle() { Answer(callbackObject, "onHasNewArticle", OK, new Dictionary<string, object> { { "isExist", newArticle } }); }
 		public static void hasNewClanArticle(string clanId) { Answer(callbackObject, "onHasNewClanArticle", OK, new Dictionary<string, object> { { "isExist", false } }); }
 
-		public static void setPushEnabled(bool enabled) { pushEnabled = enabled; }
-		public static bool isPushEnabled() { return pushEnabled; }
+		static string PushFile { get { return System.IO.Path.Combine(Application.persistentDataPath, "CalreLorPush"); } }
+
+		public static void setPushEnabled(bool enabled)
+		{
+			PlayerLoop.Report("platform push: " + (enabled ? "on" : "off"));
+			System.IO.Directory.CreateDirectory(Application.persistentDataPath);
+			System.IO.File.WriteAllText(PushFile, enabled ? "on" : "off");
+		}
+		public static bool isPushEnabled() { return !System.IO.File.Exists(PushFile) || System.IO.File.ReadAllText(PushFile) == "on"; }
 	}
 }

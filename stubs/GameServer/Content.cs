@@ -12,7 +12,7 @@
 //  - the language files, /language/LANGUAGE.xml, in the format at the top of
 //    stubs/Plugins/NGUI/Localization.cs: the keys the start-up and main screens and the popups of
 //    the garage, gacha and crew show, each with
-//    plain English words, the same in every language;
+//    plain English words, marked in a language other than English with its name ("[French] OK");
 //  - the test bed's list and race files, under /draco_dev_cdn/ (Content.TestBed.cs);
 //  - any other .png path (the gacha backgrounds the gacha table names): a blank image.
 using System;
@@ -50,7 +50,7 @@ public partial class GameServer
 
     static readonly string[][] Screens =
     {
-        new[] { "UIMain", "Main", "UIMain,m_scmSandClock/SendClockManager,-m_goPanelDailyReward,-m_goDailyRewardPopup,-m_plDailyQuest,-m_goMoreButtonGroup" },
+        new[] { "UIMain", "Main", "UIMain League_lock/m_goLeagueLockButton Cup_lock/m_goChallengeCupLockButton Clan_lock/m_goClanButtonLock Co-Mission_lock/m_goCoMissionLockButton,m_scmSandClock/SendClockManager,-m_goPanelDailyReward,-m_goDailyRewardPopup,-m_plDailyQuest,-m_goMoreButtonGroup" },
         new[] { "UIDualGarage", "DualGarage", GarageFields },
         new[] { "Garage", "Garage", GarageFields },
         new[] { "UIGacha", "Gacha", GachaFields },
@@ -151,7 +151,7 @@ public partial class GameServer
         { "GOODS_NAME_CLOVER", "Clover" },
         { "GOODS_NAME_GASOLINE", "Gasoline" },
         { "GOODS_NAME_COUPON", "Coupon" },
-        { "DAILY_QUEST_MISSION", "Win {0} mission races" },
+        { "DAILY_QUEST_MISSION", "Run {0} mission races" },
         { "DAILY_QUEST_LEAGUE", "Run {0} league races" },
         { "DAILY_QUEST_CUP", "Run {0} cup races" },
         { "DAILY_QUEST_REWARD_COIN", "Coins" },
@@ -164,10 +164,11 @@ public partial class GameServer
         { "TITLE_CHALLENGE_CUP", "Challenge Cup" },
         { "CLAN_CLAN", "Clan" },
         { "COMISSION_TITLE", "Clan Mission" },
-        { "MSG_MAIN_LEAGUECLS", "The league opens at a higher level." },
-        { "MSG_MAIN_CUPCLS", "The cup opens at a higher level." },
-        { "MSG_MAIN_CLANCLS", "Clans open at a higher level." },
-        { "MSG_MAIN_CLANMISSIONCLS", "Clan missions open at a higher level." },
+        { "MSG_MAIN_LEAGUECLS", "The league opens at level " + GameTables.Config.GetPropTable(20071) + "." },
+        { "MSG_MAIN_CUPCLS", "The cup opens at level " + GameTables.Config.GetPropTable(20072) + "." },
+        { "MSG_MAIN_CLANCLS", "Clans open at level " + GameTables.Config.GetPropTable(20073) + "." },
+        { "MSG_MAIN_CLANMISSIONCLS", "Clan missions open once you are in a clan." },
+        { "MAIN_DIALOG_DEFAULT", "Race the missions to open the league." },
         { "MUI_LEAGUEJOIN_AMA", "Join the amateur league?" },
         { "MAIN_ACCOUNT_LOGOUT_TITLE", "Log out" },
         { "MAIN_ACCOUNT_LOGOUT", "Log out of this account?" },
@@ -303,12 +304,14 @@ public partial class GameServer
         {
             return bundle;
         }
-        if (path.StartsWith("/language/") && Languages.Contains(Path.GetFileNameWithoutExtension(path)))
+        string language = Path.GetFileNameWithoutExtension(path);
+        if (path.StartsWith("/language/") && Languages.Contains(language))
         {
+            string mark = language == "English" ? "" : "[" + language + "] ";
             StringBuilder xml = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<language>\n");
             foreach (KeyValuePair<string, string> text in Texts)
             {
-                xml.Append("  <text key=\"" + text.Key + "\">" + WebUtility.HtmlEncode(text.Value) + "</text>\n");
+                xml.Append("  <text key=\"" + text.Key + "\">" + WebUtility.HtmlEncode(mark + text.Value) + "</text>\n");
             }
             return Encoding.UTF8.GetBytes(xml.Append("</language>\n").ToString());
         }

@@ -234,6 +234,7 @@ public partial class GameServer
         }
         int coin = System.Math.Max(0, 250 - 50 * request[363]);
         player.Money.SetPropTable((short)ItemId.COIN, player.Money.GetPropTable((short)ItemId.COIN) + coin);
+        player.CountDailyQuest(3);
         Props(ans.GetAnswerInfo(), 362, lastTime, 409, change);
         ans.SetMoneyInfo(player.Money);
         CupRankTable(ans.GetRankTable().SetRankTable, cupNo, classNo);

@@ -194,6 +194,7 @@ public partial class GameServer
         }
         player.Money.SetPropTable((short)ItemId.COIN, player.Money.GetPropTable((short)ItemId.COIN) + System.Math.Max(25, 175 - 25 * request[363]));
         LeagueExp(player, 30);
+        player.CountDailyQuest(2);
         Props(ans.GetAnswerInfo(), 15235, 0, 362, lastTime, 409, change, 411, request[411]);
         LeagueRaceRankTable(ans.GetRaceRankTableInfo(), LeagueRace(player, raceNo), raceBefore);
         LeagueRankTable(ans.GetRankTableInfo(), LeagueGroup(player), groupBefore);

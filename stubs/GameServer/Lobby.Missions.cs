@@ -107,6 +107,7 @@ public partial class GameServer
             }
         }
         RaceGain(player, rank > 0, stageNo);
+        player.CountDailyQuest(1);
         Props(ans.GetAnswerInfo(), 761, player.Tutorial, 618, player.ClanMissionKey,
             623, Opened(player, 20071), 624, Opened(player, 20072), 625, Opened(player, 20073));
         WorldRanks(player, stageNo * 100, ans.GetTopRankTableInfo(), ans.GetSurroundRankTableInfo());

@@ -83,6 +83,7 @@ public partial class GameServer
             }
         }
         RaceGain(player, rank > 0, mission.GetPropTable((short)PropertyInfo_Game_mission.DIFFICULT) * 5);
+        player.CountDailyQuest(1);
         Props(ans.GetAnswerInfo(), 618, player.ClanMissionKey, 623, Opened(player, 20071), 624, Opened(player, 20072), 625, Opened(player, 20073));
         WorldRanks(player, -missionNo, ans.GetTopRankTableInfo(), ans.GetSurroundRankTableInfo());
         ans.SetProgressInfo(progress);

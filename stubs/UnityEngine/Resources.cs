@@ -61,7 +61,7 @@ namespace UnityEngine
 			if (prefab == null) return;
 			// A class named behind a child's path ("child/Class") goes on that child, and "-child" is a child saved
 			// inactive; both before the root's classes, whose fields may name them.
-			foreach (string c in classNames.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).OrderBy(c => !c.Contains('/') && !c.Trim().StartsWith("-")))
+			foreach (string c in classNames.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).OrderBy(c => !c.Trim().Split(' ')[0].Contains('/') && !c.Trim().StartsWith("-")))
 			{
 				string item = c.Trim();
 				if (item.StartsWith("-")) { prefab.transform.Find(item.Substring(1)).gameObject.SetActive(false); continue; }

@@ -41,7 +41,7 @@ public class BundleTests
 			Assert.True(PlayerLoop.RunUntil(() => done, 10f));
 			Localization.instance.InitLoadTextAsset(BundleData.fontInfo, BundleData.languageFiles);
 			Localization.instance.currentLanguage = "French";
-			Assert.Equal("Quit the game?", Localization.Localize("QUIT_DESC"));
+			Assert.Equal("[French] Quit the game?", Localization.Localize("QUIT_DESC"));
 		}
 	}
 }

@@ -11,12 +11,13 @@ static class Host
 		if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
 		PlayerLoop.Reset();
 		// What a new process would have anew of the game's static state that earlier tests leave behind:
-		// RankData's copy of the (now emptied) data folder, the back key that a race turns off, and
-		// GameManager's navigation and race flags (all false from its static constructor).
+		// RankData's copy of the (now emptied) data folder, the back key that a race turns off,
+		// GameManager's navigation and race flags (all false from its static constructor) and the platform's language.
 		foreach (System.Reflection.FieldInfo flag in typeof(GameManager).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
 			if (flag.FieldType == typeof(bool) && !flag.IsInitOnly && !flag.IsLiteral) flag.SetValue(null, false);
 		typeof(RankData).GetField("m_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		BackKeyEventHandler.isEnableBackKey = true;
+		com.calrelor.api.CalreLorBridge.setLanguage("en");
 		Scenes.Register();
 		Prefabs.Register();
 		List<string> log = new List<string>();

@@ -48,9 +48,9 @@ public class LobbyTests
 		using (GameServer server = Host.Server())
 		{
 			UIMain main = Start();
-			Assert.Contains("label " + Main + "/m_goLeagueLockButton/Label_openLv: LV.5", log);
-			Assert.Contains("label " + Main + "/m_goChallengeCupLockButton/Label_openLv: LV.3", log);
-			Assert.Contains("label " + Main + "/m_goClanButtonLock/Label_openLv: LV.7", log);
+			Assert.Contains("label " + Main + "/League_lock/m_goLeagueLockButton/Label_openLv: LV.5", log);
+			Assert.Contains("label " + Main + "/Cup_lock/m_goChallengeCupLockButton/Label_openLv: LV.3", log);
+			Assert.Contains("label " + Main + "/Clan_lock/m_goClanButtonLock/Label_openLv: LV.7", log);
 
 			Assert.True(Host.Shown(Main + "/m_goDailyRewardPopup"));
 			BackKey();
@@ -62,6 +62,10 @@ public class LobbyTests
 			PlayerLoop.Run(0.5f);
 			Assert.Empty(PlayerLoop.Exceptions);
 
+			main.LockedButtonClicked(GameObject.Find(Main + "/Cup_lock/m_goChallengeCupLockButton"));
+			Assert.Contains("label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: The cup opens at level 3.", log);
+			Popup().ClickSingleBtn();
+			PlayerLoop.Run(0.5f);
 			main.onMessageButtonClicked();
 			Assert.True(Host.Shown("UI Root/Camera/Message(Clone)"));
 		}
@@ -85,7 +89,7 @@ public class LobbyTests
 			main = LogOutAndIn(main);
 			main.SendMessage("OnDailyQuestButtonClicked");
 			Assert.True(Host.Shown(Main + "/m_plDailyQuest"));
-			Assert.Contains("label " + Main + "/m_lbQuestInfo: Win 3 mission races (3/3)", log);
+			Assert.Contains("label " + Main + "/m_lbQuestInfo: Run 3 mission races (3/3)", log);
 			Assert.Contains("label " + Main + "/m_lbQuestOkButton: Get reward", log);
 			main.SendMessage("OnDailyQuestOkButtonClicked", main.gameObject);
 
@@ -185,43 +189,53 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void OptionsSaveTheirTabsToPrefsAndClosingSendsTheNewLanguage()
+	public void OptionsSaveTheirTabsToPrefsAndClosingSendsAChangedLanguageOnly()
 	{
-		Host.Reset();
+		var log = Host.Reset();
 		using (GameServer server = Host.Server())
 		{
-			Start();
+			UIMain main = Start();
 			Player player = server.Players[AuthConnector.playerID];
 			const string Options = "UI Root/Camera/GameOptions";
-			GameObject.Find(Main).GetComponent<UIMain>().onOptionButtonClicked();
+			main.onOptionButtonClicked();
 			Assert.True(Host.Shown(Options));
 			GameOptionsUIManager options = GameObject.Find(Options).GetComponent<GameOptionsUIManager>();
+			void Close(int language)
+			{
+				options.OnClose();
+				Assert.True(PlayerLoop.RunUntil(() => AuthConnector.languageCode == language, 10));
+				PlayerLoop.Run(1f);
+				main.onOptionButtonClicked();
+				Assert.True(Host.Shown(Options));
+			}
 
-			Host.Tap(Options + "/toggleCommon");
-			options.OnCommonlTab();
 			Assert.Equal(AuthConnector.playerID.ToString(), options.labelPlayerID.text);
+			Close(15301);
 			Host.Tap(Options + "/toggleLanguage/4");
 			Host.Tap(Options + "/togglePush");
 			Host.Tap(Options + "/toggleControl");
-			options.OnControlTab();
 			Host.Tap(Options + "/toggleFlip");
 			options.OnControlNext();
 			Host.Tap(Options + "/toggleSound");
-			options.OnSoundTab();
+			PlayerLoop.Run(0.5f);
+			options.bgmSlider.value = 0.3f;
 			Host.Tap(Options + "/trToggleBgmMute");
 			options.OnBGMMute();
-			options.OnClose();
+			Close(15305);
+			Host.Tap(Options + "/toggleLanguage/5");
+			Close(15306);
 
-			Assert.True(PlayerLoop.RunUntil(() => AuthConnector.languageCode == 15305, 10));
-			Assert.Equal(15305, player.Locale);
-			Assert.Equal("fr", CalreLorBridge.getLanguage());
+			Assert.Single(log.FindAll(l => l.EndsWith("labelToolTip: [French] Race the missions to open the league.")));
+			Assert.Single(log.FindAll(l => l.EndsWith("labelToolTip: [German] Race the missions to open the league.")));
+			Assert.DoesNotContain(log, l => l.Contains("[Korean]"));
+			Assert.Equal(15306, player.Locale);
+			Assert.Equal("de", CalreLorBridge.getLanguage());
 			Assert.False(CalreLorBridge.isPushEnabled());
+			Assert.Equal(0.3f, PlayerPrefs.GetFloat("MusicVolume"));
 			Assert.Equal(1, PlayerPrefs.GetInt("Flip"));
 			Assert.Equal((int)GameSettings.ControlMode.ARROW, PlayerPrefs.GetInt("ControlMode"));
 			Assert.Equal(1, PlayerPrefs.GetInt("BgmMute"));
 			Assert.Empty(PlayerLoop.Exceptions);
-			CalreLorBridge.setLanguage("en");
-			CalreLorBridge.setPushEnabled(true);
 		}
 	}
 }

@@ -152,6 +152,7 @@ public class MissionTests
 			result = FinishRace(1, 50f);
 			Assert.True(result.m_goResultRank_S.activeSelf);
 			Assert.Equal(31, player.Money.GetPropTable((short)ItemId.GEM));
+			Assert.Equal(3, player.DailyQuestDone);
 			Assert.Equal(3 + 200, player.Money.GetPropTable((short)ItemId.EVENT_COUPON));
 			Assert.Equal(1, player.SpecialMissions.GetProgressTable()[2].GetPropTable(742));
 
