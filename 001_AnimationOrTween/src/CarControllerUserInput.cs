@@ -3,8 +3,9 @@ using UnityEngine;
 /// <summary>
 /// The local player's controller, on the HUD, driving car 0 (which links itself here): it
 /// accelerates on its own, as the touch controls do, brakes on the brake button or the down key,
-/// fires nitro on the nitro button or the space key, and turns the steering wheel with the left and
-/// right keys at the car's steer speed.
+/// fires nitro while the HUD's nitro button is held (its press and let-go messages, OnNitroPress and
+/// OnNitroRelease) or the space key, and turns the steering wheel with the left and right keys at the
+/// car's steer speed.
 /// </summary>
 public class CarControllerUserInput : CarControllerLogic
 {
@@ -24,6 +25,16 @@ public class CarControllerUserInput : CarControllerLogic
 		outputBreak = (UI_controls_Break_down || Input.GetKey("down")) ? 1f : 0f;
 		outputAccelerator = 1f - outputBreak;
 		NitroKeydown = Input.GetKey("space");
+	}
+
+	public void OnNitroPress()
+	{
+		UI_controls_Nitro_down = true;
+	}
+
+	public void OnNitroRelease()
+	{
+		UI_controls_Nitro_down = false;
 	}
 
 	/// <summary>

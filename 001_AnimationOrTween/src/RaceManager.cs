@@ -52,7 +52,7 @@ public class RaceManager : MonoBehaviour
 		StageManager stage = StageManager.instance;
 		InitializeStageRace(carNo, raceNo, stage.raceTable.GetStageRaceTable()[(short)raceNo].GetPropTable(),
 		                    stage.racePosTable.GetRacePositionTable()[(short)raceNo], stage.raceConTable.GetRaceConditionTable()[(short)raceNo],
-		                    teamSkillLv, teamSkillDur, teamSkillVol, levelStatInfo);
+		                    teamSkillLv, teamSkillDur, teamSkillVol, items, levelStatInfo);
 	}
 
 	public void InitializeSpecialMission(short carNo, int raceNo, int teamSkillLv, int teamSkillDur, int teamSkillVol, short[] items, game_car_level_stat_info levelStatInfo)
@@ -61,7 +61,7 @@ public class RaceManager : MonoBehaviour
 		int difficultyNo = stage.selectedSpecialMissionDifficultyNo;
 		InitializeStageRace(carNo, raceNo, stage.selectedSpecialMissionInfo.GetRaceTableInfo().GetMissionRaceTable()[(short)raceNo].GetPropTable(),
 		                    stage.specialMissionRacePosTable.GetRacePositionTable()[(short)raceNo], stage.specialMissionRaceConTable.GetRaceConditionTable()[(short)raceNo],
-		                    teamSkillLv, teamSkillDur, teamSkillVol, levelStatInfo, difficultyNo);
+		                    teamSkillLv, teamSkillDur, teamSkillVol, items, levelStatInfo, difficultyNo);
 	}
 
 	public void InitializeCup(short carNo, int classNo, Dictionary<short, player_cup_position_car_info> positionTable, player_cup_class_rank_table_info rankTable, player_ghost_play_table_info ghostPlayTable, int teamSkillLv, int teamSkillDur, int teamSkillVol, short[] items, game_car_level_stat_info levelStatInfo)
@@ -84,7 +84,7 @@ public class RaceManager : MonoBehaviour
 			opponents[position.Key] = OpponentCar(position.Value.GetPropTable(), position.Value.GetTextTable((short)403));
 		}
 
-		raceData = NewRaceData(RaceMode.Cup, 0, cupInfo.GetPropTable(), carNo, levelStatInfo, opponents, ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol);
+		raceData = NewRaceData(RaceMode.Cup, 0, cupInfo.GetPropTable(), carNo, levelStatInfo, opponents, ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol, items);
 		raceData.classNo = classNo;
 		raceData.cupNo = cupNo;
 		raceData.cupRaceRankTable = rankTable;
@@ -99,7 +99,7 @@ public class RaceManager : MonoBehaviour
 			opponents[position.Key] = OpponentCar(position.Value.GetPropTable(), position.Value.GetTextTable((short)403));
 		}
 
-		raceData = NewRaceData(RaceMode.League, trackNo, LeagueManager.instance.leagueRaceInfo[(short)trackNo].GetTrackInfo().GetPropTable(), carNo, levelStatInfo, opponents, ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol);
+		raceData = NewRaceData(RaceMode.League, trackNo, LeagueManager.instance.leagueRaceInfo[(short)trackNo].GetTrackInfo().GetPropTable(), carNo, levelStatInfo, opponents, ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol, items);
 		raceData.trackUniqNo = LeagueManager.instance.selectTrackUniqNo;
 		raceData.leagueRaceRankTable = rankTable;
 		TransitionManager.instance.TransitionMainToRace(LoadingScreenController.LoadingScreenType.StartLeague);
@@ -108,7 +108,7 @@ public class RaceManager : MonoBehaviour
 	public void InitializeClanMission(short carNo, int teamSkillLv, int teamSkillDur, int teamSkillVol, short[] items, game_car_level_stat_info levelStatInfo)
 	{
 		ClanMissionManager clanMission = ClanMissionManager.instance;
-		raceData = NewRaceData(RaceMode.ClanMission, 0, clanMission.mRaceInfo.GetPropTable(), carNo, levelStatInfo, Opponents(clanMission.mClanMissionPositionTableInfo), null, teamSkillLv, teamSkillDur, teamSkillVol);
+		raceData = NewRaceData(RaceMode.ClanMission, 0, clanMission.mRaceInfo.GetPropTable(), carNo, levelStatInfo, Opponents(clanMission.mClanMissionPositionTableInfo), null, teamSkillLv, teamSkillDur, teamSkillVol, items);
 		// The clock starts at the mission's condition time (361, ms); laps add nothing to it.
 		raceData.missionParams[0] = clanMission.mRaceInfo.GetPropTable((short)361);
 		TransitionManager.instance.TransitionMainToRace(LoadingScreenController.LoadingScreenType.StartClanMission);
@@ -116,25 +116,25 @@ public class RaceManager : MonoBehaviour
 
 	public void InitializeClanRecord(player_ghost_play_table_info ghostPlayTable, short carNo, int teamSkillLv, int teamSkillDur, int teamSkillVol, short[] items, game_car_level_stat_info levelStatInfo)
 	{
-		InitializeClanMatch(RaceMode.ClanRecord, carNo, ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol, levelStatInfo);
+		InitializeClanMatch(RaceMode.ClanRecord, carNo, ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol, items, levelStatInfo);
 	}
 
 	public void InitializeClanMatchAttack(short carNo, player_ghost_play_table_info ghostPlayTable, int teamSkillLv, int teamSkillDur, int teamSkillVol, short[] items, game_car_level_stat_info levelStatInfo)
 	{
-		InitializeClanMatch(RaceMode.ClanAttack, carNo, ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol, levelStatInfo);
+		InitializeClanMatch(RaceMode.ClanAttack, carNo, ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol, items, levelStatInfo);
 	}
 
 	public void InitializeClanMatchDefence(short carNo, player_ghost_play_table_info ghostPlayTable, int teamSkillLv, int teamSkillDur, int teamSkillVol, short[] items, game_car_level_stat_info levelStatInfo)
 	{
-		InitializeClanMatch(RaceMode.ClanDefence, carNo, ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol, levelStatInfo);
+		InitializeClanMatch(RaceMode.ClanDefence, carNo, ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol, items, levelStatInfo);
 	}
 
 	/// <summary>
 	/// A clan match race: the player alone on the chosen race (ClanManager), against the ghost.
 	/// </summary>
-	private void InitializeClanMatch(RaceMode mode, short carNo, player_ghost_play_table_info ghostPlayTable, int teamSkillLv, int teamSkillDur, int teamSkillVol, game_car_level_stat_info levelStatInfo)
+	private void InitializeClanMatch(RaceMode mode, short carNo, player_ghost_play_table_info ghostPlayTable, int teamSkillLv, int teamSkillDur, int teamSkillVol, short[] items, game_car_level_stat_info levelStatInfo)
 	{
-		raceData = NewRaceData(mode, 0, ClanManager.instance.mMatchRaceInfo.GetPropTable(), carNo, levelStatInfo, new SortedDictionary<int, RaceCarData>(), ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol);
+		raceData = NewRaceData(mode, 0, ClanManager.instance.mMatchRaceInfo.GetPropTable(), carNo, levelStatInfo, new SortedDictionary<int, RaceCarData>(), ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol, items);
 		raceData.trackUniqNo = ClanManager.instance.mSelectTrackUniqueNo;
 		TransitionManager.instance.TransitionMainToRace(LoadingScreenController.LoadingScreenType.StartClanBattle);
 	}
@@ -143,9 +143,9 @@ public class RaceManager : MonoBehaviour
 	/// A mission or special mission race: the mode comes from the race info (211), the opponents from
 	/// the race's position table and the mission parameters from its condition table.
 	/// </summary>
-	private void InitializeStageRace(short carNo, int raceNo, Dictionary<short, int> raceInfo, game_race_position_table_info positionTable, game_race_condition_table_info conditionTable, int teamSkillLv, int teamSkillDur, int teamSkillVol, game_car_level_stat_info levelStatInfo, int difficultyNo = 0)
+	private void InitializeStageRace(short carNo, int raceNo, Dictionary<short, int> raceInfo, game_race_position_table_info positionTable, game_race_condition_table_info conditionTable, int teamSkillLv, int teamSkillDur, int teamSkillVol, short[] items, game_car_level_stat_info levelStatInfo, int difficultyNo = 0)
 	{
-		raceData = NewRaceData((RaceMode)Prop(raceInfo, 211), raceNo, raceInfo, carNo, levelStatInfo, Opponents(positionTable), null, teamSkillLv, teamSkillDur, teamSkillVol);
+		raceData = NewRaceData((RaceMode)Prop(raceInfo, 211), raceNo, raceInfo, carNo, levelStatInfo, Opponents(positionTable), null, teamSkillLv, teamSkillDur, teamSkillVol, items);
 		raceData.difficultyNo = difficultyNo;
 
 		Dictionary<short, int> conditions = conditionTable.GetConditionTable();
@@ -168,9 +168,10 @@ public class RaceManager : MonoBehaviour
 	/// <summary>
 	/// The race data for the player's car, the opponents by grid slot and the ghost, when the ghost
 	/// table has a car. Car 0 is the player, the opponents follow in slot order and the ghost comes last,
-	/// as Spawner gives out the car ids.
+	/// as Spawner gives out the car ids. The race items chosen in the race garage work by their type in
+	/// its item shop (514): 1 the nitro charger, 2 the nitro tank, 3 the cheer.
 	/// </summary>
-	private RaceData NewRaceData(RaceMode mode, int raceNo, Dictionary<short, int> trackInfo, short carNo, game_car_level_stat_info levelStatInfo, SortedDictionary<int, RaceCarData> opponents, player_ghost_play_table_info ghostPlayTable, int teamSkillLv, int teamSkillDur, int teamSkillVol)
+	private RaceData NewRaceData(RaceMode mode, int raceNo, Dictionary<short, int> trackInfo, short carNo, game_car_level_stat_info levelStatInfo, SortedDictionary<int, RaceCarData> opponents, player_ghost_play_table_info ghostPlayTable, int teamSkillLv, int teamSkillDur, int teamSkillVol, short[] items)
 	{
 		int ghostCarNo = (ghostPlayTable == null) ? 0 : ghostPlayTable.GetPropTable((short)303);
 		RaceData data = new RaceData(1 + opponents.Count + (ghostCarNo > 0 ? 1 : 0));
@@ -190,6 +191,14 @@ public class RaceManager : MonoBehaviour
 		data.teamSkillDur = teamSkillDur;
 		data.teamSkillVol = teamSkillVol;
 		data.ghostPlayTable = ghostPlayTable;
+		foreach (short item in items)
+		{
+			game_shop_item_info itemInfo = ShopDataManager.instance.GetSelectCarShopItemInfo(item);
+			int type = (itemInfo == null) ? 0 : itemInfo.GetPropTable((short)514);
+			data.nitroCharger |= type == 1;
+			data.nitroTank |= type == 2;
+			data.cheer |= type == 3;
+		}
 
 		data.carNo = carNo;
 		player_car_info playerCar;

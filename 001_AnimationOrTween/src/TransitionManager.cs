@@ -80,8 +80,13 @@ public class TransitionManager : MonoBehaviour
 		LoadingScreenController.instance.ShowLoadingScreen(type);
 	}
 
+	/// <summary>
+	/// Leaving a race turns the back key on again, which the race turned off: a race left from its
+	/// pause menu never reaches the result screens that turn it on.
+	/// </summary>
 	public void TransitionRaceToMain()
 	{
+		BackKeyEventHandler.isEnableBackKey = true;
 		LoadingScreenController.instance.ShowLoadingScreen(LoadingScreenController.LoadingScreenType.RaceToMain);
 	}
 
@@ -95,6 +100,7 @@ public class TransitionManager : MonoBehaviour
 
 	public void TransitionRaceToInitial()
 	{
+		BackKeyEventHandler.isEnableBackKey = true;
 		StartCoroutine(LoadLevel(INITIAL_SCENE));
 	}
 

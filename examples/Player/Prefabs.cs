@@ -59,7 +59,8 @@ public static class Prefabs
 
 	/// <summary>
 	/// The race HUD: the options' toggles, the nitro gauge two levels down under the HUD camera's
-	/// anchor, and the minimap's eight car markers.
+	/// anchor, the minimap's eight car markers, and the nitro button's press and let-go, sent to the
+	/// HUD's user input.
 	/// </summary>
 	static void Hud(GameObject hud)
 	{
@@ -73,6 +74,14 @@ public static class Prefabs
 		{
 			map.marker[i] = map.transform.Find("Marker" + i).gameObject;
 			map.markerTrans[i] = map.marker[i].transform;
+		}
+		GameObject nitro = ui.ui_object_Inputs.GetComponent<UIUserInputs>().go_uiHudNitroBoltsRight;
+		foreach (UIButtonMessage.Trigger trigger in new[] { UIButtonMessage.Trigger.OnPress, UIButtonMessage.Trigger.OnRelease })
+		{
+			UIButtonMessage message = nitro.AddComponent<UIButtonMessage>();
+			message.target = hud;
+			message.trigger = trigger;
+			message.functionName = trigger == UIButtonMessage.Trigger.OnPress ? "OnNitroPress" : "OnNitroRelease";
 		}
 	}
 

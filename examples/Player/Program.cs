@@ -16,6 +16,7 @@ using UnityEngine;
 ///   button TEXT         taps the OnGUI button with that text
 ///   wait SECONDS        run frames for that much time, unscaled (real time passes too, for the servers)
 ///   key escape          the back key, for one frame
+///   press PATH SECONDS  holds a touch on the object at PATH for that long: NGUI's OnPress, true, then false
 ///   quit                stop
 /// It prints what the game does (scenes, the start-up states, labels set, requests sent and answers got),
 /// each line behind the game time.
@@ -52,6 +53,7 @@ public static class Program
 				case "submit": foreach (UIInput i in Target(word[1], out _)?.GetComponents<UIInput>() ?? new UIInput[0]) i.Submit(); break;
 				case "button": GUI.Tap(word[1]); break;
 				case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true)); PlayerLoop.Frame(); break;
+				case "press": Press(word[1]); break;
 				case "quit": return 0;
 				default: Console.WriteLine("unknown command: " + line); break;
 			}
@@ -159,7 +161,15 @@ public static class Program
 			}
 		Console.WriteLine("no handler " + rest[0] + " above " + PlayerLoop.PathOf(go.transform));
 	}
-	static object Parse(Type type, string text)
+	static void Press(string args)
+	{
+		GameObject go = Target(args, out string[] rest);
+		if (go == null) return;
+		UICamera.Notify(go, "OnPress", true);
+		Wait(float.Parse(rest[0], CultureInfo.InvariantCulture));
+		UICamera.Notify(go, "OnPress", false);
+	}
+		static object Parse(Type type, string text)
 	{
 		return type.IsEnum ? Enum.Parse(type, text, true) : Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 	}

@@ -60,6 +60,8 @@ public partial class GameServer : IDisposable
         server.LobbyPort = server.ListenWave(Common.Def.REVOL_LOBBY_CRYPTO_SEED(), true);
         server.ContentPort = server.ListenContent();
         server.SeedClans();
+        server.SeedLeagues();
+        server.SeedCups();
         return server;
     }
 

@@ -7,9 +7,15 @@ using tellalix.protocol;
 public static partial class GameTables
 {
     /// <summary>
-    /// The race items (item number % 22600 is the item's place in the shop) and their coin prices.
+    /// The race items (item number % 22600 is the item's place in the shop), their coin prices and
+    /// their types (514), as the race reads them: the nitro charger, the nitro tank and the cheer.
     /// </summary>
-    public static readonly short[] RaceItems = { 22601, 22602, 22603, 22604 };
+    public static readonly short[] RaceItems = { 22601, 22602, 22603 };
+
+    /// <summary>
+    /// The clan cars a player may rent a day.
+    /// </summary>
+    public const int RentsPerDay = 3;
 
     public static game_shop_item_table_info RaceItemShop()
     {
@@ -17,7 +23,7 @@ public static partial class GameTables
         foreach (short itemNo in RaceItems)
         {
             table.SetItemTable(itemNo, GameServer.Props(new game_shop_item_info(),
-                (int)ShopItemInfoPropType._CPROP_SHOP_ITEM_PRICE, (itemNo % 22600) * 100));
+                (int)ShopItemInfoPropType._CPROP_SHOP_ITEM_PRICE, (itemNo % 22600) * 100, 514, itemNo % 22600));
         }
         return table;
     }

@@ -38,7 +38,7 @@ public static partial class GameTables
             game_stage_race_info race = new game_stage_race_info();
             SetRace(race.GetPropTable(), (stageNo + raceNo - 2) % Tracks.GetTrackTable().Count + 1, raceNo == 1 ? RaceMode.Normal : RaceMode.Boss, stageNo);
             races.SetStageRaceTable(raceNo, race);
-            positions.SetRacePositionTable(raceNo, Opponents(raceNo == 1 ? 3 : 1, raceNo == 1 ? stageNo : stageNo + 2));
+            positions.SetRacePositionTable(raceNo, Opponents(raceNo == 1 ? 3 : 1, stageNo));
             conditions.SetRaceConditionTable(raceNo, Condition(raceNo == 1 ? 3 : 1));
         }
     }

@@ -29,6 +29,13 @@ public static partial class GameTables
     public static readonly game_car_level_table_info CarLevels = MakeCarLevels();
     public static readonly game_card_table_info Cards = MakeCards();
     public static readonly game_car_gasoline_table_info Gasoline = MakeGasoline();
+
+    /// <summary>
+    /// What all cars share: the top speed nitro adds (459), the nitro speed limit's 40 km/h above
+    /// the speed limit, in the level stats' twelfths.
+    /// </summary>
+    public static readonly game_car_common_info CarCommon = GameServer.Props(new game_car_common_info(),
+        (int)game_car_common_prop_info_key.PLAYER_GAME_CAR_NITRO_SPEED, 40 * 12);
     public static readonly game_stage_table_info Stages = MakeStages();
     public static readonly game_track_table_info Tracks = MakeTracks();
     public static readonly game_crew_table_info Crew = MakeCrew();
@@ -55,8 +62,9 @@ public static partial class GameTables
     /// <summary>
     /// Each car: its number, one track-type flag, base stats, its stats at each level as the race and
     /// the garage read them (grip and acceleration from 100 up, speeds in twelfths of a km/h up to the
-    /// speed limit and a little more each level, nitro in hundredths of a second) and the level
-    /// limits that limit-breaks raise (the first is the base cap). The EXP cards have rows too, as
+    /// speed limit and a little more each level, nitro in hundredths of a second), the acceleration
+    /// nitro adds (458, in hundredths, as the race reads it) and the level limits that limit-breaks
+    /// raise (the first is the base cap). The EXP cards have rows too, as
     /// the garage's card lists look every card up in the car table, and so do the cars the loading
     /// screen shows.
     /// </summary>
@@ -81,7 +89,8 @@ public static partial class GameTables
                 (int)CarProp.CAR_GRIP_1, 60 + grade * 5,
                 (int)CarProp.CAR_GRIP_2, 55 + grade * 5,
                 (int)CarProp.CAR_GRIP_3, 50 + grade * 5,
-                (int)PropType.CAR_FUEL_MAX, 100);
+                (int)PropType.CAR_FUEL_MAX, 100,
+                (int)game_car_prop_info_key.PLAYER_GAME_CAR_NITRO_POWER, 100);
             for (short level = 1; level <= MaxCarLevel; level++)
             {
                 int gain = level - 1;

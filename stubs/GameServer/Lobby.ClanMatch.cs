@@ -1,7 +1,8 @@
 // Stand-in for the game's servers: the clan match races' starts and finishes. The record race (phase
 // 1) sets the member's time on the clan's track; in phase 2 an attack beats an enemy entry's record
 // time for the clan's points, and a revenge beats the time of the attacker who won against the
-// member. A start costs one fuel and gives the race its server key, which the finish must bring back.
+// member. A start takes the car's fuel for a race and gives the race its server key, which the
+// finish must bring back.
 using tellalix.protocol;
 using lobby = tellalix.error_code.lobby;
 
@@ -74,17 +75,16 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// Takes one fuel of the car and gives the race a new server key; 0 when it may start.
+    /// Takes the car's fuel for a race and gives the race a new server key; 0 when it may start.
     /// </summary>
     short StartClanRace(Player player, player_request_info request, ClanMatchRace race)
     {
         player_car_info car;
         if (!player.Cars.GetCarTable().TryGetValue((short)request.GetPropTable((short)message_id_const.PROPERTY_CAR_NO), out car)
-            || car.GetPropTable((short)PropType.CAR_FUEL) <= 0)
+            || !UseFuel((short)request.GetPropTable((short)message_id_const.PROPERTY_CAR_NO), car))
         {
             return lobby.invalid_data_error;
         }
-        car.SetPropTable((short)PropType.CAR_FUEL, car.GetPropTable((short)PropType.CAR_FUEL) - 1);
         player.ClanRaceKey = NewId();
         player.ClanMatchRace = race;
         return 0;

@@ -196,7 +196,7 @@ public partial class GameServer
         {
             error = ClanMissionOpen(mission);
         }
-        if (error == 0 && !StartRace(player, req.GetRequestInfo(), req.GetGameItems(), ans.GetAnswerInfo(), ans.GetCarLevelStatInfo()))
+        if (error == 0 && !StartRace(player, req.GetRequestInfo(), req.GetGameItems(), ans.GetAnswerInfo(), ans.GetCarLevelStatInfo(), req.GetRentPlayerNo()))
         {
             error = tellalix.error_code.lobby.invalid_data_error;
         }

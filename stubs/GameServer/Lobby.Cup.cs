@@ -15,6 +15,16 @@ public partial class GameServer
     /// </summary>
     public int CupSeason;
 
+    /// <summary>
+    /// The server's cups are in their second season; ROOKIE (Lobby.Clan.cs) raced the first
+    /// season's class 1 cup.
+    /// </summary>
+    void SeedCups()
+    {
+        CupSeason = 1;
+        Players[1101].CupEntries[GameTables.CupNo(0, 1)] = new Player.CupEntry { ClassNo = 1, BestTime = 93500, CarNo = GameTables.CarNos[0], CarLevel = 1, CloseTime = Now() - 24 * 3600 };
+    }
+
     gc_ls_game_cup_ans Handle(gc_ls_game_cup_req req, Session session)
     {
         gc_ls_game_cup_ans ans = new gc_ls_game_cup_ans();
@@ -150,8 +160,8 @@ public partial class GameServer
 
     /// <summary>
     /// Uses one of the class's chances: the player must have joined the cup, have a chance left and
-    /// race a car of the class's grade or lower; the car uses one fuel. The rivals race against the
-    /// player.
+    /// race a car of the class's grade or lower, which takes its fuel and races at its level's
+    /// stats. The rivals race against the player.
     /// </summary>
     gc_ls_player_cup_race_start_ans Handle(gc_ls_player_cup_race_start_req req, Session session)
     {
@@ -171,14 +181,14 @@ public partial class GameServer
         }
         if (!player.CupEntries.TryGetValue(cupNo, out entry) || entry.Chances <= 0
             || !player.Cars.GetCarTable().TryGetValue(carNo, out car) || carNo / 1000 > cup.GetPropTable((short)EGAME_CUP.LIMIT_GRADE)
-            || car.GetPropTable((short)PropType.CAR_FUEL) <= 0)
+            || !UseFuel(carNo, car))
         {
             ans.SetResult(tellalix.error_code.common.mismatch_server_data);
             return ans;
         }
         entry.Chances--;
-        car.SetPropTable((short)PropType.CAR_FUEL, car.GetPropTable((short)PropType.CAR_FUEL) - 1);
         PayItems(player, req.GetGameItems());
+        LevelStat(carNo, car.GetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL), ans.GetCarLevelStatInfo());
         player.CupRaceKey = NewId();
         Props(ans.GetAnswerInfo(), 732, player.CupRaceKey, 533, entry.Chances, 709, 0, 710, 0, 711, 0);
         ans.SetMoneyInfo(player.Money);

@@ -18,6 +18,7 @@ public partial class GameServer
         ans.SetCarLevelTableInfo(GameTables.CarLevels);
         ans.SetCardTableInfo(GameTables.Cards);
         ans.SetCarGasolineTableInfo(GameTables.Gasoline);
+        ans.SetCarCommonInfo(GameTables.CarCommon);
         ans.SetStageTableInfo(GameTables.Stages);
         ans.SetTrackTableInfo(GameTables.Tracks);
         ans.SetCrewTableInfo(GameTables.Crew);

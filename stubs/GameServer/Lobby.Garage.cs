@@ -250,13 +250,36 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// The clan's cars to rent: a player in no clan has none, and no rents (557, 558).
+    /// The clan's cars to rent: each other member's title car, by the member's player number, with
+    /// its level (324), EXP (323) and level limit (325), the member's level (313) and name (403); and the rents used
+    /// today (557) of a day's rents (558). A player in no clan has none.
     /// </summary>
     gc_ls_player_rent_car_table_ans Handle(gc_ls_player_rent_car_table_req req, Session session)
     {
+        Player player = session.Player;
         gc_ls_player_rent_car_table_ans ans = new gc_ls_player_rent_car_table_ans();
-        Props(ans.GetAnswerInfo(), (int)PLAYER_ANSWER_INFO.FACTOR, 0, (int)PLAYER_ANSWER_INFO.RENT_CAR_LVL, 0);
+        foreach (Player member in player.Clan == null ? new List<Player>() : player.Clan.Members)
+        {
+            player_car_info car = member.Car(member.TitleCar);
+            if (member != player && car != null)
+            {
+                player_clan_rent_car_info info = Props(new player_clan_rent_car_info(), (int)PropType.CAR_NO, member.TitleCar,
+                    (int)PropType.LEVEL, car.GetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL), (int)PropType.EXP, car.GetPropTable((short)PLAYER_CAR_INFO.TOTAL_EXP),
+                    (int)CarProp.CAR_LEVEL_LIMIT, car.GetPropTable((short)PLAYER_CAR_INFO.MAX_ENGINE_LVL), (int)PropType.USER_LEVEL, member.LevelNo);
+                info.SetTextTable((short)TextType.LOGIN_ID, member.NickName);
+                ans.GetCarTableInfo().SetCarTable(member.Id, info);
+            }
+        }
+        Props(ans.GetAnswerInfo(), (int)PLAYER_ANSWER_INFO.FACTOR, player.RentsToday(), (int)PLAYER_ANSWER_INFO.RENT_CAR_LVL, GameTables.RentsPerDay);
         ans.SetResult((short)eErrorCode.OK);
         return ans;
+    }
+
+    /// <summary>
+    /// The member of the player's clan (not the player) with that player number, or null.
+    /// </summary>
+    static Player RentOwner(Player player, long playerNo)
+    {
+        return player.Clan == null ? null : player.Clan.Members.Find(member => member.Id == playerNo && member != player);
     }
 }

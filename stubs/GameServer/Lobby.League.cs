@@ -19,6 +19,33 @@ public partial class GameServer
     /// </summary>
     public int LeagueNo = 1;
 
+    /// <summary>
+    /// The server's own players in the league (Lobby.Clan.cs), in its third season: RICHIE raced
+    /// last season in class 2, which his next league screen settles, and the season before in class 1
+    /// (his history); MAVERICK races this season in class 3 and is due yesterday's daily reward.
+    /// </summary>
+    void SeedLeagues()
+    {
+        LeagueNo = 3;
+        Player richie = Players[1102];
+        richie.LeagueProgress = 1;
+        richie.LeagueClass = 1;
+        richie.LeagueNo = 1;
+        richie.LeaguePoints = 12;
+        player_league_rank_table_info first = new player_league_rank_table_info();
+        LeagueRankTable(first, LeagueGroup(richie), null);
+        richie.LeagueHistory[1] = new KeyValuePair<short, player_league_rank_table_info>(1, first);
+        richie.LeagueLastClass = 1;
+        richie.LeagueClass = 2;
+        richie.LeagueNo = 2;
+        richie.LeaguePoints = 9;
+        Player maverick = Players[1001];
+        maverick.LeagueProgress = 1;
+        maverick.LeagueClass = maverick.LeagueLastClass = 3;
+        maverick.LeagueNo = LeagueNo;
+        maverick.LeagueRewardDay = Now() / (24 * 3600) - 1;
+    }
+
     gc_ls_game_league_ans Handle(gc_ls_game_league_req req, Session session)
     {
         gc_ls_game_league_ans ans = new gc_ls_game_league_ans();
@@ -106,8 +133,8 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// A race of the player's league (411) in a car the player owns, which uses one fuel; the
-    /// rivals race against the player.
+    /// A race of the player's league (411) in a car the player owns, which takes its fuel and
+    /// races at its level's stats; the rivals race against the player.
     /// </summary>
     gc_ls_player_league_race_start_ans Handle(gc_ls_player_league_race_start_req req, Session session)
     {
@@ -124,13 +151,13 @@ public partial class GameServer
             return ans;
         }
         if (!GameTables.LeagueRaces(player.LeagueProgress == 2).GetRaceTable().ContainsKey(raceNo)
-            || !player.Cars.GetCarTable().TryGetValue(carNo, out car) || car.GetPropTable((short)PropType.CAR_FUEL) <= 0)
+            || !player.Cars.GetCarTable().TryGetValue(carNo, out car) || !UseFuel(carNo, car))
         {
             ans.SetResult(tellalix.error_code.common.mismatch_server_data);
             return ans;
         }
-        car.SetPropTable((short)PropType.CAR_FUEL, car.GetPropTable((short)PropType.CAR_FUEL) - 1);
         PayItems(player, req.GetGameItems());
+        LevelStat(carNo, car.GetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL), ans.GetCarLevelStatInfo());
         player.LeagueRaceKey = NewId();
         Props(ans.GetAnswerInfo(), 732, player.LeagueRaceKey, 709, 0, 710, 0, 711, 0);
         ans.SetMoneyInfo(player.Money);

@@ -61,7 +61,7 @@ public partial class GameServer
         if (info.GetPropTable(601) != player.StageCurrent.GetPropTable(PLAYER_STAGE_CURRENT_PROP.PLAYER_STAGE_CURRENT_NO)
             || !player.StageCurrent.GetStageCurrentTable((short)info.GetPropTable(307), out race)
             || race.GetPropTable(PLAYER_STAGE_CURRENT_PROP.PLAYER_STAGE_MULTI_RACE_COUNT) > 0
-            || !StartRace(player, info, req.GetGameItems(), ans.GetAnswerInfo(), ans.GetCarLevelStatInfo()))
+            || !StartRace(player, info, req.GetGameItems(), ans.GetAnswerInfo(), ans.GetCarLevelStatInfo(), req.GetRentPlayerNo()))
         {
             ans.SetResult(tellalix.error_code.lobby.invalid_data_error);
             return ans;
@@ -158,28 +158,52 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// Checks the car (the player's, with fuel), takes a unit of its fuel and a new server key for the
-    /// race: its key (732) and the car's stats at its level into the answer.
+    /// Checks the car (the player's, with the fuel the gasoline table gives its grade, which it
+    /// takes; or, rented from the request's rent player, that clan member's title car, for one of
+    /// the day's rents), takes the items and a new server key for the race: its key (732) and the
+    /// car's stats at its level into the answer.
     /// </summary>
-    bool StartRace(Player player, player_request_info info, short[] items, player_answer_info answer, game_car_level_stat_info levelStat)
+    bool StartRace(Player player, player_request_info info, short[] items, player_answer_info answer, game_car_level_stat_info levelStat, long rentPlayerNo)
     {
-        player_car_info car;
-        if (!player.Cars.GetCarTable().TryGetValue((short)info.GetPropTable(303), out car) || car.GetPropTable((short)PropType.CAR_FUEL) <= 0)
+        short carNo = (short)info.GetPropTable(303);
+        Player owner = rentPlayerNo == 0 ? player : RentOwner(player, rentPlayerNo);
+        player_car_info car = owner == null || (owner != player && owner.TitleCar != carNo) ? null : owner.Car(carNo);
+        if (car == null || (owner == player ? !UseFuel(carNo, car) : !player.Rent()))
         {
             return false;
         }
-        car.SetPropTable((short)PropType.CAR_FUEL, car.GetPropTable((short)PropType.CAR_FUEL) - 1);
         PayItems(player, items);
-        game_car_level_stat_info stat;
-        GameTables.Cars.GetCarTable()[(short)info.GetPropTable(303)].GetLevelStatTableInfo().GetLevelStatTable()
-            .TryGetValue((short)car.GetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL), out stat);
-        foreach (KeyValuePair<short, int> prop in stat.GetPropTable())
-        {
-            levelStat.SetPropTable(prop.Key, prop.Value);
-        }
+        LevelStat(carNo, car.GetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL), levelStat);
         player.RaceKey = NewId();
         Props(answer, 732, player.RaceKey);
         return true;
+    }
+
+    /// <summary>
+    /// Takes the fuel a race takes in a car of that grade (the gasoline table's); false, and nothing
+    /// taken, when the tank holds less.
+    /// </summary>
+    static bool UseFuel(short carNo, player_car_info car)
+    {
+        int left = car.GetPropTable((short)PropType.CAR_FUEL) - GameTables.Gasoline.GetGasolineTable()[(short)(carNo / 1000)].GetPropTable((short)game_gasoline_table_info.GASOLINE_COST);
+        if (left < 0)
+        {
+            return false;
+        }
+        car.SetPropTable((short)PropType.CAR_FUEL, left);
+        return true;
+    }
+
+    /// <summary>
+    /// The car's stats at that level, as the race start answers give them.
+    /// </summary>
+    static void LevelStat(short carNo, int level, game_car_level_stat_info levelStat)
+    {
+        game_car_level_stat_info stat;
+        if (GameTables.Cars.GetCarTable()[carNo].GetLevelStatTableInfo().GetLevelStatTable((short)level, out stat))
+        {
+            levelStat.CopyFrom(stat);
+        }
     }
 
     /// <summary>

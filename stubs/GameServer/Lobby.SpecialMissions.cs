@@ -35,7 +35,7 @@ public partial class GameServer
             return ans;
         }
         if (mission == null || !Progress(player, (short)info.GetPropTable(305)).GetRaceProgressTable((short)info.GetPropTable(307), out race)
-            || race.GetPropTable(606) > 0 || !StartRace(player, info, req.GetGameItems(), ans.GetAnswerInfo(), ans.GetCarLevelStatInfo()))
+            || race.GetPropTable(606) > 0 || !StartRace(player, info, req.GetGameItems(), ans.GetAnswerInfo(), ans.GetCarLevelStatInfo(), req.GetRentPlayerNo()))
         {
             ans.SetResult(tellalix.error_code.lobby.invalid_data_error);
             return ans;

@@ -20,6 +20,31 @@ public partial class Player
     /// </summary>
     public int Scouts;
 
+    /// <summary>
+    /// The clan cars rented on the day RentDay.
+    /// </summary>
+    public int Rents;
+    public System.DateTime RentDay;
+
+    public int RentsToday()
+    {
+        return RentDay == Today ? Rents : 0;
+    }
+
+    /// <summary>
+    /// Counts a rent, when the day's rents are not used up.
+    /// </summary>
+    public bool Rent()
+    {
+        if (RentsToday() >= GameTables.RentsPerDay)
+        {
+            return false;
+        }
+        Rents = RentsToday() + 1;
+        RentDay = Today;
+        return true;
+    }
+
     public int GetMoney(ItemId kind)
     {
         return Money.GetPropTable((short)kind);

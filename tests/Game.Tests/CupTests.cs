@@ -67,7 +67,7 @@ public class CupTests
 			Assert.True(Shows(log, Rows + "0004/m_lbPlayerName: RACER"));
 			Assert.Contains("label " + Rows + "0001/m_lbPlayerName: ACE", log);
 			Assert.Contains("label " + Cup + "/m_lbCoinCnt: 4,900", log);
-			Assert.Equal(GameTables.CupChances, player.CupEntries[1].Chances);
+			Assert.Equal(GameTables.CupChances, player.CupEntries[GameTables.CupNo(server.CupSeason, 1)].Chances);
 			Assert.Equal(GameTables.CupChances, CupManager.instance.RemainChance[1]);
 			Assert.Empty(PlayerLoop.Exceptions);
 
@@ -86,7 +86,7 @@ public class CupTests
 		using (GameServer server = Host.Server())
 		{
 			Player player = Register(server, 8);
-			player.CupEntries[1] = new Player.CupEntry { ClassNo = 1, Chances = 3 };
+			player.CupEntries[GameTables.CupNo(server.CupSeason, 1)] = new Player.CupEntry { ClassNo = 1, Chances = 3 };
 			Host.StartRegistered();
 			OpenCup(log);
 			TapClass(1);
@@ -95,7 +95,7 @@ public class CupTests
 			PlayerLoop.Run(2f);
 			GameObject.Find(Cup).SendMessage("OnStartButtonClicked");
 			Host.StartRaceFromTheGarage();
-			Assert.Equal(2, player.CupEntries[1].Chances);
+			Assert.Equal(2, player.CupEntries[GameTables.CupNo(server.CupSeason, 1)].Chances);
 			Host.FinishRace(2, 91.25f);
 			Assert.True(Shows(log, Result + "Cup(Clone)/labelRecordAfterValue: 01:31.250"));
 			GameObject.Find(Result + "Cup(Clone)").SendMessage("EndSpriteResultAnimation");
@@ -104,7 +104,7 @@ public class CupTests
 			// From no time to second, past BOLT and COMET.
 			Assert.True(Shows(log, Result + "CupRankChange(Clone)/goRankUnder/Label_rank: 2"));
 			Assert.Contains("label " + Result + "CupRankChange(Clone)/goRankAbove/Label_name: BOLT", log);
-			Assert.Equal(91250, player.CupEntries[1].BestTime);
+			Assert.Equal(91250, player.CupEntries[GameTables.CupNo(server.CupSeason, 1)].BestTime);
 			Assert.Equal(5150, player.Money.GetPropTable((short)ItemId.COIN));
 		}
 	}

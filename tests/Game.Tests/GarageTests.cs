@@ -73,8 +73,9 @@ public class GarageTests
 
 	/// <summary>
 	/// The cup screen's hand-over (class, chances, race mode) opens the garage for a race: two items
-	/// bought, a third slot bought with gems, then the start takes the fuel and coins and hands the
-	/// answer's key to RaceManager, which moves to the race scene.
+	/// bought, a third slot bought with gems, then the start takes the fuel (the gasoline table's) and
+	/// coins and hands the answer's key, the car's level stats and the items to RaceManager, which moves
+	/// to the race scene.
 	/// </summary>
 	[Fact]
 	public void RacePreparationBuysItemsAndASlotAndTheStartAnswerGoesToRaceManager()
@@ -84,7 +85,7 @@ public class GarageTests
 		{
 			UIMain main = Host.StartToMainMenu("racer");
 			int coins = server.Players[AuthConnector.playerID].GetMoney(ItemId.COIN);
-			server.Players[AuthConnector.playerID].CupEntries[1] = new Player.CupEntry { ClassNo = 1, Chances = 3 };   // joined, as the cup screen's join does
+			server.Players[AuthConnector.playerID].CupEntries[GameTables.CupNo(server.CupSeason, 1)] = new Player.CupEntry { ClassNo = 1, Chances = 3 };   // joined, as the cup screen's join does
 			CupManager.instance.SelectClassNo = 1;
 			CupManager.instance.UpdateRemainChance(1, 3);
 			GameManager.raceMode = GameManager.RaceMode.RACE_CHALLENGE;
@@ -113,7 +114,10 @@ public class GarageTests
 			Assert.Equal(3, player.ItemSlots);
 			Assert.Equal(20, player.GetMoney(ItemId.GEM));
 			Assert.Equal(coins - 600, player.GetMoney(ItemId.COIN));
-			Assert.Equal(99, player.Car(1201).GetPropTable((short)PropType.CAR_FUEL));
+			Assert.Equal(90, player.Car(1201).GetPropTable((short)PropType.CAR_FUEL));
+			RaceData race = RaceManager.instance.raceData;
+			Assert.True(race.nitroCharger && race.nitroTank && race.cheer);
+			Assert.Equal(24f, race.raceCarData[0].speedP3);
 			Assert.NotEqual(0, RaceManager.raceServerKey);
 			Assert.Equal(2, CupManager.instance.RemainChance[1]);
 			Assert.Contains("label UI Root/Camera/DualGarage(Clone)/labelPlayerItemCoin: 600", log);

@@ -138,9 +138,10 @@ public class LeagueTests
 			GameObject.Find(League).SendMessage("OnFinalRewardClose");
 			PlayerLoop.Run(1f);
 			Host.Tap(League + "/goPanelTop/Texture/History");
-			Assert.True(CupTests.Shows(log, "UI Root/Camera/LeagueHistory(Clone)/goScroll/UIGrid/1/ClassNo: 2"));
+			string season = "UI Root/Camera/LeagueHistory(Clone)/goScroll/UIGrid/" + (server.LeagueNo - 1);
+			Assert.True(CupTests.Shows(log, season + "/ClassNo: 2"));
 			PlayerLoop.Run(0.5f);
-			Host.Tap("UI Root/Camera/LeagueHistory(Clone)/goScroll/UIGrid/1/Detail");
+			Host.Tap(season + "/Detail");
 			Assert.True(CupTests.Shows(log, "UI Root/Camera/LeagueHistoryDetail(Clone)/goPanelHistoryList/6/Left/Nickname: RACER"));
 			Assert.Contains("label UI Root/Camera/LeagueHistoryDetail(Clone)/goPanelHistoryList/1/Left/Nickname: DASH", log);
 		}

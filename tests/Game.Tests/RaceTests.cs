@@ -224,7 +224,7 @@ public class RaceTests : System.IDisposable
     /// <summary>
     /// The back key pauses a race once its countdown is over (time stops, the pause menu shows); Retry
     /// goes back to the race garage and its start runs the race again; the pause menu's RaceEnd goes back
-    /// to the mission stage, with no finish request sent.
+    /// to the mission stage, with no finish request sent and the back key on again.
     /// </summary>
     [Fact]
     public void ThePauseMenuRetriesTheRaceFromTheRaceGarageAndEndsItBackAtTheStage()
@@ -249,6 +249,7 @@ public class RaceTests : System.IDisposable
             hud.OnPause();
             hud.OnRaceEnd(null);
             Assert.True(Host.Shown("UI Root/Camera/MissionStage(Clone)"));
+            Assert.True(BackKeyEventHandler.isEnableBackKey);
             Assert.Empty(server.Players[AuthConnector.playerID].BestTimes);
             AssertNoRaceExceptions();
         }

@@ -1,6 +1,7 @@
 // Stand-in for NGUI's input widgets (NGUI 3.x): buttons, toggles, sliders, input fields, popup lists and
 // event triggers. A click reaches them as NGUI's UICamera delivers it: the message "OnClick" sent to the
-// tapped object (see UICamera.Notify). Written from the project's callers.
+// tapped object (see UICamera.Notify), and a press the message "OnPress", true when it starts and false
+// when it ends. Written from the project's callers.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -56,13 +57,29 @@ public class UIImageButton : MonoBehaviour
 	}
 }
 
-/// <summary>A click sends functionName to the target (this object when none is set), with this object as argument.</summary>
+/// <summary>
+/// Its trigger (a click, by default, a press or a let-go, the message "OnPress" with true or false) sends
+/// functionName to the target (this object when none is set), with this object as argument.
+/// </summary>
 public class UIButtonMessage : MonoBehaviour
 {
+	public enum Trigger { OnClick, OnPress, OnRelease }
+
 	public GameObject target;
 	public string functionName;
+	public Trigger trigger = Trigger.OnClick;
 
 	void OnClick()
+	{
+		if (trigger == Trigger.OnClick) Send();
+	}
+
+	void OnPress(bool isPressed)
+	{
+		if (trigger == (isPressed ? Trigger.OnPress : Trigger.OnRelease)) Send();
+	}
+
+	void Send()
 	{
 		if (!enabled || string.IsNullOrEmpty(functionName)) return;
 		GameObject to = target != null ? target : gameObject;
