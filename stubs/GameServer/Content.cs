@@ -55,7 +55,7 @@ public partial class GameServer
         new[] { "Garage", "Garage", GarageFields },
         new[] { "UIGacha", "Gacha", GachaFields },
         new[] { "UIMission", "Mission", "UIMission" },
-        new[] { "UIMission", "MissionStage", "UIMissionStage" },
+        new[] { "UIMission", "MissionStage", "UIMissionStage,-m_goPanelClearInfo,-panelStageClear,-m_goSPMBonusPopup" },
         new[] { "UIMission", "UISpecialMissionMain", "UISpecialMissionMain" },
         new[] { "UISpecialMission", "SpecialMissionMain", "UISpecialMissionMain" },
         new[] { "UICrewSystem", "CrewSystemMain", "UICrewSystemMain m_spChangeButtonPressed[4] m_spChangeButtonNewLabel[4] labelChange[4]" },

@@ -29,7 +29,8 @@ public static partial class GameTables
 
     /// <summary>
     /// Race r of stage s: track (s + r - 2) % 3 + 1; race 1 a Normal race against three cars to be
-    /// finished third or better, race 2 a Boss race against one car two levels up, to be won.
+    /// finished third or better, race 2 a Boss race against one car at the stage's level, to be won
+    /// (a grade 1 car at level 1 wins it with the nitro held and the nitro charger).
     /// </summary>
     public static void StageRaces(int stageNo, game_stage_race_table_info races, game_each_race_position_table_info positions, game_each_race_condition_table_info conditions)
     {

@@ -8,6 +8,7 @@
 // against each other, TORTOISES (1021 SHELL) in the record phase, SHADOWS (1031 SPADE) is closed;
 // NIGHT RUNNERS (1041 NOVA) and DIRT DEVILS (1051 DUSTY) take players from level 1 and invite new ones;
 // ROOKIE (1101, 2,000 coins) and RICHIE (1102, 10,000 coins) have no clan. All are at least level 8.
+// Their league and cup seasons are seeded in Lobby.League.cs and Lobby.Cup.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -236,7 +236,7 @@ public class ClanTests
 			Host.FinishRace(1, 60f);
 			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanAttack(Clone)/m_lbRemainChance: 2");
 			Assert.Equal(2 * GameTables.ClanAttackPoints, server.Players[1001].Clan.MatchPoint);
-			Assert.Equal(GameTables.Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL_MAX) - 1, server.Players[1001].Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL));
+			Assert.Equal(GameTables.Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL_MAX) - GameTables.Gasoline.GetGasolineTable()[1].GetPropTable((short)game_gasoline_table_info.GASOLINE_COST), server.Players[1001].Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL));
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
