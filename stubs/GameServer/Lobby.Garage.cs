@@ -251,8 +251,8 @@ public partial class GameServer
 
     /// <summary>
     /// The clan's cars to rent: each other member's title car, by the member's player number, with
-    /// its level (324), EXP (323) and level limit (325), the member's level (313) and name (403); and the rents used
-    /// today (557) of a day's rents (558). A player in no clan has none.
+    /// its level (324), EXP (323) and level limit (325), the member's level (313) and name (403);
+    /// and the rents used today (557) of a day's rents (558). A player in no clan has none.
     /// </summary>
     gc_ls_player_rent_car_table_ans Handle(gc_ls_player_rent_car_table_req req, Session session)
     {

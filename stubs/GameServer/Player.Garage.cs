@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: the player's garage state, part of the Player: cards by count,
-// money by item number, the race item slots, the gacha's lucky points and draws, and the scouts.
+// money by item number, the race item slots, the gacha's lucky points and draws, the scouts and the
+// day's clan car rents.
 using tellalix.protocol;
 
 public partial class Player
