@@ -55,22 +55,12 @@ public static class Prefabs
 	static readonly Dictionary<string, Action<GameObject>> references = new Dictionary<string, Action<GameObject>>
 	{
 		{ "HUD_UI", Hud },
-		{ "MissionStage", MissionStage },
 	};
 
 	/// <summary>
-	/// The mission stage: its list of stage cards inside the middle panel, so that a card sits three
-	/// levels below the screen, as the card's start button expects.
-	/// </summary>
-	static void MissionStage(GameObject stage)
-	{
-		UIMissionStage ui = stage.GetComponent<UIMissionStage>();
-		ui.m_goMissionStageItemList.transform.parent = ui.m_goPanelMid.transform;
-	}
-
-	/// <summary>
 	/// The race HUD: the options' toggles, the nitro gauge two levels down under the HUD camera's
-	/// anchor, and the minimap's eight car markers.
+	/// anchor, the minimap's eight car markers, and the nitro button's press and let-go, sent to the
+	/// HUD's user input.
 	/// </summary>
 	static void Hud(GameObject hud)
 	{
@@ -84,6 +74,14 @@ public static class Prefabs
 		{
 			map.marker[i] = map.transform.Find("Marker" + i).gameObject;
 			map.markerTrans[i] = map.marker[i].transform;
+		}
+		GameObject nitro = ui.ui_object_Inputs.GetComponent<UIUserInputs>().go_uiHudNitroBoltsRight;
+		foreach (UIButtonMessage.Trigger trigger in new[] { UIButtonMessage.Trigger.OnPress, UIButtonMessage.Trigger.OnRelease })
+		{
+			UIButtonMessage message = nitro.AddComponent<UIButtonMessage>();
+			message.target = hud;
+			message.trigger = trigger;
+			message.functionName = trigger == UIButtonMessage.Trigger.OnPress ? "OnNitroPress" : "OnNitroRelease";
 		}
 	}
 

@@ -62,6 +62,8 @@ public partial class GameServer : IDisposable
         server.LobbyPort = server.ListenWave(Common.Def.REVOL_LOBBY_CRYPTO_SEED(), true);
         server.ContentPort = server.ListenContent(contentPort);
         server.SeedClans();
+        server.SeedLeagues();
+        server.SeedCups();
         return server;
     }
 

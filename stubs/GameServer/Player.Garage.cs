@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: the player's garage state, part of the Player: cards by count,
-// money by item number, the race item slots, the gacha's lucky points and draws, and the scouts.
+// money by item number, the race item slots, the gacha's lucky points and draws, the scouts and the
+// day's clan car rents.
 using tellalix.protocol;
 
 public partial class Player
@@ -19,6 +20,31 @@ public partial class Player
     /// Scouts run, which the stand-in's scout brings the crew in turn by.
     /// </summary>
     public int Scouts;
+
+    /// <summary>
+    /// The clan cars rented on the day RentDay.
+    /// </summary>
+    public int Rents;
+    public System.DateTime RentDay;
+
+    public int RentsToday()
+    {
+        return RentDay == Today ? Rents : 0;
+    }
+
+    /// <summary>
+    /// Counts a rent, when the day's rents are not used up.
+    /// </summary>
+    public bool Rent()
+    {
+        if (RentsToday() >= GameTables.RentsPerDay)
+        {
+            return false;
+        }
+        Rents = RentsToday() + 1;
+        RentDay = Today;
+        return true;
+    }
 
     public int GetMoney(ItemId kind)
     {
