@@ -27,10 +27,12 @@ public class GarageDataManager
     public event ErrorResult errorResult;
 
     /// <summary>
-    /// A car's brand is the hundreds digit of its number (GetCarBrand); brand 2 holds the cars
-    /// whose names GetCarName looks up in carNameDic.
+    /// The collection's brand tabs, in the order of the gacha's brand tabs. A car's brand is the
+    /// hundreds digit of its number (GetCarBrand): 2 holds the Kia cars (whose names GetCarName
+    /// looks up in carNameDic), 3 the Choroq cars; the collection opens a car's tab crossed
+    /// (ShowCollectionList), so a Kia car lands on the Kia tab.
     /// </summary>
-    public enum Brand { BRAND_NONE = 0, BRAND_CYLARIX = 1, BRAND_KIA = 2, BRAND_CHOROQ = 3 }
+    public enum Brand { BRAND_NONE = 0, BRAND_CYLARIX = 1, BRAND_CHOROQ = 2, BRAND_KIA = 3 }
 
     /// <summary>
     /// Road attributes, numbered as the car type list of GetCarTypeList.

@@ -2,7 +2,7 @@ public enum PropType
 {
 	CAR_NO = 555,
 	LEVEL = 324,
-	EXP = 323,
+	EXP = 325,
 	USER_LEVEL = 313,
 	CAR_FUEL = 724,
 	CAR_FUEL_MAX = 722,

@@ -162,6 +162,8 @@ public partial class GameServer
         { "POPUP_MAIN_EVENT_POLLING_ERROR", "Could not get the news. Try again." },
         { "TITLE_LEAGUE", "League" },
         { "TITLE_CHALLENGE_CUP", "Challenge Cup" },
+        { "CAR_NAME_1301", "Choroq Q1" },
+        { "CAR_NAME_2301", "Choroq Q2" },
         { "CLAN_CLAN", "Clan" },
         { "COMISSION_TITLE", "Clan Mission" },
         { "MSG_MAIN_LEAGUECLS", "The league opens at a higher level." },
@@ -381,7 +383,7 @@ public partial class GameServer
         {
             add("SoundEffect", effect + "\tAudioClip");
         }
-        foreach (short carNo in GameTables.CarNos)
+        foreach (short carNo in GameTables.CarNos.Concat(GameTables.ChoroqCarNos))
         {
             add(carNo.ToString(), "Mesh\tGameObject");
             add(carNo.ToString(), "Meta\tGameObject\tCarPrefabData");

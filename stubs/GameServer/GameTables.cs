@@ -8,6 +8,7 @@ using tellalix.protocol;
 public static partial class GameTables
 {
     public static readonly short[] CarNos = { (short)CAR_NO.KM_MORNING, (short)CAR_NO.KM_RAY, (short)CAR_NO.KM_K3, (short)CAR_NO.KM_K5 };
+    public static readonly short[] ChoroqCarNos = { 1301, 2301 };
     public const int MaxPlayerLevel = 20;
     public const int MaxCarLevel = 20;
     public static readonly short[] CarLevelLimits = { 10, 15, 20 };
@@ -64,7 +65,7 @@ public static partial class GameTables
     {
         TRACK_TYPE[] types = { TRACK_TYPE.LAND, TRACK_TYPE.DIRT, TRACK_TYPE.LAND, TRACK_TYPE.ROUNDEL };
         short[] nos = { CarNos[0], CarNos[1], CarNos[2], CarNos[3], (short)ITEM_NO.EXP_100, (short)ITEM_NO.EXP_500, (short)ITEM_NO.EXP_1000 };
-        nos = nos.Concat(GameServer.LoadingScreenCars.Select(no => (short)no)).ToArray();
+        nos = nos.Concat(GameServer.LoadingScreenCars.Select(no => (short)no)).Concat(ChoroqCarNos).ToArray();
         game_car_table_info table = new game_car_table_info();
         for (int i = 0; i < nos.Length; i++)
         {
@@ -130,7 +131,7 @@ public static partial class GameTables
     static game_card_table_info MakeCards()
     {
         game_card_table_info table = new game_card_table_info();
-        foreach (short carNo in CarNos)
+        foreach (short carNo in CarNos.Concat(ChoroqCarNos))
         {
             int grade = carNo / 1000;
             AddCard(table, carNo, grade * 500);
@@ -267,7 +268,7 @@ public static partial class GameTables
 
     /// <summary>
     /// The four gacha tabs (player_gacha_info_key): coupon, premium, and two brand tabs, each with
-    /// its pay type, cost, grades and cards.
+    /// its pay type, cost, grades and cards (the Choroq tab the Choroq cars, the others the Kia cars).
     /// </summary>
     static game_gacha_table_info MakeGacha()
     {
@@ -287,7 +288,7 @@ public static partial class GameTables
                 (int)game_gacha_info_key.COST, tabs[tab - 1, 1],
                 (int)game_gacha_info_key.CURRENT_EVENT_ID, tab);
             gacha.SetGradeList(new short[] { 1, 2, 3 });
-            gacha.SetCardList(CarNos);
+            gacha.SetCardList(tab == (short)player_gacha_info_key.GACHA_CHOROQ ? ChoroqCarNos : CarNos);
             gacha.SetTextTable((short)game_gacha_info_text_key.IMAGE_PATH, "gacha_bg_" + tab + ".png");
             table.SetGachaTable(tab, gacha);
         }

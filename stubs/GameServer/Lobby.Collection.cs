@@ -4,9 +4,12 @@ using tellalix.protocol;
 
 public partial class GameServer
 {
+    static readonly short[] BrandTabs = { (short)GarageDataManager.Brand.BRAND_CYLARIX, (short)GarageDataManager.Brand.BRAND_KIA, (short)GarageDataManager.Brand.BRAND_CHOROQ };
+
     /// <summary>
-    /// Every car of the car table (numbers ending in 1) under its brand (the hundreds digit: 1, 2,
-    /// 3), counted 1 where the player has the car or a card of it, else 0.
+    /// Every car of the car table (numbers ending in 1) under its brand's tab (the hundreds digit:
+    /// 1 Cylarix, 2 Kia, 3 Choroq; the tabs GarageDataManager.Brand numbers), counted 1 where the
+    /// player has the car or a card of it, else 0.
     /// </summary>
     gc_ls_player_car_collection_ans Handle(gc_ls_player_car_collection_req req, Session session)
     {
@@ -22,7 +25,7 @@ public partial class GameServer
                     cars.SetCarTable(carNo, player.Car(carNo) != null || player.CardCount(carNo) > 0 ? 1 : 0);
                 }
             }
-            ans.GetCarBrandCollectionInfo().SetCarBrandTable(brand, cars);
+            ans.GetCarBrandCollectionInfo().SetCarBrandTable(BrandTabs[brand - 1], cars);
         }
         ans.SetResult((short)eErrorCode.OK);
         return ans;

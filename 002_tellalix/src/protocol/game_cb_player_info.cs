@@ -457,9 +457,9 @@ namespace tellalix.protocol
     {
         /// <summary>
         /// Keys of the player's car: its level (324) and the level it can reach (325), as the
-        /// other files use them bare, and its accumulated exp.
+        /// other files use them bare, and its accumulated exp (323, as the garage reads it).
         /// </summary>
-        public enum eProp { MAX_LEVEL_INDEX = 324, FULL_MAX_LEVEL_INDEX = 325, HAVE_CAR_EXP = 326 }
+        public enum eProp { MAX_LEVEL_INDEX = 324, FULL_MAX_LEVEL_INDEX = 325, HAVE_CAR_EXP = 323 }
 
         public player_car_info() {}
         public player_car_info(player_car_info from) { MergeFrom(from); }

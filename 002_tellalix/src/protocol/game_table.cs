@@ -894,16 +894,16 @@ namespace tellalix.protocol
     {
         /// <summary>
         /// Stat keys of one car level: speed (449) and the three accel stats (444-446) as the race
-        /// reads them bare; the grip ones are the handling keys (grip shown over 100, three tire
-        /// grips averaged).
+        /// reads them bare; the grip ones are the three tire handling keys (441-443, shown over 100)
+        /// and the grip score (451), as the garage reads them.
         /// </summary>
         public enum eProp
         {
             SPEED_MAX = 449,
-            ACCEL_DISPLAY = 447,
-            POWER_ACCEL_GRIP_ONROAD = 448,
-            POWER_ACCEL_GRIP_ONROAD_RAIN = 451,
-            POWER_ACCEL_GRIP_OFFROAD = 453,
+            ACCEL_DISPLAY = 451,
+            POWER_ACCEL_GRIP_ONROAD = 441,
+            POWER_ACCEL_GRIP_ONROAD_RAIN = 442,
+            POWER_ACCEL_GRIP_OFFROAD = 443,
             POWER_ACCEL_STAT_ONROAD = 444,
             POWER_ACCEL_STAT_ONROAD_RAIN = 445,
             POWER_ACCEL_STAT_OFFROAD = 446
