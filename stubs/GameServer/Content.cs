@@ -82,7 +82,7 @@ public partial class GameServer
         new[] { "UIClan", "ClanMember", "UIClanMember" },
         new[] { "UIClan", "ClanInvitePopup", "UIClanInvitePopup" },
         new[] { "UIClan", "ClanMemberManagePopup", "UIClanMemberManage" },
-        new[] { "UIClan", "ClanManage", "UIClanManage" },
+        new[] { "UIClan", "ClanManage", "UIClanManage -trBreakUp -trCancleBreakUp -trLeave,trBreakUp/Yes/UIToggle,trCancleBreakUp/Yes/UIToggle,trLeave/Yes/UIToggle" },
         new[] { "UIClan", "ClanRanking", "UIClanRanking" },
         new[] { "UIClan", "ClanLastResult", "UIClanLastResult" },
         new[] { "UIClan", "ClanDailyRewardPopup", "UIClanDailyReward" },

@@ -6,7 +6,7 @@
 // in by their player id (the platform's user id): FALCONS (1001 MAVERICK master, 1002 GOOSE, 1003
 // ICEMAN, 1004 VIPER) and SHARKS (1011 JAWS master, 1012 FINN, 1013 BRUCE) are in the battle phase
 // against each other, TORTOISES (1021 SHELL) in the record phase, SHADOWS (1031 SPADE) is closed;
-// NIGHT RUNNERS (1041 NOVA) and DIRT DEVILS (1051 DUSTY) take players from level 1 and invite new ones;
+// NIGHT RUNNERS (1041 NOVA) and DIRT DEVILS (1051 DUSTY) are open from level 1 and invite new ones;
 // ROOKIE (1101, 2,000 coins) and RICHIE (1102, 10,000 coins) have no clan. All are at least level 8.
 using System;
 using System.Collections.Generic;
@@ -38,7 +38,7 @@ public partial class GameServer
         Clan runners = SeedClan("NIGHT RUNNERS", "Fast laps, friendly crew.", 100, 0, 1);
         Clan devils = SeedClan("DIRT DEVILS", "We love the off-road tracks.", 90, 0, 1);
         tortoises.Aggressive = 0;
-        shadows.Public = runners.Public = devils.Public = 0;
+        shadows.Public = 0;
         SeedMember(falcons, 1001, "MAVERICK", "US", 15, CLAN_PLAYER_CLASS.MASTER, 61200);
         SeedMember(falcons, 1002, "GOOSE", "US", 12, CLAN_PLAYER_CLASS.SUBMASTER, 63400);
         SeedMember(falcons, 1003, "ICEMAN", "GB", 10, CLAN_PLAYER_CLASS.STANDARD, 62100);

@@ -191,8 +191,6 @@ public class ClanTests
 			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: TORTOISES");
 			clanner.OnManage();
 			UIClanManage manage = Screen<UIClanManage>("ClanManage");
-			// The cancel choice is hidden, as the screen's prefab has it, until a disband is pending.
-			manage.trCancleBreakUp.gameObject.SetActive(false);
 			manage.trBreakUp.Find("Yes").GetComponent<UIToggle>().value = true;
 			manage.OnClose();
 			Assert.True(PlayerLoop.RunUntil(() => server.Players[1021].Clan.BreakUpAt > 0, 5f));
