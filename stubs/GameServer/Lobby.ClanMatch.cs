@@ -17,6 +17,7 @@ public partial class GameServer
             FillClanRaceStart(player, req.GetRequestInfo(), player.ClanRecordGhost, ans.GetAnswerInfo(), ans.GetGhostTableInfo(), ans.GetCarLevelStatInfo());
             ans.SetCarTableInfo(player.Cars);
             ans.SetGameItems(req.GetGameItems());
+            Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.ClanRecordRaceStart));
         }
         ans.SetMoneyInfo(player.Money);
         ans.SetResult(error == 0 ? (short)eErrorCode.OK : error);
@@ -42,6 +43,7 @@ public partial class GameServer
             FillClanRaceStart(player, req.GetRequestInfo(), race.Defender.ClanRecordGhost, ans.GetAnswerInfo(), ans.GetGhostTableInfo(), ans.GetCarLevelStatInfo());
             ans.SetCarTableInfo(player.Cars);
             ans.SetGameItems(req.GetGameItems());
+            Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.ClanAttackRaceStart));
         }
         ans.SetMoneyInfo(player.Money);
         ans.SetResult(error == 0 ? (short)eErrorCode.OK : error);
@@ -67,6 +69,7 @@ public partial class GameServer
             FillClanRaceStart(player, req.GetRequestInfo(), race.AttackerGhost, ans.GetAnswerInfo(), ans.GetGhostTableInfo(), ans.GetCarLevelStatInfo());
             ans.SetCarTableInfo(player.Cars);
             ans.SetGameItems(req.GetGameItems());
+            Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.ClanDefenceRaceStart));
         }
         ans.SetMoneyInfo(player.Money);
         ans.SetResult(error == 0 ? (short)eErrorCode.OK : error);

@@ -208,6 +208,7 @@ public partial class GameServer
         ans.SetMoneyInfo(player.Money);
         ans.SetCarTableInfo(player.Cars);
         ans.SetGameItems(req.GetGameItems());
+        Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.ClanMissionStart));
         ans.SetResult((short)eErrorCode.OK);
         return ans;
     }

@@ -84,6 +84,7 @@ public partial class GameServer
         short[] crew = new short[GameTables.Crew.GetCrewTable().Count];
         GameTables.Crew.GetCrewTable().Keys.CopyTo(crew, 0);
         short crewNo = crew[player.Scouts++ % crew.Length];
+        Props(ans.GetAnswerInfo(), (int)achieve_info_prop._link_type_no, player.Achieve(GameTables.Achievement.CrewScout));
         player_crew_info member;
         if (!player.Crew.GetCrewTable(crewNo, out member))
         {

@@ -93,6 +93,7 @@ public partial class GameServer
         }
         player.CupClass = classNo;
         Props(ans.GetAnswerInfo(), (int)EANSWER_INFO.REMIAN_COUNT, entry.Chances);
+        Props(ans.GetAnswerInfo(), (int)EANSWER_INFO.GOAL_CONDITION_ID, player.Achieve(GameTables.Achievement.CupJoin));
         ans.SetMoneyInfo(player.Money);
         ans.SetResult((short)eRESULT.SUCC);
         return ans;
@@ -181,6 +182,7 @@ public partial class GameServer
         PayItems(player, req.GetGameItems());
         player.CupRaceKey = NewId();
         Props(ans.GetAnswerInfo(), 732, player.CupRaceKey, 533, entry.Chances, 709, 0, 710, 0, 711, 0);
+        Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.CupRaceStart));
         ans.SetMoneyInfo(player.Money);
         ans.GetCarTableInfo().SetCarTable(carNo, car);
         for (short i = 0; i < GameTables.CupRivalNames.Length; i++)

@@ -53,6 +53,7 @@ public partial class GameServer
         }
         player.AddCards(card, 1);
         Props(ans.GetAnswerInfo(), (int)PLAYER_CARD_INFO.CARD_NO, card, (int)game_gacha_info_key.CUR_LUCKY_POINTS, lucky);
+        Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.GachaDraw));
         ans.SetCardTableInfo(player.Cards);
         ans.SetResult((short)eErrorCode.OK);
         return ans;

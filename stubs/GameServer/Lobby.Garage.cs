@@ -37,6 +37,7 @@ public partial class GameServer
         }
         car.SetPropTable((short)PLAYER_CAR_INFO.TOTAL_EXP, exp);
         car.SetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL, GameTables.CarLevel(exp, car.GetPropTable((short)PLAYER_CAR_INFO.MAX_ENGINE_LVL)));
+        Props(ans.GetAnswerInfo(), (int)PLAYER_ANSWER_INFO.REWARD_ACHIEVIMENT_IDX, player.Achieve(GameTables.Achievement.CarTune));
         Props(ans.GetAnswerInfo(), (int)PLAYER_TUTORIAL_INFO.TUTORIAL, player.Tutorial);
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);
@@ -80,6 +81,7 @@ public partial class GameServer
         short result = cards[random.Next(cards.Count)];
         player.AddCards(result, 1);
         Props(ans.GetAnswerInfo(), (int)PLAYER_CARD_INFO.CARD_NO, result);
+        Props(ans.GetAnswerInfo(), (int)PLAYER_ANSWER_INFO.REWARD_ACHIEVIMENT_IDX, player.Achieve(GameTables.Achievement.CardCompound));
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);
         ans.SetCardTableInfo(player.Cards);
@@ -158,6 +160,7 @@ public partial class GameServer
         player.AddCards((short)ITEM_NO.EXP_1000, exp / 1000);
         player.AddCards((short)ITEM_NO.EXP_500, exp % 1000 / 500);
         player.AddCards((short)ITEM_NO.EXP_100, exp % 500 / 100);
+        Props(ans.GetAnswerInfo(), (int)PLAYER_ANSWER_INFO.REWARD_ACHIEVIMENT_IDX, player.Achieve(GameTables.Achievement.CarSplit));
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);
         ans.SetCarTableInfo(player.Cars);
@@ -197,6 +200,7 @@ public partial class GameServer
         player.AddCards(cardNo, -1);
         car.SetPropTable((short)PLAYER_CAR_INFO.MAX_ENGINE_LVL, next);
         car.SetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL, GameTables.CarLevel(car.GetPropTable((short)PLAYER_CAR_INFO.TOTAL_EXP), next));
+        Props(ans.GetAnswerInfo(), (int)PLAYER_ANSWER_INFO.REWARD_ACHIEVIMENT_IDX, player.Achieve(GameTables.Achievement.CarLimitBreak));
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);
         ans.SetCarTableInfo(player.Cars);

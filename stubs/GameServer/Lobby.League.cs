@@ -133,6 +133,7 @@ public partial class GameServer
         PayItems(player, req.GetGameItems());
         player.LeagueRaceKey = NewId();
         Props(ans.GetAnswerInfo(), 732, player.LeagueRaceKey, 709, 0, 710, 0, 711, 0);
+        Props(ans.GetAnswerInfo(), (int)PlayerAnswerInfoPropType._CPROP_PLAYER_LEAGUE_START_ACHIVE_EVENT_TOKEN, player.Achieve(GameTables.Achievement.LeagueRaceStart));
         ans.SetMoneyInfo(player.Money);
         ans.GetCarTableInfo().SetCarTable(carNo, car);
         for (int i = 0; i < GameTables.LeagueRivalNames.Length; i++)
@@ -194,7 +195,7 @@ public partial class GameServer
         }
         player.Money.SetPropTable((short)ItemId.COIN, player.Money.GetPropTable((short)ItemId.COIN) + System.Math.Max(25, 175 - 25 * request[363]));
         LeagueExp(player, 30);
-        Props(ans.GetAnswerInfo(), 15235, 0, 362, lastTime, 409, change, 411, request[411]);
+        Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.LeagueRaceFinish), 362, lastTime, 409, change, 411, request[411]);
         LeagueRaceRankTable(ans.GetRaceRankTableInfo(), LeagueRace(player, raceNo), raceBefore);
         LeagueRankTable(ans.GetRankTableInfo(), LeagueGroup(player), groupBefore);
         ans.SetLevelInfo(player.Level);

@@ -69,6 +69,7 @@ public partial class GameServer
         ans.SetMoneyInfo(player.Money);
         ans.SetCarTableInfo(player.Cars);
         ans.SetGameItems(req.GetGameItems());
+        Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.StageRaceStart));
         ans.SetResult((short)eErrorCode.OK);
         return ans;
     }
@@ -96,6 +97,7 @@ public partial class GameServer
         if (rank > 0)
         {
             Props(current, PLAYER_STAGE_CURRENT_PROP.PLAYER_STAGE_MULTI_RACE_COUNT, 1, PlayerStageCurrent.Index.ACHIEVE_HIGHEST_FLAG_, rank, 361, info.GetPropTable(361));
+            Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.StageRaceClear));
             player.RecordTime(stageNo * 100 + raceNo, info.GetPropTable(361));
             if (races.GetStageRaceTable().ContainsKey((short)(raceNo + 1)))
             {

@@ -43,6 +43,7 @@ public partial class GameServer
         ans.SetMoneyInfo(player.Money);
         ans.SetCarTableInfo(player.Cars);
         ans.SetGameItems(req.GetGameItems());
+        Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.SpecialMissionStart));
         ans.SetResult((short)eErrorCode.OK);
         return ans;
     }
@@ -70,6 +71,7 @@ public partial class GameServer
         int lack;
         int rank = RaceClear(info, mission.GetRaceTableInfo().GetMissionRaceTable()[raceNo].GetPropTable(), mission.GetRaceConditionTable().GetRaceConditionTable()[raceNo], out lack);
         Props(ans.GetAnswerInfo(), 617, lack, 504, rank, 606, rank > 0 ? 1 : 0);
+        Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.SpecialMissionFinish));
         if (rank > 0)
         {
             Props(race, 606, 1, 504, rank, 361, info.GetPropTable(361));

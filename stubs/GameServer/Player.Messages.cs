@@ -16,6 +16,17 @@ public partial class Player
     /// </summary>
     public List<int> Achievements = new List<int>();
 
+    /// <summary>
+    /// The achievement of the player's first deed of its kind, as an answer carries it (15235); 0
+    /// once earned.
+    /// </summary>
+    public int Achieve(GameTables.Achievement achievement)
+    {
+        if (Achievements.Contains((int)achievement)) return 0;
+        Achievements.Add((int)achievement);
+        return (int)achievement;
+    }
+
     public class MessageBox
     {
         /// <summary>

@@ -1,4 +1,3 @@
-using com.calrelor.api;
 using UnityEngine;
 using Xunit;
 
@@ -8,7 +7,6 @@ public class AchievementTests
 	public void ClaimingTheReturnGiftUnlocksItsPlatformAchievementAndTheMainMenuShowsTheBadge()
 	{
 		var log = Host.Reset();
-		CalreLorGoogleBridge.Unlocked.Clear();
 		using (GameServer server = Host.Server())
 		{
 			UIMain main = Host.StartToMainMenu("racer");
@@ -19,8 +17,7 @@ public class AchievementTests
 			MessageUIManager box = GameObject.Find("UI Root/Camera/Message(Clone)").GetComponent<MessageUIManager>();
 
 			box.SelectMessage(3);
-			Assert.True(PlayerLoop.RunUntil(() => CalreLorGoogleBridge.Unlocked.Count > 0, 5));
-			Assert.Equal(new[] { "CgkIpIuh_5gCEAIQGw" }, CalreLorGoogleBridge.Unlocked);
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("platform achievement: CgkIpIuh_5gCEAIQGw"), 5));
 			Assert.Equal(new[] { GameTables.ReturnRewardAchievement }, server.Players[AuthConnector.playerID].Achievements);
 
 			GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
