@@ -29,18 +29,29 @@ public static partial class GameTables
 
     /// <summary>
     /// Race r of stage s: track (s + r - 2) % 3 + 1; race 1 a Normal race against three cars to be
-    /// finished third or better, race 2 a Boss race against one car two levels up, to be won.
+    /// finished third or better, race 2 a Boss race against one car two levels up, to be won. A
+    /// tutorial stage has race 1 alone, at level 1, finished in any place.
     /// </summary>
     public static void StageRaces(int stageNo, game_stage_race_table_info races, game_each_race_position_table_info positions, game_each_race_condition_table_info conditions)
     {
-        for (short raceNo = 1; raceNo <= RacesPerStage; raceNo++)
+        bool tutorial = StageLevel(stageNo) != stageNo;
+        int level = StageLevel(stageNo);
+        for (short raceNo = 1; raceNo <= (tutorial ? 1 : RacesPerStage); raceNo++)
         {
             game_stage_race_info race = new game_stage_race_info();
-            SetRace(race.GetPropTable(), (stageNo + raceNo - 2) % Tracks.GetTrackTable().Count + 1, raceNo == 1 ? RaceMode.Normal : RaceMode.Boss, stageNo);
+            SetRace(race.GetPropTable(), (stageNo + raceNo - 2) % Tracks.GetTrackTable().Count + 1, raceNo == 1 ? RaceMode.Normal : RaceMode.Boss, level);
             races.SetStageRaceTable(raceNo, race);
-            positions.SetRacePositionTable(raceNo, Opponents(raceNo == 1 ? 3 : 1, raceNo == 1 ? stageNo : stageNo + 2));
-            conditions.SetRaceConditionTable(raceNo, Condition(raceNo == 1 ? 3 : 1));
+            positions.SetRacePositionTable(raceNo, Opponents(raceNo == 1 ? 3 : 1, raceNo == 1 ? level : level + 2));
+            conditions.SetRaceConditionTable(raceNo, Condition(tutorial ? 4 : raceNo == 1 ? 3 : 1));
         }
+    }
+
+    /// <summary>
+    /// A stage's level: its number, 1 for a tutorial stage.
+    /// </summary>
+    public static int StageLevel(int stageNo)
+    {
+        return System.Array.IndexOf(TutorialStages, (short)stageNo) >= 0 ? 1 : stageNo;
     }
 
     static void SetRace(Dictionary<short, int> race, int trackNo, RaceMode mode, int level)

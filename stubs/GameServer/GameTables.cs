@@ -12,6 +12,7 @@ public static partial class GameTables
     public const int MaxPlayerLevel = 20;
     public const int MaxCarLevel = 20;
     public static readonly short[] CarLevelLimits = { 10, 15, 20 };
+    public static readonly short[] TutorialStages = { 101, 102 };   // the opening tutorial's stages A and B
 
     public static readonly game_config_info Config = GameServer.Props(new game_config_info(),
         20001, 1,                                               // trophies for a stage's first S rank
@@ -166,7 +167,8 @@ public static partial class GameTables
     }
 
     /// <summary>
-    /// The 30 normal mission stages, with the coupons a clear pays at rank D (609).
+    /// The 30 normal mission stages, with the coupons a clear pays at rank D (609), and the opening
+    /// tutorial's stages A and B (101, 102), in the default state the tutorial's map draws.
     /// </summary>
     static game_stage_table_info MakeStages()
     {
@@ -176,6 +178,11 @@ public static partial class GameTables
             table.SetStageTable(stageNo, GameServer.Props(new game_stage_info(),
                 STAGE_INFO_PROP.STAGE_INFO_STATE, (int)STAGE_STATE.STAGE_STATE_OPEN,
                 609, 50 + 10 * stageNo));
+        }
+        foreach (short stageNo in TutorialStages)
+        {
+            table.SetStageTable(stageNo, GameServer.Props(new game_stage_info(),
+                STAGE_INFO_PROP.STAGE_INFO_STATE, (int)STAGE_STATE.STAGE_STATE_DEFAULT, 609, 0));
         }
         return table;
     }

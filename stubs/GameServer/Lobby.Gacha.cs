@@ -11,7 +11,8 @@ public partial class GameServer
     /// of its list. A pool that is no longer the tab's current one is over (23402, nothing taken).
     /// Each draw on a tab but the coupon one adds a lucky point (747); the draw after the seventh
     /// gives the tab's top grade card and starts the count again. The stand-in deals the cards of
-    /// the list in turn, so a player's draws can be told in advance.
+    /// the list in turn, so a player's draws can be told in advance; the tutorial's draw
+    /// (step 2) gives the first car the player lacks, for the tutorial to build.
     /// </summary>
     gc_ls_player_gacha_run_ans Handle(gc_ls_player_gacha_run_req req, Session session)
     {
@@ -40,6 +41,10 @@ public partial class GameServer
         player.Lucky.TryGetValue(tab, out lucky);
         short[] cards = gacha.GetCardList();
         short card = cards[player.Draws++ % cards.Length];
+        if (player.Tutorial == 2)
+        {
+            card = System.Array.Find(cards, c => player.Car(c) == null);
+        }
         if (tab != (short)player_gacha_info_key.GACHA_COUPON)
         {
             if (lucky == 7)

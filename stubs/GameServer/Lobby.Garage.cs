@@ -115,7 +115,8 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// A car card (652) builds its car, which the player must not have yet.
+    /// A car card (652) builds its car, which the player must not have yet. The tutorial's build
+    /// (step 2, from the gacha) moves the tutorial to its last step.
     /// </summary>
     gc_ls_player_car_make_ans Handle(gc_ls_player_car_make_req req, Session session)
     {
@@ -131,6 +132,7 @@ public partial class GameServer
         }
         player.AddCards(cardNo, -1);
         player.AddCar(cardNo);
+        player.Tutorial = player.Tutorial == 2 ? 1 : player.Tutorial;
         Props(ans.GetAnswerInfo(), (int)PLAYER_TUTORIAL_INFO.TUTORIAL, player.Tutorial);
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);

@@ -6,7 +6,8 @@
 // by its time (GameTables.TimeRank) and opens the next; the last one clears the stage, ranked by the
 // races' average rank, for coupons by rank (the stage's 609 plus a tenth for each rank above D), the
 // config's trophies for a first S and, in a clan, a clan mission to make. Every finish gives EXP and
-// coins, more for a clear.
+// coins, more for a clear. The opening tutorial's stage (Player.TutorialStage) opens at its step, and
+// its clear moves the tutorial on a step.
 using System.Collections.Generic;
 using System.Linq;
 using tellalix.protocol;
@@ -19,7 +20,7 @@ public partial class GameServer
         gc_ls_player_stage_new_open_ans ans = new gc_ls_player_stage_new_open_ans();
         short stageNo = (short)req.GetRequestInfo().GetPropTable((short)PropertyInfo_Connect_request.STAGE_NO);
         player_stage_info before;
-        bool open = stageNo == 1 || player.Stages.GetStageTable().ContainsKey(stageNo)
+        bool open = stageNo == 1 || stageNo == player.TutorialStage || player.Stages.GetStageTable().ContainsKey(stageNo)
             || (player.Stages.GetStageTable((short)(stageNo - 1), out before) && before.GetPropTable(PLAYER_STAGE_PROP.PLAYER_STAGE_CURED_COUNT) > 0);
         if (!open || !GameTables.Stages.GetStageTable().ContainsKey(stageNo))
         {
@@ -98,6 +99,10 @@ public partial class GameServer
         {
             Props(current, PLAYER_STAGE_CURRENT_PROP.PLAYER_STAGE_MULTI_RACE_COUNT, 1, PlayerStageCurrent.Index.ACHIEVE_HIGHEST_FLAG_, rank, 361, info.GetPropTable(361));
             Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.StageRaceClear));
+            if (stageNo == player.TutorialStage)
+            {
+                player.Tutorial--;
+            }
             player.RecordTime(stageNo * 100 + raceNo, info.GetPropTable(361));
             if (races.GetStageRaceTable().ContainsKey((short)(raceNo + 1)))
             {
@@ -108,7 +113,7 @@ public partial class GameServer
                 ClearStage(player, stageNo, ans.GetAnswerInfo());
             }
         }
-        RaceGain(player, rank > 0, stageNo);
+        RaceGain(player, rank > 0, GameTables.StageLevel(stageNo));
         Props(ans.GetAnswerInfo(), 761, player.Tutorial, 618, player.ClanMissionKey,
             623, Opened(player, 20071), 624, Opened(player, 20072), 625, Opened(player, 20073));
         WorldRanks(player, stageNo * 100, ans.GetTopRankTableInfo(), ans.GetSurroundRankTableInfo());
