@@ -61,7 +61,7 @@ public partial class GameServer
         new[] { "UICrewSystem", "CrewSystemMain", "UICrewSystemMain m_spChangeButtonPressed[4] m_spChangeButtonNewLabel[4] labelChange[4]" },
         new[] { "UICrewSystem", "CrewSystemChange", "UICrewSystemChange m_crewScrollManager" },
         new[] { "UICrewSystem", "CrewSystemScout", "UICrewSystemScout" },
-        new[] { "UICup", "UIChallengeCup", "UICupMain" },
+        new[] { "UICup", "UIChallengeCup", "UICupMain,m_goHelp/HelpIconEventThrow ~target" },
         new[] { "UICup", "UIChallengeCupHistory", "UICupHistory" },
         new[] { "UILeague", "League", "UILeague,GO/UISprite" },
         new[] { "UILeague", "LeagueAmateur", "UILeagueAmateur,GO/UISprite" },

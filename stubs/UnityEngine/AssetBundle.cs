@@ -7,8 +7,8 @@
 //  - detail: for a GameObject, the project component classes at the prefab's root, comma separated (one
 //    written behind a child's path, child/Class, is on that child; -child is a child saved inactive), each
 //    followed (space separated) by the inspector fields the prefab holds beyond the blank rule of Object.cs:
-//    "field", a blank object even where its type is a script, "-field", one that is inactive, "field[N]", an
-//    array of N blank objects; for a
+//    "field", a blank object even where its type is a script, "-field", one that is inactive, "~field", one that
+//    it leaves empty (None), "field[N]", an array of N blank objects; for a
 //    TextAsset, its text, in which \n, \t and \\ stand for a newline, a tab and a backslash.
 // The first line's asset is the bundle's mainAsset; empty lines are skipped. For example:
 //     Panel-Popup	GameObject	PopupUIManager,UIPanel

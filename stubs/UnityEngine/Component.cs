@@ -6,6 +6,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		internal GameObject go;
+		internal System.Collections.Generic.HashSet<string> leftEmpty;   // object fields its prefab's data leaves empty (a copy shares them)
 		public GameObject gameObject { get { return go; } internal set { go = value; } }
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
