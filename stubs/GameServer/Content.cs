@@ -61,7 +61,7 @@ public partial class GameServer
         new[] { "UICrewSystem", "CrewSystemMain", "UICrewSystemMain m_spChangeButtonPressed[4] m_spChangeButtonNewLabel[4] labelChange[4]" },
         new[] { "UICrewSystem", "CrewSystemChange", "UICrewSystemChange m_crewScrollManager" },
         new[] { "UICrewSystem", "CrewSystemScout", "UICrewSystemScout" },
-        new[] { "UICup", "UIChallengeCup", "UICupMain" },
+        new[] { "UICup", "UIChallengeCup", "UICupMain,m_goHelp/HelpIconEventThrow ~target" },
         new[] { "UICup", "UIChallengeCupHistory", "UICupHistory" },
         new[] { "UILeague", "League", "UILeague,GO/UISprite" },
         new[] { "UILeague", "LeagueAmateur", "UILeagueAmateur,GO/UISprite" },
@@ -82,7 +82,7 @@ public partial class GameServer
         new[] { "UIClan", "ClanMember", "UIClanMember" },
         new[] { "UIClan", "ClanInvitePopup", "UIClanInvitePopup" },
         new[] { "UIClan", "ClanMemberManagePopup", "UIClanMemberManage" },
-        new[] { "UIClan", "ClanManage", "UIClanManage" },
+        new[] { "UIClan", "ClanManage", "UIClanManage -trBreakUp -trCancleBreakUp -trLeave,trBreakUp/Yes/UIToggle,trCancleBreakUp/Yes/UIToggle,trLeave/Yes/UIToggle" },
         new[] { "UIClan", "ClanRanking", "UIClanRanking" },
         new[] { "UIClan", "ClanLastResult", "UIClanLastResult" },
         new[] { "UIClan", "ClanDailyRewardPopup", "UIClanDailyReward" },
@@ -165,6 +165,8 @@ public partial class GameServer
         { "POPUP_MAIN_EVENT_POLLING_ERROR", "Could not get the news. Try again." },
         { "TITLE_LEAGUE", "League" },
         { "TITLE_CHALLENGE_CUP", "Challenge Cup" },
+        { "CAR_NAME_1301", "Choroq Q1" },
+        { "CAR_NAME_2301", "Choroq Q2" },
         { "CLAN_CLAN", "Clan" },
         { "COMISSION_TITLE", "Clan Mission" },
         { "MSG_MAIN_LEAGUECLS", "The league opens at level " + GameTables.Config.GetPropTable(20071) + "." },
@@ -397,7 +399,7 @@ public partial class GameServer
         {
             add("SoundEffect", effect + "\tAudioClip");
         }
-        foreach (short carNo in GameTables.CarNos)
+        foreach (short carNo in GameTables.CarNos.Concat(GameTables.ChoroqCarNos))
         {
             add(carNo.ToString(), "Mesh\tGameObject");
             add(carNo.ToString(), "Meta\tGameObject\tCarPrefabData");

@@ -8,9 +8,11 @@ using tellalix.protocol;
 public static partial class GameTables
 {
     public static readonly short[] CarNos = { (short)CAR_NO.KM_MORNING, (short)CAR_NO.KM_RAY, (short)CAR_NO.KM_K3, (short)CAR_NO.KM_K5 };
+    public static readonly short[] ChoroqCarNos = { 1301, 2301 };
     public const int MaxPlayerLevel = 20;
     public const int MaxCarLevel = 20;
     public static readonly short[] CarLevelLimits = { 10, 15, 20 };
+    public static readonly short[] TutorialStages = { 101, 102 };   // the opening tutorial's stages A and B
 
     public static readonly game_config_info Config = GameServer.Props(new game_config_info(),
         20001, 1,                                               // trophies for a stage's first S rank
@@ -72,7 +74,7 @@ public static partial class GameTables
     {
         TRACK_TYPE[] types = { TRACK_TYPE.LAND, TRACK_TYPE.DIRT, TRACK_TYPE.LAND, TRACK_TYPE.ROUNDEL };
         short[] nos = { CarNos[0], CarNos[1], CarNos[2], CarNos[3], (short)ITEM_NO.EXP_100, (short)ITEM_NO.EXP_500, (short)ITEM_NO.EXP_1000 };
-        nos = nos.Concat(GameServer.LoadingScreenCars.Select(no => (short)no)).ToArray();
+        nos = nos.Concat(GameServer.LoadingScreenCars.Select(no => (short)no)).Concat(ChoroqCarNos).ToArray();
         game_car_table_info table = new game_car_table_info();
         for (int i = 0; i < nos.Length; i++)
         {
@@ -139,7 +141,7 @@ public static partial class GameTables
     static game_card_table_info MakeCards()
     {
         game_card_table_info table = new game_card_table_info();
-        foreach (short carNo in CarNos)
+        foreach (short carNo in CarNos.Concat(ChoroqCarNos))
         {
             int grade = carNo / 1000;
             AddCard(table, carNo, grade * 500);
@@ -174,7 +176,8 @@ public static partial class GameTables
     }
 
     /// <summary>
-    /// The 30 normal mission stages, with the coupons a clear pays at rank D (609).
+    /// The 30 normal mission stages, with the coupons a clear pays at rank D (609), and the opening
+    /// tutorial's stages A and B (101, 102), in the default state the tutorial's map draws.
     /// </summary>
     static game_stage_table_info MakeStages()
     {
@@ -184,6 +187,11 @@ public static partial class GameTables
             table.SetStageTable(stageNo, GameServer.Props(new game_stage_info(),
                 STAGE_INFO_PROP.STAGE_INFO_STATE, (int)STAGE_STATE.STAGE_STATE_OPEN,
                 609, 50 + 10 * stageNo));
+        }
+        foreach (short stageNo in TutorialStages)
+        {
+            table.SetStageTable(stageNo, GameServer.Props(new game_stage_info(),
+                STAGE_INFO_PROP.STAGE_INFO_STATE, (int)STAGE_STATE.STAGE_STATE_DEFAULT, 609, 0));
         }
         return table;
     }
@@ -276,7 +284,7 @@ public static partial class GameTables
 
     /// <summary>
     /// The four gacha tabs (player_gacha_info_key): coupon, premium, and two brand tabs, each with
-    /// its pay type, cost, grades and cards.
+    /// its pay type, cost, grades and cards (the Choroq tab the Choroq cars, the others the Kia cars).
     /// </summary>
     static game_gacha_table_info MakeGacha()
     {
@@ -296,7 +304,7 @@ public static partial class GameTables
                 (int)game_gacha_info_key.COST, tabs[tab - 1, 1],
                 (int)game_gacha_info_key.CURRENT_EVENT_ID, tab);
             gacha.SetGradeList(new short[] { 1, 2, 3 });
-            gacha.SetCardList(CarNos);
+            gacha.SetCardList(tab == (short)player_gacha_info_key.GACHA_CHOROQ ? ChoroqCarNos : CarNos);
             gacha.SetTextTable((short)game_gacha_info_text_key.IMAGE_PATH, "gacha_bg_" + tab + ".png");
             table.SetGachaTable(tab, gacha);
         }

@@ -37,6 +37,7 @@ public partial class GameServer
         }
         car.SetPropTable((short)PLAYER_CAR_INFO.TOTAL_EXP, exp);
         car.SetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL, GameTables.CarLevel(exp, car.GetPropTable((short)PLAYER_CAR_INFO.MAX_ENGINE_LVL)));
+        Props(ans.GetAnswerInfo(), (int)PLAYER_ANSWER_INFO.REWARD_ACHIEVIMENT_IDX, player.Achieve(GameTables.Achievement.CarTune));
         Props(ans.GetAnswerInfo(), (int)PLAYER_TUTORIAL_INFO.TUTORIAL, player.Tutorial);
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);
@@ -80,6 +81,7 @@ public partial class GameServer
         short result = cards[random.Next(cards.Count)];
         player.AddCards(result, 1);
         Props(ans.GetAnswerInfo(), (int)PLAYER_CARD_INFO.CARD_NO, result);
+        Props(ans.GetAnswerInfo(), (int)PLAYER_ANSWER_INFO.REWARD_ACHIEVIMENT_IDX, player.Achieve(GameTables.Achievement.CardCompound));
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);
         ans.SetCardTableInfo(player.Cards);
@@ -113,7 +115,8 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// A car card (652) builds its car, which the player must not have yet.
+    /// A car card (652) builds its car, which the player must not have yet. The tutorial's build
+    /// (step 2, from the gacha) moves the tutorial to its last step.
     /// </summary>
     gc_ls_player_car_make_ans Handle(gc_ls_player_car_make_req req, Session session)
     {
@@ -129,6 +132,7 @@ public partial class GameServer
         }
         player.AddCards(cardNo, -1);
         player.AddCar(cardNo);
+        player.Tutorial = player.Tutorial == 2 ? 1 : player.Tutorial;
         Props(ans.GetAnswerInfo(), (int)PLAYER_TUTORIAL_INFO.TUTORIAL, player.Tutorial);
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);
@@ -158,6 +162,7 @@ public partial class GameServer
         player.AddCards((short)ITEM_NO.EXP_1000, exp / 1000);
         player.AddCards((short)ITEM_NO.EXP_500, exp % 1000 / 500);
         player.AddCards((short)ITEM_NO.EXP_100, exp % 500 / 100);
+        Props(ans.GetAnswerInfo(), (int)PLAYER_ANSWER_INFO.REWARD_ACHIEVIMENT_IDX, player.Achieve(GameTables.Achievement.CarSplit));
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);
         ans.SetCarTableInfo(player.Cars);
@@ -197,6 +202,7 @@ public partial class GameServer
         player.AddCards(cardNo, -1);
         car.SetPropTable((short)PLAYER_CAR_INFO.MAX_ENGINE_LVL, next);
         car.SetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL, GameTables.CarLevel(car.GetPropTable((short)PLAYER_CAR_INFO.TOTAL_EXP), next));
+        Props(ans.GetAnswerInfo(), (int)PLAYER_ANSWER_INFO.REWARD_ACHIEVIMENT_IDX, player.Achieve(GameTables.Achievement.CarLimitBreak));
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);
         ans.SetCarTableInfo(player.Cars);
@@ -251,7 +257,7 @@ public partial class GameServer
 
     /// <summary>
     /// The clan's cars to rent: each other member's title car, by the member's player number, with
-    /// its level (324), EXP (323) and level limit (325), the member's level (313) and name (403);
+    /// its level (324) and level limit (325), the member's level (313) and name (403);
     /// and the rents used today (557) of a day's rents (558). A player in no clan has none.
     /// </summary>
     gc_ls_player_rent_car_table_ans Handle(gc_ls_player_rent_car_table_req req, Session session)
@@ -264,7 +270,7 @@ public partial class GameServer
             if (member != player && car != null)
             {
                 player_clan_rent_car_info info = Props(new player_clan_rent_car_info(), (int)PropType.CAR_NO, member.TitleCar,
-                    (int)PropType.LEVEL, car.GetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL), (int)PropType.EXP, car.GetPropTable((short)PLAYER_CAR_INFO.TOTAL_EXP),
+                    (int)PropType.LEVEL, car.GetPropTable((short)PLAYER_CAR_INFO.ENGINE_LVL),
                     (int)CarProp.CAR_LEVEL_LIMIT, car.GetPropTable((short)PLAYER_CAR_INFO.MAX_ENGINE_LVL), (int)PropType.USER_LEVEL, member.LevelNo);
                 info.SetTextTable((short)TextType.LOGIN_ID, member.NickName);
                 ans.GetCarTableInfo().SetCarTable(member.Id, info);
