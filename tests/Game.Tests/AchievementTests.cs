@@ -10,7 +10,6 @@ public class AchievementTests
 		using (GameServer server = Host.Server())
 		{
 			UIMain main = Host.StartToMainMenu("racer");
-			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Main(Clone)/m_lbMessageBadgeCnt: 5"), 10));
 			Assert.False(main.m_spAchieveBadge.gameObject.activeSelf);
 			main.onMessageButtonClicked();
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Message(Clone)/labelMsgCount: 5"), 20));

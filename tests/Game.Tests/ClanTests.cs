@@ -34,11 +34,6 @@ public class ClanTests
 		return GameObject.Find("UI Root/Camera/" + name + "(Clone)").GetComponent<T>();
 	}
 
-	static void Shows(List<string> log, string line)
-	{
-		Assert.True(PlayerLoop.RunUntil(() => log.Contains(line), 10f), "not shown: " + line);
-	}
-
 	static void PopupOk()
 	{
 		GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
@@ -56,16 +51,16 @@ public class ClanTests
 			UIClanCreate create = Screen<UIClanCreate>("ClanCreate");
 			create.labelClanName.text = "ROOKIES";
 			create.OnClanCreateBtn();
-			Shows(log, "label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: CLAN_CLANMAKING_FAIL_DESC3");
+			Host.Shows(log, "UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: CLAN_CLANMAKING_FAIL_DESC3");
 			PopupOk();
 			int coins = server.Players[1101].Money.GetPropTable((short)ItemId.COIN);
 
 			create.OnBack();
 			Screen<UINonClanner>("NonClanner").OnClanRecommend();
-			Shows(log, "label UI Root/Camera/ClanRecommend(Clone)/goScroll/UIGrid/1/Name: SHARKS");
+			Host.Shows(log, "UI Root/Camera/ClanRecommend(Clone)/goScroll/UIGrid/1/Name: SHARKS");
 			Screen<UIClanRecommend>("ClanRecommend").OnClanInfo(GameObject.Find("UI Root/Camera/ClanRecommend(Clone)/goScroll/UIGrid/1/Detail"));
 			Screen<UIClanInfoPopup>("ClanInfoPopup").OnJoin();
-			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: SHARKS");
+			Host.Shows(log, "UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: SHARKS");
 
 			Player rookie = server.Players[1101];
 			Assert.Equal("SHARKS", rookie.Clan.Name);
@@ -85,12 +80,12 @@ public class ClanTests
 			Screen<UINonClanner>("NonClanner").OnClanCreate();
 			UIClanCreate create = Screen<UIClanCreate>("ClanCreate");
 			create.OnClanCreateBtn();
-			Shows(log, "label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: CLAN_CLANMAKING_FAIL_DESC2");
+			Host.Shows(log, "UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: CLAN_CLANMAKING_FAIL_DESC2");
 			PopupOk();
 			create.labelClanName.text = "EAGLES";
 			int coins = server.Players[1102].Money.GetPropTable((short)ItemId.COIN);
 			create.OnClanCreateBtn();
-			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: EAGLES");
+			Host.Shows(log, "UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: EAGLES");
 
 			Player richie = server.Players[1102];
 			Assert.Equal(richie, richie.Clan.Master);
@@ -133,10 +128,10 @@ public class ClanTests
 		{
 			StartAs(1001).OnClanClick();
 			UIClanner clanner = Screen<UIClanner>("Clanner");
-			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/EnemyClan/ClanName/Label: SHARKS");
-			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanelTop/Key/Sprite/Value: 10");
+			Host.Shows(log, "UI Root/Camera/Clanner(Clone)/trPanel/EnemyClan/ClanName/Label: SHARKS");
+			Host.Shows(log, "UI Root/Camera/Clanner(Clone)/trPanelTop/Key/Sprite/Value: 10");
 			clanner.OnBadgeGacha();
-			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanelTop/Key/Sprite/Value: 5");
+			Host.Shows(log, "UI Root/Camera/Clanner(Clone)/trPanelTop/Key/Sprite/Value: 5");
 			Player maverick = server.Players[1001];
 			Assert.Equal(1, maverick.Cards.GetCardTable().Values.Single().GetPropTable((short)PLAYER_CARD_INFO.CARD_CNT));
 			clanner.OnGachaResultClose();
@@ -144,12 +139,12 @@ public class ClanTests
 
 			clanner.OnClanMember();
 			UIClanMember members = Screen<UIClanMember>("ClanMember");
-			Shows(log, "label UI Root/Camera/ClanMember(Clone)/goScroll/UIGrid/3/Left/Name: ICEMAN");
+			Host.Shows(log, "UI Root/Camera/ClanMember(Clone)/goScroll/UIGrid/3/Left/Name: ICEMAN");
 			members.OnInvite();
 			UIClanInvitePopup invite = Screen<UIClanInvitePopup>("ClanInvitePopup");
 			invite.inputNickname.value = "ROOKIE";
 			invite.OnInvite();
-			Shows(log, "label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: CLAN_INVITE_SUCCESS_DESC");
+			Host.Shows(log, "UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: CLAN_INVITE_SUCCESS_DESC");
 			Assert.Equal(maverick.Clan.No, server.Players[1101].ClanInvites.Values.Single());
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
@@ -163,7 +158,7 @@ public class ClanTests
 		{
 			StartAs(1003).OnClanClick();
 			UIClanner clanner = Screen<UIClanner>("Clanner");
-			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: FALCONS");
+			Host.Shows(log, "UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: FALCONS");
 			clanner.OnManage();
 			UIClanManage manage = Screen<UIClanManage>("ClanManage");
 			manage.trLeave.Find("Yes").GetComponent<UIToggle>().value = true;
@@ -188,7 +183,7 @@ public class ClanTests
 		{
 			StartAs(1021).OnClanClick();
 			UIClanner clanner = Screen<UIClanner>("Clanner");
-			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: TORTOISES");
+			Host.Shows(log, "UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: TORTOISES");
 			clanner.OnManage();
 			UIClanManage manage = Screen<UIClanManage>("ClanManage");
 			manage.trBreakUp.Find("Yes").GetComponent<UIToggle>().value = true;
@@ -199,7 +194,7 @@ public class ClanTests
 			Screen<UIClanner>("Clanner").OnManage();
 			manage = Screen<UIClanManage>("ClanManage");
 			Assert.True(manage.trCancleBreakUp.gameObject.activeSelf);
-			Shows(log, "label UI Root/Camera/ClanManage(Clone)/inputWelcome/RemainBreakUpTime: CLAN_BREAKUP_REMAIN");
+			Host.Shows(log, "UI Root/Camera/ClanManage(Clone)/inputWelcome/RemainBreakUpTime: CLAN_BREAKUP_REMAIN");
 			manage.trCancleBreakUp.Find("Yes").GetComponent<UIToggle>().value = true;
 			manage.OnClose();
 			Assert.True(PlayerLoop.RunUntil(() => server.Players[1021].Clan.BreakUpAt == 0, 5f));
@@ -212,10 +207,10 @@ public class ClanTests
 	{
 		StartAs(1001).OnClanClick();
 		UIClanner clanner = Screen<UIClanner>("Clanner");
-		Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/EnemyClan/ClanName/Label: SHARKS");
+		Host.Shows(log, "UI Root/Camera/Clanner(Clone)/trPanel/EnemyClan/ClanName/Label: SHARKS");
 		clanner.ClanRaceStart();
 		UIClanRace clanRace = Screen<UIClanRace>("ClanRace");
-		Shows(log, "label UI Root/Camera/ClanRace(Clone)/trAttackRaceInfo/1/Left/Name: FINN");
+		Host.Shows(log, "UI Root/Camera/ClanRace(Clone)/trAttackRaceInfo/1/Left/Name: FINN");
 		PlayerLoop.Run(1f);
 		return clanRace;
 	}
@@ -232,7 +227,7 @@ public class ClanTests
 
 			Host.StartRaceFromTheGarage();
 			Host.FinishRace(1, 60f);
-			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanAttack(Clone)/m_lbRemainChance: 2");
+			Host.Shows(log, "RaceResult(Clone)/UI Root/Camera/Panel/ClanAttack(Clone)/m_lbRemainChance: 2");
 			Assert.Equal(2 * GameTables.ClanAttackPoints, server.Players[1001].Clan.MatchPoint);
 			Assert.Equal(GameTables.Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL_MAX) - GameTables.Gasoline.GetGasolineTable()[1].GetPropTable((short)game_gasoline_table_info.GASOLINE_COST), server.Players[1001].Cars.GetCarTable()[(short)CAR_NO.KM_MORNING].GetPropTable((short)PropType.CAR_FUEL));
 			Assert.Empty(PlayerLoop.Exceptions);
@@ -247,14 +242,14 @@ public class ClanTests
 		{
 			UIClanRace clanRace = OpenClanRace(log);
 			clanRace.OnDefence();
-			Shows(log, "label UI Root/Camera/ClanRace(Clone)/goScroll/UIGrid/0/Result/Label: CLAN_LOSING");
+			Host.Shows(log, "UI Root/Camera/ClanRace(Clone)/goScroll/UIGrid/0/Result/Label: CLAN_LOSING");
 			PlayerLoop.Run(1f);
 			clanRace.OnRevengeRaceClick(GameObject.Find("UI Root/Camera/ClanRace(Clone)/goScroll/UIGrid/0/0"));
 			Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_DEFENCE, GameManager.raceMode);
 
 			Host.StartRaceFromTheGarage();
 			Host.FinishRace(1, 60.4f);
-			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanDefence(Clone)/m_lbRaceTime: 01:00.400");
+			Host.Shows(log, "RaceResult(Clone)/UI Root/Camera/Panel/ClanDefence(Clone)/m_lbRaceTime: 01:00.400");
 			Assert.True(GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel/ClanDefence(Clone)/m_goHeaderSuccess").activeSelf);
 			Assert.Equal(GameTables.ClanAttackPoints + GameTables.ClanRevengePoints, server.Players[1001].Clan.MatchPoint);
 			Assert.Empty(PlayerLoop.Exceptions);
@@ -269,10 +264,10 @@ public class ClanTests
 		{
 			StartAs(1021).OnClanClick();
 			UIClanner clanner = Screen<UIClanner>("Clanner");
-			Shows(log, "label UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: TORTOISES");
+			Host.Shows(log, "UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: TORTOISES");
 			clanner.OnClanRaceAttend();
 			UIClanPracticeRace practice = Screen<UIClanPracticeRace>("PracticeRace");
-			Shows(log, "label UI Root/Camera/PracticeRace(Clone)/trEntryCount/Value/Label: 0/1");
+			Host.Shows(log, "UI Root/Camera/PracticeRace(Clone)/trEntryCount/Value/Label: 0/1");
 			foreach (float seconds in new[] { 70f, 75f })
 			{
 				PlayerLoop.Run(1f);
@@ -280,12 +275,12 @@ public class ClanTests
 				Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_RECORD, GameManager.raceMode);
 				Host.StartRaceFromTheGarage();
 				Host.FinishRace(1, seconds);
-				Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)/m_lbCurrentRaceTime: " + Common.Util.RaceTimeToString((int)(seconds * 1000)));
+				Host.Shows(log, "RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)/m_lbCurrentRaceTime: " + Common.Util.RaceTimeToString((int)(seconds * 1000)));
 				PlayerLoop.Run(1f);
 				GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)").GetComponent<ClanRecordResultHandler>().OnOkButtonClicked();
 				practice = Screen<UIClanPracticeRace>("PracticeRace");
 			}
-			Shows(log, "label RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)/m_lbLastRaceTime: 01:10.000");
+			Host.Shows(log, "RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)/m_lbLastRaceTime: 01:10.000");
 			Assert.Equal(70000, server.Players[1021].ClanRecordTime);
 			Assert.Equal(1, server.Players[1021].Clan.EntryCount);
 			Assert.Empty(PlayerLoop.Exceptions);

@@ -17,22 +17,22 @@ public class CrewTests
 			int coins = server.Players[AuthConnector.playerID].GetMoney(ItemId.COIN);
 			Assert.True(Host.Shown("UI Root/Camera/CrewSystemMain(Clone)"));
 			UICrewSystemMain main = GameObject.Find("CrewSystemMain(Clone)").GetComponent<UICrewSystemMain>();
-			GarageTests.Ready(main, "enableClick");
+			Host.Ready(main, "enableClick");
 			main.OnScoutButtonClicked();
 			Assert.True(Host.Shown("UI Root/Camera/CrewSystemScout(Clone)"));
 			UICrewSystemScout scout = GameObject.Find("CrewSystemScout(Clone)").GetComponent<UICrewSystemScout>();
 			for (int i = 0; i < 2; i++)
 			{
-				GarageTests.Ready(scout, "enableClick");
+				Host.Ready(scout, "enableClick");
 				scout.OnNormalScoutButtonClicked();
 				// Taps on the result until it is dismissed: the first ones only hurry the effects on.
-				for (int tap = 0; tap < 5 && !GarageTests.Takes(scout, "enableClick"); tap++)
+				for (int tap = 0; tap < 5 && !Host.Takes(scout, "enableClick"); tap++)
 				{
 					PlayerLoop.Run(2f);
 					scout.EndShowScoutResult(null);
 				}
 			}
-			GarageTests.Ready(scout, "enableClick");
+			Host.Ready(scout, "enableClick");
 			Player player = server.Players[AuthConnector.playerID];
 			Assert.Equal(2, player.Crew.GetCrewTable()[11101].GetPropTable((short)player_crew_info_key.CREW_LEVEL));
 			Assert.True(player.Crew.GetCrewTable().ContainsKey(12101));
@@ -41,18 +41,18 @@ public class CrewTests
 			scout.OnBackButtonClicked();
 			Assert.True(Host.Shown("UI Root/Camera/CrewSystemMain(Clone)"));
 			main = GameObject.Find("CrewSystemMain(Clone)").GetComponent<UICrewSystemMain>();
-			GarageTests.Ready(main, "enableClick");
+			Host.Ready(main, "enableClick");
 			main.OnChangeButtonClicked(GameObject.Find("UI Root/Camera/CrewSystemMain(Clone)/goTeamList/Sprite_2/Sprite_empty"));
 			Assert.True(Host.Shown("UI Root/Camera/CrewSystemChange(Clone)"));
 			UICrewSystemChange change = GameObject.Find("CrewSystemChange(Clone)").GetComponent<UICrewSystemChange>();
-			GarageTests.Ready(change, "enableClick");
+			Host.Ready(change, "enableClick");
 			change.ShowSelectedCrewDetailInfo(change.m_crewScrollManager.transform.Find("12101").gameObject);
 			change.OnChangeButtonClicked();
 			PlayerLoop.Run(2f);
 			Assert.Equal(12101, player.CrewSet.GetPropTable((short)player_crew_set_info_prop._mechanic_crew_no));
 
 			change = GameObject.Find("CrewSystemChange(Clone)").GetComponent<UICrewSystemChange>();
-			GarageTests.Ready(change, "enableClick");
+			Host.Ready(change, "enableClick");
 			change.ShowSelectedCrewDetailInfo(change.m_crewScrollManager.transform.Find("12101").gameObject);
 			change.OnFireButtonClicked();
 			PlayerLoop.Run(0.5f);

@@ -24,11 +24,6 @@ public class CupTests
 		return player;
 	}
 
-	public static bool Shows(List<string> log, string line, float seconds = 20f)
-	{
-		return PlayerLoop.RunUntil(() => log.Contains("label " + line), seconds);
-	}
-
 	/// <summary>The class list's entries (the grid's first child is the entries' prefab).</summary>
 	static void TapClass(int classNo)
 	{
@@ -39,7 +34,7 @@ public class CupTests
 	{
 		GameObject.Find("UI Root/Camera/Main(Clone)").GetComponent<UIMain>().onCupButtonClicked();
 		// Class 3's track has two laps; its entry is the last to be ready.
-		Assert.True(Shows(log, Cup + "/Scroll View_cupClassScrollView/Grid/m_goCupClassScrollItem(Clone)/m_lbLapCnt: 2"));
+		Host.Shows(log, Cup + "/Scroll View_cupClassScrollView/Grid/m_goCupClassScrollItem(Clone)/m_lbLapCnt: 2");
 	}
 
 	[Fact]
@@ -55,7 +50,7 @@ public class CupTests
 
 			// Class 2 asks for a grade 2 car; the first car is grade 1.
 			TapClass(2);
-			Assert.True(Shows(log, "UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: " + string.Format(Localization.Localize("LABEL_EMPTY_CAR"), 2)));
+			Host.Shows(log, "UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: " + string.Format(Localization.Localize("LABEL_EMPTY_CAR"), 2));
 			PlayerLoop.Run(1f);
 			GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
 			PlayerLoop.Run(1f);
@@ -64,7 +59,7 @@ public class CupTests
 			TapClass(1);
 			PlayerLoop.Run(1f);
 			GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickChooseRightBtn();
-			Assert.True(Shows(log, Rows + "0004/m_lbPlayerName: RACER"));
+			Host.Shows(log, Rows + "0004/m_lbPlayerName: RACER");
 			Assert.Contains("label " + Rows + "0001/m_lbPlayerName: ACE", log);
 			Assert.Contains("label " + Cup + "/m_lbCoinCnt: 4,900", log);
 			Assert.Equal(GameTables.CupChances, player.CupEntries[GameTables.CupNo(server.CupSeason, 1)].Chances);
@@ -90,19 +85,19 @@ public class CupTests
 			Host.StartRegistered();
 			OpenCup(log);
 			TapClass(1);
-			Assert.True(Shows(log, Rows + "0004/m_lbPlayerName: RACER"));
+			Host.Shows(log, Rows + "0004/m_lbPlayerName: RACER");
 
 			PlayerLoop.Run(2f);
 			GameObject.Find(Cup).SendMessage("OnStartButtonClicked");
 			Host.StartRaceFromTheGarage();
 			Assert.Equal(2, player.CupEntries[GameTables.CupNo(server.CupSeason, 1)].Chances);
 			Host.FinishRace(2, 91.25f);
-			Assert.True(Shows(log, Result + "Cup(Clone)/labelRecordAfterValue: 01:31.250"));
+			Host.Shows(log, Result + "Cup(Clone)/labelRecordAfterValue: 01:31.250");
 			GameObject.Find(Result + "Cup(Clone)").SendMessage("EndSpriteResultAnimation");
-			Assert.True(Shows(log, Result + "Cup(Clone)/labelGainCoinValue: 150"));
+			Host.Shows(log, Result + "Cup(Clone)/labelGainCoinValue: 150");
 			GameObject.Find(Result + "Cup(Clone)").SendMessage("OnNextButtonClicked");
 			// From no time to second, past BOLT and COMET.
-			Assert.True(Shows(log, Result + "CupRankChange(Clone)/goRankUnder/Label_rank: 2"));
+			Host.Shows(log, Result + "CupRankChange(Clone)/goRankUnder/Label_rank: 2");
 			Assert.Contains("label " + Result + "CupRankChange(Clone)/goRankAbove/Label_name: BOLT", log);
 			Assert.Equal(91250, player.CupEntries[GameTables.CupNo(server.CupSeason, 1)].BestTime);
 			Assert.Equal(5150, player.Money.GetPropTable((short)ItemId.COIN));
@@ -122,10 +117,10 @@ public class CupTests
 			OpenCup(log);
 			GameObject.Find(Cup).SendMessage("OnLastResultButtonClicked");
 			const string History = "UI Root/Camera/UIChallengeCupHistory(Clone)";
-			Assert.True(Shows(log, History + "/Scroll View_cupClassScrollView/Grid/m_goCupClassScrollItem(Clone)/m_lbTrackName: TRACK_NAME_2TN_ADD_REVERSE"));
+			Host.Shows(log, History + "/Scroll View_cupClassScrollView/Grid/m_goCupClassScrollItem(Clone)/m_lbTrackName: TRACK_NAME_2TN_ADD_REVERSE");
 			PlayerLoop.Run(0.5f);
 			UICamera.Notify(GameObject.Find(History + "/Scroll View_cupClassScrollView/Grid").transform.GetChild(1).gameObject, "OnClick", null);
-			Assert.True(Shows(log, History + "/Scroll View_cupDetailScrollView/Grid/0003/m_lbPlayerName: RACER"));
+			Host.Shows(log, History + "/Scroll View_cupDetailScrollView/Grid/0003/m_lbPlayerName: RACER");
 			Assert.Contains("label " + History + "/Scroll View_cupDetailScrollView/Grid/0003/m_lbRaceTime: 01:40.500", log);
 			Assert.Empty(PlayerLoop.Exceptions);
 		}

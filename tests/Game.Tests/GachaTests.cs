@@ -20,13 +20,13 @@ public class GachaTests
 			GachaUIManager gacha = GameObject.Find("Gacha(Clone)").GetComponent<GachaUIManager>();
 			for (int draw = 0; draw < 3; draw++)
 			{
-				GarageTests.Ready(gacha);
+				Host.Ready(gacha);
 				gacha.StartGacha();
 				PlayerLoop.Run(1f);
 				gacha.SkipAnimation();
 				PlayerLoop.Run(0.5f);
 				gacha.SkipAnimation();
-				GarageTests.Ready(gacha);
+				Host.Ready(gacha);
 				if (draw == 1)
 				{
 					gacha.StartBuildCar();
@@ -41,14 +41,14 @@ public class GachaTests
 			Assert.NotNull(player.Car(1211));
 			Assert.Contains("label UI Root/Camera/Gacha(Clone)/labelGachaPoint: 0", log);
 
-			GarageTests.Ready(gacha);
+			Host.Ready(gacha);
 			gacha.StartGacha();
 			PlayerLoop.Run(0.5f);
 			Assert.Contains("label UI Root/Camera/Panel-Popup/singlePopup/Label-Title: Not enough coupons", log);
 			GameObject.Find("Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
 			PlayerLoop.Run(0.5f);
 
-			GarageTests.Ready(gacha);
+			Host.Ready(gacha);
 			gacha.OpenCoinShop();
 			PlayerLoop.Run(1f);
 			GameObject.Find("UI Root/Camera/Gacha(Clone)/panelCoinShopScrollView/Grid/Item(Clone)/CardItem0").GetComponent<GachaTrigger>().SelectCardItem();
@@ -57,7 +57,7 @@ public class GachaTests
 			Assert.Equal(coins - 2000, player.GetMoney(ItemId.COIN));
 			Assert.Equal(1, player.CardCount(1211));
 			Assert.Empty(PlayerLoop.Exceptions);
-			GarageTests.Leave(gacha);
+			Host.Leave(gacha);
 		}
 	}
 }

@@ -10,19 +10,6 @@ public class GarageTests
 		return GameObject.Find(path.Substring(path.LastIndexOf('/') + 1)).GetComponent<T>();
 	}
 
-	/// <summary>Waits (in frames) until the screen takes input again, as a user waits for an effect to end.</summary>
-	public static void Ready(object screen, string flag = "mIsEnableKey")
-	{
-		Assert.True(PlayerLoop.RunUntil(() => Takes(screen, flag), 20));
-	}
-	public static bool Takes(object screen, string flag)
-	{
-		return (bool)screen.GetType().GetField(flag, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen);
-	}
-
-	/// <summary>The screen goes away, and with it its listeners on the managers, which outlive it.</summary>
-	public static void Leave(Component screen) { Object.DestroyImmediate(screen.gameObject); }
-
 	/// <summary>Cards the player has won, on the server and, as its answers give them, on the client.</summary>
 	static Player GiveCards(GameServer server, params short[] cards)
 	{
@@ -67,7 +54,7 @@ public class GarageTests
 			Assert.Equal(coins, player.GetMoney(ItemId.COIN));
 			Assert.Contains("label UI Root/Camera/DualGarage(Clone)/labelCardListPlayerCoin: " + coins.ToString("N0", System.Globalization.CultureInfo.InvariantCulture), log);
 			Assert.Empty(PlayerLoop.Exceptions);
-			Leave(garage);
+			Host.Leave(garage);
 		}
 	}
 
@@ -154,14 +141,14 @@ public class GarageTests
 		{
 			Host.StartToMainMenu("racer").onPartsButtonClicked();
 			GachaUIManager gacha = Open<GachaUIManager>("UI Root/Camera/Gacha(Clone)");
-			Ready(gacha);
+			Host.Ready(gacha);
 			gacha.ShowChoroqGacha();
 			gacha.StartGacha();
 			PlayerLoop.Run(1f);
 			gacha.SkipAnimation();
 			PlayerLoop.Run(0.5f);
 			gacha.SkipAnimation();
-			Ready(gacha);
+			Host.Ready(gacha);
 			gacha.OpenCarCollection();
 			PlayerLoop.Run(2f);
 			Assert.Equal(1, server.Players[AuthConnector.playerID].CardCount(1301));

@@ -17,6 +17,7 @@ static class Host
 			if (flag.FieldType == typeof(bool) && !flag.IsInitOnly && !flag.IsLiteral) flag.SetValue(null, false);
 		typeof(RankData).GetField("m_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		BackKeyEventHandler.isEnableBackKey = true;
+		RaceManager.raceServerKey = 0;
 		com.calrelor.api.CalreLorBridge.setLanguage("en");
 		Scenes.Register();
 		Prefabs.Register();
@@ -42,6 +43,25 @@ static class Host
 	{
 		return PlayerLoop.RunUntil(() => Existing(path) != null && Existing(path).activeInHierarchy, seconds);
 	}
+	/// <summary>Waits (in frames) for a label to show the text: "PATH: TEXT".</summary>
+	public static void Shows(List<string> log, string label)
+	{
+		Xunit.Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + label), 20f), "not shown: " + label);
+	}
+
+	/// <summary>Waits (in frames) until the screen takes input again, as a user waits for an effect to end.</summary>
+	public static void Ready(object screen, string flag = "mIsEnableKey")
+	{
+		Xunit.Assert.True(PlayerLoop.RunUntil(() => Takes(screen, flag), 20));
+	}
+	public static bool Takes(object screen, string flag)
+	{
+		return (bool)screen.GetType().GetField(flag, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen);
+	}
+
+	/// <summary>The screen goes away, and with it its listeners on the managers, which outlive it.</summary>
+	public static void Leave(Component screen) { Object.DestroyImmediate(screen.gameObject); }
+
 	static GameObject Existing(string path)
 	{
 		foreach (Object o in Object.FindObjectsOfType(typeof(Transform)))

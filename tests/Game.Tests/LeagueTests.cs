@@ -43,25 +43,25 @@ public class LeagueTests
 			Player player = CupTests.Register(server, 8);
 			Host.StartRegistered();
 			OpenLeague();
-			Assert.True(CupTests.Shows(log, "UI Root/Camera/Panel-Popup/choosePopup/Label-Desc: " + Localization.Localize("MUI_LEAGUEJOIN_AMA")));
+			Host.Shows(log, "UI Root/Camera/Panel-Popup/choosePopup/Label-Desc: " + Localization.Localize("MUI_LEAGUEJOIN_AMA"));
 			PlayerLoop.Run(1f);
 			GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickChooseRightBtn();
-			Assert.True(CupTests.Shows(log, Amateur + "/goPanelLeft/TrackRecord/Reward/Label: x0"));
+			Host.Shows(log, Amateur + "/goPanelLeft/TrackRecord/Reward/Label: x0");
 			Assert.Equal(2, player.LeagueProgress);
 			Assert.Contains("label " + Amateur + "/goTrackList/Track2/TrackName: TRACK_NAME_2TN_ADD_REVERSE", log);
 			Assert.DoesNotContain(log, line => line.Contains("goTrackList/Track3"));
 
 			PlayerLoop.Run(0.5f);
 			Host.Tap(Amateur + "/goTrackList/Track1");
-			Assert.True(CupTests.Shows(log, Amateur + "/goTrackRankList/6/Nickname: RACER"));
+			Host.Shows(log, Amateur + "/goTrackRankList/6/Nickname: RACER");
 			Assert.Contains("label " + Amateur + "/goTrackRankList/1/RaceTime: 01:26.000", log);
 			PlayerLoop.Run(0.5f);
 			Host.Tap(Amateur + "/goTrackList/Track2");
-			Assert.True(CupTests.Shows(log, Amateur + "/goTrackRankList/1/RaceTime: 01:31.000"));
+			Host.Shows(log, Amateur + "/goTrackRankList/1/RaceTime: 01:31.000");
 
 			PlayerLoop.Run(0.5f);
 			GameObject.Find(Amateur).SendMessage("OnClickWorldRankDetailButton");
-			Assert.True(CupTests.Shows(log, "UI Root/Camera/LeagueWorldRank(Clone)/m_goTopRankScrollView/Grid/Item(Clone)/Label-NickName: DASH"));
+			Host.Shows(log, "UI Root/Camera/LeagueWorldRank(Clone)/m_goTopRankScrollView/Grid/Item(Clone)/Label-NickName: DASH");
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
@@ -77,20 +77,20 @@ public class LeagueTests
 			player.LeagueNo = server.LeagueNo;
 			Host.StartRegistered();
 			OpenLeague();
-			Assert.True(CupTests.Shows(log, Amateur + "/goPanelLeft/TrackRecord/Reward/Label: x0"));
+			Host.Shows(log, Amateur + "/goPanelLeft/TrackRecord/Reward/Label: x0");
 			PlayerLoop.Run(0.5f);
 			Host.Tap(Amateur + "/goTrackList/Track2");
-			Assert.True(CupTests.Shows(log, Amateur + "/goTrackRankList/6/Nickname: RACER"));
+			Host.Shows(log, Amateur + "/goTrackRankList/6/Nickname: RACER");
 			PlayerLoop.Run(0.5f);
 
 			StartLeagueRace(Amateur);
 			Host.FinishRace(2, 95.5f);
-			Assert.True(CupTests.Shows(log, Result + "Panel/League(Clone)/labelRecordAfterValue: 01:35.500"));
+			Host.Shows(log, Result + "Panel/League(Clone)/labelRecordAfterValue: 01:35.500");
 			GameObject.Find(Result + "Panel/League(Clone)").SendMessage("EndSpriteResultAnimation");
-			Assert.True(CupTests.Shows(log, Result + "Panel/League(Clone)/labelGainCoinValue: 125"));
+			Host.Shows(log, Result + "Panel/League(Clone)/labelGainCoinValue: 125");
 			GameObject.Find(Result + "Panel/League(Clone)").SendMessage("OnOKButtonClicked");
 			// From no time to second on the race, past ECHO and the others.
-			Assert.True(CupTests.Shows(log, Result + "Panel/LeagueRaceRankChange(Clone)/rank6/Label_rank: 2"));
+			Host.Shows(log, Result + "Panel/LeagueRaceRankChange(Clone)/rank6/Label_rank: 2");
 			Assert.Contains("label " + Result + "Panel/LeagueRaceRankChange(Clone)/rank2/Label_name: ECHO", log);
 			Assert.Equal(95500, player.LeagueTimes[2]);
 			Assert.Equal(5125, player.Money.GetPropTable((short)ItemId.COIN));
@@ -107,7 +107,7 @@ public class LeagueTests
 			LeaguePlayer(server);
 			Host.StartRegistered();
 			OpenLeague();
-			Assert.True(CupTests.Shows(log, League + "/goTrackList/Track3/Lap/Label: Lap"));
+			Host.Shows(log, League + "/goTrackList/Track3/Lap/Label: Lap");
 			PlayerLoop.Run(0.5f);
 			Host.Tap(League + "/goTrackList/Track3");
 			PlayerLoop.Run(1f);
@@ -115,7 +115,7 @@ public class LeagueTests
 			StartLeagueRace(League);
 			server.LeagueNo++;
 			Host.FinishRace(1, 90f);
-			Assert.True(CupTests.Shows(log, Result + "Panel-Popup/singlePopup/Label-Desc: " + Localization.Localize("LUI_LEAGUE_END")));
+			Host.Shows(log, Result + "Panel-Popup/singlePopup/Label-Desc: " + Localization.Localize("LUI_LEAGUE_END"));
 		}
 	}
 
@@ -130,7 +130,7 @@ public class LeagueTests
 			Host.StartRegistered();
 			OpenLeague();
 			// No race run: sixth, a class down, 5 gems and a clover.
-			Assert.True(CupTests.Shows(log, League + "/trPanelFinalReward/Rank: #6"));
+			Host.Shows(log, League + "/trPanelFinalReward/Rank: #6");
 			Assert.Contains("label " + League + "/trPanelFinalReward/Trophy/Label: x5", log);
 			Assert.Equal(35, player.Money.GetPropTable((short)ItemId.GEM));
 			Assert.Equal(1, player.LeagueClass);
@@ -139,10 +139,10 @@ public class LeagueTests
 			PlayerLoop.Run(1f);
 			Host.Tap(League + "/goPanelTop/Texture/History");
 			string season = "UI Root/Camera/LeagueHistory(Clone)/goScroll/UIGrid/" + (server.LeagueNo - 1);
-			Assert.True(CupTests.Shows(log, season + "/ClassNo: 2"));
+			Host.Shows(log, season + "/ClassNo: 2");
 			PlayerLoop.Run(0.5f);
 			Host.Tap(season + "/Detail");
-			Assert.True(CupTests.Shows(log, "UI Root/Camera/LeagueHistoryDetail(Clone)/goPanelHistoryList/6/Left/Nickname: RACER"));
+			Host.Shows(log, "UI Root/Camera/LeagueHistoryDetail(Clone)/goPanelHistoryList/6/Left/Nickname: RACER");
 			Assert.Contains("label UI Root/Camera/LeagueHistoryDetail(Clone)/goPanelHistoryList/1/Left/Nickname: DASH", log);
 		}
 	}
@@ -157,7 +157,7 @@ public class LeagueTests
 			player.LeagueRewardDay--;
 			Host.StartRegistered();
 			OpenLeague();
-			Assert.True(CupTests.Shows(log, League + "/trPanelDailyReward/Coin/Label: x100"));
+			Host.Shows(log, League + "/trPanelDailyReward/Coin/Label: x100");
 			Assert.Equal(5100, player.Money.GetPropTable((short)ItemId.COIN));
 			Assert.Equal((int)Common.Util.GetCurTime() / (24 * 3600), player.LeagueRewardDay);
 		}

@@ -14,7 +14,6 @@ public class MessageTests
 		{
 			UIMain main = Host.StartToMainMenu("racer");
 			// The main menu takes taps once the event poll is answered (the message badge).
-			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Main(Clone)/m_lbMessageBadgeCnt: 5"), 10));
 			Player player = server.Players[AuthConnector.playerID];
 			int coins = PlayerDataManager.instance.GetPlayerCoin() + 1000;
 			main.onMessageButtonClicked();

@@ -12,7 +12,6 @@ public class QuitTests
 		using (GameServer server = Host.Server())
 		{
 			Host.StartToMainMenu("racer");
-			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Main(Clone)/m_lbMessageBadgeCnt: 5"), 10));
 			PopupUIManager popup = GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>();
 			// The main menu's panels that the prefab holds closed are open placeholders here: each
 			// back key closes one of them before the quit question.

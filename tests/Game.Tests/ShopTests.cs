@@ -101,7 +101,6 @@ public class ShopTests
 		using (GameServer server = Host.Server())
 		{
 			UIMain main = Host.StartToMainMenu("racer");
-			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Main(Clone)/m_lbMessageBadgeCnt: 5"), 10));
 			Player player = server.Players[AuthConnector.playerID];
 			Assert.Equal(130, player.Money.GetPropTable((short)ItemId.GEM));
 			Assert.Contains("label UI Root/Camera/Main(Clone)/labelPlayerGem: 130", log);

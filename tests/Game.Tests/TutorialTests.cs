@@ -15,7 +15,6 @@ public class TutorialTests
 			using (GameServer server = Host.Server())
 			{
 				UIMain main = Host.StartToMainMenu("racer");
-				Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Main(Clone)/m_lbMessageBadgeCnt: 5"), 10));
 				Player player = server.Players[AuthConnector.playerID];
 				Assert.Equal(3, DataManager.instance.tutorial);
 

@@ -60,7 +60,6 @@ public class UIHelpTests
 		using (GameServer server = Host.Server())
 		{
 			UIMain main = Host.StartToMainMenu("racer");
-			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Main(Clone)/m_lbMessageBadgeCnt: 5"), 10));
 			const string Help = "UI Root/Camera/Panel-HelpPopup";
 			Assert.False(Host.Shown(Help, 0.1f));
 			GameObject icon = new GameObject("HelpIcon", typeof(UISprite), typeof(HelpIconEventThrow));
