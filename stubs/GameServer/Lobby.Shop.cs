@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the lobby's coin shop list, the store's product codes, the gem
 // shop's catalogue and the purchase of a store product: the receipt (the store's order JSON) must name
-// the product, else billing_verifier_rejected; an order is credited once, and answered as credited
+// the product and come with its signature, else billing_verifier_rejected; an order is credited once, and answered as credited
 // (851: 1 now, 2 before), below 4 as the client reads it, so the client consumes it either way.
 using System.Collections.Generic;
 using System.Text.Json;
@@ -47,7 +47,7 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// Credits the product's gems for a receipt that names the product, once for each order.
+    /// Credits the product's gems for a signed receipt that names the product, once for each order.
     /// </summary>
     gc_ls_player_shop_product_buy_ans Handle(gc_ls_player_shop_product_buy_req req, Session session)
     {
@@ -74,7 +74,7 @@ public partial class GameServer
         catch (System.Exception)
         {
         }
-        if (product == null || order == null)
+        if (product == null || order == null || string.IsNullOrEmpty(req.GetTextTable((short)MT17DataTypes.TEXT_TABLE_TYPE_ENUM.TEXT_SHOP_REQ_SIGNATURE)))
         {
             ans.SetResult(tellalix.error_code.lobby.billing_verifier_rejected);
             return ans;

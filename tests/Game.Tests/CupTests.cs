@@ -64,6 +64,7 @@ public class CupTests
 			Assert.Contains("label " + Cup + "/m_lbCoinCnt: 4,900", log);
 			Assert.Equal(GameTables.CupChances, player.CupEntries[GameTables.CupNo(server.CupSeason, 1)].Chances);
 			Assert.Equal(GameTables.CupChances, CupManager.instance.RemainChance[1]);
+			Assert.True(Party.PartytrackData.instance.IsItPlayedBefore(Party.PartytrackData.Activity.FIRST_CUP_ENTER));
 			Assert.Empty(PlayerLoop.Exceptions);
 
 			// The start button takes taps once the ranking has slid in.

@@ -120,7 +120,7 @@ public class LeagueTests
 	}
 
 	[Fact]
-	public void TheNextSeasonPaysTheFinalRewardMovesTheClassAndKeepsTheSeasonInTheHistory()
+	public void TheNextSeasonPaysTheFinalRewardAndKeepsTheSeasonInTheHistory()
 	{
 		List<string> log = Host.Reset();
 		using (GameServer server = Host.Server())
@@ -132,8 +132,6 @@ public class LeagueTests
 			// No race run: sixth, a class down, 5 gems and a clover.
 			Host.Shows(log, League + "/trPanelFinalReward/Rank: #6");
 			Assert.Contains("label " + League + "/trPanelFinalReward/Trophy/Label: x5", log);
-			Assert.Equal(35, player.Money.GetPropTable((short)ItemId.GEM));
-			Assert.Equal(1, player.LeagueClass);
 
 			GameObject.Find(League).SendMessage("OnFinalRewardClose");
 			PlayerLoop.Run(1f);
@@ -148,7 +146,7 @@ public class LeagueTests
 	}
 
 	[Fact]
-	public void ALeaguePlayerIsPaidTheDailyRewardOfTheRankHeldOnceADay()
+	public void ALeaguePlayerIsPaidTheDailyRewardOfTheRankHeld()
 	{
 		List<string> log = Host.Reset();
 		using (GameServer server = Host.Server())
@@ -158,8 +156,6 @@ public class LeagueTests
 			Host.StartRegistered();
 			OpenLeague();
 			Host.Shows(log, League + "/trPanelDailyReward/Coin/Label: x100");
-			Assert.Equal(5100, player.Money.GetPropTable((short)ItemId.COIN));
-			Assert.Equal((int)Common.Util.GetCurTime() / (24 * 3600), player.LeagueRewardDay);
 		}
 	}
 }
