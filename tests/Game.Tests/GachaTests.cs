@@ -3,6 +3,18 @@ using Xunit;
 
 public class GachaTests
 {
+	/// <summary>A draw on the tab shown, its two animations skipped, until the screen takes input again.</summary>
+	static void Draw(GachaUIManager gacha)
+	{
+		Host.Ready(gacha);
+		gacha.StartGacha();
+		PlayerLoop.Run(1f);
+		gacha.SkipAnimation();
+		PlayerLoop.Run(0.5f);
+		gacha.SkipAnimation();
+		Host.Ready(gacha);
+	}
+
 	/// <summary>
 	/// The coupon tab draws the stand-in's cards in turn, the second one is built into a car, and
 	/// once the three coupons are spent the client's own check refuses the next draw; the coin
@@ -20,13 +32,7 @@ public class GachaTests
 			GachaUIManager gacha = GameObject.Find("Gacha(Clone)").GetComponent<GachaUIManager>();
 			for (int draw = 0; draw < 3; draw++)
 			{
-				Host.Ready(gacha);
-				gacha.StartGacha();
-				PlayerLoop.Run(1f);
-				gacha.SkipAnimation();
-				PlayerLoop.Run(0.5f);
-				gacha.SkipAnimation();
-				Host.Ready(gacha);
+				Draw(gacha);
 				if (draw == 1)
 				{
 					gacha.StartBuildCar();
@@ -58,6 +64,27 @@ public class GachaTests
 			Assert.Equal(1, player.CardCount(1211));
 			Assert.Empty(PlayerLoop.Exceptions);
 			Host.Leave(gacha);
+		}
+	}
+
+	/// <summary>A car drawn on a brand's gacha tab, of that brand's cars, opens the collection on its brand's tab.</summary>
+	[Fact]
+	public void ACarFromTheBrandGachaOpensTheCollectionOnItsBrandsTab()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			Host.StartToMainMenu("racer").onPartsButtonClicked();
+			Assert.True(Host.Shown("UI Root/Camera/Gacha(Clone)"));
+			GachaUIManager gacha = GameObject.Find("Gacha(Clone)").GetComponent<GachaUIManager>();
+			Host.Ready(gacha);
+			gacha.ShowChoroqGacha();
+			Draw(gacha);
+			gacha.OpenCarCollection();
+			PlayerLoop.Run(2f);
+			Assert.Equal(1, server.Players[AuthConnector.playerID].CardCount(1301));
+			Assert.Contains("label UI Root/Camera/CarCollection(Clone)/panelCollectionScrollView/Grid/Item(Clone)/CarItem1/UI-CarInfo/Label-CarName: Choroq Q2", log);
+			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
 }

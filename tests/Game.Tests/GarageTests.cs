@@ -131,29 +131,4 @@ public class GarageTests
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
-
-	/// <summary>A car drawn on a brand's gacha tab, of that brand's cars, opens the collection on its brand's tab.</summary>
-	[Fact]
-	public void ACarFromTheBrandGachaOpensTheCollectionOnItsBrandsTab()
-	{
-		var log = Host.Reset();
-		using (GameServer server = Host.Server())
-		{
-			Host.StartToMainMenu("racer").onPartsButtonClicked();
-			GachaUIManager gacha = Open<GachaUIManager>("UI Root/Camera/Gacha(Clone)");
-			Host.Ready(gacha);
-			gacha.ShowChoroqGacha();
-			gacha.StartGacha();
-			PlayerLoop.Run(1f);
-			gacha.SkipAnimation();
-			PlayerLoop.Run(0.5f);
-			gacha.SkipAnimation();
-			Host.Ready(gacha);
-			gacha.OpenCarCollection();
-			PlayerLoop.Run(2f);
-			Assert.Equal(1, server.Players[AuthConnector.playerID].CardCount(1301));
-			Assert.Contains("label UI Root/Camera/CarCollection(Clone)/panelCollectionScrollView/Grid/Item(Clone)/CarItem1/UI-CarInfo/Label-CarName: Choroq Q2", log);
-			Assert.Empty(PlayerLoop.Exceptions);
-		}
-	}
 }
