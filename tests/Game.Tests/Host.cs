@@ -18,6 +18,7 @@ static class Host
 		typeof(RankData).GetField("m_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		BackKeyEventHandler.isEnableBackKey = true;
 		RaceManager.raceServerKey = 0;
+		AuthConnector.languageCode = 15301;
 		com.calrelor.api.CalreLorBridge.setLanguage("en");
 		Scenes.Register();
 		Prefabs.Register();

@@ -16,13 +16,6 @@ public class LobbyTests
 
 	static PopupUIManager Popup() { return GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>(); }
 
-	static void BackKey()
-	{
-		Input.Press(KeyCode.Escape);
-		PlayerLoop.Frame();
-		PlayerLoop.Run(0.2f);
-	}
-
 	/// <summary>The start button, once the platform is initialised again and the button is offered.</summary>
 	static void TapStart()
 	{
@@ -42,7 +35,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void MainMenuShowsTheLockedButtonsTheBackKeyAsksToQuitAndAButtonOpensItsScreen()
+	public void MainMenuShowsTheLockedButtonsAndAButtonOpensItsScreen()
 	{
 		var log = Host.Reset();
 		using (GameServer server = Host.Server())
@@ -51,23 +44,13 @@ public class LobbyTests
 			Assert.Contains("label " + Main + "/League_lock/m_goLeagueLockButton/Label_openLv: LV.5", log);
 			Assert.Contains("label " + Main + "/Cup_lock/m_goChallengeCupLockButton/Label_openLv: LV.3", log);
 			Assert.Contains("label " + Main + "/Clan_lock/m_goClanButtonLock/Label_openLv: LV.7", log);
-
-			Assert.True(Host.Shown(Main + "/m_goDailyRewardPopup"));
-			BackKey();
-			BackKey();
-			Assert.DoesNotContain(log, l => l.EndsWith("Quit the game?"));
-			BackKey();
-			Assert.Contains("label UI Root/Camera/Panel-Popup/choosePopup/Label-Desc: Quit the game?", log);
-			Popup().ClickChooseLeftBtn();
-			PlayerLoop.Run(0.5f);
-			Assert.Empty(PlayerLoop.Exceptions);
-
 			main.LockedButtonClicked(GameObject.Find(Main + "/Cup_lock/m_goChallengeCupLockButton"));
 			Assert.Contains("label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: The cup opens at level 3.", log);
 			Popup().ClickSingleBtn();
 			PlayerLoop.Run(0.5f);
 			main.onMessageButtonClicked();
 			Assert.True(Host.Shown("UI Root/Camera/Message(Clone)"));
+			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
 

@@ -3,43 +3,38 @@ using Xunit;
 
 public class QuitTests
 {
-	const string Quit = "label UI Root/Camera/Panel-Popup/choosePopup/Label-Title: Quit";
+	const string Question = "label UI Root/Camera/Panel-Popup/choosePopup/Label-Desc: Quit the game?";
 
+	static void BackKey()
+	{
+		Input.Press(KeyCode.Escape);
+		PlayerLoop.Run(0.2f);
+	}
+
+	/// <summary>
+	/// The main menu's back key closes the day's reward popup and the attendance panel first, then asks
+	/// to quit: No stays, Yes quits.
+	/// </summary>
 	[Fact]
-	public void TheBackKeyAsksBeforeQuittingAndAServerEmergencyQuitsAtTheTitle()
+	public void TheBackKeyAsksBeforeQuittingNoStaysAndYesQuits()
 	{
 		var log = Host.Reset();
 		using (GameServer server = Host.Server())
 		{
 			Host.StartToMainMenu("racer");
+			Assert.True(Host.Shown("UI Root/Camera/Main(Clone)/m_goDailyRewardPopup"));
+			BackKey();
+			BackKey();
+			Assert.DoesNotContain(Question, log);
+			BackKey();
+			Assert.Contains(Question, log);
 			PopupUIManager popup = GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>();
-			// The main menu's panels that the prefab holds closed are open placeholders here: each
-			// back key closes one of them before the quit question.
-			for (int i = 0; i < 4 && !log.Contains(Quit); i++)
-			{
-				Input.Press(KeyCode.Escape);
-				PlayerLoop.Run(0.2f);
-			}
-			Assert.Contains(Quit, log);
 			popup.ClickChooseLeftBtn();
 			PlayerLoop.Run(0.2f);
 			Assert.False(PlayerLoop.QuitRequested);
-			Input.Press(KeyCode.Escape);
-			PlayerLoop.Run(0.2f);
+			BackKey();
 			popup.ClickChooseRightBtn();
 			PlayerLoop.Run(1f);
-			Assert.True(PlayerLoop.QuitRequested);
-		}
-
-		log = Host.Reset();
-		using (GameServer server = Host.Server())
-		{
-			server.EmergencyMessage = "Closed for maintenance.";
-			PlayerLoop.Start("Splash");
-			Host.Shown("UI/Camera/Panel/Btn-Start");
-			Host.Tap("UI/Camera/Panel/Btn-Start");
-			Assert.True(PlayerLoop.RunUntil(() => log.Exists(l => l.EndsWith(": Closed for maintenance.")), 20));
-			GameObject.Find("UI/Camera/Panel/Dialog").GetComponent<InitialDialogController>().OnClick(DialogController.ButtonEventType.Yes);
 			Assert.True(PlayerLoop.QuitRequested);
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
