@@ -96,27 +96,28 @@ public class ClanTests
 		}
 	}
 
+	/// <summary>
+	/// A new player's mailbox holds the invites of the clans open from level 1: the invite message asks,
+	/// its OK shows the clan's popup, and its Join makes the player a member.
+	/// </summary>
 	[Fact]
 	public void AnInviteShowsItsClanAndJoinsItWhenAccepted()
 	{
-		Host.Reset();
+		var log = Host.Reset();
 		using (GameServer server = Host.Server())
 		{
-			Player rookie = server.Players[1101];
-			Clan falcons = server.Clans.Values.Single(clan => clan.Name == "FALCONS");
-			rookie.ClanInvites[7] = falcons.No;
-			StartAs(1101);
-			clan_info invited = null;
-			int answer = 0;
-			ClanManager.instance.RequestPlayerClanInviteMessage((result, info) => invited = info, 7);
-			Assert.True(PlayerLoop.RunUntil(() => invited != null, 5f));
-			Assert.Equal("FALCONS", invited.GetTextTable((short)clan_info_const.CLAN_NAME));
-
-			ClanManager.instance.RequestPlayerClanInviteReply((result, wait) => answer = result, 7, 0);
-			Assert.True(PlayerLoop.RunUntil(() => answer != 0, 5f));
-			Assert.Equal(1, answer);
-			Assert.Equal(falcons, rookie.Clan);
-			Assert.Empty(rookie.ClanInvites);
+			Host.StartToMainMenu("racer").onMessageButtonClicked();
+			Host.Shows(log, "UI Root/Camera/Message(Clone)/panelMessageScrollView/Grid/Item(Clone)/Label-Title: NIGHT RUNNERS");
+			PlayerLoop.Run(0.3f);
+			foreach (MessageItemTrigger item in GameObject.FindObjectsOfType(typeof(MessageItemTrigger)))
+				if (item.transform.Find("Label-Title").GetComponent<UILabel>().text == "NIGHT RUNNERS") item.SelectMessage();
+			Host.Shows(log, "UI Root/Camera/Panel-Popup/choosePopup/Label-Desc: NIGHT RUNNERS invites you to join.");
+			GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickChooseRightBtn();
+			Host.Shows(log, "UI Root/Camera/ClanInfoPopup(Clone)/goPanel/ClanName: NIGHT RUNNERS");
+			Screen<UIClanInfoPopup>("ClanInfoPopup").OnJoin();
+			Host.Shows(log, "UI Root/Camera/Clanner(Clone)/trPanel/MyClan/ClanName/Label: NIGHT RUNNERS");
+			Assert.Equal("NIGHT RUNNERS", server.Players[AuthConnector.playerID].Clan.Name);
+			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
 

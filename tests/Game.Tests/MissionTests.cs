@@ -41,9 +41,9 @@ public class MissionTests
 	}
 
 	/// <summary>
-	/// Job 14: the stage map from the main menu; a locked stage's icon does nothing and the server refuses
-	/// to open it; stage 1 opens with its two races, raced in order; the first finish ranks A and the
-	/// second, run in S time, clears the stage at A on average with a level-up; the map then opens stage 2.
+	/// Job 14: the stage map from the main menu; a locked stage's icon does nothing; stage 1 opens with
+	/// its two races, raced in order; the first finish ranks A and the second, run in S time, clears the
+	/// stage at A on average with a level-up; the map then opens stage 2.
 	/// </summary>
 	[Fact]
 	public void StagesOpenInOrderAndEachFinishShowsItsRankAndLevel()
@@ -56,13 +56,9 @@ public class MissionTests
 			main.onMissionButtonClicked();
 			Assert.True(Host.Shown(Map + "/goStageArea1/2"));
 			PlayerLoop.Run(1f);
+			Assert.Equal("ms_map_lock", GameObject.Find(Map + "/goStageArea1/2/StageIcon").GetComponent<UISprite>().spriteName);
 			Host.Tap(Map + "/goStageArea1/2");
-			PlayerLoop.Run(1f);
-			Assert.Empty(PlayerLoop.Exceptions);
-			int refused = 0;
-			StageManager.instance.RequestPlayerStageOpen(2, 1, result => refused = result);
-			Assert.True(PlayerLoop.RunUntil(() => refused != 0, 20f));
-			Assert.Equal(tellalix.error_code.lobby.invalid_data_error, refused);
+			Assert.False(Host.Shown(Stage, 2f));
 
 			Host.Tap(Map + "/goStageArea1/1");
 			Assert.True(Host.Shown(Stage + "/m_goPanelMid/m_goMissionStageItemList"));

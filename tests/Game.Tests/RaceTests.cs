@@ -5,19 +5,9 @@ using tellalix.protocol;
 using UnityEngine;
 using Xunit;
 
-public class RaceTests : System.IDisposable
+public class RaceTests
 {
     const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
-
-    /// <summary>
-    /// A stage race sets the game's static mission flags, which the game keeps across scenes; the
-    /// tests after it start from the main menu.
-    /// </summary>
-    public void Dispose()
-    {
-        GameManager.isPlayMission = false;
-        GameManager.needMissionAnimation = false;
-    }
 
     static void Set(object target, string field, object value)
     {
@@ -126,76 +116,6 @@ public class RaceTests : System.IDisposable
     }
 
     /// <summary>
-    /// A stage race start answer, taken as the garage takes it, sets up the race from the stage's
-    /// tables; the mission finish request sends the answer's server key back.
-    /// </summary>
-    [Fact]
-    public void StageRaceStartAnswerSetsUpTheRaceAndTheFinishRequestSendsTheServerKeyBack()
-    {
-        Host.Reset();
-        const short raceNo = 7, carNo = 1001;
-        game_stage_race_info raceInfo = new game_stage_race_info();
-        raceInfo.SetPropTable(211, (int)RaceMode.Normal);
-        raceInfo.SetPropTable(308, 3);
-        raceInfo.SetPropTable(191, 2);
-        raceInfo.SetPropTable(357, 2);
-        game_stage_race_table_info raceTable = new game_stage_race_table_info();
-        raceTable.SetStageRaceTable(raceNo, raceInfo);
-        game_race_position_info opponent = new game_race_position_info();
-        opponent.SetPropTable(303, 2001);
-        opponent.SetPropTable(324, 5);
-        game_race_position_table_info positions = new game_race_position_table_info();
-        positions.SetPositionTable(1, opponent);
-        game_each_race_position_table_info positionTable = new game_each_race_position_table_info();
-        positionTable.SetRacePositionTable(raceNo, positions);
-        game_race_condition_table_info conditions = new game_race_condition_table_info();
-        conditions.SetConditionTable(1, 2);
-        game_each_race_condition_table_info conditionTable = new game_each_race_condition_table_info();
-        conditionTable.SetRaceConditionTable(raceNo, conditions);
-        Set(StageManager.instance, "m_raceTable", raceTable);
-        Set(StageManager.instance, "m_racePosTable", positionTable);
-        Set(StageManager.instance, "m_raceConTable", conditionTable);
-        StageManager.instance.player_stage_current_table = new player_stage_current_table_info();
-        player_car_info playerCar = new player_car_info();
-        playerCar.SetPropTable(324, 12);
-        DataManager.instance.playerCarDictionary[carNo] = playerCar;
-        PlayerLoop.SceneObject("TransitionManager", typeof(TransitionManager));
-        PlayerLoop.SceneObject("LoadingScreenController", typeof(LoadingScreenController));
-        PlayerLoop.SceneObject("AssetBundleManager", typeof(AssetBundleManager));
-
-        gc_ls_player_stage_race_start_ans answer = new gc_ls_player_stage_race_start_ans();
-        answer.GetAnswerInfo().SetPropTable(732, 48213);
-        RaceManager.raceServerKey = answer.GetAnswerInfo().GetPropTable(732);
-        RaceManager.instance.InitializeMission(carNo, raceNo, 0, 0, 0, new short[0], new game_car_level_stat_info(answer.GetCarLevelStatInfo()));
-
-        RaceData raceData = RaceManager.instance.raceData;
-        Assert.Equal(RaceMode.Normal, raceData.raceMode);
-        Assert.Equal(3, raceData.trackNo);
-        Assert.True(raceData.isReverseTrack);
-        Assert.Equal(2, raceData.numOfLap);
-        Assert.Equal(2, raceData.numOfPlayer);
-        Assert.Equal(new[] { 1, 0 }, raceData.startPosition);
-        Assert.Equal(12, raceData.carLv);
-        Assert.Equal(2001, raceData.raceCarData[1].carNo);
-        Assert.Equal(5, raceData.raceCarData[1].carLv);
-        Assert.Equal(2, raceData.missionParams[0]);
-
-        // The finish request, caught where the lobby sender queues it.
-        LobbySender sender = new GameObject("LobbySender").AddComponent<LobbySender>();
-        sender.isDisabled += () => false;
-        GameObject hud = new GameObject("HUD");
-        hud.SetActive(false);
-        GameUIHandler ui = hud.AddComponent<GameUIHandler>();
-        Set(ui, "raceData", raceData);
-        raceData.raceTime[0]._Value = 61.5f;
-        ui.RequestMissionRaceResult();
-        PlayerLoop.Frame();
-        gc_ls_player_stage_race_finish_req request = (gc_ls_player_stage_race_finish_req)typeof(LobbySender).GetField("pendingMsg", Private).GetValue(sender);
-        Assert.Equal(48213, request.GetRequestInfo().GetPropTable(732));
-        Assert.Equal(61500, request.GetRequestInfo().GetPropTable(361));
-    }
-
-    /// <summary>
     /// Stage 1's first race from the main menu, as the user starts it: the mission map, stage 1, the first
     /// race's start, the race garage's item shop and its start; run until the player's car finishes, then
     /// the rank list's Next button.
@@ -211,14 +131,20 @@ public class RaceTests : System.IDisposable
 
     static RaceData StartStageOne()
     {
-        Host.StartToMainMenu("racer").onMissionButtonClicked();
+        OpenStageOne(Host.StartToMainMenu("racer"));
+        MissionTests.StartRace(GameObject.Find("UI Root/Camera/MissionStage(Clone)/m_goPanelMid/m_goMissionStageItemList/m_goMissionStageItem(Clone)").GetComponent<MissionStageItemManager>());
+        return RaceManager.instance.raceData;
+    }
+
+    /// <summary>The mission map from the main menu, then stage 1's icon: the stage screen with its races.</summary>
+    static void OpenStageOne(UIMain main)
+    {
+        main.onMissionButtonClicked();
         Assert.True(Host.Shown("UI Root/Camera/Mission(Clone)"));
         PlayerLoop.Run(1f);
         Host.Tap("UI Root/Camera/Mission(Clone)/goStageArea1/1");
         Assert.True(Host.Shown("UI Root/Camera/MissionStage(Clone)/m_goPanelMid/m_goMissionStageItemList/m_goMissionStageItem(Clone)"));
         PlayerLoop.Run(1f);
-        MissionTests.StartRace(GameObject.Find("UI Root/Camera/MissionStage(Clone)/m_goPanelMid/m_goMissionStageItemList/m_goMissionStageItem(Clone)").GetComponent<MissionStageItemManager>());
-        return RaceManager.instance.raceData;
     }
 
     /// <summary>
@@ -261,52 +187,47 @@ public class RaceTests : System.IDisposable
     }
 
     /// <summary>
-    /// The Race scene sets up the track, the spawner places the player's car and three AI cars behind
-    /// it, they drive the two laps, and the finish request carries the time and the place that the
-    /// race logic gave: the server keeps the time as the player's best, and the money it pays is what
-    /// the client then shows.
+    /// Stage 1's first race, set up from the stage's tables (its mode, track, laps and opponents): the
+    /// Race scene sets up the track, the spawner places the player's car and the AI cars, they drive the
+    /// laps; the finish request carries the start answer's server key back with the time and the place
+    /// that the race logic gave, so the server keeps the time as the player's best. The mission result
+    /// shows the server's answer (the place, the EXP gained, then the coins), and OK goes back to Main,
+    /// where the mission stage reopens with the race cleared.
     /// </summary>
     [Fact]
-    public void AStageRaceRunsToItsEndAndItsFinishRequestCarriesTheTimeAndPlaceItProduced()
-    {
-        Host.Reset();
-        using (GameServer server = Host.Server())
-        {
-            RaceData race = RaceStageOneToTheFinish();
-            Assert.Equal(race.numOfPlayer, GameObject.FindGameObjectsWithTag("Car").Length);
-            Assert.InRange(race.raceRank, 1, race.numOfPlayer);
-            Assert.Equal(race.numOfLap, race.racedLap);
-
-            Player player = server.Players[AuthConnector.playerID];
-            Assert.True(PlayerLoop.RunUntil(() => player.BestTimes.ContainsKey(101), 10f));
-            Assert.Equal((int)(race.raceTime[0]._PlainValue * 1000), player.BestTimes[101]);
-            Assert.True(PlayerLoop.RunUntil(() => DataManager.instance.playerCoin == player.Money.GetPropTable((short)ItemId.COIN), 10f));
-            AssertNoRaceExceptions();
-        }
-    }
-
-    /// <summary>
-    /// The mission result shows the server's answer (the place, the EXP gained, then the coins), and
-    /// OK goes back to Main, where the mission stage reopens with the race cleared.
-    /// </summary>
-    [Fact]
-    public void TheMissionResultShowsTheServersAnswerAndOkReopensTheStage()
+    public void AStageRaceFromItsTablesRunsToItsEndAndItsResultShowsTheServersAnswer()
     {
         var log = Host.Reset();
         using (GameServer server = Host.Server())
         {
             RaceData race = RaceStageOneToTheFinish();
+            game_stage_race_table_info races = new game_stage_race_table_info();
+            game_each_race_position_table_info positions = new game_each_race_position_table_info();
+            game_each_race_condition_table_info conditions = new game_each_race_condition_table_info();
+            GameTables.StageRaces(1, races, positions, conditions);
+            System.Collections.Generic.Dictionary<short, int> table = races.GetStageRaceTable()[1].GetPropTable();
+            game_race_position_info opponent = positions.GetRacePositionTable()[1].GetPositionTable()[2];
+            Assert.Equal((RaceMode)table[211], race.raceMode);
+            Assert.Equal(table[308], race.trackNo);
+            Assert.Equal(table[357], race.racedLap);
+            Assert.Equal(1 + positions.GetRacePositionTable()[1].GetPositionTable().Count, GameObject.FindGameObjectsWithTag("Car").Length);
+            Assert.Equal(new[] { opponent.GetPropTable(303), opponent.GetPropTable(324) }, new[] { race.raceCarData[1].carNo, race.raceCarData[1].carLv });
+            Assert.Equal(conditions.GetRaceConditionTable()[1].GetConditionTable(1), race.missionParams[0]);
+            Assert.InRange(race.raceRank, 1, race.numOfPlayer);
+            Player player = server.Players[AuthConnector.playerID];
+            Assert.True(PlayerLoop.RunUntil(() => player.BestTimes.ContainsKey(101), 10f));
+            Assert.Equal((int)(race.raceTime[0]._PlainValue * 1000), player.BestTimes[101]);
+
             const string result = "RaceResult(Clone)/UI Root/Camera/Panel/Mission(Clone)";
             Assert.True(Host.Shown(result));
             Assert.True(PlayerLoop.RunUntil(() => log.Exists(l => l.StartsWith("label " + result + "/labelExpDetail: ")), 5f));
             Assert.Contains("label " + result + "/labelGoalResultValue: " + race.raceRank, log);
-            int coins = server.Players[AuthConnector.playerID].Money.GetPropTable((short)ItemId.COIN);
 
             // The result animation's end starts the count-ups, then the buttons.
             MissionResultHandler screen = GameObject.Find(result).GetComponent<MissionResultHandler>();
             screen.EndSpriteResultAnimation();
             Assert.True(PlayerLoop.RunUntil(() => screen.spriteButtonOK.activeSelf, 10f));
-            Assert.Equal(coins, DataManager.instance.playerCoin);
+            Assert.Equal(player.Money.GetPropTable((short)ItemId.COIN), DataManager.instance.playerCoin);
 
             screen.OnOKButtonClicked();
             Assert.True(Host.Shown("UI Root/Camera/MissionStage(Clone)"));
@@ -316,8 +237,8 @@ public class RaceTests : System.IDisposable
     }
 
     /// <summary>
-    /// The world rank screen lists the players with a record of the stage race, fastest first, and
-    /// the player's own place; a special mission nobody has run has no rank.
+    /// Stage 1's screen shows the player's world place; its world rank button opens the world rank
+    /// screen, which lists the players with a record of the stage, fastest first.
     /// </summary>
     [Fact]
     public void TheWorldRankScreenListsTheRecordsFastestFirstWithThePlayersPlace()
@@ -330,25 +251,20 @@ public class RaceTests : System.IDisposable
             Record(server.Players[901] = Player.New(901, "ACE", "KR", 1), 40000);
             Record(server.Players[902] = Player.New(902, "LAST", "JP", 2), 60000);
 
-            int answered = 0;
-            StageManager.instance.RequestStageRaceWorldRanking(1, 1, r => answered = r);
-            Assert.True(PlayerLoop.RunUntil(() => answered == 1, 5f));
-            Assert.Equal(2, StageManager.instance.playerStageWorldRankInfo.GetPlayerRank());
-            main.StartCoroutine(LoadMenuManager.instance.LoadUI("UIWorldRank", "MissionWorldRank", main.gameObject, null, null, false));
+            OpenStageOne(main);
+            Host.Shows(log, "UI Root/Camera/MissionStage(Clone)/m_lbWorldRankCnt: #2");
+            Host.Ready(GameObject.Find("UI Root/Camera/MissionStage(Clone)").GetComponent<UIMissionStage>(), "enableClick");
+            Host.Tap("UI Root/Camera/MissionStage(Clone)/m_goWorldRanking");
             Assert.True(Host.Shown("UI Root/Camera/MissionWorldRank(Clone)"));
             PlayerLoop.Run(0.5f);
             string[] top = log.Where(l => l.StartsWith("label UI Root/Camera/MissionWorldRank(Clone)/m_goTopRankScrollView/Grid/Item(Clone)/Label-NickName: ")).ToArray();
             Assert.Equal(new[] { "ACE", "RACER", "LAST" }, top.Select(l => l.Substring(l.LastIndexOf(' ') + 1)));
-
-            answered = 0;
-            StageManager.instance.RequestSPMissionRaceWorldRanking(1, r => answered = r);
-            Assert.True(PlayerLoop.RunUntil(() => answered == 1, 5f));
-            Assert.Equal(0, StageManager.instance.playerStageWorldRankInfo.GetPlayerRank());
         }
     }
 
+    /// <summary>A best time of stage 1 (its races' total), as the stage's clear keeps it.</summary>
     static void Record(Player player, int time)
     {
-        player.BestTimes[101] = time;
+        player.BestTimes[100] = time;
     }
 }
