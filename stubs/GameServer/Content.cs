@@ -218,7 +218,7 @@ public partial class GameServer
     /// CONTENT_SERVER_PORT (default 8090), so that its address, and the bundle cache's keys with it,
     /// stay the same from start to start.
     /// </summary>
-    public static int ContentPortSetting = int.Parse(Environment.GetEnvironmentVariable("CONTENT_SERVER_PORT") ?? "8090");
+    public static int ContentPortSetting = Setting("CONTENT_SERVER_PORT", 8090);
 
     public string ContentUrl
     {

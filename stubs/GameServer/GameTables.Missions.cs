@@ -35,8 +35,8 @@ public static partial class GameTables
     /// </summary>
     public static void StageRaces(int stageNo, game_stage_race_table_info races, game_each_race_position_table_info positions, game_each_race_condition_table_info conditions)
     {
-        bool tutorial = StageLevel(stageNo) != stageNo;
         int level = StageLevel(stageNo);
+        bool tutorial = level != stageNo;
         for (short raceNo = 1; raceNo <= (tutorial ? 1 : RacesPerStage); raceNo++)
         {
             game_stage_race_info race = new game_stage_race_info();

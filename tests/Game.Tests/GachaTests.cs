@@ -3,6 +3,14 @@ using Xunit;
 
 public class GachaTests
 {
+	/// <summary>A new player's gacha screen, from the main menu.</summary>
+	static GachaUIManager Open()
+	{
+		Host.StartToMainMenu("racer").onPartsButtonClicked();
+		Assert.True(Host.Shown("UI Root/Camera/Gacha(Clone)"));
+		return GameObject.Find("Gacha(Clone)").GetComponent<GachaUIManager>();
+	}
+
 	/// <summary>A draw on the tab shown, its two animations skipped, until the screen takes input again.</summary>
 	static void Draw(GachaUIManager gacha)
 	{
@@ -26,10 +34,8 @@ public class GachaTests
 		var log = Host.Reset();
 		using (GameServer server = Host.Server())
 		{
-			Host.StartToMainMenu("racer").onPartsButtonClicked();
+			GachaUIManager gacha = Open();
 			int coins = server.Players[AuthConnector.playerID].GetMoney(ItemId.COIN);
-			Assert.True(Host.Shown("UI Root/Camera/Gacha(Clone)"));
-			GachaUIManager gacha = GameObject.Find("Gacha(Clone)").GetComponent<GachaUIManager>();
 			for (int draw = 0; draw < 3; draw++)
 			{
 				Draw(gacha);
@@ -74,9 +80,7 @@ public class GachaTests
 		var log = Host.Reset();
 		using (GameServer server = Host.Server())
 		{
-			Host.StartToMainMenu("racer").onPartsButtonClicked();
-			Assert.True(Host.Shown("UI Root/Camera/Gacha(Clone)"));
-			GachaUIManager gacha = GameObject.Find("Gacha(Clone)").GetComponent<GachaUIManager>();
+			GachaUIManager gacha = Open();
 			Host.Ready(gacha);
 			gacha.ShowChoroqGacha();
 			Draw(gacha);
