@@ -31,7 +31,10 @@ public class ClanTests
 	{
 		Assert.True(Host.Shown("UI Root/Camera/" + name + "(Clone)"));
 		PlayerLoop.Run(0.3f);
-		return GameObject.Find("UI Root/Camera/" + name + "(Clone)").GetComponent<T>();
+		T screen = GameObject.Find("UI Root/Camera/" + name + "(Clone)").GetComponent<T>();
+		// A screen's buttons take taps once its server answer has come (its enableClick).
+		if (typeof(T).GetField("enableClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) != null) Host.Ready(screen, "enableClick");
+		return screen;
 	}
 
 	static void PopupOk()
@@ -271,7 +274,6 @@ public class ClanTests
 			Host.Shows(log, "UI Root/Camera/PracticeRace(Clone)/trEntryCount/Value/Label: 0/1");
 			foreach (float seconds in new[] { 70f, 75f })
 			{
-				PlayerLoop.Run(1f);
 				practice.OnRaceInfo();
 				Assert.Equal(GameManager.RaceMode.RACE_CLAN_MATCH_RECORD, GameManager.raceMode);
 				Host.StartRaceFromTheGarage();

@@ -125,10 +125,10 @@ static class Host
 	public static void StartRaceFromTheGarage()
 	{
 		Xunit.Assert.True(Shown("UI Root/Camera/DualGarage(Clone)"));
-		PlayerLoop.Run(1f);
 		GarageUIManager garage = GameObject.Find("UI Root/Camera/DualGarage(Clone)").GetComponent<GarageUIManager>();
+		Ready(garage);
 		garage.OpenItemShop();
-		PlayerLoop.Run(1f);
+		Ready(garage);
 		garage.StartRace();
 		Xunit.Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
 		PlayerLoop.Run(1f);
