@@ -12,7 +12,7 @@ public class StartupTests
 		GameObject second = new GameObject("SplashCopy", typeof(GUITexture), typeof(SplashSceneController));
 		PlayerLoop.Run(1f);
 		Assert.True(second == null);
-		Assert.Equal(1, log.FindAll(l => l == "LoadLevel Initial").Count);
+		Assert.Single(log.FindAll(l => l == "LoadLevel Initial"));
 		Assert.Equal("Initial", Application.loadedLevelName);
 	}
 }
