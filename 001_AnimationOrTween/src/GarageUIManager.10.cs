@@ -190,10 +190,44 @@ public partial class GarageUIManager : MonoBehaviour
         mIsEnableKey = true;
     }
 
+    /// <summary>
+    /// The title car toggle: the selected car becomes the title car; the list marks it once the
+    /// server has it.
+    /// </summary>
+    public void ChangeTitleCar()
+    {
+        if (!mIsEnableKey || mSelectCarNo <= 0 || mSelectCarNo == DataManager.instance.titleCarNo)
+            return;
+
+        garageDataManager.RequestChangeTitleCar(mSelectCarNo);
+    }
+
     private void ShowTitleCar()
     {
         garageScrollList.SetTitleCar((short)DataManager.instance.titleCarNo);
         btnTitleCar.value = mSelectCarNo == DataManager.instance.titleCarNo;
+    }
+
+    /// <summary>
+    /// The rent toggles of race selection: the second lists the clan's cars to rent
+    /// (ShowRentCarList), the first the player's own cars.
+    /// </summary>
+    public void ChangeRentMode()
+    {
+        if (!mIsEnableKey || mIsRentMode == toggleRent[1].value)
+            return;
+
+        mIsRentMode = toggleRent[1].value;
+        NGUITools.SetActive(objRentInfo, mIsRentMode);
+        NGUITools.SetActive(objMyInfo, !mIsRentMode);
+        if (!mIsRentMode)
+        {
+            ResetList();
+            return;
+        }
+
+        mIsEnableKey = false;
+        garageDataManager.RequestRentCarList(ShowRentCarList);
     }
 
     /// <summary>

@@ -36,6 +36,14 @@ public class LimitShopUIManager : ShopUIManager
 		return mLimitItemInfo.GetTextTable((short)MT17DataTypes.TEXT_TABLE_TYPE_ENUM.TEXT_SHOP_REQ_ITUNES_NO);
 	}
 
+	/// <summary>
+	/// Wired to the buy button of the prefab.
+	/// </summary>
+	public void OnBuyButtonClicked()
+	{
+		BuyProduct((short)mLimitItemInfo.GetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_SHOP_REQ_PRODUCT_NO), GetSku());
+	}
+
 	protected override void OnBuyFinished()
 	{
 		CloseShop();

@@ -154,6 +154,17 @@ public class ShopUIManager : MonoBehaviour
 		popupUIManager.OpenSinglePopup(title, desc, Localization.Localize("OK"), (int)DefinePopupUI.POPUP_TYPE.NONE);
 	}
 
+	/// <summary>
+	/// Wired to the close button of the prefab. Ignored while a purchase is under way.
+	/// </summary>
+	public void OnCloseButtonClicked()
+	{
+		if (mBuySku != null)
+			return;
+
+		CloseShop();
+	}
+
 	protected virtual void CloseShop()
 	{
 		ShopDataManager.instance.shopInfoResultSuccess -= ShowProductList;

@@ -27,6 +27,16 @@ public class UIClanTimeLine : MonoBehaviour, ITimeline
 		CalreLorPlugin.OpenRefreshTimeline();
 	}
 
+	/// <summary>
+	/// Wired to the close button of the prefab.
+	/// </summary>
+	public void OnChatClose()
+	{
+		CalreLorPlugin.CloseRefreshTimeline();
+		NGUITools.SetActive(transform.Find("Chat").gameObject, false);
+		ownerClanner.OnTimeLineClose();
+	}
+
 	public void OnNewTimeline(string msg)
 	{
 		ownerClanner.OnNewTimeLineMessage();

@@ -44,6 +44,7 @@ public static class Prefabs
 		PlayerLoop.ArrayLengths["UIMissionStage.m_spBestClearRankDiamond"] = 5;
 		PlayerLoop.ArrayLengths["SpecialMissionItemManager.m_goRaceList"] = 4;
 		PlayerLoop.ArrayLengths["SpecialMissionItemManager.m_goTrophyList"] = 3;
+		PlayerLoop.ArrayLengths["CupClassScrollItemManager.m_splRemainParts"] = 3;
 		PlayerLoop.ArrayLengths["UIClanMissionMain.spriteCarTypeIcon"] = 2;
 		PlayerLoop.ArrayLengths["UIClanMissionMain.detailResultObject"] = 3;
 	}

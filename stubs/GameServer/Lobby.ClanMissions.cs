@@ -247,7 +247,7 @@ public partial class GameServer
         bool cleared = info.GetPropTable(360) >= mission.Race.GetPropTable(357) && time <= mission.Race.GetPropTable((short)enums.GAME_CLAN_MISSION_RACE_INFO_I.BEST_TIME);
         player_clan_mission_history_info entry = Props(new player_clan_mission_history_info(),
             (int)Stat.PLAYER_LEVEL, player.LevelNo, (int)Stat.PLAYER_CAR_NO, info.GetPropTable(303), (int)Stat.CAR_LEVEL, info.GetPropTable(324),
-            (int)Stat.RACE_RECORD_TIME, time, (int)Stat.CLAN_JOB_CODE, 0, (int)Stat.PLAYER_RESULT_CODE, cleared ? 1 : 0);
+            (int)Stat.RACE_RECORD_TIME, time, (int)Stat.CLAN_JOB_CODE, player.ClanClass, (int)Stat.PLAYER_RESULT_CODE, cleared ? 1 : 0);
         entry.SetPlayerNo(player.Id);
         entry.SetTextTable((short)Stat.PLAYER_COUNTRY, player.CountryCode);
         entry.SetTextTable((short)Stat.PLAYER_NAME, player.NickName);

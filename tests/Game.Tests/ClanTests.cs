@@ -125,7 +125,7 @@ public class ClanTests
 	}
 
 	[Fact]
-	public void AMemberTakesTheDailyKeysOpensTheChestAndInvitesFromTheMemberList()
+	public void AMemberTakesTheDailyKeysOpensTheChestAndTheChatAndInvitesFromTheMemberList()
 	{
 		var log = Host.Reset();
 		using (GameServer server = Host.Server())
@@ -140,6 +140,13 @@ public class ClanTests
 			Assert.Equal(1, maverick.Cards.GetCardTable().Values.Single().GetPropTable((short)PLAYER_CARD_INFO.CARD_CNT));
 			clanner.OnGachaResultClose();
 			PlayerLoop.Run(0.5f);
+
+			// The clan chat opens over the screen, and its close button closes it.
+			clanner.OnTimeLineOpen();
+			GameObject chat = GameObject.Find("UI Root/Camera/Clanner(Clone)/prefTimeline(Clone)/Chat");
+			Assert.True(chat.activeSelf);
+			chat.transform.parent.GetComponent<UIClanTimeLine>().OnChatClose();
+			Assert.False(chat.activeSelf);
 
 			clanner.OnClanMember();
 			UIClanMember members = Screen<UIClanMember>("ClanMember");
@@ -286,6 +293,40 @@ public class ClanTests
 			Host.Shows(log, "RaceResult(Clone)/UI Root/Camera/Panel/ClanRecord(Clone)/m_lbLastRaceTime: 01:10.000");
 			Assert.Equal(70000, server.Players[1021].ClanRecordTime);
 			Assert.Equal(1, server.Players[1021].Clan.EntryCount);
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
+
+	/// <summary>
+	/// A clan member's race garage for a stage race: the rent toggle lists the clan mates' title cars
+	/// and the day's rents left, and the race starts in a mate's car, which takes one of the rents.
+	/// </summary>
+	[Fact]
+	public void AMemberStartsAStageRaceInAClanMatesRentedCar()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			StartAs(1003).onMissionButtonClicked();
+			Assert.True(Host.Shown("UI Root/Camera/Mission(Clone)/goStageArea1/1"));
+			PlayerLoop.Run(1f);
+			Host.Tap("UI Root/Camera/Mission(Clone)/goStageArea1/1");
+			const string Card = "UI Root/Camera/MissionStage(Clone)/m_goPanelMid/m_goMissionStageItemList/m_goMissionStageItem(Clone)";
+			Assert.True(Host.Shown(Card));
+			PlayerLoop.Run(2f);
+			GameObject.Find(Card).GetComponent<MissionStageItemManager>().OnStartButtonClicked();
+			Assert.True(Host.Shown("UI Root/Camera/DualGarage(Clone)"));
+			GarageUIManager garage = GameObject.Find("UI Root/Camera/DualGarage(Clone)").GetComponent<GarageUIManager>();
+			Host.Ready(garage);
+
+			Host.Tap("UI Root/Camera/DualGarage(Clone)/toggleRent[1]");
+			garage.ChangeRentMode();
+			Host.Shows(log, "UI Root/Camera/DualGarage(Clone)/labelRentCount: " + GameTables.RentsPerDay);
+			PlayerLoop.Run(1f);
+			foreach (CardListItemTrigger item in GameObject.FindObjectsOfType(typeof(CardListItemTrigger))) if (item.userNo == 1001) item.SelectCardItem();
+			Host.Shows(log, "UI Root/Camera/DualGarage(Clone)/labelRentUser: MAVERICK");
+			Host.StartRaceFromTheGarage();
+			Assert.Equal(1, server.Players[1003].RentsToday());
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}

@@ -58,6 +58,62 @@ public class GarageTests
 		}
 	}
 
+	/// <summary>The car's item in the garage's car list, tapped.</summary>
+	static void TapCar(int carNo)
+	{
+		foreach (CardListItemTrigger item in Object.FindObjectsOfType(typeof(CardListItemTrigger))) if (item.selectedCarNo == carNo) item.SelectCardItem();
+		PlayerLoop.Run(0.5f);
+	}
+
+	/// <summary>
+	/// A car built from its card in the garage becomes the title car through the title toggle; the
+	/// former title car, which the garage would not break up, then is.
+	/// </summary>
+	[Fact]
+	public void TheTitleCarMovesToABuiltCarAndTheFormerOneCanThenBeBrokenUp()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			Host.StartToMainMenu("racer").onGarageButtonClicked();
+			Player player = GiveCards(server, 1211);
+			GarageUIManager garage = Open<GarageUIManager>("UI Root/Camera/DualGarage(Clone)");
+			PopupUIManager popup = GameObject.Find("Panel-Popup").GetComponent<PopupUIManager>();
+			garage.InitCardList();
+			PlayerLoop.Run(0.5f);
+			garage.SelectCardItem(1211);
+			garage.BuildCard();
+			popup.ClickChooseRightBtn();
+			Assert.True(PlayerLoop.RunUntil(() => player.Car(1211) != null, 20f));
+			// The build effect's animation events, then its close.
+			PlayerLoop.Run(0.5f);
+			garage.ReverseWhiteEffect();
+			garage.EndWhiteEffect();
+			garage.SkipAnimation();
+			Host.Ready(garage);
+			garage.CloseEffectView();
+			garage.CloseCardList();
+			Host.Ready(garage);
+
+			TapCar(1201);
+			garage.BreakCar();
+			Assert.Contains("label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: POPUP_BREAK_TITLECAR_DISABLE_DESC", log);
+			popup.ClickSingleBtn();
+			Host.Ready(garage);
+			TapCar(1211);
+			garage.ChangeTitleCar();
+			Assert.True(PlayerLoop.RunUntil(() => DataManager.instance.titleCarNo == 1211, 20f));
+			Assert.Equal(1211, player.TitleCar);
+
+			TapCar(1201);
+			garage.BreakCar();
+			popup.ClickChooseRightBtn();
+			Assert.True(PlayerLoop.RunUntil(() => player.Car(1201) == null, 20f));
+			Assert.Empty(PlayerLoop.Exceptions);
+			Host.Leave(garage);
+		}
+	}
+
 	/// <summary>
 	/// The cup screen's hand-over (class, chances, race mode) opens the garage for a race: two items
 	/// bought, a third slot bought with gems, then the start takes the fuel (the gasoline table's) and

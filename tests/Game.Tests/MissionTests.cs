@@ -169,7 +169,7 @@ public class MissionTests
 	}
 
 	/// <summary>
-	/// Job 16: a clan member is offered a clan mission by a stage clear (key 1) and makes it; the
+	/// Job 16: a plain clan member is offered a clan mission by a stage clear (key 1) and makes it; the
 	/// co-op screen lists it, its detail shows the race and the goal time; a race over the goal time
 	/// fails, one within it completes the mission, and the member takes its badges once.
 	/// </summary>
@@ -181,8 +181,7 @@ public class MissionTests
 		{
 			UIMain main = Host.StartToMainMenu("racer");
 			Player player = server.Players[AuthConnector.playerID];
-			Clan clan = server.NewClan("EAGLES");
-			server.JoinClan(player, clan, (int)CLAN_PLAYER_CLASS.MASTER);
+			foreach (Clan clan in server.Clans.Values) if (clan.Name == "NIGHT RUNNERS") server.JoinClan(player, clan, (int)CLAN_PLAYER_CLASS.STANDARD);
 			player.ClanMissionKey = 1;
 			StageManager.instance.clanMissionKey = 1;
 			int made = 0;
@@ -205,7 +204,9 @@ public class MissionTests
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Result + "/m_lbDiffRaceTime: +00:05.000"), 20f));
 			Assert.True(GameObject.Find(Result + "/m_goHeaderFail").activeSelf);
 			GameObject.Find(Result).GetComponent<ClanMissionResultHandler>().OnOkButtonClicked();
-			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Screen + "/panelDetail/Label-JoinUserCount: 1/1"), 20f));
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Screen + "/panelDetail/Label-JoinUserCount: 1/2"), 20f));
+			// The mission's history lists the member's race under the member's class.
+			Assert.Contains("label " + Screen + "/panelClanMissionDetailScrollView/Grid/Item(Clone)/Label-Position: CLAN_NORMALCLASS", log);
 			Assert.Equal(1, ClanMissionManager.instance.mClanLoseCount);
 
 			StartClanMissionRace();

@@ -5,7 +5,7 @@ using Xunit;
 public class ShopTests
 {
 	[Fact]
-	public void AStartUpCreditsAnUnconsumedPurchaseAndTheGemShopListsTheProductsAndCancelsABuy()
+	public void AStartUpCreditsAnUnconsumedPurchaseAndTheGemShopListsTheProductsCancelsABuyAndCloses()
 	{
 		var log = Host.Reset();
 		CalreLorBridge.AddPurchase("gem_100", "{\"orderId\":\"GPA.7\",\"productId\":\"gem_100\"}", "sig-7");
@@ -23,6 +23,17 @@ public class ShopTests
 			Host.Tap("UI Root/Camera/Panel-Shop/Shop/Grid/Item1");
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: The purchase was cancelled."), 5));
 			Assert.Equal(130, player.Money.GetPropTable((short)ItemId.GEM));
+
+			// The shop's close button; the main menu takes taps and its back key again (the day's reward
+			// popup and the attendance panel first, then the quit question).
+			GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
+			GameObject.Find("UI Root/Camera/Panel-Shop").GetComponent<ShopUIManager>().OnCloseButtonClicked();
+			for (int i = 0; i < 3; i++)
+			{
+				Input.Press(KeyCode.Escape);
+				PlayerLoop.Run(0.2f);
+			}
+			Assert.Contains("label UI Root/Camera/Panel-Popup/choosePopup/Label-Desc: Quit the game?", log);
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
