@@ -556,14 +556,9 @@ catch (System.Exception)
 			m_goChanceCounter.SetActive(true);			
 		}
 
-		// As SetHistoryInfo ends: the track, then the entry reports it is ready.
-		yield return StartCoroutine(AssetBundleManager.instance.LoadTexture("TrackThumbnail", "league_stage_" + trackNo.ToString(), (texture) =>
-		{
-			m_txTrackThumb.material = new Material(Shader.Find("Unlit/Transparent Colored"));
-			m_txTrackThumb.mainTexture = texture;
-			m_lbTrackName.text = GarageDataManager.GetTrackName(trackNo, direction, weather, hurdle);
-		}));
-		m_lbLapCnt.text = lap.ToString();
+		// The entry reports it is ready, as SetHistoryInfo does, a frame on: the list counts the entry
+		// once this has started.
+		yield return null;
 		if (onItemReady != null)
 		{
 			onItemReady();

@@ -34,16 +34,7 @@ namespace UnityEngine
 				if (line.TrimEnd('\r').Length > 0) entries.Add(line.TrimEnd('\r').Split(new[] { '\t' }, 3));
 		}
 
-		public bool Contains(string name) { return Find(name, typeof(Object)) != null; }
-		public Object Load(string name) { return Load(name, typeof(Object)); }
 		public Object Load(string name, Type type) { string[] e = Find(name, type); return e == null ? null : Get(e); }
-		public Object[] LoadAll() { return LoadAll(typeof(Object)); }
-		public Object[] LoadAll(Type type)
-		{
-			List<Object> all = new List<Object>();
-			foreach (string[] e in entries) if (type.IsAssignableFrom(Kind(e) ?? typeof(void))) all.Add(Get(e));
-			return all.ToArray();
-		}
 		public void Unload(bool unloadAllLoadedObjects)
 		{
 			if (unloadAllLoadedObjects) foreach (Object o in loaded.Values) PlayerLoop.DestroyNow(o);

@@ -3,11 +3,9 @@
 // downloads under Application.persistentDataPath (Caching), so the same url and version is taken from there
 // the second time, without HTTP.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Net.Http.Headers;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -20,8 +18,7 @@ namespace UnityEngine
 		string failure;
 		AssetBundle bundle;
 
-		public WWW(string url) : this(url, w => w.Fetch(null, null)) { }
-		public WWW(string url, WWWForm form) : this(url, w => w.Fetch(form.data, form.headers)) { }
+		public WWW(string url) : this(url, w => w.Fetch()) { }
 		WWW(string url, Func<WWW, byte[]> job)
 		{
 			this.url = url;
@@ -59,7 +56,7 @@ namespace UnityEngine
 			{
 				string file = Caching.PathOf(url, version);
 				bool cached = File.Exists(file);
-				byte[] d = cached ? File.ReadAllBytes(file) : w.Fetch(null, null);
+				byte[] d = cached ? File.ReadAllBytes(file) : w.Fetch();
 				if (w.failure != null) return d;
 				uint got = Crc32(d);
 				if (crc != 0 && got != crc) w.failure = "CRC Mismatch. Expected " + crc + ", got " + got + ". Will not load AssetBundle";
@@ -68,17 +65,11 @@ namespace UnityEngine
 			});
 		}
 
-		byte[] Fetch(byte[] postData, Dictionary<string, string> headers)
+		byte[] Fetch()
 		{
 			Uri uri = new Uri(url);
 			if (uri.IsFile) return File.ReadAllBytes(uri.LocalPath);
-			HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, uri);
-			if (postData != null) request.Content = new ByteArrayContent(postData);
-			if (headers != null)
-				foreach (KeyValuePair<string, string> h in headers)
-					if (h.Key == "Content-Type" && request.Content != null) request.Content.Headers.ContentType = MediaTypeHeaderValue.Parse(h.Value);
-					else request.Headers.TryAddWithoutValidation(h.Key, h.Value);
-			using (HttpResponseMessage response = http.Send(request))
+			using (HttpResponseMessage response = http.Send(new HttpRequestMessage(HttpMethod.Get, uri)))
 			{
 				MemoryStream body = new MemoryStream();
 				response.Content.ReadAsStream().CopyTo(body);
@@ -96,18 +87,6 @@ namespace UnityEngine
 				for (int k = 0; k < 8; k++) c = (c >> 1) ^ (0xEDB88320 & (uint)-(int)(c & 1));
 			}
 			return ~c;
-		}
-	}
-
-	public sealed class WWWForm
-	{
-		readonly List<string> fields = new List<string>();
-		public void AddField(string fieldName, string value) { fields.Add(WWW.EscapeURL(fieldName) + "=" + WWW.EscapeURL(value)); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public byte[] data { get { return System.Text.Encoding.UTF8.GetBytes(string.Join("&", fields)); } }
-		internal Dictionary<string, string> headers
-		{
-			get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; }
 		}
 	}
 

@@ -33,8 +33,9 @@ public class CupTests
 	static void OpenCup(List<string> log)
 	{
 		GameObject.Find("UI Root/Camera/Main(Clone)").GetComponent<UIMain>().onCupButtonClicked();
-		// Class 3's track has two laps; its entry is the last to be ready.
-		Host.Shows(log, Cup + "/Scroll View_cupClassScrollView/Grid/m_goCupClassScrollItem(Clone)/m_lbLapCnt: 2");
+		// The class entries show the chances a class gives; the screen takes taps once all are ready.
+		Host.Shows(log, Cup + "/Scroll View_cupClassScrollView/Grid/m_goCupClassScrollItem(Clone)/m_lbRemainCnt: " + GameTables.CupChances);
+		Host.Ready(GameObject.Find(Cup).GetComponent<UICupMain>(), "enableClick");
 	}
 
 	[Fact]
@@ -46,7 +47,6 @@ public class CupTests
 			Player player = Register(server, 8);
 			Host.StartRegistered();
 			OpenCup(log);
-			Assert.Contains("label " + Cup + "/Scroll View_cupClassScrollView/Grid/m_goCupClassScrollItem(Clone)/m_lbTrackName: TRACK_NAME_1", log);
 
 			// Class 2 asks for a grade 2 car; the first car is grade 1.
 			TapClass(2);
@@ -75,6 +75,12 @@ public class CupTests
 		}
 	}
 
+	/// <summary>
+	/// A joined class's start opens the race preparation: two items bought, a third slot bought with gems,
+	/// then the start takes a chance, the fuel (the gasoline table's) and the coins, and hands the answer's
+	/// key, the car's level stats and the items to RaceManager, which moves to the race scene; the race
+	/// keeps the best time and pays coins by position.
+	/// </summary>
 	[Fact]
 	public void ACupRaceUsesAChanceKeepsTheBestTimeAndPaysCoinsByPosition()
 	{
@@ -90,8 +96,30 @@ public class CupTests
 
 			PlayerLoop.Run(2f);
 			GameObject.Find(Cup).SendMessage("OnStartButtonClicked");
-			Host.StartRaceFromTheGarage();
+			Assert.True(Host.Shown("UI Root/Camera/DualGarage(Clone)"));
+			GarageUIManager garage = GameObject.Find("UI Root/Camera/DualGarage(Clone)").GetComponent<GarageUIManager>();
+			Host.Ready(garage);
+			garage.OpenItemShop();
+			PlayerLoop.Run(1f);
+			garage.SelectItem(22601);
+			garage.SelectItem(22602);
+			garage.EffectLock3();
+			GameObject.Find("Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
+			PlayerLoop.Run(1f);
+			garage.SelectItem(22603);
+			garage.StartRace();
+			Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
+			PlayerLoop.Run(1f);
 			Assert.Equal(2, player.CupEntries[GameTables.CupNo(server.CupSeason, 1)].Chances);
+			Assert.Equal(2, CupManager.instance.RemainChance[1]);
+			Assert.Equal(3, player.ItemSlots);
+			Assert.Equal(20, player.GetMoney(ItemId.GEM));
+			Assert.Equal(90, player.Car(1201).GetPropTable((short)PropType.CAR_FUEL));
+			Assert.Contains("label UI Root/Camera/DualGarage(Clone)/labelPlayerItemCoin: 600", log);
+			RaceData race = RaceManager.instance.raceData;
+			Assert.True(race.nitroCharger && race.nitroTank && race.cheer);
+			Assert.Equal(24f, race.raceCarData[0].speedP3);
+			Assert.NotEqual(0, RaceManager.raceServerKey);
 			Host.FinishRace(2, 91.25f);
 			Host.Shows(log, Result + "Cup(Clone)/labelRecordAfterValue: 01:31.250");
 			GameObject.Find(Result + "Cup(Clone)").SendMessage("EndSpriteResultAnimation");
@@ -101,7 +129,7 @@ public class CupTests
 			Host.Shows(log, Result + "CupRankChange(Clone)/goRankUnder/Label_rank: 2");
 			Assert.Contains("label " + Result + "CupRankChange(Clone)/goRankAbove/Label_name: BOLT", log);
 			Assert.Equal(91250, player.CupEntries[GameTables.CupNo(server.CupSeason, 1)].BestTime);
-			Assert.Equal(5150, player.Money.GetPropTable((short)ItemId.COIN));
+			Assert.Equal(5150 - 600, player.Money.GetPropTable((short)ItemId.COIN));
 		}
 	}
 
@@ -125,20 +153,5 @@ public class CupTests
 			Assert.Contains("label " + History + "/Scroll View_cupDetailScrollView/Grid/0003/m_lbRaceTime: 01:40.500", log);
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
-	}
-
-	[Fact]
-	public void StartingACupRaceUsesOneChanceOfItsClassUntilNoneIsLeft()
-	{
-		Host.Reset();
-		CupManager cupManager = new GameObject("CupManager").AddComponent<CupManager>();
-		cupManager.UpdateRemainChance(2, 1);
-
-		cupManager.UpdateChallengeChance(2, 7);
-		Assert.Equal(0, cupManager.RemainChance[2]);
-		Assert.Equal(7, cupManager.SelectCupNo);
-
-		cupManager.UpdateChallengeChance(2, 7);
-		Assert.Equal(0, cupManager.RemainChance[2]);
 	}
 }

@@ -114,59 +114,6 @@ public class GarageTests
 		}
 	}
 
-	/// <summary>
-	/// The cup screen's hand-over (class, chances, race mode) opens the garage for a race: two items
-	/// bought, a third slot bought with gems, then the start takes the fuel (the gasoline table's) and
-	/// coins and hands the answer's key, the car's level stats and the items to RaceManager, which moves
-	/// to the race scene.
-	/// </summary>
-	[Fact]
-	public void RacePreparationBuysItemsAndASlotAndTheStartAnswerGoesToRaceManager()
-	{
-		var log = Host.Reset();
-		using (GameServer server = Host.Server())
-		{
-			UIMain main = Host.StartToMainMenu("racer");
-			int coins = server.Players[AuthConnector.playerID].GetMoney(ItemId.COIN);
-			server.Players[AuthConnector.playerID].CupEntries[GameTables.CupNo(server.CupSeason, 1)] = new Player.CupEntry { ClassNo = 1, Chances = 3 };   // joined, as the cup screen's join does
-			CupManager.instance.SelectClassNo = 1;
-			CupManager.instance.UpdateRemainChance(1, 3);
-			GameManager.raceMode = GameManager.RaceMode.RACE_CHALLENGE;
-			GameManager.isGarageMode = false;
-			main.StartCoroutine(LoadMenuManager.instance.LoadUI("UIDualGarage", "DualGarage", main.gameObject, null, null, true, null));
-			GarageUIManager garage = Open<GarageUIManager>("UI Root/Camera/DualGarage(Clone)");
-
-			garage.OpenItemShop();
-			PlayerLoop.Run(1f);
-			garage.SelectItem(22601);
-			garage.SelectItem(22602);
-			garage.EffectLock3();
-			GameObject.Find("Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
-			PlayerLoop.Run(1f);
-			garage.SelectItem(22603);
-			garage.StartRace();
-			bool raced = PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20);
-			// The race's end clears the play flag on the way back; the next start is a fresh one.
-			bool cup = GameManager.isPlayChallenge;
-			GameManager.isPlayChallenge = false;
-			GameManager.raceMode = GameManager.RaceMode.RACE_NONE;
-			Assert.True(raced);
-			Assert.True(cup);
-
-			Player player = server.Players[AuthConnector.playerID];
-			Assert.Equal(3, player.ItemSlots);
-			Assert.Equal(20, player.GetMoney(ItemId.GEM));
-			Assert.Equal(coins - 600, player.GetMoney(ItemId.COIN));
-			Assert.Equal(90, player.Car(1201).GetPropTable((short)PropType.CAR_FUEL));
-			RaceData race = RaceManager.instance.raceData;
-			Assert.True(race.nitroCharger && race.nitroTank && race.cheer);
-			Assert.Equal(24f, race.raceCarData[0].speedP3);
-			Assert.NotEqual(0, RaceManager.raceServerKey);
-			Assert.Equal(2, CupManager.instance.RemainChance[1]);
-			Assert.Contains("label UI Root/Camera/DualGarage(Clone)/labelPlayerItemCoin: 600", log);
-		}
-	}
-
 	[Fact]
 	public void TheCollectionListsTheBrandsCarsAndTheCarInfoPopupShowsOne()
 	{

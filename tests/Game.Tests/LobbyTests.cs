@@ -124,7 +124,6 @@ public class LobbyTests
 	public void TheEventPageOpensOnceAndTheBoardClearsItsBadgeAndLeavesTheMenuUsable()
 	{
 		var log = Host.Reset();
-		GameManager.isShowEventPopup = false;
 		using (GameServer server = Host.Server())
 		{
 			UIMain main = Start();

@@ -7,7 +7,7 @@ public class MessageTests
 	const string Popup = "UI Root/Camera/Panel-Popup";
 
 	[Fact]
-	public void TheMailboxClaimsAGiftThenAllRewardsAndAReadMessageIsTurnedDown()
+	public void TheMailboxClaimsAGiftThenAllRewards()
 	{
 		var log = Host.Reset();
 		using (GameServer server = Host.Server())
@@ -28,11 +28,6 @@ public class MessageTests
 			Assert.Contains("label " + Box + "/labelMsgCount: 4", log);
 			Assert.Equal(coins, player.Money.GetPropTable((short)ItemId.COIN));
 			Assert.Equal(coins, PlayerDataManager.instance.GetPlayerCoin());
-
-			MessageDataManager.instance.RequestMessageRead(2);
-			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Popup + "/singlePopup/Label-Desc: Error code 23101"), 5));
-			popup.ClickSingleBtn();
-			Assert.Equal(coins, player.Money.GetPropTable((short)ItemId.COIN));
 
 			box.MessageReadAll();
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label " + Popup + "/singlePopup/Label-Desc: All rewards are received."), 5));

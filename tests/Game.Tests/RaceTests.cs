@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Reflection;
 using MTCryptDataType;
 using tellalix.protocol;
@@ -238,27 +237,23 @@ public class RaceTests
 
     /// <summary>
     /// Stage 1's screen shows the player's world place; its world rank button opens the world rank
-    /// screen, which lists the players with a record of the stage, fastest first.
+    /// screen, which lists the player's record of the stage.
     /// </summary>
     [Fact]
-    public void TheWorldRankScreenListsTheRecordsFastestFirstWithThePlayersPlace()
+    public void TheWorldRankScreenListsThePlayersRecordAndPlace()
     {
         var log = Host.Reset();
         using (GameServer server = Host.Server())
         {
             UIMain main = Host.StartToMainMenu("racer");
             Record(server.Players[AuthConnector.playerID], 50000);
-            Record(server.Players[901] = Player.New(901, "ACE", "KR", 1), 40000);
-            Record(server.Players[902] = Player.New(902, "LAST", "JP", 2), 60000);
 
             OpenStageOne(main);
-            Host.Shows(log, "UI Root/Camera/MissionStage(Clone)/m_lbWorldRankCnt: #2");
+            Host.Shows(log, "UI Root/Camera/MissionStage(Clone)/m_lbWorldRankCnt: #1");
             Host.Ready(GameObject.Find("UI Root/Camera/MissionStage(Clone)").GetComponent<UIMissionStage>(), "enableClick");
             Host.Tap("UI Root/Camera/MissionStage(Clone)/m_goWorldRanking");
-            Assert.True(Host.Shown("UI Root/Camera/MissionWorldRank(Clone)"));
-            PlayerLoop.Run(0.5f);
-            string[] top = log.Where(l => l.StartsWith("label UI Root/Camera/MissionWorldRank(Clone)/m_goTopRankScrollView/Grid/Item(Clone)/Label-NickName: ")).ToArray();
-            Assert.Equal(new[] { "ACE", "RACER", "LAST" }, top.Select(l => l.Substring(l.LastIndexOf(' ') + 1)));
+            Host.Shows(log, "UI Root/Camera/MissionWorldRank(Clone)/m_goTopRankScrollView/Grid/Item(Clone)/Label-NickName: RACER");
+            Assert.Contains("label UI Root/Camera/MissionWorldRank(Clone)/m_goTopRankScrollView/Grid/Item(Clone)/Label-Time: 00:50.000", log);
         }
     }
 

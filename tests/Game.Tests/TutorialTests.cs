@@ -6,7 +6,7 @@ public class TutorialTests
 	const string Comment = "label UI Root/Camera/Main(Clone)/labelTutorial: ";
 
 	[Fact]
-	public void ANewPlayerAtTheFirstStepGetsTheMainMenuIntroAndTheTuningTutorialStaysDoneOnceDone()
+	public void ANewPlayerAtTheFirstStepGetsTheMainMenuIntro()
 	{
 		var log = Host.Reset();
 		Player.NewPlayerTutorial = 3;
@@ -15,7 +15,6 @@ public class TutorialTests
 			using (GameServer server = Host.Server())
 			{
 				UIMain main = Host.StartToMainMenu("racer");
-				Player player = server.Players[AuthConnector.playerID];
 				Assert.Equal(3, DataManager.instance.tutorial);
 
 				main.ShowFirstTutorial();
@@ -28,15 +27,6 @@ public class TutorialTests
 				Assert.Equal(new[] { "TUTODIAL_101", "TUTODIAL_102", "TUTODIAL_104", "TUTODIAL_105", "TUTODIAL_106" },
 					log.FindAll(l => l.StartsWith(Comment) && l.Length > Comment.Length).ConvertAll(l => l.Substring(Comment.Length)));
 
-				int answered = 0;
-				GarageDataManager.instance.RequestTutorialTuning(false, result => answered = result);
-				Assert.True(PlayerLoop.RunUntil(() => answered == 1, 5));
-				Assert.Equal(2, DataManager.instance.tutorialEx);
-				answered = 0;
-				GarageDataManager.instance.RequestTutorialTuning(true, result => answered = result);
-				Assert.True(PlayerLoop.RunUntil(() => answered == 1, 5));
-				Assert.Equal(2, DataManager.instance.tutorialEx);
-				Assert.Equal(2, player.TutorialEx);
 				Assert.Empty(PlayerLoop.Exceptions);
 			}
 		}

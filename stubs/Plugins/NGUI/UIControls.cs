@@ -36,9 +36,6 @@ public class UIButton : UIButtonColor
 
 public class UIImageButton : MonoBehaviour
 {
-	public UISprite target;
-	public string normalSprite, disabledSprite;
-
 	public bool isEnabled
 	{
 		get { Collider c = GetComponent<Collider>(); return c != null && c.enabled; }
@@ -46,7 +43,6 @@ public class UIImageButton : MonoBehaviour
 		{
 			Collider c = GetComponent<Collider>();
 			if (c != null) c.enabled = value;
-			if (target != null) target.spriteName = value ? normalSprite : disabledSprite;
 		}
 	}
 }
