@@ -307,17 +307,10 @@ public class ClanTests
 		var log = Host.Reset();
 		using (GameServer server = Host.Server())
 		{
-			StartAs(1003).onMissionButtonClicked();
-			Assert.True(Host.Shown("UI Root/Camera/Mission(Clone)/goStageArea1/1"));
+			RaceTests.OpenStageOne(StartAs(1003));
 			PlayerLoop.Run(1f);
-			Host.Tap("UI Root/Camera/Mission(Clone)/goStageArea1/1");
-			const string Card = "UI Root/Camera/MissionStage(Clone)/m_goPanelMid/m_goMissionStageItemList/m_goMissionStageItem(Clone)";
-			Assert.True(Host.Shown(Card));
-			PlayerLoop.Run(2f);
-			GameObject.Find(Card).GetComponent<MissionStageItemManager>().OnStartButtonClicked();
-			Assert.True(Host.Shown("UI Root/Camera/DualGarage(Clone)"));
-			GarageUIManager garage = GameObject.Find("UI Root/Camera/DualGarage(Clone)").GetComponent<GarageUIManager>();
-			Host.Ready(garage);
+			GameObject.Find("UI Root/Camera/MissionStage(Clone)/m_goPanelMid/m_goMissionStageItemList/m_goMissionStageItem(Clone)").GetComponent<MissionStageItemManager>().OnStartButtonClicked();
+			GarageUIManager garage = Host.RaceGarage();
 
 			Host.Tap("UI Root/Camera/DualGarage(Clone)/toggleRent[1]");
 			garage.ChangeRentMode();

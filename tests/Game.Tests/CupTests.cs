@@ -96,20 +96,15 @@ public class CupTests
 
 			PlayerLoop.Run(2f);
 			GameObject.Find(Cup).SendMessage("OnStartButtonClicked");
-			Assert.True(Host.Shown("UI Root/Camera/DualGarage(Clone)"));
-			GarageUIManager garage = GameObject.Find("UI Root/Camera/DualGarage(Clone)").GetComponent<GarageUIManager>();
-			Host.Ready(garage);
-			garage.OpenItemShop();
-			PlayerLoop.Run(1f);
-			garage.SelectItem(22601);
-			garage.SelectItem(22602);
-			garage.EffectLock3();
-			GameObject.Find("Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
-			PlayerLoop.Run(1f);
-			garage.SelectItem(22603);
-			garage.StartRace();
-			Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
-			PlayerLoop.Run(1f);
+			Host.StartRaceFromTheGarage(garage =>
+			{
+				garage.SelectItem(22601);
+				garage.SelectItem(22602);
+				garage.EffectLock3();
+				GameObject.Find("Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
+				PlayerLoop.Run(1f);
+				garage.SelectItem(22603);
+			});
 			Assert.Equal(2, player.CupEntries[GameTables.CupNo(server.CupSeason, 1)].Chances);
 			Assert.Equal(2, CupManager.instance.RemainChance[1]);
 			Assert.Equal(3, player.ItemSlots);

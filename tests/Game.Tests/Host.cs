@@ -117,18 +117,26 @@ static class Host
 		return main;
 	}
 
-	/// <summary>
-	/// The race preparation screen that a race's pick opened: its item shop, then its start
-	/// (GarageUIManager.StartRace), which sends the mode's start request and hands the answer to
-	/// RaceManager, which moves to the race scene; a second for the race to set up.
-	/// </summary>
-	public static void StartRaceFromTheGarage()
+	/// <summary>The race preparation screen that a race's pick opened, once it takes input.</summary>
+	public static GarageUIManager RaceGarage()
 	{
 		Xunit.Assert.True(Shown("UI Root/Camera/DualGarage(Clone)"));
 		GarageUIManager garage = GameObject.Find("UI Root/Camera/DualGarage(Clone)").GetComponent<GarageUIManager>();
 		Ready(garage);
+		return garage;
+	}
+
+	/// <summary>
+	/// The race preparation screen that a race's pick opened: its item shop (where the shop's taps, if
+	/// any, buy), then its start (GarageUIManager.StartRace), which sends the mode's start request and
+	/// hands the answer to RaceManager, which moves to the race scene; a second for the race to set up.
+	/// </summary>
+	public static void StartRaceFromTheGarage(System.Action<GarageUIManager> shop = null)
+	{
+		GarageUIManager garage = RaceGarage();
 		garage.OpenItemShop();
 		Ready(garage);
+		shop?.Invoke(garage);
 		garage.StartRace();
 		Xunit.Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Race", 20f));
 		PlayerLoop.Run(1f);

@@ -5,7 +5,7 @@ public class QuitTests
 {
 	const string Question = "label UI Root/Camera/Panel-Popup/choosePopup/Label-Desc: Quit the game?";
 
-	static void BackKey()
+	internal static void BackKey()
 	{
 		Input.Press(KeyCode.Escape);
 		PlayerLoop.Run(0.2f);

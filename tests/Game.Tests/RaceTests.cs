@@ -136,7 +136,7 @@ public class RaceTests
     }
 
     /// <summary>The mission map from the main menu, then stage 1's icon: the stage screen with its races.</summary>
-    static void OpenStageOne(UIMain main)
+    internal static void OpenStageOne(UIMain main)
     {
         main.onMissionButtonClicked();
         Assert.True(Host.Shown("UI Root/Camera/Mission(Clone)"));

@@ -28,11 +28,7 @@ public class ShopTests
 			// popup and the attendance panel first, then the quit question).
 			GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>().ClickSingleBtn();
 			GameObject.Find("UI Root/Camera/Panel-Shop").GetComponent<ShopUIManager>().OnCloseButtonClicked();
-			for (int i = 0; i < 3; i++)
-			{
-				Input.Press(KeyCode.Escape);
-				PlayerLoop.Run(0.2f);
-			}
+			for (int i = 0; i < 3; i++) QuitTests.BackKey();
 			Assert.Contains("label UI Root/Camera/Panel-Popup/choosePopup/Label-Desc: Quit the game?", log);
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
