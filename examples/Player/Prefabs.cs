@@ -17,6 +17,7 @@ public static class Prefabs
 		Resources.Prefabs["Popup/Panel-Popup"] = "PopupUIManager";
 		Resources.Prefabs["Hud/HUD_UI"] = "PrefabData,GameUIHandler";
 		Resources.Prefabs["Sounds/StartSound"] = "StartSoundHandler";
+		Resources.Prefabs["Race/RaceResult"] = "PrefabData";
 		Resources.Prefabs["Race/League"] = "LeagueResultHandler";
 		Resources.Prefabs["Race/LeagueRaceRankChange"] = "LeagueRaceRankChange";
 		Resources.Prefabs["Race/LeagueRankChange"] = "LeagueRankChange";
@@ -51,11 +52,14 @@ public static class Prefabs
 
 	/// <summary>
 	/// Each prefab's references to scripts on its other objects (by the prefab's name): the objects
-	/// are named after the fields, as the placeholder rule names the others.
+	/// are named after the fields, as the placeholder rule names the others; and the scripts on
+	/// objects whose path has a space, which the class list above can't name (the race result's
+	/// limited offer popup).
 	/// </summary>
 	static readonly Dictionary<string, Action<GameObject>> references = new Dictionary<string, Action<GameObject>>
 	{
 		{ "HUD_UI", Hud },
+		{ "RaceResult", result => result.transform.Find("UI Root/Camera/Panel-LimitSellerPopup").gameObject.AddComponent<LimitShopUIManager>() },
 	};
 
 	/// <summary>

@@ -45,7 +45,7 @@ public static partial class GameTables
     public static readonly game_scout_table_info Scout = MakeScout();
     public static readonly game_gacha_table_info Gacha = MakeGacha();
     public static readonly player_card_coin_shop_table_info CoinShop = MakeCoinShop();
-    public static readonly string[] StoreCodes = { "gem_30", "gem_100", "gem_300" };
+    public static readonly string[] StoreCodes = { "gem_30", "gem_100", "gem_300", "limited_1" };
 
     /// <summary>
     /// 312: the total EXP at which the level starts (level 1 at 0, level 2 at 100, level 3 at 300...).

@@ -248,6 +248,7 @@ public partial class GameServer
         player.Money.SetPropTable((short)ItemId.COIN, player.Money.GetPropTable((short)ItemId.COIN) + coin);
         player.CountDailyQuest(3);
         Props(ans.GetAnswerInfo(), 362, lastTime, 409, change);
+        ans.SetLimitedItemInfo(TakeLimitedOffer(player, ans.GetAnswerInfo()));
         ans.SetMoneyInfo(player.Money);
         CupRankTable(ans.GetRankTable().SetRankTable, cupNo, classNo);
         ans.SetResult((short)eRESULT.SUCC);

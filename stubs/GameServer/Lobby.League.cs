@@ -226,6 +226,7 @@ public partial class GameServer
         Props(ans.GetAnswerInfo(), 15235, player.Achieve(GameTables.Achievement.LeagueRaceFinish), 362, lastTime, 409, change, 411, request[411]);
         LeagueRaceRankTable(ans.GetRaceRankTableInfo(), LeagueRace(player, raceNo), raceBefore);
         LeagueRankTable(ans.GetRankTableInfo(), LeagueGroup(player), groupBefore);
+        ans.SetLimitedItemInfo(TakeLimitedOffer(player, ans.GetAnswerInfo()));
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);
         ans.SetCarTableInfo(player.Cars);

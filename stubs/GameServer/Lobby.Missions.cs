@@ -118,6 +118,10 @@ public partial class GameServer
         Props(ans.GetAnswerInfo(), 761, player.Tutorial, 618, player.ClanMissionKey,
             623, Opened(player, 20071), 624, Opened(player, 20072), 625, Opened(player, 20073));
         WorldRanks(player, stageNo * 100, ans.GetTopRankTableInfo(), ans.GetSurroundRankTableInfo());
+        if (rank == 0)
+        {
+            ans.SetLimitedItemInfo(TakeLimitedOffer(player, ans.GetAnswerInfo()));
+        }
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);
         ans.SetCarTableInfo(player.Cars);

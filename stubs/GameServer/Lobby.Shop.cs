@@ -1,7 +1,8 @@
 // Stand-in for the game's servers: the lobby's coin shop list, the store's product codes, the gem
 // shop's catalogue and the purchase of a store product: the receipt (the store's order JSON) must name
 // the product and come with its signature, else billing_verifier_rejected; an order is credited once, and answered as credited
-// (851: 1 now, 2 before), below 4 as the client reads it, so the client consumes it either way.
+// (851: 1 now, 2 before), below 4 as the client reads it, so the client consumes it either way; a
+// player's limited offer goes with a race's finish, once.
 using System.Collections.Generic;
 using System.Text.Json;
 using tellalix.protocol;
@@ -89,5 +90,21 @@ public partial class GameServer
         ans.SetCardTableInfo(player.Cards);
         ans.SetResult((short)MT17DataTypes.RESULT_ENUM.RESULT_SUCCESS);
         return ans;
+    }
+
+    /// <summary>
+    /// The player's limited offer, handed on once: the answer marks it (24300, its product); an
+    /// empty offer when the player holds none.
+    /// </summary>
+    static game_limited_item_info TakeLimitedOffer(Player player, player_answer_info info)
+    {
+        game_limited_item_info offer = player.LimitedOffer;
+        player.LimitedOffer = null;
+        if (offer == null)
+        {
+            return new game_limited_item_info();
+        }
+        Props(info, 24300, offer.GetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_SHOP_REQ_PRODUCT_NO));
+        return offer;
     }
 }

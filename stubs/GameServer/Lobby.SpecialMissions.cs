@@ -89,6 +89,10 @@ public partial class GameServer
         Props(ans.GetAnswerInfo(), 618, player.ClanMissionKey, 623, Opened(player, 20071), 624, Opened(player, 20072), 625, Opened(player, 20073));
         WorldRanks(player, -missionNo, ans.GetTopRankTableInfo(), ans.GetSurroundRankTableInfo());
         ans.SetProgressInfo(progress);
+        if (rank == 0)
+        {
+            ans.SetLimitedItemInfo(TakeLimitedOffer(player, ans.GetAnswerInfo()));
+        }
         ans.SetLevelInfo(player.Level);
         ans.SetMoneyInfo(player.Money);
         ans.SetCarTableInfo(player.Cars);

@@ -32,7 +32,7 @@ public class MissionTests
 	/// The race's end as the race leaves it to the HUD (the place and the time in RaceManager's race data),
 	/// then the result path GameUIHandler takes after a race: the finish request and the result screen.
 	/// </summary>
-	static MissionResultHandler FinishRace(int place, float seconds)
+	internal static MissionResultHandler FinishRace(int place, float seconds)
 	{
 		Host.FinishRace(place, seconds);
 		MissionResultHandler result = GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel/Mission(Clone)").GetComponent<MissionResultHandler>();

@@ -128,7 +128,7 @@ public class RaceTests
         return race;
     }
 
-    static RaceData StartStageOne()
+    internal static RaceData StartStageOne()
     {
         OpenStageOne(Host.StartToMainMenu("racer"));
         MissionTests.StartRace(GameObject.Find("UI Root/Camera/MissionStage(Clone)/m_goPanelMid/m_goMissionStageItemList/m_goMissionStageItem(Clone)").GetComponent<MissionStageItemManager>());

@@ -33,4 +33,34 @@ public class ShopTests
 			Assert.Empty(PlayerLoop.Exceptions);
 		}
 	}
+
+	/// <summary>
+	/// A limited offer that the server holds comes with a stage race lost: the result screen opens it
+	/// with the store's price and its items; its buy goes to the store, which answers unpaid, and its
+	/// close gives the result screen its buttons back.
+	/// </summary>
+	[Fact]
+	public void ALostStageRaceOpensTheLimitedOfferWhoseBuyGoesToTheStoreAndWhoseCloseEndsIt()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			RaceTests.StartStageOne();
+			server.Players[AuthConnector.playerID].LimitedOffer = GameTables.LimitedOffer();
+			MissionResultHandler result = MissionTests.FinishRace(4, 95f);
+			result.EndSpriteResultAnimation();
+			const string Offer = "label RaceResult(Clone)/UI Root/Camera/Panel-LimitSellerPopup/Shop/";
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains(Offer + "Item315/Label: 10,000"), 20f));
+			Assert.Contains(Offer + "Item320/Label: 5", log);
+			Assert.Contains(Offer + "Label-Price: $0.99", log);
+			LimitShopUIManager shop = GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel-LimitSellerPopup").GetComponent<LimitShopUIManager>();
+			shop.OnBuyButtonClicked();
+			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label RaceResult(Clone)/UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: The purchase was cancelled."), 5));
+			Assert.True(shop.isOpenShop);
+			shop.OnCloseButtonClicked();
+			Assert.True(result.spriteButtonRetry.activeSelf);
+			Assert.Null(server.Players[AuthConnector.playerID].LimitedOffer);
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
 }
