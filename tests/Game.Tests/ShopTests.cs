@@ -49,11 +49,11 @@ public class ShopTests
 			server.Players[AuthConnector.playerID].LimitedOffer = GameTables.LimitedOffer();
 			MissionResultHandler result = MissionTests.FinishRace(4, 95f);
 			result.EndSpriteResultAnimation();
-			const string Offer = "label RaceResult(Clone)/UI Root/Camera/Panel-LimitSellerPopup/Shop/";
-			Assert.True(PlayerLoop.RunUntil(() => log.Contains(Offer + "Item315/Label: 10,000"), 20f));
-			Assert.Contains(Offer + "Item320/Label: 5", log);
-			Assert.Contains(Offer + "Label-Price: $0.99", log);
-			LimitShopUIManager shop = GameObject.Find("RaceResult(Clone)/UI Root/Camera/Panel-LimitSellerPopup").GetComponent<LimitShopUIManager>();
+			const string Offer = "RaceResult(Clone)/UI Root/Camera/Panel-LimitSellerPopup";
+			Host.Shows(log, Offer + "/Shop/Item315/Label: 10,000");
+			Assert.Contains("label " + Offer + "/Shop/Item320/Label: 5", log);
+			Assert.Contains("label " + Offer + "/Shop/Label-Price: $0.99", log);
+			LimitShopUIManager shop = GameObject.Find(Offer).GetComponent<LimitShopUIManager>();
 			shop.OnBuyButtonClicked();
 			Assert.True(PlayerLoop.RunUntil(() => log.Contains("label RaceResult(Clone)/UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: The purchase was cancelled."), 5));
 			Assert.True(shop.isOpenShop);
