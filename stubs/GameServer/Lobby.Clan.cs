@@ -9,7 +9,7 @@
 // NIGHT RUNNERS (1041 NOVA) and DIRT DEVILS (1051 DUSTY) are open from level 1 and invite new ones;
 // ROOKIE (1101, 2,000 coins) and RICHIE (1102, 10,000 coins) have no clan. All are at least level 8.
 // Their league and cup seasons are seeded in Lobby.League.cs and Lobby.Cup.cs.
-// OUTLAW (1103) is blocked: the auth login refuses him.
+// OUTLAW (1103) is blocked: the auth login refuses him. LUCKY (1104, no clan) holds a limited offer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,6 +55,7 @@ public partial class GameServer
         SeedMember(null, 1101, "ROOKIE", "KR", 8, CLAN_PLAYER_CLASS.STANDARD, 0).Money.SetPropTable((short)ItemId.COIN, 2000);
         SeedMember(null, 1102, "RICHIE", "US", 9, CLAN_PLAYER_CLASS.STANDARD, 0).Money.SetPropTable((short)ItemId.COIN, 10000);
         SeedMember(null, 1103, "OUTLAW", "US", 8, CLAN_PLAYER_CLASS.STANDARD, 0).Blocked = true;
+        SeedMember(null, 1104, "LUCKY", "GB", 8, CLAN_PLAYER_CLASS.STANDARD, 0).LimitedOffer = GameTables.LimitedOffer();
 
         // Last season FALCONS beat SHARKS; this season they meet again. JAWS has beaten MAVERICK
         // (MAVERICK may take revenge), FINN has lost to him once, and MAVERICK has beaten JAWS.

@@ -9,7 +9,7 @@ public partial class Player
 
     /// <summary>
     /// A limited offer held for the player (GameTables.LimitedOffer), handed on once with a race's
-    /// finish (GameServer.TakeLimitedOffer); the server sets none itself.
+    /// finish (GameServer.TakeLimitedOffer); of the server's own players only LUCKY (1104) holds one.
     /// </summary>
     public game_limited_item_info LimitedOffer;
 }
