@@ -13,7 +13,7 @@ public class AISlowDownHandler : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider obj){
-		if (obj.tag == "PlayerCar") {
+		if (!enabled || obj.tag == "PlayerCar") {
 			return;
 		}
 		obj.transform.parent.GetComponent<CarBaseLogic>().SlowDownSpeed(speedLimit);
