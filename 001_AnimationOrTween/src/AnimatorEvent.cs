@@ -8,6 +8,7 @@ public class AnimatorEvent : MonoBehaviour{
         {
 			if((bitmask & (1<<i)) > 0){
             	// Every selected animator must have a state named QuickFadeIn.
+            	this.animatorList[i].enabled = true;
             	this.animatorList[i].Play("QuickFadeIn");
 			}
         }
@@ -16,7 +17,7 @@ public class AnimatorEvent : MonoBehaviour{
         for (int i = 0; i < this.animatorList.Length; i++)
         {
 			if((bitmask & (1<<i)) > 0){
-            	this.animatorList[i].StopPlayback();
+            	this.animatorList[i].enabled = false;
 			}
         }
     }
