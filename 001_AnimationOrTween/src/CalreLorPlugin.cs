@@ -70,6 +70,7 @@ public class CalreLorPlugin : MonoBehaviour
 	/// static, so entries outlive scene changes.
 	/// </summary>
 	private static System.Collections.Hashtable mCallbackTable = new Hashtable();
+	private static long mLastRequestId = 0;
 	/// <summary>
 	/// This is the name of the GameObject the native module targets with UnitySendMessage. It is
 	/// passed to Initialize, so the object carrying this script must have this name.
@@ -355,8 +356,10 @@ public class CalreLorPlugin : MonoBehaviour
 	
 	public static void WebApi(string url, string method, string param, WebApiDelegate webApiDelegate = null) {
 
-		// The millisecond timestamp doubles as the request id and as the key into mCallbackTable.
-		long requestId = getCurrentTimeStamp();
+		// The millisecond timestamp, raised past the previous id when needed, doubles as the request
+		// id and as the key into mCallbackTable.
+		long requestId = Math.Max( getCurrentTimeStamp(), mLastRequestId + 1 );
+		mLastRequestId = requestId;
 		if (webApiDelegate != null)
 		{
 			// Requests without a delegate are still sent and tagged, but nothing is stored, so any
