@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class CarAICollisionHandler : MonoBehaviour
 {	
@@ -14,8 +15,10 @@ public class CarAICollisionHandler : MonoBehaviour
 	
 	//In Trigger test
 	bool inTrigger;
+	HashSet<Collider> carsInTrigger = new HashSet<Collider>();
 	
 	float preAngle = 0.0f;
+	float preAngleSign = 1.0f;
 	
 	void Start()
 	{
@@ -45,7 +48,7 @@ public class CarAICollisionHandler : MonoBehaviour
 			
 			float angle = Vector3.Angle(carHandler.refCarControllerAI.carDesiredDir, distVec);
 			Vector3 crossP = Vector3.Cross(carHandler.refCarControllerAI.carDesiredDir, transform.right);
-			float angleSign = 1.0f;
+			float angleSign = crossP.y > 0 ? preAngleSign : 1.0f;
 			// The sign flips only when the angle moved more than 10 degrees since the last flip,
 			// which keeps the swerve side from jittering.
 			if(crossP.y > 0 && Mathf.Abs(angle - preAngle) > 10)
@@ -53,6 +56,7 @@ public class CarAICollisionHandler : MonoBehaviour
 				angleSign = -1.0f;
 				preAngle = angle;
 			}
+			preAngleSign = angleSign;
 			
 			//If the desired car is in front of us, we will adjust our steering to bend around it.
 			if (angle > steeringModStartAngle && angle < steeringModStopAngle)
@@ -79,9 +83,10 @@ public class CarAICollisionHandler : MonoBehaviour
 				yield break;
 		}
 		
+		carsInTrigger.Add(other);
 		inTrigger = true;
 		// Main Ai Loop
-		while(inTrigger)
+		while(inTrigger && carsInTrigger.Contains(other))
 		{	
 			if(other != null && other.gameObject.activeSelf) {
 				Vector3 distVec = transform.position - other.transform.position;
@@ -92,6 +97,7 @@ public class CarAICollisionHandler : MonoBehaviour
 				yield return new WaitForSeconds(1.0f);
 			}
 			else {
+				carsInTrigger.Remove(other);
 				yield break;
 			}
 		}
@@ -99,6 +105,9 @@ public class CarAICollisionHandler : MonoBehaviour
 	
 	void OnTriggerExit(Collider other)
 	{
+		carsInTrigger.Remove(other);
+		if(carsInTrigger.Count > 0)
+			return;
 		inTrigger = false;
 		// Stops pending steering passes so the reset to zero below is not overwritten.
 		StopAllCoroutines();
