@@ -3,14 +3,15 @@ using UnityEngine;
 public class Utils
 {
     /// <summary>
-    /// The angle in degrees, in the XZ plane, from the heading whose right axis is `right` to
-    /// `direction`: 0 straight ahead, positive to the right, negative to the left, up to 180.
+    /// The angle in degrees, in the XZ plane, from `heading` to `direction`: 0 straight ahead,
+    /// positive to the right, negative to the left, up to 180. A car's nose points along its
+    /// transform.right, as the race camera that sits behind it along -right shows.
     /// </summary>
-    public static float GetSignedXZAngle(Vector3 direction, Vector3 right)
+    public static float GetSignedXZAngle(Vector3 direction, Vector3 heading)
     {
-        // The heading is the right axis turned a quarter to the left: (-right.z, right.x).
-        float along = direction.z * right.x - direction.x * right.z;
-        float across = direction.x * right.x + direction.z * right.z;
+        // The right of the heading is (heading.z, -heading.x).
+        float along = direction.x * heading.x + direction.z * heading.z;
+        float across = direction.x * heading.z - direction.z * heading.x;
         return (float)System.Math.Atan2(across, along) * Mathf.Rad2Deg;
     }
 

@@ -89,6 +89,9 @@ public class RaceTests
             car.initialiseCarData();
             car.SendMessage("SetReady");
         }
+        // On the first straight the cars head at their waypoint, so the AI steers straight on.
+        PlayerLoop.Run(0.5f);
+        Assert.InRange(cars[0].GetComponent<CarControllerAI>().outputSteering, -0.1f, 0.1f);
 
         Assert.True(PlayerLoop.RunUntil(() => raceData.finishedPosition[0] >= 0, 10f));
         Assert.Equal(1, raceData.finishedPosition[0]);
