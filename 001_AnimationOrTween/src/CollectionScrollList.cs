@@ -236,8 +236,8 @@ public class CollectionScrollList : MonoBehaviour {
 
 		if ( scrollListComplete != null )
 		{
-			// Icons load asynchronously, so this check usually fails here and only passes at once
-			// for an empty list.
+			// Icons of an open bundle have loaded by now; icons that load later fire it from
+			// LoadCarIcon.
 			if ( scrollItemCount == 0 || curScrollItemIndex == scrollItemCount )
 			{
 				scrollListComplete();
@@ -306,6 +306,11 @@ public class CollectionScrollList : MonoBehaviour {
 				}
 			}
 		}));
+		// Runs after ShowCarCollectionScrollList has returned, so the list is complete.
+		if ( scrollListComplete != null && curScrollItemIndex == scrollItemCount )
+		{
+			scrollListComplete();
+		}
     }
 
 	public void RemoveScrollList()
