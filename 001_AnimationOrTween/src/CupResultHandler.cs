@@ -186,8 +186,8 @@ public class CupResultHandler : MonoBehaviour {
 			}
 			labelRecordDiffValue.color = ColorManager.color_7;	// 水色
 			labelButtonOk.text = Localization.Localize("NEXT");
-			// クリックを有効に
-			clickEnable = true;
+			// クリックはコイン演出の後に有効に
+			clickEnable = false;
 		} else {
 			currentState = CUP_RESULT_STATE.FAIL_AT_FIRST;
 			labelRecordDiffValue.text = "(+" + Common.Util.RaceTimeToString( (int)raceTime - (int)lastRaceTime ) + ")";
