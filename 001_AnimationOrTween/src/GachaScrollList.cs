@@ -133,8 +133,8 @@ public class GachaScrollList : MonoBehaviour
 
 		GetComponent<UIGrid>().Reposition();
 
-        // Fires only at this point: when the list is empty, or when every icon callback has
-        // already run.
+        // Fires here when the list is empty or every icon has loaded; icons that load later fire it
+        // from LoadCarIcon.
         if(scrollListComplete != null)
         {
             if(scrollItemCount == 0 || curScrollItemIndex == scrollItemCount)
@@ -342,6 +342,9 @@ public class GachaScrollList : MonoBehaviour
         		}
         	)
         );
+        // Runs after the Show method has returned, so the list is complete.
+        if(scrollListComplete != null && curScrollItemIndex == scrollItemCount)
+            scrollListComplete();
     }
             
     /// <summary>
