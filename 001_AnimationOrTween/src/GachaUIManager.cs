@@ -911,6 +911,7 @@ public class GachaUIManager : MonoBehaviour
         {
             if (mIsTutorialEnableKey == false)
             {
+                mIsEnableKey = true;
                 return;
             }
 
@@ -1096,8 +1097,7 @@ public class GachaUIManager : MonoBehaviour
             case GachaState.STATE_GACHA_MAIN:
                 mGachaState = GachaState.STATE_NONE;
                 // Delegates are removed before leaving the screen. In the garage limit tutorial
-                // the early return keeps STATE_NONE and the removed delegates, so later back
-                // presses do nothing.
+                // the early return puts the main state and the delegates back.
                 RemoveAllDelegate();
 
                 if (garageUIManager != null)
@@ -1106,6 +1106,8 @@ public class GachaUIManager : MonoBehaviour
                     {
                         if (mIsTutorialEnableKey == false)
                         {
+                            mGachaState = GachaState.STATE_GACHA_MAIN;
+                            AddAllDelegate();
                             return;
                         }
                         mIsTutorialEnableKey = false;
