@@ -265,8 +265,11 @@ public class GameOptionsUIManager : MonoBehaviour
             return;
         }
 
-        // This branch reads the stored viewMode, not the toggle just pressed. If the stored view
-        // is behind, the slider panel and the behind sensitivity are shown.
+        // The control mode selector that the behind toggle hides is shown again. This branch reads
+        // the stored viewMode, not the toggle just pressed. If the stored view is behind, the
+        // slider panel and the behind sensitivity are shown.
+        trControlMode.gameObject.SetActive(true);
+
         if (GameSettings.instance.viewMode == GameSettings.ViewMode.FRONT_VIEW)
         {
             if (GameSettings.instance.controlMode == GameSettings.ControlMode.WHEEL)
@@ -658,8 +661,9 @@ public class GameOptionsUIManager : MonoBehaviour
 
         GameSettings.instance.SavePrefs();
 
-        // The first checked toggle wins. If none is checked, index 0 (code 15302) is used.
-        int toggleLanguageNumber = 0;
+        // The first checked toggle wins. If none is checked, the active language code is kept.
+        currentLanguage = AuthConnector.languageCode;
+        int toggleLanguageNumber = -1;
 
         for (int i = 0; i < toggleLanguage.Length; i++)
         {
