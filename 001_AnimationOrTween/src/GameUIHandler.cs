@@ -796,6 +796,7 @@ public class GameUIHandler : MonoBehaviour
 
     public void OnRetryRaceFinish(int popupType)
     {
+        RemovePopupDelegate();
         RequestRaceResult();
     }
 
@@ -1950,7 +1951,7 @@ public class GameUIHandler : MonoBehaviour
         }
         else if (raceMode == RaceMode.Elimination)
         {
-            if (TotalPos.GetComponent<UILabel>().text == racePos.ToString())
+            if (TotalPos.GetComponent<UILabel>().text == "/" + racePos.ToString())
             {
                 remainTimeText.color = Color.red;
                 remainTimeText.text = Localization.Localize("MIG_ELIMINATION_WARNING");
