@@ -661,9 +661,8 @@ public class GarageDataManager
                 return i - 1;
             }
         }
-        // When totalExp reaches the last threshold, the result is that threshold's exp value, not
-        // a level.
-        return dataMan.carLevelTableDic[(short)(dataMan.carLevelTableDic.Count)].GetPropTable((short)CARD_LEVEL_INFO.NEED_EXP);
+        // When totalExp reaches the last threshold, the result is the last level.
+        return dataMan.carLevelTableDic.Count;
     }
 
     public int GetRentCarOverLimitCount(short carNo, int maxLvl)
