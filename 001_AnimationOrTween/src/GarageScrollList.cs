@@ -246,7 +246,7 @@ public class GarageScrollList : MonoBehaviour {
 				GameObject moveditem = rowlist.transform.Find(itemname).gameObject;
 				GameObject cardInfo=moveditem.transform.Find("UI-CardInfo").gameObject;
 				UISprite[] buy = new UISprite[3];
-				for(int i=0;i<2;i++) {
+				for(int i=0;i<3;i++) {
 					string objname = string.Format("BG{0}",i );
 					buy[i] = moveditem.transform.Find(objname).GetComponent<UISprite>();
 					NGUITools.SetActive(buy[i].gameObject,false);
@@ -649,11 +649,11 @@ public class GarageScrollList : MonoBehaviour {
 				GameObject cardInfo=subobj.transform.Find("UI-CarInfo").gameObject;
 				GameObject overlimitObj = cardInfo.transform.Find("UI-OverLimit").gameObject;
 				CardListItemTrigger itemtrigger=subobj.GetComponent<CardListItemTrigger>();
-				itemtrigger.isEnableOverLimit = false;
-				// Matches cells holding either version. Each cell scanned before the match has
-				// isEnableOverLimit cleared, as does the matched cell. The break then leaves only
-				// the inner loop, so later rows are also scanned and cleared.
+				// Matches cells holding either version. Only the matched cell has
+				// isEnableOverLimit cleared. The break then leaves only the inner loop, so later
+				// rows are also scanned.
 				if( curCarNo == itemtrigger.selectedCarNo || nextCarNo == itemtrigger.selectedCarNo) {
+					itemtrigger.isEnableOverLimit = false;
 					
 					// When the car moves up to its "2" version, the cell takes over the new number
 					// so later lookups by carNo find it.
@@ -1292,11 +1292,16 @@ public class GarageScrollList : MonoBehaviour {
 						// This counts loaded icons only while a listener is attached. The
 						// completion check in the Show methods compares this count with
 						// scrollItemCount right after building the grid. Icons that finish loading
-						// later still bump the count, but nothing compares it again here.
+						// later bump the count, which is compared again below.
 						curScrollItemIndex += 1;
 					}
 				}
 			}));
+		// Runs after the Show method has returned, so icons that finished after its check complete
+		// the list here.
+		if(scrollListComplete != null && curScrollItemIndex == scrollItemCount) {
+			scrollListComplete();
+		}
 	}
 	
 	
