@@ -177,7 +177,7 @@ public partial class GarageUIManager : MonoBehaviour
         int maxFuel = playerCarInfo.GetPropTable((int)PropType.CAR_FUEL_MAX);
 
         UISlider sliderOverLimit = objInfo.transform.Find("Gas-Bar").GetComponent<UISlider>();
-        sliderOverLimit.value = (float)maxFuel / (float)curFuel;
+        sliderOverLimit.value = (float)curFuel / (float)maxFuel;
 
         UIButton btnGasoline = panelGarageInRace.gameObject.transform.Find("UI-BaseMenu/Button-Gasoline").GetComponent<UIButton>();
         UILabel labelGasoline = btnGasoline.gameObject.transform.Find("Label").GetComponent<UILabel>();
@@ -604,7 +604,7 @@ public partial class GarageUIManager : MonoBehaviour
                 int curFuel = playerCarInfo.GetPropTable((int)PropType.CAR_FUEL);
                 int maxFuel = playerCarInfo.GetPropTable((int)PropType.CAR_FUEL_MAX);
                 
-                float ratio = (float)maxFuel / (float)curFuel;
+                float ratio = (float)curFuel / (float)maxFuel;
 
                 UIButton btnGasoline = panelGarage.gameObject.transform.Find("UI-BaseMenu/Button-Gasoline").GetComponent<UIButton>();
                 UILabel labelGasoline = btnGasoline.gameObject.transform.Find("Label").GetComponent<UILabel>();
