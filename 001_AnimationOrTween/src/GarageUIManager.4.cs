@@ -332,8 +332,8 @@ public partial class GarageUIManager : MonoBehaviour {
 	}
 
 	public void StartTuning() {
-		// mIsEnableKey blocks double presses. It is cleared here and set back only when the slide
-		// effect ends or is skipped, so an early return below leaves the key locked.
+		// mIsEnableKey blocks double presses. It is cleared here and set back when the slide
+		// effect ends or is skipped, or, after an early return below, by the popup's button.
 		if (!mIsEnableKey) return;
 		mIsEnableKey = false;
 
