@@ -403,6 +403,9 @@ public partial class GarageUIManager : MonoBehaviour
 
 			playerCardScrollList.ChangeItemCount( mSelectedCompoundCard, cardCount ) ;
 			
+			compoundCardNoArray[ mSelectCardIndex ] = 0 ;
+			compoundTypeArray[ mSelectCardIndex ] = -1 ;
+			
 			mSelectedCompoundCard = 0 ;
 		}
 		
