@@ -95,8 +95,8 @@ public partial class GarageUIManager : MonoBehaviour
 
     /// <summary>
     /// The card list is drawn: input is taken again and, in the card list, the selected card (new
-    /// when OpenCardList said so) is highlighted and priced. Detaches itself, like
-    /// CompoundScrollListComplete.
+    /// when OpenCardList said so) is highlighted and priced as a card tapped anew. Detaches itself,
+    /// like CompoundScrollListComplete.
     /// </summary>
     private void CardScrollListComplete()
     {
@@ -105,8 +105,10 @@ public partial class GarageUIManager : MonoBehaviour
 
         if (mGarageState == GarageState.STATE_GARAGE_CARD_LIST && mSelectCardNo != 0)
         {
-            playerCardScrollList.AttachCardItem((short)mSelectCardNo, mIsNewCard);
-            SelectCardItem(mSelectCardNo);
+            int cardNo = mSelectCardNo;
+            mSelectCardNo = 0;
+            playerCardScrollList.AttachCardItem((short)cardNo, mIsNewCard);
+            SelectCardItem(cardNo);
         }
     }
 

@@ -98,9 +98,9 @@ public partial class GarageUIManager : MonoBehaviour {
             // throws.
             labelSellCardCost.text = string.Format( "{0:n0}", 0 );
 
-            // This compares against mSelectCarNo and then writes mSelectCardNo. When they are
-            // equal, the price is not recomputed and the previous mCost is shown.
-            if( mSelectCarNo != cardNo ) {
+            // This compares against mSelectCardNo and then writes it. When they are equal, the
+            // price is not recomputed and the previous mCost is shown.
+            if( mSelectCardNo != cardNo ) {
                 mSelectCardNo = cardNo;
                 ShowCarInfo( (short)mSelectCardNo );
 

@@ -26,7 +26,7 @@ public class GarageTests
 		using (GameServer server = Host.Server())
 		{
 			Host.StartToMainMenu("racer").onGarageButtonClicked();
-			Player player = GiveCards(server, 1211, 2201, 3201);
+			Player player = GiveCards(server, 1211, 2201, 3201, 1201);
 			int coins = player.GetMoney(ItemId.COIN);
 			GarageUIManager garage = Open<GarageUIManager>("UI Root/Camera/DualGarage(Clone)");
 
@@ -53,6 +53,13 @@ public class GarageTests
 			Assert.Equal(0, player.CardCount(3201));
 			Assert.Equal(coins, player.GetMoney(ItemId.COIN));
 			Assert.Contains("label UI Root/Camera/DualGarage(Clone)/labelCardListPlayerCoin: " + coins.ToString("N0", System.Globalization.CultureInfo.InvariantCulture), log);
+
+			// The card of the selected car's own number sells at its own price, not the last card's.
+			garage.SelectCardItem(1201);
+			garage.SellCard();
+			GameObject.Find("Panel-Popup").GetComponent<PopupUIManager>().ClickChooseRightBtn();
+			PlayerLoop.Run(1f);
+			Assert.Equal(coins + 500, player.GetMoney(ItemId.COIN));
 			Assert.Empty(PlayerLoop.Exceptions);
 			Host.Leave(garage);
 		}
