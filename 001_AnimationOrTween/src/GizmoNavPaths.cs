@@ -21,8 +21,7 @@ public class GizmoNavPaths : MonoBehaviour {
         if (slowWaypoints.Length == 0)
             slowWaypoints = fastWaypoints;
 
-        // The slow path is indexed with this count too, so a slow path shorter than the fast path
-        // goes out of range.
+        // The slow path is drawn up to this count or its own length, whichever is shorter.
         totalNavPoints = fastWaypoints.Length;
     }
 
@@ -44,7 +43,8 @@ public class GizmoNavPaths : MonoBehaviour {
 				// Slow nav points gets a blue line
 				
                 Gizmos.color = Color.blue;
-                Gizmos.DrawLine(slowWaypoints[i].position, slowWaypoints[i + 1].position);
+                if (i + 1 < slowWaypoints.Length)
+                    Gizmos.DrawLine(slowWaypoints[i].position, slowWaypoints[i + 1].position);
             
             }
 
@@ -53,7 +53,7 @@ public class GizmoNavPaths : MonoBehaviour {
             Gizmos.DrawLine(fastWaypoints[totalNavPoints - 1].position, fastWaypoints[0].position);
 
             Gizmos.color = Color.blue;
-            Gizmos.DrawLine(slowWaypoints[totalNavPoints - 1].position, slowWaypoints[0].position);
+            Gizmos.DrawLine(slowWaypoints[Mathf.Min(totalNavPoints, slowWaypoints.Length) - 1].position, slowWaypoints[0].position);
         }
     }
 
