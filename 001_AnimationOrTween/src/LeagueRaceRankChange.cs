@@ -142,6 +142,9 @@ public class LeagueRaceRankChange : MonoBehaviour {
 			int diff = 0;
 			if (changeRankOrder == true) {
 				diff = info.Value.GetPropTable(CommonDefinesLeague.LEAGUE_RACE_RANK_INFO_KEY__DIFF_RANK);
+				if (diff == 0) {
+					diff = info.Key;
+				}
 			}
 			else
 			{
