@@ -158,7 +158,7 @@ public class LeagueResultHandler : MonoBehaviour {
 			
             labelButtonOk.text = Localization.Localize ("NEXT");
             currentState = LEAGUE_RESULT_STATE.SUCCESS_AT_FIRST;
-            clickEnable = true;
+            clickEnable = false;
         } else {
             // A tie also lands here, since success needs a strictly lower time, so an equal time
             // shows "(+" with a zero difference.

@@ -88,6 +88,7 @@ public class LeagueTests
 			Host.Shows(log, Result + "Panel/League(Clone)/labelRecordAfterValue: 01:35.500");
 			GameObject.Find(Result + "Panel/League(Clone)").SendMessage("EndSpriteResultAnimation");
 			Host.Shows(log, Result + "Panel/League(Clone)/labelGainCoinValue: 125");
+			Assert.True(Host.Shown(Result + "Panel/League(Clone)/spriteButtonOK"));
 			GameObject.Find(Result + "Panel/League(Clone)").SendMessage("OnOKButtonClicked");
 			// From no time to second on the race, past ECHO and the others.
 			Host.Shows(log, Result + "Panel/LeagueRaceRankChange(Clone)/rank6/Label_rank: 2");
