@@ -24,14 +24,13 @@ public class PlaySoundOnTriggerEntry : MonoBehaviour {
 	
 	void OnTriggerEnter (Collider other) {
 	
-		// Volume and pitch are set on this object's own source, which matches sourceToPlayFrom
-		// only when the fallback was used.
-		audio.volume = GameSettings.instance.GetSoundPlayVol();
+		// Volume and pitch are set on the source the sound is played from.
+		sourceToPlayFrom.volume = GameSettings.instance.GetSoundPlayVol();
 		
 		if(varyPitch == true)
 		{
 			// Pitch varies by up to 20% either way, between 0.8 and 1.2.
-			audio.pitch = Random.Range(1 - pitchDeviation, 1 + pitchDeviation);
+			sourceToPlayFrom.pitch = Random.Range(1 - pitchDeviation, 1 + pitchDeviation);
 		}
 		
 		if(sourceToPlayFrom != null)
