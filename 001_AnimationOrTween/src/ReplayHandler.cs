@@ -41,9 +41,11 @@ public class ReplayHandler : MonoBehaviour {
 
     public void activate() {
         thisIsActive = true;
-        mainCamera.enabled = false;
-        // Enables the first replay camera while the main camera is disabled.
-        replayCamera[0].enabled = true;
+        mainCamera.enabled = true;
+        // Starts the main camera at the first replay camera's pose.
+        mainCamera.transform.position = replayCamera[0].transform.position;
+        mainCamera.transform.rotation = replayCamera[0].transform.rotation;
+        mainCamera.fieldOfView = replayCamera[0].fieldOfView;
     }
 
     public void deactivate() {
