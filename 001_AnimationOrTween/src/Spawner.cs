@@ -243,9 +243,9 @@ public class Spawner : MonoBehaviour {
 		Rect[] atlasUVs = textureAtlas.PackTextures(texturesToPack, 0, textureSize, true);
 		atlasMaterial = new Material(GameSettings.instance.carShader);
 		atlasMaterial.mainTexture = textureAtlas;
-		atlasMaterial.SetColor("_Color",new Color(128,128,128));
-		atlasMaterial.SetColor("_SpecColor",new Color(128,128,128));
-		atlasMaterial.SetColor("_ReflectColor",new Color(0,0,0,128));
+		atlasMaterial.SetColor("_Color",new Color32(128,128,128,255));
+		atlasMaterial.SetColor("_SpecColor",new Color32(128,128,128,255));
+		atlasMaterial.SetColor("_ReflectColor",new Color32(0,0,0,128));
 		
 		CarShader carShader = GameObject.Find("CarShader").GetComponent<CarShader>();
 		atlasMaterial.SetFloat("_CustomAmbientLight", carShader._CustomAmbientLight);

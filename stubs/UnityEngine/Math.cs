@@ -1,4 +1,4 @@
-// Stand-in for Unity's math types (Vector2, Vector3, Vector4, Quaternion, Color, Rect, Mathf, Random): the
+// Stand-in for Unity's math types (Vector2, Vector3, Vector4, Quaternion, Color, Color32, Rect, Mathf, Random): the
 // members the scripts use, written from what they need of them.
 using System;
 
@@ -140,6 +140,13 @@ namespace UnityEngine
 			t = Mathf.Clamp01(t);
 			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
 		}
+	}
+
+	public struct Color32
+	{
+		public byte r, g, b, a;
+		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
 	}
 
 	public struct Rect
