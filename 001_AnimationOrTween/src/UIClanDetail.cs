@@ -430,6 +430,7 @@ public class UIClanDetail : MonoBehaviour {
 		else
 			strPopupString = string.Format(Localization.Localize("ERROR_CODE"), resultCode);
 
+		RemovePopupDelegate();
 		this.popupUIManager.pushSinglePopupBtn += OnOkBtn;
 		this.popupUIManager.pushPopupCloseBtn += OnOkBtn;
 		this.popupUIManager.OpenSinglePopup(strPopUpTitle, strPopupString, Localization.Localize("OK"), popupType);
