@@ -170,6 +170,8 @@ public class UIClanManage : MonoBehaviour
 		popupUIManager.pushChoosePopupLeftBtn -= OnCancleBtn;
 		popupUIManager.pushPopupCloseBtn -= OnCancleBtn;
 		popupUIManager.pushChoosePopupRightBtn -= OnOkBtn;
+		popupUIManager.pushSinglePopupBtn -= OnOkBtn;
+		popupUIManager.pushPopupCloseBtn -= OnOkBtn;
 	}
 
 	public void ShowLeaveWarning()
