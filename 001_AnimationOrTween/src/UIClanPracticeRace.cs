@@ -331,8 +331,8 @@ public class UIClanPracticeRace : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Runs after every record request, including retries from OnOkBtn, so the back key handler is
-    /// added again each time.
+    /// Runs after every record request, including retries from OnOkBtn; the back key handler is
+    /// removed before it is added, so only one stays attached.
     /// </summary>
     public void OnClanMatchRecordList(int result)
     {
@@ -347,6 +347,7 @@ public class UIClanPracticeRace : UnityEngine.MonoBehaviour
         }
         this.enableClick = true;
         LoadMenuManager.instance.DestroyBeforeMenu(this.atlasClan.name);
+        BackKeyEventHandler.instance.onBackKeyEvent -= this.BackEvent;
         BackKeyEventHandler.instance.onBackKeyEvent += this.BackEvent;
     }
 
@@ -385,8 +386,9 @@ public class UIClanPracticeRace : UnityEngine.MonoBehaviour
         {
             message = string.Format(Localization.Localize("ERROR_CODE"), resultCode);
         }
-        // Each error adds the handlers again, and they are removed only on a panel change. So
-        // after a retry, OnOkBtn can be called more than once.
+        // Each error replaces the handlers, so OnOkBtn is called once per press. They are
+        // removed on a panel change.
+        this.RemovePopupDelegate();
         this.popupUIManager.pushSinglePopupBtn += this.OnOkBtn;
         this.popupUIManager.pushPopupCloseBtn += this.OnOkBtn;
         this.popupUIManager.OpenSinglePopup(title, message, Localization.Localize("OK"), popupType);
