@@ -97,9 +97,9 @@ public class UIClanRace : MonoBehaviour {
       desc            = string.Format(Localization.Localize("ERROR_CODE"), resultCode);
     }
 
-    // Both the OK and the close button retry or navigate. The handlers are added on every error
-    // and removed only in RemovePopupDelegate, so repeated errors before leaving add more
-    // subscriptions.
+    // Both the OK and the close button retry or navigate. Any earlier handlers are removed
+    // before adding, so each error leaves a single subscription per button.
+    RemovePopupDelegate ();
     popupUIManager.pushSinglePopupBtn += OnOkBtn;
     popupUIManager.pushPopupCloseBtn  += OnOkBtn;
     popupUIManager.OpenSinglePopup(title, desc, Localization.Localize("OK"), popupType);

@@ -226,6 +226,28 @@ public class ClanTests
 		return clanRace;
 	}
 
+	/// <summary>
+	/// A member without a clan record asks for the defence list and gets an error: each OK asks
+	/// again once, as one handler stays on the popup.
+	/// </summary>
+	[Fact]
+	public void TheDefenceListErrorAsksAgainOnceAtEachOk()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			UIClanRace clanRace = OpenClanRace(log);
+			server.Players[1001].ClanRecordTime = 0;
+			clanRace.OnDefence();
+			PlayerLoop.Run(1f);
+			PopupOk();
+			PopupOk();
+			PopupUIManager popup = GameObject.Find("UI Root/Camera/Panel-Popup").GetComponent<PopupUIManager>();
+			Delegate handlers = (Delegate)typeof(PopupUIManager).GetField("pushSinglePopupBtn", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(popup);
+			Assert.Single(handlers.GetInvocationList(), handler => handler.Target == clanRace);
+		}
+	}
+
 	[Fact]
 	public void AnAttackPickedFromTheClanRaceListBeatsTheDefendersTimeForTheClansPoints()
 	{
