@@ -205,8 +205,9 @@ public class UIClanRanking : MonoBehaviour {
 		}
 		
 		enableClick = true;
-		// This is added on every response, including page changes, while LoadPanel removes it only
-		// once, so repeated subscriptions can pile up.
+		// This is added on every response, including page changes, after removing any earlier
+		// subscription, so LoadPanel's single removal detaches it.
+		BackKeyEventHandler.instance.onBackKeyEvent -= BackEvent;
 		BackKeyEventHandler.instance.onBackKeyEvent += BackEvent;
 	}
 	private void BackEvent(){
@@ -233,6 +234,7 @@ public class UIClanRanking : MonoBehaviour {
 		}
 		// These handlers are detached in LoadPanel; OnOkBtn then picks what to do based on the
 		// popup type.
+		RemovePopupDelegate();
 		popupUIManager.pushSinglePopupBtn += OnOkBtn;
 		popupUIManager.pushPopupCloseBtn += OnOkBtn;
 		popupUIManager.OpenSinglePopup(title, desc, Localization.Localize("OK"), popupType);
