@@ -69,6 +69,7 @@ public class UIClanRecommend : MonoBehaviour {
 	/// </summary>
 	public void Destroy(){
 		RemovePopupDelegate();
+		BackKeyEventHandler.instance.onBackKeyEvent -= BackEvent;
 		NGUITools.Destroy(this.gameObject);
 		NGUITools.Destroy(goScroll);
 		UIClanAtlasLoader.instance.UnloadAtlas(atlasClan);
@@ -175,6 +176,7 @@ public class UIClanRecommend : MonoBehaviour {
 		
 		// Clicks are enabled again on both success and error, so the player can retry or go back.
 		enableClick = true;		// 클릭 결려라..
+		BackKeyEventHandler.instance.onBackKeyEvent -= BackEvent;
 		BackKeyEventHandler.instance.onBackKeyEvent += BackEvent;
 	}
 	private void BackEvent(){
@@ -190,6 +192,7 @@ public class UIClanRecommend : MonoBehaviour {
 		string title = Localization.Localize("ERROR_POPUP_TITLE");
 		string desc = string.Format(Localization.Localize("ERROR_CODE"), resultCode);
 		
+		RemovePopupDelegate();
 		popupUIManager.pushSinglePopupBtn += OnOkBtn;
 		popupUIManager.pushPopupCloseBtn += OnOkBtn;
 		if(isBack)
@@ -201,6 +204,7 @@ public class UIClanRecommend : MonoBehaviour {
 	/// Every error popup type re-requests the recommended list, not the last search.
 	/// </summary>
 	public void OnOkBtn(int popupType){
+		RemovePopupDelegate();
 		clanMgr.RequestPlayerRecommendClan(OnRecommendClan, null);
 	}
 	public void OnClanInfoClose(){
