@@ -349,8 +349,9 @@ public class UIClanner : MonoBehaviour {
 		enableClick = true;
 		LoadMenuManager.instance.DestroyBeforeMenu(atlasClan.name);
 		
-		// Subscribed on every successful or failed refresh. LoadPanel unsubscribes it before
-		// leaving the screen.
+		// Subscribed again on every successful or failed refresh after the earlier one is dropped,
+		// so one stays; LoadPanel unsubscribes it before leaving the screen.
+		BackKeyEventHandler.instance.onBackKeyEvent -= BackEvent;
 		BackKeyEventHandler.instance.onBackKeyEvent += BackEvent;		
 	}
 	
@@ -638,7 +639,8 @@ public class UIClanner : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Clicks stay disabled until the prize close or the error popup OK re-enables them.
+	/// Clicks stay disabled until the prize close, the error popup OK or a success with no prize
+	/// re-enables them.
 	/// </summary>
 	public void OnBadgeGacha(){
 		if(!enableClick) return;
@@ -660,6 +662,8 @@ public class UIClanner : MonoBehaviour {
 			// The key count is redrawn on success even when itemNo is 0 and no prize is shown.
 			if(itemNo > 0){
 				StartCoroutine(ShowBadgeGachaResult(itemNo, itemCount));
+			}else{
+				enableClick = true;
 			}
 		}else{
 			ShowErrorResult(result);
@@ -754,8 +758,7 @@ public class UIClanner : MonoBehaviour {
 			strDesc = strMsg;				
 		}
 		
-		// Subscribed on every call and removed only on the OK path for types 46/47, in LoadPanel
-		// or in Destroy.
+		// Subscribed on every call and removed on the OK path, in LoadPanel or in Destroy.
 		popupUIManager.pushSinglePopupBtn += this.OnOkBtn;
 		popupUIManager.pushPopupCloseBtn += this.OnOkBtn;
 		
@@ -778,6 +781,7 @@ public class UIClanner : MonoBehaviour {
 			StartCoroutine(LoadPanel("UIClan", "Clanner"));		
 			return;
 		}else if(popupType != 46 && popupType != 47){
+			RemovePopupDelegate();
 			clanMgr.RequestPlayerClan((int result)=>OnPlayerClan(result));
 			return;
 		}
@@ -791,6 +795,7 @@ public class UIClanner : MonoBehaviour {
 	#region UI Event
 	public void Destroy(){
 		RemovePopupDelegate();
+		BackKeyEventHandler.instance.onBackKeyEvent -= BackEvent;
 		
 		NGUITools.Destroy(gameObject);
 		UIClanAtlasLoader.instance.UnloadAtlas(atlasClan);
