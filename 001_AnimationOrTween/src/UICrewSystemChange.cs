@@ -56,6 +56,7 @@ public class UICrewSystemChange : MonoBehaviour {
 		}
 		enableClick = false;
 
+		RankData.instance.SetOldPlayerCrewInfo ((int)crewDataMgr.changeTargetCrewJob, crewDataMgr.playerCrewInfo);
 		StartCoroutine (LoadUI ("UICrewSystem", "CrewSystemMain"));
 	}
 
@@ -727,7 +728,7 @@ public class UICrewSystemChange : MonoBehaviour {
 			popupUIManager.OpenSinglePopup (Localization.Localize ("CSUI_TITLE_CREW_CHANGE"), Localization.Localize ("CSUI_DESC_POPUP_CANT_CHANGE_DRIVER"), Localization.Localize ("OK"));
 		} else {
 			// Clicks stay disabled until OnChangeComplete reloads the screen. A result other than
-			// 1 reloads nothing and leaves clicks blocked.
+			// 1 reloads nothing and turns clicks back on.
 			crewDataMgr.ChangeMyCrewTeam (crewDataMgr.changeTargetCrewJob, m_selectedCrewNo, OnChangeComplete);
 		}
 	}
@@ -735,6 +736,8 @@ public class UICrewSystemChange : MonoBehaviour {
 	public void OnChangeComplete (int result) {
 		if (result == 1) {
 			StartCoroutine (LoadUI ("UICrewSystem", "CrewSystemChange"));
+		} else {
+			enableClick = true;
 		}
 	}
 
