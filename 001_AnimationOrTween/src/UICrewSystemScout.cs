@@ -462,6 +462,8 @@ public class UICrewSystemScout : MonoBehaviour
 					// would throw in the middle of the UI setup.
 					if (crewNo == 0 || crewDataMgr.removedCrewInfo == null || crewDataMgr.removedCrewInfo.GetCrewTable().Count == 0 || !crewDataMgr.removedCrewInfo.GetCrewTable().ContainsKey(crewNo))
 					{
+						isEnded = true;
+						m_gaChaCard = gachaCard;
 						EndShowScoutResult(null);
 						return string.Empty;
 					}
@@ -476,6 +478,8 @@ public class UICrewSystemScout : MonoBehaviour
 
 				if (crewNo == 0 || crewDataMgr.absorbedCrew == null || crewDataMgr.absorbedCrew.GetCrewTable().Count == 0 || !crewDataMgr.absorbedCrew.GetCrewTable().ContainsKey(crewNo))
 				{
+					isEnded = true;
+					m_gaChaCard = gachaCard;
 					EndShowScoutResult(null);
 					return string.Empty;
 				}
