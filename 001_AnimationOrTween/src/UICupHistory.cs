@@ -151,7 +151,9 @@ public class UICupHistory : MonoBehaviour {
             if (result == 23204)
             {
                 enableClick = false;
+                popupUIManager.pushSinglePopupBtn -= OnOkBtn;
                 popupUIManager.pushSinglePopupBtn += OnOkBtn;
+                popupUIManager.pushPopupCloseBtn -= OnCloseBtn;
                 popupUIManager.pushPopupCloseBtn += OnCloseBtn;
                 popupUIManager.OpenSinglePopup(Localization.Localize("TITLE_CHALLENGE_CUP"),
                     Localization.Localize("CUI_POPUP_INVALID_CUP_NO"),
