@@ -281,6 +281,8 @@ public class UICupMain : MonoBehaviour
                         popupUIManager.OpenSinglePopup(Localization.Localize("TITLE_CHALLENGE_CUP"),
                                             Localization.Localize("CUI_POPUP_INVALID_CUP_NO"),
                                             Localization.Localize("OK"), 22);
+                        LoadMenuManager.instance.DestroyBeforeMenu(atlasCup.name);
+                        return;
                     }
                     else
                     {
@@ -294,8 +296,8 @@ public class UICupMain : MonoBehaviour
             }
         }
 
-        // This runs after either branch, so it also clears the lock set in the NOT_JOINED branch
-        // just before it.
+        // This runs after either branch, except the NOT_JOINED popup, which returns early and
+        // keeps its lock.
         enableClick = true;
         LoadMenuManager.instance.DestroyBeforeMenu(atlasCup.name);
     }
@@ -619,6 +621,10 @@ public class UICupMain : MonoBehaviour
         {
             CupManager.instance.SelectClassNo = -1;
             ClassSelectedDeEffect();
+        }
+        else if (popupType == 22)
+        {
+            CupManager.instance.SelectClassNo = -1;
         }
     }
     #endregion
