@@ -1520,8 +1520,8 @@ public class UIMain : MonoBehaviour
                 }
 
                 // The reward table, money and cards are replaced only on days with an attendance
-                // reward. OnMainEventPolling relies on obtainedRewards not being null whenever the
-                // count is above 0.
+                // reward outside the tutorial; OnMainEventPolling shows the stamp only when
+                // obtainedRewards is set.
                 if (dailyRewardCnt > 0 && DataManager.instance.tutorial == 0)
                 {
                     m_dailyRewardTable = new game_daily_reward_table_info(answer.GetDailyRewardTable());
@@ -1594,7 +1594,7 @@ public class UIMain : MonoBehaviour
     {
         if (1 == result)
         {
-            if (dailyRewardCnt > 0)
+            if (dailyRewardCnt > 0 && reward != null)
             {
                 InitDailyReward(dailyRewardCnt);
 
@@ -2508,6 +2508,8 @@ public class UIMain : MonoBehaviour
         {
             m_goMoreButtonGroup.SetActive(false);
         }
+
+        enableClick = true;
     }
 
     public void OnEventCodeButtonClicked()

@@ -48,6 +48,8 @@ public class LobbyTests
 			Assert.Contains("label UI Root/Camera/Panel-Popup/singlePopup/Label-Desc: The cup opens at level 3.", log);
 			Popup().ClickSingleBtn();
 			PlayerLoop.Run(0.5f);
+			// The friend button has no screen of its own and leaves the menu usable.
+			main.OnFriendButtonClicked();
 			main.onMessageButtonClicked();
 			Assert.True(Host.Shown("UI Root/Camera/Message(Clone)"));
 			Assert.Empty(PlayerLoop.Exceptions);
