@@ -307,8 +307,8 @@ public class UIMissionStage : MonoBehaviour {
 			missionStageItem.transform.localPosition = new Vector3(0, START_POSITION + ((raceNo-1) * POSITION_INDEX), 0);
 			
 			
-			player_mission_progress_race_info current_info;
-			missionProgressInfo.GetRaceProgressTable().TryGetValue((Int16)raceNo, out current_info);
+			player_mission_progress_race_info current_info = null;
+			if(missionProgressInfo != null) missionProgressInfo.GetRaceProgressTable().TryGetValue((Int16)raceNo, out current_info);
 			
 			int race_complete = 0;
 			
@@ -1453,7 +1453,7 @@ public class UIMissionStage : MonoBehaviour {
 	
 	void OnMakeClanMission(int result)
 	{
-		// On failure nothing changes and clicks stay locked.
+		// On failure an error popup opens, and closing it unlocks clicks.
 		if( result == (int)CONSTS.RESULT_SUCCESS ){
 			if( StageManager.instance.clanMissionNo > 0 ){
 				WrtSoundEffect.UISoundEffectPlayer.PlayClip( WrtSoundEffect.EffectName.CLAN_MISSION );
@@ -1472,6 +1472,7 @@ public class UIMissionStage : MonoBehaviour {
 				}
 	      	}
 		}else{
+			ShowErrorResult(result, false);
 		}
 	}
 	
@@ -1539,7 +1540,7 @@ public class UIMissionStage : MonoBehaviour {
 			
 			StageManager.instance.player_stage_table.GetStageTable().TryGetValue((Int16)stageNo, out playerStageInfo);
 			
-			stageTrophyCnt = playerStageInfo.GetPropTable((short)504);
+			if(playerStageInfo != null) stageTrophyCnt = playerStageInfo.GetPropTable((short)504);
 			
 			m_goCITrophySPM.SetActive(false);
 			
