@@ -46,13 +46,6 @@ namespace PelteRa.NET.Wave
 
             var pos = stream.Position;
 
-            // This counts all unread bytes, not one packet. More than 1,048,576 buffered bytes
-            // gives TOO_LARGE_PACKET even if each packet is small.
-            if (stream.Length - stream.Position > MAX_PACKET_SIZE)
-            {
-                return ParseRet.TOO_LARGE_PACKET;
-            }
-
             if (stream.Length - stream.Position < HEADER_SIZE)
             {
                 return ParseRet.NEED_MORE_PACKET;
