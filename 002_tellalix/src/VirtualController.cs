@@ -212,7 +212,10 @@ public class NetConnectionUnityNetwork : NetConnection {
 		_serverIP = _localIP;
 		// From here isServer reports true.
 		_sessionMode = SessionMode.Server;//swap to self server
-		Network.InitializeServer (kMaxNumPlayers, kConnectionPort, false);
+		NetworkConnectionError err = Network.InitializeServer (kMaxNumPlayers, kConnectionPort, false);
+		if(err != NetworkConnectionError.NoError){
+			return;
+		}
 		
 		//2 - stop the current broadcast
 		_refLANBroadcastService.StopBroadCasting();
