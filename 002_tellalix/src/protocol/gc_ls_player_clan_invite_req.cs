@@ -168,8 +168,8 @@ namespace tellalix.protocol
         /// Returns String.Empty when the key is absent, but a stored null comes back as null.
         /// </summary>
         public string GetTextTable(short key) {
-            string t = String.Empty;
-            textTable_.TryGetValue(key, out t);
+            string t;
+            if (!textTable_.TryGetValue(key, out t)) { t = String.Empty; }
             return t;
         }
         public void SetTextTable(short key, string value) {
