@@ -237,6 +237,7 @@ public class UIClanMember : MonoBehaviour
 		ShowClanInvite();
 		enableClick = true;
 		LoadMenuManager.instance.DestroyBeforeMenu(atlasClan.name);
+		BackKeyEventHandler.instance.onBackKeyEvent -= BackEvent;
 		BackKeyEventHandler.instance.onBackKeyEvent += BackEvent;
 	}
 
@@ -393,6 +394,7 @@ public class UIClanMember : MonoBehaviour
 		else
 		{
 			// An error popup with no navigation type retries loading the list.
+			RemovePopupDelegate();
 			clanMgr.RequestPlayerClanMemberList(OnClanMemberList);
 		}
 	}
@@ -400,6 +402,7 @@ public class UIClanMember : MonoBehaviour
 	public void Destroy()
 	{
 		RemovePopupDelegate();
+		BackKeyEventHandler.instance.onBackKeyEvent -= BackEvent;
 		NGUITools.Destroy(base.gameObject);
 		UIClanAtlasLoader.instance.UnloadAtlas(atlasClan);
 	}
