@@ -145,17 +145,18 @@ namespace tellalix.protocol
                 if(!PelteRa.NET.Wave.Internal.Deserialize(reader, out arraySize))
                     return false;
 
-                // The array is sized from the count read off the stream before any entry is read.
-                // If an entry fails, the remaining slots stay null.
-                System.Array.Resize(ref infoList_, (int)arraySize);
+                // Entries are collected as they are read and stored once all have been read. If an
+                // entry fails, the list keeps its earlier contents.
+                System.Collections.Generic.List<clan_match_attack_info> values0 = new System.Collections.Generic.List<clan_match_attack_info>();
                 for(uint i = 0U; i < arraySize; ++i)
                 {
                     clan_match_attack_info value0 = new clan_match_attack_info();
                     if(!PelteRa.NET.Wave.Internal.Deserialize(reader, value0))
                         return false;
 
-                    infoList_[i] = value0;
+                    values0.Add(value0);
                 }
+                infoList_ = values0.ToArray();
             }
 
             return true;
