@@ -426,13 +426,12 @@ namespace tellalix
             }
             
             /// <summary>
-            /// Returns null for a missing key, not string.Empty, because TryGetValue overwrites the
-            /// initial value with null.
+            /// A missing key returns an empty string.
             /// </summary>
             public string GetTextTable(short key)
             {
                 string value = string.Empty;
-                textTable_.TryGetValue(key, out value);
+                if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
                 return value;
             }
             
@@ -650,7 +649,7 @@ namespace tellalix
             public string GetTextTable(short key)
             {
                 string value = string.Empty;
-                textTable_.TryGetValue(key, out value);
+                if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
                 return value;
             }
             

@@ -202,12 +202,11 @@ namespace tellalix
             	return textTable_.TryGetValue(key, out value);
             }
             /// <summary>
-            /// Returns null for a missing key, not string.Empty, because TryGetValue resets the out
-            /// value to default.
+            /// A missing key returns an empty string.
             /// </summary>
             public string GetTextTable(short key) {
             	string value = string.Empty;
-            	textTable_.TryGetValue(key, out value);
+            	if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
             	return value;
             }
             /// <summary>
@@ -405,11 +404,11 @@ namespace tellalix
             	return textTable_.TryGetValue(key, out value);
             }
             /// <summary>
-            /// Yields null, not the initial empty string, when the key is absent.
+            /// A missing key returns an empty string.
             /// </summary>
             public string GetTextTable(short key) {
             	string value = string.Empty;
-            	textTable_.TryGetValue(key, out value);
+            	if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
             	return value;
             }
             public void SetTextTable(short key, string value) {

@@ -985,7 +985,7 @@ public class player_league_position_car_info : IObjectBase
     public string GetTextTable(Int16 key)
     {
         string value = string.Empty;
-        textTable_.TryGetValue(key, out value);
+        if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
         return value;
     }
 

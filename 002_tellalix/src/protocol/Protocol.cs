@@ -423,10 +423,8 @@ namespace tellalix.protocol
         }
         public string GetTextTable(Int16 key)
         {
-            // TryGetValue sets value to null when the key is missing, so the string.Empty set here
-            // is overwritten. A missing key returns null, not an empty string.
             string value = string.Empty;
-            textTable_.TryGetValue(key, out value);
+            if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
             return value;
         }
         public void SetTextTable(Int16 key, string value)

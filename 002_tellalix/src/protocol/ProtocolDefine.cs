@@ -220,13 +220,12 @@ namespace tellalix.protocol
         }
        
         /// <summary>
-        /// Dictionary.TryGetValue sets the out value to its default when the key is absent, so a
-        /// missing key yields null, not the initial empty string.
+        /// A missing key returns an empty string.
         /// </summary>
         public String GetTextTable(short key)
         {
             String value = string.Empty;
-            textTable_.TryGetValue(key, out value);
+            if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
             return value;
         }
        
@@ -446,13 +445,12 @@ namespace tellalix.protocol
         }
        
         /// <summary>
-        /// Returns null for a missing key, because TryGetValue overwrites the empty-string initial
-        /// value.
+        /// A missing key returns an empty string.
         /// </summary>
         public String GetTextTable(short key)
         {
             String value = string.Empty;
-            textTable_.TryGetValue(key, out value);
+            if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
             return value;
         }
        
@@ -875,12 +873,12 @@ namespace tellalix.protocol
         }
        
         /// <summary>
-        /// A missing key yields null from TryGetValue, not the empty string.
+        /// A missing key returns an empty string.
         /// </summary>
         public String GetTextTable(short key)
         {
             String value = string.Empty;
-            textTable_.TryGetValue(key, out value);
+            if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
             return value;
         }
        
@@ -1159,12 +1157,12 @@ namespace tellalix.protocol
         }
        
         /// <summary>
-        /// A missing key returns null, because TryGetValue replaces the initial empty string.
+        /// A missing key returns an empty string.
         /// </summary>
         public String GetTextTable(short key)
         {
             String value = string.Empty;
-            textTable_.TryGetValue(key, out value);
+            if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
             return value;
         }
        

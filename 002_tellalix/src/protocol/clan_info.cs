@@ -243,12 +243,11 @@ namespace tellalix.protocol
             return textTable_.TryGetValue(key, out value);
         }
         /// <summary>
-        /// TryGetValue resets value to null on a miss, so a missing key returns null, not
-        /// String.Empty.
+        /// A missing key returns an empty string.
         /// </summary>
         public String GetTextTable(Int16 key) {
             String value = String.Empty;
-            textTable_.TryGetValue(key, out value);
+            if (!textTable_.TryGetValue(key, out value)) { value = String.Empty; }
             return value;
         }
         public void SetTextTable(Int16 key, String value) { textTable_[key] =  value; }

@@ -264,12 +264,12 @@ public class clan_match_attack_info : IObjectBase
     }
 
     /// <summary>
-    /// A missing key returns null, not string.Empty.
+    /// A missing key returns an empty string.
     /// </summary>
     public string GetTextTable(Int16 key)
     {
         string value = string.Empty;
-        textTable_.TryGetValue(key, out value);
+        if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
         return value;
     }
 

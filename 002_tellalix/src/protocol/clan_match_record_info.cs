@@ -262,11 +262,11 @@ namespace tellalix.protocol
             return textTable_.TryGetValue(key, out value);
         }
         /// <summary>
-        /// On a miss TryGetValue sets value to null, so null is returned, not String.Empty.
+        /// A missing key returns an empty string.
         /// </summary>
         public String GetTextTable(Int16 key) {
             String value = String.Empty;
-            textTable_.TryGetValue(key, out value);
+            if (!textTable_.TryGetValue(key, out value)) { value = String.Empty; }
             return value;
         }
         public void SetTextTable(Int16 key, String value) { textTable_[key] =  value; }

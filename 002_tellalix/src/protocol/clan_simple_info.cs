@@ -228,12 +228,12 @@ public class clan_simple_info : IObjectBase
     }
 
     /// <summary>
-    /// When the key is missing, TryGetValue overwrites the string.Empty default with null.
+    /// A missing key returns an empty string.
     /// </summary>
     public string GetTextTable(Int16 key)
     {
         string value = string.Empty;
-        textTable_.TryGetValue(key, out value);
+        if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
         return value;
     }
 

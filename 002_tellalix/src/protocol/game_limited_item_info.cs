@@ -248,13 +248,12 @@ public class game_limited_item_info : IObjectBase
 	}
 
 	/// <summary>
-	/// Returns an empty string for a missing key. TryGetValue overwrites the default with null on a
-	/// miss, so the result may be null.
+	/// A missing key returns an empty string.
 	/// </summary>
 	public string GetTextTable(short key)
 	{
 		string value = string.Empty;
-		textTable_.TryGetValue(key, out value);
+		if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
 		return value;
 	}
 

@@ -382,7 +382,7 @@ namespace tellalix.protocol {
 
         public string GetTextTable(short key) {
             string value = string.Empty;
-            textTable_.TryGetValue(key, out value);
+            if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
             return value;
         }
 
@@ -530,7 +530,7 @@ namespace tellalix.protocol {
 
         public string GetTextTable(short key) {
             string value = string.Empty;
-            textTable_.TryGetValue(key, out value);
+            if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
             return value;
         }
 
@@ -889,7 +889,7 @@ namespace tellalix.protocol {
 
         public string GetTextTable(short key) {
             string value = string.Empty;
-            textTable_.TryGetValue(key, out value);
+            if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
             return value;
         }
 

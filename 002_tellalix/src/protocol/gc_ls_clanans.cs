@@ -485,14 +485,12 @@ namespace tellalix.protocol {
 		}
 
 		/// <summary>
-		/// A missing key returns string.Empty, because TryGetValue's out value is null on a miss
-		/// and this version hands back the initial value instead. Use the bool overload to tell
-		/// "absent" apart from "present".
+		/// A missing key returns an empty string.
 		/// </summary>
 		public string GetTextTable(short key)
 		{
 			string __innerValue =  string.Empty;
-			textTable_.TryGetValue(key, out __innerValue);
+			if (!textTable_.TryGetValue(key, out __innerValue)) { __innerValue = string.Empty; }
 			return __innerValue;
 		}
 
@@ -880,7 +878,7 @@ namespace tellalix.protocol {
 		public string GetTextTable(short key)
 		{
 			string __innerValue =  string.Empty;
-			textTable_.TryGetValue(key, out __innerValue);
+			if (!textTable_.TryGetValue(key, out __innerValue)) { __innerValue = string.Empty; }
 			return __innerValue;
 		}
 
@@ -1259,7 +1257,7 @@ namespace tellalix.protocol {
 		public string GetTextTable(short key)
 		{
 			string __innerValue =  string.Empty;
-			textTable_.TryGetValue(key, out __innerValue);
+			if (!textTable_.TryGetValue(key, out __innerValue)) { __innerValue = string.Empty; }
 			return __innerValue;
 		}
 

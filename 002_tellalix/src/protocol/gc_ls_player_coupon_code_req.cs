@@ -121,10 +121,9 @@ namespace tellalix.protocol
         public Dictionary<Int16, string> GetTextTable() { return textTable_; }
         public bool GetTextTable(Int16 key, out string value) { return textTable_.TryGetValue(key, out value); }
         /// <summary>
-        /// Returns null, not an empty string, when the key is missing, because TryGetValue
-        /// overwrites the initial value.
+        /// A missing key returns an empty string.
         /// </summary>
-        public string GetTextTable(Int16 key) { string value = String.Empty; textTable_.TryGetValue(key, out value); return value; }
+        public string GetTextTable(Int16 key) { string value = String.Empty; if (!textTable_.TryGetValue(key, out value)) { value = String.Empty; } return value; }
         public void SetTextTable(Int16 key, string value) { textTable_[key] = value; }
 
         player_request_info requestInfo_ = new player_request_info();

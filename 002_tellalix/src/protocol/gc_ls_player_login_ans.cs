@@ -222,13 +222,12 @@ namespace tellalix.protocol
         }
 
         /// <summary>
-        /// A missing key returns null, not empty, because TryGetValue overwrites the string.Empty
-        /// set above.
+        /// A missing key returns an empty string.
         /// </summary>
         public string GetTextTable(Int16 key)
         {
             string value = string.Empty;
-            textTable_.TryGetValue(key, out value);
+            if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
             return value;
         }
 

@@ -197,13 +197,12 @@ namespace tellalix.protocol
         }
 
         /// <summary>
-        /// A missing key leaves value at null, because TryGetValue resets its out parameter, so the
-        /// string.Empty set above is never what gets returned.
+        /// A missing key returns an empty string.
         /// </summary>
         public string GetTextTable(Int16 key)
         {
             string value = string.Empty;
-            textTable_.TryGetValue(key, out value);
+            if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
             return value;
         }
 

@@ -144,13 +144,12 @@ namespace tellalix.protocol
         public Dictionary<short, string> GetTextTable() { return textTable_; }
         public bool GetTextTable(short key, out string value) { return textTable_.TryGetValue(key, out value); }
         /// <summary>
-        /// Returns null for a missing key, because TryGetValue sets value to null before it returns
-        /// false. The preset empty string is overwritten.
+        /// A missing key returns an empty string.
         /// </summary>
         public string GetTextTable(short key) 
         { 
           string value = string.Empty;
-          textTable_.TryGetValue(key, out value);
+          if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
           return value;
         }
         /// <summary>

@@ -235,13 +235,12 @@ public class player_clan_rent_car_info : IObjectBase
     }
 
     /// <summary>
-    /// TryGetValue sets the out value to null when the key is missing, so this returns null rather
-    /// than string.Empty.
+    /// A missing key returns an empty string.
     /// </summary>
     public string GetTextTable(Int16 key)
     {
         string value = string.Empty;
-        textTable_.TryGetValue(key, out value);
+        if (!textTable_.TryGetValue(key, out value)) { value = string.Empty; }
         return value;
     }
 
