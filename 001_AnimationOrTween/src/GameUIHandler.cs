@@ -2281,6 +2281,9 @@ public class GameUIHandler : MonoBehaviour
             return;
         }
 
+        // The control mode picker that the behind toggle hides is shown again.
+        trControlMode.gameObject.SetActive(true);
+
         if (GameSettings.instance.viewMode == GameSettings.ViewMode.TOP_VIEW)
         {
             if (GameSettings.instance.controlMode == GameSettings.ControlMode.WHEEL)
