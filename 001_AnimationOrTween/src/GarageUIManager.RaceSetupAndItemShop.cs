@@ -858,7 +858,7 @@ public partial class GarageUIManager : MonoBehaviour
 			
 			log("Start Race Gasolin2 : " + answer.GetResult());
 
-			new ta { eml = this, classNo = classNo }.emm (answer);
+			new CupRaceStartAnswer { garage = this, classNo = classNo }.OnAnswer (answer);
 		});
 	}
 
