@@ -850,7 +850,7 @@ public class GameUIHandler : MonoBehaviour
             popupUIManager.pushSinglePopupBtn += OnReturnToMain;
             popupUIManager.pushPopupCloseBtn += OnReturnToMain;
         }
-        else if(result == 23513)
+        else if(result == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_MATCH_PHASE_CHANGE)
         {
             title = Localization.Localize("CLAN_CLANBATTLE_RACE"); // "Clan Battle";
             desc = Localization.Localize("CLAN_CLANBATTLE_PHASECHANGE2"); // "Sorry! The battle time is over.";
@@ -874,7 +874,7 @@ public class GameUIHandler : MonoBehaviour
             GameManager.isPlayClanMatchRecord = false;
             GameManager.goClanner = true;
         }
-        else if(result == 23510)
+        else if(result == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_BAN)
         {
             desc = Localization.Localize("CLAN_BAN_POPUP_DESC"); // "You can no longer play game because violation of terms of use"
             title = Localization.Localize("CLAN_CLANBATTLE_RACE"); // "Clan Battle";
@@ -989,7 +989,7 @@ public class GameUIHandler : MonoBehaviour
                 // becomes 83.456. An empty time is sent on as 0 before this conversion.
                 ShowCupRaceResult(oldMoney, newMoney, (float)_last_plr_result / 1000.0f, player_result, change_rank_condition, rank_table);
             }
-            else if (player_result == 23204)
+            else if (player_result == (int)CupManager.CupErrorCode.ERROR_CODE_INVALID_CUP_NO)
             {
                 GameManager.isPlayChallenge = false;
                 CupManager.instance.SelectClassNo = -1;
@@ -1284,7 +1284,7 @@ public class GameUIHandler : MonoBehaviour
 
                 ShowLeagueRaceResult(oldMoney, newMoney, oldCoupon, newCoupon, (float)lastRaceTimes / 1000.0f, change_rank_condition, race_rank_table, rank_table);
             }
-            else if (player_result == 23203)
+            else if (player_result == (int)ActionResult.RESULT_LEAGUE_ALREADY_FINISHED)
             {
                 // 챌린지 게임 모드 종료
                 // 오픈 팝업

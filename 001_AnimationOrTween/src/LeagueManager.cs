@@ -781,7 +781,7 @@ public class LeagueManager {
             }
             else {
                 // Fail.
-                if ( result == 23203 ) {
+                if ( result == (int)ActionResult.RESULT_LEAGUE_ALREADY_FINISHED ) {
                     instance.UpdateLeagueProgress( answer.GetAnswerInfo().GetPropTable( (short)794 ) );
                 }
             }

@@ -284,12 +284,12 @@ public class UIClanManage : MonoBehaviour
 		int popupType = 0;
 		switch (resultCode)
 		{
-		case 23510:
+		case (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_BAN:
 			desc = Localization.Localize("CLAN_BAN_POPUP_DESC");
 			// 38 and 37 are the popup types that OnOkBtn uses to pick a screen to navigate to.
 			popupType = 38;
 			break;
-		case 23513:
+		case (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_MATCH_PHASE_CHANGE:
 			desc = Localization.Localize("CLAN_CLANBATTLE_PHASECHANGE2");
 			popupType = 37;
 			break;

@@ -298,7 +298,7 @@ public class UIClanMember : MonoBehaviour
 		case 1:
 			desc = string.Format(Localization.Localize("CLAN_INVITE_SUCCESS_DESC"), nickname);
 			break;
-		case 23510:
+		case (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_BAN:
 			desc = Localization.Localize("CLAN_BAN_POPUP_DESC");
 			popupType = 38;
 			break;
@@ -358,11 +358,11 @@ public class UIClanMember : MonoBehaviour
 		int popupType = 0;
 		switch (resultCode)
 		{
-		case 23510:
+		case (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_BAN:
 			desc = Localization.Localize("CLAN_BAN_POPUP_DESC");
 			popupType = 38;
 			break;
-		case 23513:
+		case (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_MATCH_PHASE_CHANGE:
 			desc = Localization.Localize("CLAN_CLANBATTLE_PHASECHANGE2");
 			popupType = 37;
 			break;

@@ -199,12 +199,12 @@ public class UIClanMemberManage : UnityEngine.MonoBehaviour
         string message = string.Empty;
         int popupType = 0;
         // Popup types 38 and 37 make OnOkBtn load another screen; type 0 only unlocks clicks.
-        if (resultCode == 23510)
+        if (resultCode == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_BAN)
         {
             message = Localization.Localize("CLAN_BAN_POPUP_DESC");
             popupType = 38;
         }
-        else if (resultCode == 23513)
+        else if (resultCode == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_MATCH_PHASE_CHANGE)
         {
             message = Localization.Localize("CLAN_CLANBATTLE_PHASECHANGE2");
             popupType = 37;

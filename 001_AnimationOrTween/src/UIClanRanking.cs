@@ -222,11 +222,11 @@ public class UIClanRanking : MonoBehaviour {
 		string title = Localization.Localize("ERROR_POPUP_TITLE");
 		string desc = string.Empty;
 		int popupType = 0;
-		if(resultCode == 23510){
+		if(resultCode == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_BAN){
 			desc = Localization.Localize("CLAN_BAN_POPUP_DESC");
 			popupType = 38;
 		}
-		else if(resultCode == 23513){
+		else if(resultCode == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_MATCH_PHASE_CHANGE){
 			desc = Localization.Localize("CLAN_CLANBATTLE_PHASECHANGE2");
 			popupType = 37;
 		}else{

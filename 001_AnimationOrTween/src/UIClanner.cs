@@ -744,10 +744,10 @@ public class UIClanner : MonoBehaviour {
 		
 		int popupType = popType;
 		
-		if(resultCode == 23510) { //회전률 초과 탈퇴 기간
+		if(resultCode == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_BAN) { //회전률 초과 탈퇴 기간
 			strDesc = Localization.Localize("CLAN_BAN_POPUP_DESC");			
 			popupType = 38;
-		}else if(resultCode == 23513) { //등급이 변경되었습니다.	
+		}else if(resultCode == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_MATCH_PHASE_CHANGE) { //등급이 변경되었습니다.	
 			strDesc = Localization.Localize("CLAN_CLANBATTLE_PHASECHANGE2");
 			popupType = 37;
 		}else{

@@ -148,7 +148,7 @@ public class UICupHistory : MonoBehaviour {
         if (result != 1) {
             // 23204 gets its own popup, type 22, whose OK goes back to the main menu instead of
             // the cup menu.
-            if (result == 23204)
+            if (result == (int)CupManager.CupErrorCode.ERROR_CODE_INVALID_CUP_NO)
             {
                 enableClick = false;
                 popupUIManager.pushSinglePopupBtn -= OnOkBtn;

@@ -154,7 +154,7 @@ public partial class UILeague : MonoBehaviour
 	{
 		// The rest of the setup is skipped, including back key registration and enableClick.
 		// OnReloadLeagueData then sends the player back to the main menu on either result.
-		if(result == 23203) // 리그가 끝났습니다.
+		if(result == (int)ActionResult.RESULT_LEAGUE_ALREADY_FINISHED) // 리그가 끝났습니다.
 		{
 			StartCoroutine(LeagueManager.instance.ReloadLeagueDataInLeague(OnReloadLeagueData));
 			return;

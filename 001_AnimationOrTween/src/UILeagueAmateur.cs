@@ -123,7 +123,7 @@ public partial class UILeagueAmateur : MonoBehaviour {
 		// 23203 reloads the league data asynchronously and finishes in OnReloadLeagueData. 1 is
 		// success. Any other code opens an error popup of type 15, whose OK returns to the main
 		// menu.
-		if( result==23203 ){
+		if( result==(int)ActionResult.RESULT_LEAGUE_ALREADY_FINISHED ){
 			//非同期でリーグの情報を上書きする。その間入力はブロックしてUIは動かさない
 			StartCoroutine( LeagueManager.instance.ReloadLeagueDataInLeague( OnReloadLeagueData ) );
 		} else if (result!=1) {

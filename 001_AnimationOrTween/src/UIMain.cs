@@ -1156,7 +1156,7 @@ public class UIMain : MonoBehaviour
         }
         else
         {
-            if( result == 23203 )
+            if( result == (int)ActionResult.RESULT_LEAGUE_ALREADY_FINISHED )
             {
                 StartCoroutine( LeagueManager.instance.ReloadLeagueData( OnLeagueRaceRankSummary ) );
             }
