@@ -831,7 +831,7 @@ public class GameOptionsUIManager : MonoBehaviour
     {
         LobbyConnector.instance.Unregister((bool ret, short code) =>
         {
-            if (ret && code == 1)
+            if (ret && code == (short)eErrorCode.OK)
             {
                 RankData.DeleteAllFiles();
                 Party.PartytrackData.DeleteAllFiles();
@@ -844,7 +844,7 @@ public class GameOptionsUIManager : MonoBehaviour
                 AuthConnector.playerID = 0;
                 GameManager.instance.ReLogin();
             }
-            else if (code == 10002)
+            else if (code == (short)eErrorCode.LM_SERVER_CONNECTION_FAILED)
             {
                 string text;
 
@@ -859,15 +859,15 @@ public class GameOptionsUIManager : MonoBehaviour
 
                 RequestErrorHandler.instance.ShowUnregistRetryPopup(this, RequestErrorHandler.errorType.UNREGIST_NETWORK_DISABLE, text);
             }
-            else if (code == 10022 || code == 10012 || code == 10011 || code == 10021)
+            else if (code == (short)eErrorCode.LM_SERVER_WAIT_FOR_COMPLETE_TIMEOUT || code == (short)eErrorCode.AS_SERVER_WAIT_FOR_COMPLETE_TIMEOUT || code == (short)eErrorCode.AS_SERVER_RECEIVE_TIMEOUT || code == (short)eErrorCode.LM_SERVER_CONNECTION_TIEMOUT)
             {
                 RequestErrorHandler.instance.ShowUnregistRetryPopup(this, RequestErrorHandler.errorType.UNREGIST_TIMEOUT, Localization.Localize("ERROR_TIMEOUT"));
             }
-            else if (code == 10013 || code == 10023)
+            else if (code == (short)eErrorCode.AS_SERVER_DESERIALIZE_FAIL || code == (short)eErrorCode.LM_SERVER_DESERIALIZE_FAIL)
             {
                 RequestErrorHandler.instance.ShowUnregistRetryPopup(this, RequestErrorHandler.errorType.UNREGIST_DESERIALIZE_FAIL, Localization.Localize("ERROR_DESERIALIZE_FAIL"));
             }
-			else if (code == 21001)
+			else if (code == (short)eErrorCode.AS_SERVER_UNDER_MAINTENANCE)
 			{
 				RequestErrorHandler.instance.ShowSystemErrorPopup("ERROR_UNDER_MAINTENANCE", true);
 			}

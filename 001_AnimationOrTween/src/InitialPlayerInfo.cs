@@ -1,3 +1,4 @@
+using tellalix.protocol;
 using UnityEngine;
 
 public class InitialPlayerInfo : MonoBehaviour
@@ -66,14 +67,14 @@ public class InitialPlayerInfo : MonoBehaviour
 			AuthConnector.instance.SetRegisterNickName(nickNameText, (bool ret, short code) =>
 			{
 				// Code 1 means success, which moves straight on to player registration.
-				if ( code == 1 )
+				if ( code == (short)eErrorCode.OK )
 				{
 					RequestErrorHandler.instance.SetDisableScreen(false);
 
 					SetPlayerRegistor();
 					GameManager.instance.SetCalreLorNickName(nickNameText);
 				}
-				else if ( code == 10002 )
+				else if ( code == (short)eErrorCode.LM_SERVER_CONNECTION_FAILED )
 				{
 					// The same code 10002 gets a different message depending on whether the device
 					// has any network.
@@ -87,27 +88,27 @@ public class InitialPlayerInfo : MonoBehaviour
 					RequestErrorHandler.instance.ShowInitialPlayerInfoRetryPopup(this, RequestErrorHandler.errorType.NICKNAME_NETWORK_DISABLE, sMsg);
 					enabledClick = true;
 				}
-				else if ( code == 10012 || code == 10011 )
+				else if ( code == (short)eErrorCode.AS_SERVER_WAIT_FOR_COMPLETE_TIMEOUT || code == (short)eErrorCode.AS_SERVER_RECEIVE_TIMEOUT )
 				{
 					RequestErrorHandler.instance.ShowInitialPlayerInfoRetryPopup(this, RequestErrorHandler.errorType.NICKNAME_TIMEOUT, Localization.Localize("ERROR_TIMEOUT"));
 					enabledClick = true;
 				}
-				else if ( code == 10013 )
+				else if ( code == (short)eErrorCode.AS_SERVER_DESERIALIZE_FAIL )
 				{
 					RequestErrorHandler.instance.ShowInitialPlayerInfoRetryPopup(this, RequestErrorHandler.errorType.NICKNAME_DESERIALIZE_FAIL, Localization.Localize("ERROR_DESERIALIZE_FAIL"));
 					enabledClick = true;
 				}
-				else if ( code == 20001 )
+				else if ( code == (short)eErrorCode.LM_SERVER_INTERNAL_ERROR )
 				{
 					// System errors leave enabledClick false, so the form stays locked after these
 					// popups.
 					RequestErrorHandler.instance.ShowSystemErrorPopup(string.Empty, true);
 				}
-				else if ( code == 21001 )
+				else if ( code == (short)eErrorCode.AS_SERVER_UNDER_MAINTENANCE )
 				{
 					RequestErrorHandler.instance.ShowSystemErrorPopup("ERROR_UNDER_MAINTENANCE",true);
 				}
-				else if ( code == 21002 )
+				else if ( code == (short)eErrorCode.AS_SERVER_APP_VERSION_MISMATCH )
 				{
 					RequestErrorHandler.instance.ShowSystemErrorPopup("ERROR_CLIENT_VERSION_MISMATCH",true);
 				}
@@ -130,16 +131,16 @@ public class InitialPlayerInfo : MonoBehaviour
 	/// </summary>
 	public void SetPlayerRegistor()
 	{
-		AuthConnector.instance.SetRegisterPlayer((bool ret2, short code2) =>
+		AuthConnector.instance.SetRegisterPlayer((bool ret, short code) =>
 		{
-			if ( code2 == 1 )
+			if ( code == (short)eErrorCode.OK )
 			{
 				RequestErrorHandler.instance.SetDisableScreen(false);
 				
 				GameManager.instance.CompletePlayerInfo();
 				NGUITools.Destroy( gameObject );
 			}
-			else if ( code2 == 10002 )
+			else if ( code == (short)eErrorCode.LM_SERVER_CONNECTION_FAILED )
 			{
 				string sMsg = "";
 				if ( Application.internetReachability == NetworkReachability.NotReachable ) {
@@ -152,23 +153,23 @@ public class InitialPlayerInfo : MonoBehaviour
 				// not listed does nothing.
 				RequestErrorHandler.instance.ShowInitialPlayerInfoRetryPopup(this, RequestErrorHandler.errorType.COUNTRY_NETWORK_DISABLE, sMsg);
 			}
-			else if ( code2 == 10012 || code2 == 10011 )
+			else if ( code == (short)eErrorCode.AS_SERVER_WAIT_FOR_COMPLETE_TIMEOUT || code == (short)eErrorCode.AS_SERVER_RECEIVE_TIMEOUT )
 			{
 				RequestErrorHandler.instance.ShowInitialPlayerInfoRetryPopup(this, RequestErrorHandler.errorType.COUNTRY_TIMEOUT, Localization.Localize("ERROR_TIMEOUT"));
 			}
-			else if ( code2 == 10013 )
+			else if ( code == (short)eErrorCode.AS_SERVER_DESERIALIZE_FAIL )
 			{
 				RequestErrorHandler.instance.ShowInitialPlayerInfoRetryPopup(this, RequestErrorHandler.errorType.COUNTRY_DESERIALIZE_FAIL, Localization.Localize("ERROR_DESERIALIZE_FAIL"));
 			}
-			else if ( code2 == 20001 )
+			else if ( code == (short)eErrorCode.LM_SERVER_INTERNAL_ERROR )
 			{
 				RequestErrorHandler.instance.ShowSystemErrorPopup(string.Empty, true);
 			}
-			else if ( code2 == 21001 )
+			else if ( code == (short)eErrorCode.AS_SERVER_UNDER_MAINTENANCE )
 			{
 				RequestErrorHandler.instance.ShowSystemErrorPopup("ERROR_UNDER_MAINTENANCE",true);
 			}
-			else if ( code2 == 21002 )
+			else if ( code == (short)eErrorCode.AS_SERVER_APP_VERSION_MISMATCH )
 			{
 				RequestErrorHandler.instance.ShowSystemErrorPopup("ERROR_CLIENT_VERSION_MISMATCH",true);
 			}
