@@ -16,75 +16,74 @@ public partial class GarageUIManager : MonoBehaviour {
 
 	private void StartClanMatchDefence()
 	{
-		ClanManager instance = ClanManager.instance;
-		NetSender<gc_ls_player_clan_match_defence_race_start_req, gc_ls_player_clan_match_defence_race_start_ans> instance2 = new NetSender<gc_ls_player_clan_match_defence_race_start_req, gc_ls_player_clan_match_defence_race_start_ans>();
-		instance2.GetReq().SetMoneyInfo(PlayerDataManager.instance.Get_player_money_info());
-		player_request_info requestInfo = instance2.GetReq().GetRequestInfo();
-		player_car_info player_car_info = null;
+		ClanManager clanManager = ClanManager.instance;
+		NetSender<gc_ls_player_clan_match_defence_race_start_req, gc_ls_player_clan_match_defence_race_start_ans> sender = new NetSender<gc_ls_player_clan_match_defence_race_start_req, gc_ls_player_clan_match_defence_race_start_ans>();
+		sender.GetReq().SetMoneyInfo(PlayerDataManager.instance.Get_player_money_info());
+		player_request_info requestInfo = sender.GetReq().GetRequestInfo();
+		player_car_info carInfo = null;
 		if (DataManager.instance.playerCarDictionary.ContainsKey(this.mSelectCarNo))
 		{
-			player_car_info = DataManager.instance.playerCarDictionary[this.mSelectCarNo];
+			carInfo = DataManager.instance.playerCarDictionary[this.mSelectCarNo];
 		}
-		int propTable = player_car_info.GetPropTable(724);
-		requestInfo.SetPropTable(724, propTable);
-		requestInfo.SetPropTable(15124, (int)instance.mClanMatchSeason);
-		requestInfo.SetPropTable(303, (int)this.mSelectCarNo);
-		requestInfo.SetPropTable(412, (int)instance.mSelectUniqueNo);
-		instance2.GetReq().SetRequestInfo(requestInfo);
-		instance2.GetReq().SetGameItems(this.mRaceItemList.ToArray());
-		instance2.Send(delegate(gc_ls_player_clan_match_defence_race_start_ans answer)
+		int gas = carInfo.GetPropTable((int)PropType.CAR_FUEL);
+		requestInfo.SetPropTable((short)PlayerRequestInfoPropType._CPROP_CHANGED_CAR_GASOLINE, gas);
+		requestInfo.SetPropTable(15124, clanManager.mClanMatchSeason);
+		requestInfo.SetPropTable((short)PlayerRequestInfoPropType._CPROP_SELECTED_CAR_NO, (int)this.mSelectCarNo);
+		requestInfo.SetPropTable(412, clanManager.mSelectUniqueNo);
+		sender.GetReq().SetRequestInfo(requestInfo);
+		sender.GetReq().SetGameItems(this.mRaceItemList.ToArray());
+		sender.Send(delegate(gc_ls_player_clan_match_defence_race_start_ans answer)
 		{
-			gc_ls_player_clan_match_defence_race_start_ans gc_ls_player_clan_match_defence_race_start_ans = answer;
-			int result = gc_ls_player_clan_match_defence_race_start_ans.GetResult();
+			int result = answer.GetResult();
 			if (result == 1)
 			{
-				int propTable2 = gc_ls_player_clan_match_defence_race_start_ans.GetAnswerInfo().GetPropTable(15235);
+				int achieveToken = answer.GetAnswerInfo().GetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_PLAYER_ACHIEVE_KEY);
 				// An achievement is sent only when the answer carries a positive value for key
 				// 15235. A zero or negative value skips it.
-				if (propTable2 > 0)
+				if (achieveToken > 0)
 				{
-					GoogleAchieveManager.SendAchievement(propTable2);
+					GoogleAchieveManager.SendAchievement(achieveToken);
 				}
 				// The race server key is stored statically before the race coroutine starts. The
 				// race that InitClanMatchDefenceRace sets up is therefore started with this
 				// answer's key.
-				RaceManager.raceServerKey = gc_ls_player_clan_match_defence_race_start_ans.GetAnswerInfo().GetPropTable(732);
-				DataManager.instance.UpdatePlayerMoneyInfo(gc_ls_player_clan_match_defence_race_start_ans.GetMoneyInfo().GetPropTable());
+				RaceManager.raceServerKey = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_RANDOM_TICK_KEY);
+				DataManager.instance.UpdatePlayerMoneyInfo(answer.GetMoneyInfo().GetPropTable());
 				// The money info is updated before ShowPlayerCoin so the coin display shows the
 				// balance returned by the server.
 				this.ShowPlayerCoin();
-				DataManager.instance.UpdatePlayerCarInfoDic(gc_ls_player_clan_match_defence_race_start_ans.GetCarTableInfo().GetCarTable());
-				int itemNo = gc_ls_player_clan_match_defence_race_start_ans.GetAnswerInfo().GetPropTable(709);
-				int propTable3 = gc_ls_player_clan_match_defence_race_start_ans.GetAnswerInfo().GetPropTable(710);
-				int propTable4 = gc_ls_player_clan_match_defence_race_start_ans.GetAnswerInfo().GetPropTable(711);
+				DataManager.instance.UpdatePlayerCarInfoDic(answer.GetCarTableInfo().GetCarTable());
+				int teamSkillLv = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT1);
+				int teamSkillDur = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT2);
+				int teamSkillVol = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT3);
 				// A ghost table with empty ghost info is passed on unchanged. Only a non-empty
 				// block goes through Decompress, and its result replaces the packed bytes.
-				player_ghost_play_table_info ghostPlayTable = new player_ghost_play_table_info(gc_ls_player_clan_match_defence_race_start_ans.GetGhostTableInfo());
+				player_ghost_play_table_info ghostPlayTable = new player_ghost_play_table_info(answer.GetGhostTableInfo());
 				if (ghostPlayTable.GetGhostInfo().Length > 0)
 				{
-					byte[] bSource = GarageUIManager.Decompress(ghostPlayTable.GetGhostInfo());
-					ghostPlayTable.SetGhostInfo(bSource);
+					byte[] ghostInfo = GarageUIManager.Decompress(ghostPlayTable.GetGhostInfo());
+					ghostPlayTable.SetGhostInfo(ghostInfo);
 				}
 				// The items are copied into a new short array, so the race receives its own array
 				// rather than the one held by the answer.
-				short[] array = new short[gc_ls_player_clan_match_defence_race_start_ans.GetGameItems().Length];
-				Array.Copy(gc_ls_player_clan_match_defence_race_start_ans.GetGameItems(), array, gc_ls_player_clan_match_defence_race_start_ans.GetGameItems().Length);
-				game_car_level_stat_info levelStatInfo = new game_car_level_stat_info(gc_ls_player_clan_match_defence_race_start_ans.GetCarLevelStatInfo());
+				short[] gameItems = new short[answer.GetGameItems().Length];
+				Array.Copy(answer.GetGameItems(), gameItems, answer.GetGameItems().Length);
+				game_car_level_stat_info levelStatInfo = new game_car_level_stat_info(answer.GetCarLevelStatInfo());
 				// Keys 709, 710 and 711 become the team skill level, duration and volume
 				// parameters of the race init.
-				base.StartCoroutine(this.InitClanMatchDefenceRace(ghostPlayTable, itemNo, propTable3, propTable4, array, levelStatInfo));
+				base.StartCoroutine(this.InitClanMatchDefenceRace(ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol, gameItems, levelStatInfo));
 			}
-			else if (result == 23513)
+			else if (result == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_MATCH_PHASE_CHANGE)
 			{
 				string message = Localization.Localize("CLAN_CLANBATTLE_PHASECHANGE2");
 				string title = Localization.Localize("CLAN_CLANBATTLE_RACE");
 				GarageUIManager.popupUIManager.OpenSinglePopup(title, message, Localization.Localize("OK"), POPUP_TYPE.UPDATE_AND_REFRESH);
 			}
-			else if (result == 23510)
+			else if (result == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_BAN)
 			{
-				string message2 = Localization.Localize("CLAN_BAN_POPUP_DESC");
-				string title2 = Localization.Localize("CLAN_CLANBATTLE_RACE");
-				GarageUIManager.popupUIManager.OpenSinglePopup(title2, message2, Localization.Localize("OK"), POPUP_TYPE.TRANSITION_TO_MAIN);
+				string message = Localization.Localize("CLAN_BAN_POPUP_DESC");
+				string title = Localization.Localize("CLAN_CLANBATTLE_RACE");
+				GarageUIManager.popupUIManager.OpenSinglePopup(title, message, Localization.Localize("OK"), POPUP_TYPE.TRANSITION_TO_MAIN);
 			}
 			else
 			{
@@ -99,62 +98,61 @@ public partial class GarageUIManager : MonoBehaviour {
 	/// </summary>
 	private void StartClanMatchAttack()
 	{
-		ClanManager instance = ClanManager.instance;
-		NetSender<gc_ls_player_clan_match_attack_race_start_req, gc_ls_player_clan_match_attack_race_start_ans> instance2 = new NetSender<gc_ls_player_clan_match_attack_race_start_req, gc_ls_player_clan_match_attack_race_start_ans>();
-		instance2.GetReq().SetMoneyInfo(PlayerDataManager.instance.Get_player_money_info());
-		player_request_info requestInfo = instance2.GetReq().GetRequestInfo();
-		player_car_info player_car_info = null;
+		ClanManager clanManager = ClanManager.instance;
+		NetSender<gc_ls_player_clan_match_attack_race_start_req, gc_ls_player_clan_match_attack_race_start_ans> sender = new NetSender<gc_ls_player_clan_match_attack_race_start_req, gc_ls_player_clan_match_attack_race_start_ans>();
+		sender.GetReq().SetMoneyInfo(PlayerDataManager.instance.Get_player_money_info());
+		player_request_info requestInfo = sender.GetReq().GetRequestInfo();
+		player_car_info carInfo = null;
 		if (DataManager.instance.playerCarDictionary.ContainsKey(this.mSelectCarNo))
 		{
-			player_car_info = DataManager.instance.playerCarDictionary[this.mSelectCarNo];
+			carInfo = DataManager.instance.playerCarDictionary[this.mSelectCarNo];
 		}
-		int propTable = player_car_info.GetPropTable(724);
-		requestInfo.SetPropTable(724, propTable);
-		requestInfo.SetPropTable(15124, (int)instance.mClanMatchSeason);
-		requestInfo.SetPropTable(303, (int)this.mSelectCarNo);
-		requestInfo.SetPropTable(412, (int)instance.mSelectUniqueNo);
-		instance2.GetReq().SetRequestInfo(requestInfo);
-		instance2.GetReq().SetGameItems(this.mRaceItemList.ToArray());
-		instance2.Send(delegate(gc_ls_player_clan_match_attack_race_start_ans answer)
+		int gas = carInfo.GetPropTable((int)PropType.CAR_FUEL);
+		requestInfo.SetPropTable((short)PlayerRequestInfoPropType._CPROP_CHANGED_CAR_GASOLINE, gas);
+		requestInfo.SetPropTable(15124, clanManager.mClanMatchSeason);
+		requestInfo.SetPropTable((short)PlayerRequestInfoPropType._CPROP_SELECTED_CAR_NO, (int)this.mSelectCarNo);
+		requestInfo.SetPropTable(412, clanManager.mSelectUniqueNo);
+		sender.GetReq().SetRequestInfo(requestInfo);
+		sender.GetReq().SetGameItems(this.mRaceItemList.ToArray());
+		sender.Send(delegate(gc_ls_player_clan_match_attack_race_start_ans answer)
 		{
-			gc_ls_player_clan_match_attack_race_start_ans gc_ls_player_clan_match_attack_race_start_ans = answer;
-			int result = gc_ls_player_clan_match_attack_race_start_ans.GetResult();
+			int result = answer.GetResult();
 			if (result == 1)
 			{
-				int propTable2 = gc_ls_player_clan_match_attack_race_start_ans.GetAnswerInfo().GetPropTable(15235);
-				if (propTable2 > 0)
+				int achieveToken = answer.GetAnswerInfo().GetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_PLAYER_ACHIEVE_KEY);
+				if (achieveToken > 0)
 				{
-					GoogleAchieveManager.SendAchievement(propTable2);
+					GoogleAchieveManager.SendAchievement(achieveToken);
 				}
-				RaceManager.raceServerKey = gc_ls_player_clan_match_attack_race_start_ans.GetAnswerInfo().GetPropTable(732);
-				DataManager.instance.UpdatePlayerMoneyInfo(gc_ls_player_clan_match_attack_race_start_ans.GetMoneyInfo().GetPropTable());
+				RaceManager.raceServerKey = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_RANDOM_TICK_KEY);
+				DataManager.instance.UpdatePlayerMoneyInfo(answer.GetMoneyInfo().GetPropTable());
 				this.ShowPlayerCoin();
-				DataManager.instance.UpdatePlayerCarInfoDic(gc_ls_player_clan_match_attack_race_start_ans.GetCarTableInfo().GetCarTable());
-				int itemNo = gc_ls_player_clan_match_attack_race_start_ans.GetAnswerInfo().GetPropTable(709);
-				int propTable3 = gc_ls_player_clan_match_attack_race_start_ans.GetAnswerInfo().GetPropTable(710);
-				int propTable4 = gc_ls_player_clan_match_attack_race_start_ans.GetAnswerInfo().GetPropTable(711);
-				player_ghost_play_table_info ghostPlayTable = new player_ghost_play_table_info(gc_ls_player_clan_match_attack_race_start_ans.GetGhostTableInfo());
+				DataManager.instance.UpdatePlayerCarInfoDic(answer.GetCarTableInfo().GetCarTable());
+				int teamSkillLv = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT1);
+				int teamSkillDur = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT2);
+				int teamSkillVol = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT3);
+				player_ghost_play_table_info ghostPlayTable = new player_ghost_play_table_info(answer.GetGhostTableInfo());
 				if (ghostPlayTable.GetGhostInfo().Length > 0)
 				{
-					byte[] bSource = GarageUIManager.Decompress(ghostPlayTable.GetGhostInfo());
-					ghostPlayTable.SetGhostInfo(bSource);
+					byte[] ghostInfo = GarageUIManager.Decompress(ghostPlayTable.GetGhostInfo());
+					ghostPlayTable.SetGhostInfo(ghostInfo);
 				}
-				short[] array = new short[gc_ls_player_clan_match_attack_race_start_ans.GetGameItems().Length];
-				Array.Copy(gc_ls_player_clan_match_attack_race_start_ans.GetGameItems(), array, gc_ls_player_clan_match_attack_race_start_ans.GetGameItems().Length);
-				game_car_level_stat_info levelStatInfo = new game_car_level_stat_info(gc_ls_player_clan_match_attack_race_start_ans.GetCarLevelStatInfo());
-				base.StartCoroutine(this.InitClanMatchAttackRace(ghostPlayTable, itemNo, propTable3, propTable4, array, levelStatInfo));
+				short[] gameItems = new short[answer.GetGameItems().Length];
+				Array.Copy(answer.GetGameItems(), gameItems, answer.GetGameItems().Length);
+				game_car_level_stat_info levelStatInfo = new game_car_level_stat_info(answer.GetCarLevelStatInfo());
+				base.StartCoroutine(this.InitClanMatchAttackRace(ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol, gameItems, levelStatInfo));
 			}
-			else if (result == 23513)
+			else if (result == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_MATCH_PHASE_CHANGE)
 			{
 				string message = Localization.Localize("CLAN_CLANBATTLE_PHASECHANGE2");
 				string title = Localization.Localize("CLAN_CLANBATTLE_RACE");
 				GarageUIManager.popupUIManager.OpenSinglePopup(title, message, Localization.Localize("OK"), POPUP_TYPE.UPDATE_AND_REFRESH);
 			}
-			else if (result == 23510)
+			else if (result == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_BAN)
 			{
-				string message2 = Localization.Localize("CLAN_BAN_POPUP_DESC");
-				string title2 = Localization.Localize("CLAN_CLANBATTLE_RACE");
-				GarageUIManager.popupUIManager.OpenSinglePopup(title2, message2, Localization.Localize("OK"), POPUP_TYPE.TRANSITION_TO_MAIN);
+				string message = Localization.Localize("CLAN_BAN_POPUP_DESC");
+				string title = Localization.Localize("CLAN_CLANBATTLE_RACE");
+				GarageUIManager.popupUIManager.OpenSinglePopup(title, message, Localization.Localize("OK"), POPUP_TYPE.TRANSITION_TO_MAIN);
 			}
 			else
 			{
@@ -170,50 +168,49 @@ public partial class GarageUIManager : MonoBehaviour {
 	/// </summary>
 	private void StartClanMatchRace()
 	{
-		ClanManager instance = ClanManager.instance;
-		NetSender<gc_ls_player_clan_match_record_race_start_req, gc_ls_player_clan_match_record_race_start_ans> instance2 = new NetSender<gc_ls_player_clan_match_record_race_start_req, gc_ls_player_clan_match_record_race_start_ans>();
-		instance2.GetReq().SetMoneyInfo(PlayerDataManager.instance.Get_player_money_info());
-		player_request_info requestInfo = instance2.GetReq().GetRequestInfo();
-		player_car_info player_car_info = null;
+		ClanManager clanManager = ClanManager.instance;
+		NetSender<gc_ls_player_clan_match_record_race_start_req, gc_ls_player_clan_match_record_race_start_ans> sender = new NetSender<gc_ls_player_clan_match_record_race_start_req, gc_ls_player_clan_match_record_race_start_ans>();
+		sender.GetReq().SetMoneyInfo(PlayerDataManager.instance.Get_player_money_info());
+		player_request_info requestInfo = sender.GetReq().GetRequestInfo();
+		player_car_info carInfo = null;
 		if (DataManager.instance.playerCarDictionary.ContainsKey(this.mSelectCarNo))
 		{
-			player_car_info = DataManager.instance.playerCarDictionary[this.mSelectCarNo];
+			carInfo = DataManager.instance.playerCarDictionary[this.mSelectCarNo];
 		}
-		int propTable = player_car_info.GetPropTable(724);
-		requestInfo.SetPropTable(724, propTable);
-		requestInfo.SetPropTable(15124, (int)instance.mClanMatchSeason);
-		requestInfo.SetPropTable(303, (int)this.mSelectCarNo);
-		requestInfo.SetPropTable(411, (int)instance.mSelectTrackUniqueNo);
-		instance2.GetReq().SetRequestInfo(requestInfo);
-		instance2.GetReq().SetGameItems(this.mRaceItemList.ToArray());
-		instance2.Send(delegate(gc_ls_player_clan_match_record_race_start_ans answer)
+		int gas = carInfo.GetPropTable((int)PropType.CAR_FUEL);
+		requestInfo.SetPropTable((short)PlayerRequestInfoPropType._CPROP_CHANGED_CAR_GASOLINE, gas);
+		requestInfo.SetPropTable(15124, clanManager.mClanMatchSeason);
+		requestInfo.SetPropTable((short)PlayerRequestInfoPropType._CPROP_SELECTED_CAR_NO, (int)this.mSelectCarNo);
+		requestInfo.SetPropTable(411, clanManager.mSelectTrackUniqueNo);
+		sender.GetReq().SetRequestInfo(requestInfo);
+		sender.GetReq().SetGameItems(this.mRaceItemList.ToArray());
+		sender.Send(delegate(gc_ls_player_clan_match_record_race_start_ans answer)
 		{
-			gc_ls_player_clan_match_record_race_start_ans gc_ls_player_clan_match_record_race_start_ans = answer;
-			int result = gc_ls_player_clan_match_record_race_start_ans.GetResult();
+			int result = answer.GetResult();
 			if (result == 1)
 			{
-				int propTable2 = gc_ls_player_clan_match_record_race_start_ans.GetAnswerInfo().GetPropTable(15235);
-				if (propTable2 > 0)
+				int achieveToken = answer.GetAnswerInfo().GetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_PLAYER_ACHIEVE_KEY);
+				if (achieveToken > 0)
 				{
-					GoogleAchieveManager.SendAchievement(propTable2);
+					GoogleAchieveManager.SendAchievement(achieveToken);
 				}
-				RaceManager.raceServerKey = gc_ls_player_clan_match_record_race_start_ans.GetAnswerInfo().GetPropTable(732);
-				DataManager.instance.UpdatePlayerMoneyInfo(gc_ls_player_clan_match_record_race_start_ans.GetMoneyInfo().GetPropTable());
+				RaceManager.raceServerKey = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_RANDOM_TICK_KEY);
+				DataManager.instance.UpdatePlayerMoneyInfo(answer.GetMoneyInfo().GetPropTable());
 				this.ShowPlayerCoin();
-				DataManager.instance.UpdatePlayerCarInfoDic(gc_ls_player_clan_match_record_race_start_ans.GetCarTableInfo().GetCarTable());
-				int itemNo = gc_ls_player_clan_match_record_race_start_ans.GetAnswerInfo().GetPropTable(709);
-				int propTable3 = gc_ls_player_clan_match_record_race_start_ans.GetAnswerInfo().GetPropTable(710);
-				int propTable4 = gc_ls_player_clan_match_record_race_start_ans.GetAnswerInfo().GetPropTable(711);
-				player_ghost_play_table_info ghostPlayTable = new player_ghost_play_table_info(gc_ls_player_clan_match_record_race_start_ans.GetGhostTableInfo());
+				DataManager.instance.UpdatePlayerCarInfoDic(answer.GetCarTableInfo().GetCarTable());
+				int teamSkillLv = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT1);
+				int teamSkillDur = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT2);
+				int teamSkillVol = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT3);
+				player_ghost_play_table_info ghostPlayTable = new player_ghost_play_table_info(answer.GetGhostTableInfo());
 				if (ghostPlayTable.GetGhostInfo().Length > 0)
 				{
-					byte[] bSource = GarageUIManager.Decompress(ghostPlayTable.GetGhostInfo());
-					ghostPlayTable.SetGhostInfo(bSource);
+					byte[] ghostInfo = GarageUIManager.Decompress(ghostPlayTable.GetGhostInfo());
+					ghostPlayTable.SetGhostInfo(ghostInfo);
 				}
-				short[] array = new short[gc_ls_player_clan_match_record_race_start_ans.GetGameItems().Length];
-				Array.Copy(gc_ls_player_clan_match_record_race_start_ans.GetGameItems(), array, gc_ls_player_clan_match_record_race_start_ans.GetGameItems().Length);
-				game_car_level_stat_info levelStatInfo = new game_car_level_stat_info(gc_ls_player_clan_match_record_race_start_ans.GetCarLevelStatInfo());
-				base.StartCoroutine(this.InitClanMatchRecordRace(ghostPlayTable, itemNo, propTable3, propTable4, array, levelStatInfo));
+				short[] gameItems = new short[answer.GetGameItems().Length];
+				Array.Copy(answer.GetGameItems(), gameItems, answer.GetGameItems().Length);
+				game_car_level_stat_info levelStatInfo = new game_car_level_stat_info(answer.GetCarLevelStatInfo());
+				base.StartCoroutine(this.InitClanMatchRecordRace(ghostPlayTable, teamSkillLv, teamSkillDur, teamSkillVol, gameItems, levelStatInfo));
 			}
 			else if (result == 23521)
 			{
@@ -221,11 +218,11 @@ public partial class GarageUIManager : MonoBehaviour {
 				string title = Localization.Localize("CLAN_CLANBATTLE_RACE");
 				GarageUIManager.popupUIManager.OpenSinglePopup(title, message, Localization.Localize("OK"), POPUP_TYPE.TRANSITION_TO_CLANMAIN);
 			}
-			else if (result == 23510)
+			else if (result == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_BAN)
 			{
-				string message2 = Localization.Localize("CLAN_BAN_POPUP_DESC");
-				string title2 = Localization.Localize("CLAN_CLANBATTLE_RACE");
-				GarageUIManager.popupUIManager.OpenSinglePopup(title2, message2, Localization.Localize("OK"), POPUP_TYPE.TRANSITION_TO_MAIN);
+				string message = Localization.Localize("CLAN_BAN_POPUP_DESC");
+				string title = Localization.Localize("CLAN_CLANBATTLE_RACE");
+				GarageUIManager.popupUIManager.OpenSinglePopup(title, message, Localization.Localize("OK"), POPUP_TYPE.TRANSITION_TO_MAIN);
 			}
 			else
 			{
@@ -241,71 +238,70 @@ public partial class GarageUIManager : MonoBehaviour {
 	private void StartClanMissionRace()
 	{
 		int mSelectMissionNo = ClanMissionManager.instance.mSelectMissionNo;
-		int num = 0;
-		int num2 = 0;
+		int carLevel = 0;
+		int gas = 0;
 		if (this.mIsRentMode)
 		{
 			player_clan_rent_car_info rentCarInfo = GarageUIManager.garageDataManager.GetRentCarInfo(this.mSelectRentUserNo);
-			num = rentCarInfo.GetPropTable(324);
+			carLevel = rentCarInfo.GetPropTable((short)PropType.LEVEL);
 			// The rented car's level is kept in a static so it is still available once this screen
 			// is gone.
-			GarageDataManager.rentCarLevel = num;
+			GarageDataManager.rentCarLevel = carLevel;
 		}
 		else
 		{
-			player_car_info player_car_info = null;
+			player_car_info carInfo = null;
 			if (DataManager.instance.playerCarDictionary.ContainsKey(this.mSelectCarNo))
 			{
-				player_car_info = DataManager.instance.playerCarDictionary[this.mSelectCarNo];
+				carInfo = DataManager.instance.playerCarDictionary[this.mSelectCarNo];
 			}
-			num = player_car_info.GetPropTable(324);
-			num2 = player_car_info.GetPropTable(724);
+			carLevel = carInfo.GetPropTable((short)PropType.LEVEL);
+			gas = carInfo.GetPropTable((int)PropType.CAR_FUEL);
 		}
-		NetSender<gc_ls_player_clan_mission_race_start_req, gc_ls_player_clan_mission_race_start_ans> instance = new NetSender<gc_ls_player_clan_mission_race_start_req, gc_ls_player_clan_mission_race_start_ans>();
-		instance.GetReq().SetMoneyInfo(PlayerDataManager.instance.Get_player_money_info());
-		player_request_info requestInfo = instance.GetReq().GetRequestInfo();
+		NetSender<gc_ls_player_clan_mission_race_start_req, gc_ls_player_clan_mission_race_start_ans> sender = new NetSender<gc_ls_player_clan_mission_race_start_req, gc_ls_player_clan_mission_race_start_ans>();
+		sender.GetReq().SetMoneyInfo(PlayerDataManager.instance.Get_player_money_info());
+		player_request_info requestInfo = sender.GetReq().GetRequestInfo();
 		if (!this.mIsRentMode)
 		{
-			requestInfo.SetPropTable(724, num2);
+			requestInfo.SetPropTable((short)PlayerRequestInfoPropType._CPROP_CHANGED_CAR_GASOLINE, gas);
 		}
 		requestInfo.SetPropTable(305, mSelectMissionNo);
-		requestInfo.SetPropTable(303, (int)this.mSelectCarNo);
-		requestInfo.SetPropTable(324, num);
+		requestInfo.SetPropTable((short)PlayerRequestInfoPropType._CPROP_SELECTED_CAR_NO, (int)this.mSelectCarNo);
+		requestInfo.SetPropTable(324, carLevel);
 		// Sends the clan lose count from ClanMissionManager along with the mission number.
 		requestInfo.SetPropTable(15152, ClanMissionManager.instance.mClanLoseCount);
-		instance.GetReq().SetRequestInfo(requestInfo);
-		instance.GetReq().SetGameItems(this.mRaceItemList.ToArray());
+		sender.GetReq().SetRequestInfo(requestInfo);
+		sender.GetReq().SetGameItems(this.mRaceItemList.ToArray());
 		if (this.mIsRentMode)
 		{
 			// The rent owner's player number is attached only in rent mode. mSelectCarNo is still
 			// sent under key 303 in both modes.
-			instance.GetReq().SetRentPlayerNo(this.mSelectRentUserNo);
+			sender.GetReq().SetRentPlayerNo(this.mSelectRentUserNo);
 		}
-		instance.Send(delegate(gc_ls_player_clan_mission_race_start_ans answer)
+		sender.Send(delegate(gc_ls_player_clan_mission_race_start_ans answer)
 		{
-			gc_ls_player_clan_mission_race_start_ans gc_ls_player_clan_mission_race_start_ans = answer;
-			int result = gc_ls_player_clan_mission_race_start_ans.GetResult();
+			int result = answer.GetResult();
 			if (result == 1)
 			{
-				int propTable = gc_ls_player_clan_mission_race_start_ans.GetAnswerInfo().GetPropTable(15235);
-				if (propTable > 0)
+				int achieveToken = answer.GetAnswerInfo().GetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_PLAYER_ACHIEVE_KEY);
+				if (achieveToken > 0)
 				{
-					GoogleAchieveManager.SendAchievement(propTable);
+					GoogleAchieveManager.SendAchievement(achieveToken);
 				}
-				RaceManager.raceServerKey = gc_ls_player_clan_mission_race_start_ans.GetAnswerInfo().GetPropTable(732);
-				DataManager.instance.UpdatePlayerMoneyInfo(gc_ls_player_clan_mission_race_start_ans.GetMoneyInfo().GetPropTable());
+				RaceManager.raceServerKey = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_RANDOM_TICK_KEY);
+				DataManager.instance.UpdatePlayerMoneyInfo(answer.GetMoneyInfo().GetPropTable());
 				this.ShowPlayerCoin();
-				DataManager.instance.UpdatePlayerCarInfoDic(gc_ls_player_clan_mission_race_start_ans.GetCarTableInfo().GetCarTable());
+				DataManager.instance.UpdatePlayerCarInfoDic(answer.GetCarTableInfo().GetCarTable());
 				// The position table from the answer is stored on ClanMissionManager before the
 				// race coroutine starts.
-				ClanMissionManager.instance.mClanMissionPositionTableInfo = new game_race_position_table_info(gc_ls_player_clan_mission_race_start_ans.GetPositionTable());
-				int itemNo = gc_ls_player_clan_mission_race_start_ans.GetAnswerInfo().GetPropTable(709);
-				int propTable2 = gc_ls_player_clan_mission_race_start_ans.GetAnswerInfo().GetPropTable(710);
-				int propTable3 = gc_ls_player_clan_mission_race_start_ans.GetAnswerInfo().GetPropTable(711);
-				short[] array = new short[gc_ls_player_clan_mission_race_start_ans.GetGameItems().Length];
-				Array.Copy(gc_ls_player_clan_mission_race_start_ans.GetGameItems(), array, gc_ls_player_clan_mission_race_start_ans.GetGameItems().Length);
-				game_car_level_stat_info levelStatInfo = new game_car_level_stat_info(gc_ls_player_clan_mission_race_start_ans.GetCarLevelStatInfo());
-				base.StartCoroutine(this.InitClanMissionRace(itemNo, propTable2, propTable3, array, levelStatInfo));
+				ClanMissionManager.instance.mClanMissionPositionTableInfo = new game_race_position_table_info(answer.GetPositionTable());
+				int teamSkillLv = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT1);
+				int teamSkillDur = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT2);
+				int teamSkillVol = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT3);
+				short[] gameItems = new short[answer.GetGameItems().Length];
+				Array.Copy(answer.GetGameItems(), gameItems, answer.GetGameItems().Length);
+				game_car_level_stat_info levelStatInfo = new game_car_level_stat_info(answer.GetCarLevelStatInfo());
+				base.StartCoroutine(this.InitClanMissionRace(teamSkillLv, teamSkillDur, teamSkillVol, gameItems, levelStatInfo));
 			}
 			else if (result == 23601)
 			{
@@ -313,11 +309,11 @@ public partial class GarageUIManager : MonoBehaviour {
 				string message = Localization.Localize("COMISSION_POPUP_ENDMISSION");
 				GarageUIManager.popupUIManager.OpenSinglePopup(title, message, Localization.Localize("OK"), POPUP_TYPE.TRANSITION_TO_MAIN);
 			}
-			else if (result == 23510)
+			else if (result == (int)PROTOCOL_ERROR_TYPE.ERROR_CLAN_BAN)
 			{
-				string message2 = Localization.Localize("CLAN_BAN_POPUP_DESC");
-				string title2 = Localization.Localize("CLAN_CLANBATTLE_RACE");
-				GarageUIManager.popupUIManager.OpenSinglePopup(title2, message2, Localization.Localize("OK"), POPUP_TYPE.TRANSITION_TO_MAIN);
+				string message = Localization.Localize("CLAN_BAN_POPUP_DESC");
+				string title = Localization.Localize("CLAN_CLANBATTLE_RACE");
+				GarageUIManager.popupUIManager.OpenSinglePopup(title, message, Localization.Localize("OK"), POPUP_TYPE.TRANSITION_TO_MAIN);
 			}
 			else
 			{
@@ -333,70 +329,69 @@ public partial class GarageUIManager : MonoBehaviour {
 	/// </summary>
 	private void StartMissionRace()
 	{
-		int propTable = this.mRaceInfo.GetPropTable(211);
-		int num = StageManager.instance.player_stage_current_table.GetPropTable(605);
-		int num2 = 0;
-		int num3 = 0;
+		int raceMode = this.mRaceInfo.GetPropTable(211);
+		int stageNo = StageManager.instance.player_stage_current_table.GetPropTable(605);
+		int carLevel = 0;
+		int gas = 0;
 		if (this.mIsRentMode)
 		{
 			player_clan_rent_car_info rentCarInfo = GarageUIManager.garageDataManager.GetRentCarInfo(this.mSelectRentUserNo);
-			num2 = rentCarInfo.GetPropTable(324);
-			GarageDataManager.rentCarLevel = num2;
+			carLevel = rentCarInfo.GetPropTable((short)PropType.LEVEL);
+			GarageDataManager.rentCarLevel = carLevel;
 		}
 		else
 		{
-			player_car_info player_car_info = null;
+			player_car_info carInfo = null;
 			if (DataManager.instance.playerCarDictionary.ContainsKey(this.mSelectCarNo))
 			{
-				player_car_info = DataManager.instance.playerCarDictionary[this.mSelectCarNo];
+				carInfo = DataManager.instance.playerCarDictionary[this.mSelectCarNo];
 			}
-			num2 = player_car_info.GetPropTable(324);
-			num3 = player_car_info.GetPropTable(724);
+			carLevel = carInfo.GetPropTable((short)PropType.LEVEL);
+			gas = carInfo.GetPropTable((int)PropType.CAR_FUEL);
 		}
-		NetSender<gc_ls_player_stage_race_start_req, gc_ls_player_stage_race_start_ans> instance = new NetSender<gc_ls_player_stage_race_start_req, gc_ls_player_stage_race_start_ans>();
-		instance.GetReq().SetMoneyInfo(PlayerDataManager.instance.Get_player_money_info());
-		player_request_info requestInfo = instance.GetReq().GetRequestInfo();
+		NetSender<gc_ls_player_stage_race_start_req, gc_ls_player_stage_race_start_ans> sender = new NetSender<gc_ls_player_stage_race_start_req, gc_ls_player_stage_race_start_ans>();
+		sender.GetReq().SetMoneyInfo(PlayerDataManager.instance.Get_player_money_info());
+		player_request_info requestInfo = sender.GetReq().GetRequestInfo();
 		if (!this.mIsRentMode)
 		{
-			requestInfo.SetPropTable(724, num3);
+			requestInfo.SetPropTable((short)PlayerRequestInfoPropType._CPROP_CHANGED_CAR_GASOLINE, gas);
 		}
 		// The value read from the stage table under key 605 is sent under key 601.
-		requestInfo.SetPropTable(601, num);
+		requestInfo.SetPropTable(601, stageNo);
 		requestInfo.SetPropTable(307, StageManager.instance.raceNo);
-		requestInfo.SetPropTable(211, propTable);
-		requestInfo.SetPropTable(303, (int)this.mSelectCarNo);
-		requestInfo.SetPropTable(324, num2);
-		instance.GetReq().SetRequestInfo(requestInfo);
-		instance.GetReq().SetGameItems(this.mRaceItemList.ToArray());
+		requestInfo.SetPropTable(211, raceMode);
+		requestInfo.SetPropTable((short)PlayerRequestInfoPropType._CPROP_SELECTED_CAR_NO, (int)this.mSelectCarNo);
+		requestInfo.SetPropTable(324, carLevel);
+		sender.GetReq().SetRequestInfo(requestInfo);
+		sender.GetReq().SetGameItems(this.mRaceItemList.ToArray());
 		if (this.mIsRentMode)
 		{
-			instance.GetReq().SetRentPlayerNo(this.mSelectRentUserNo);
+			sender.GetReq().SetRentPlayerNo(this.mSelectRentUserNo);
 		}
-		instance.Send(delegate(gc_ls_player_stage_race_start_ans answer)
+		sender.Send(delegate(gc_ls_player_stage_race_start_ans answer)
 		{
-			gc_ls_player_stage_race_start_ans gc_ls_player_stage_race_start_ans = answer;
-			int result = gc_ls_player_stage_race_start_ans.GetResult();
+			int result = answer.GetResult();
 			if (result == 1)
 			{
 				// This reads mRaceInfo when the answer arrives, not when the request was sent, so
 				// it uses whatever race info is current at that moment.
 				RankData.instance.SetMissionIsNewTrackTable(this.mRaceInfo.GetPropTable(308));
-				int propTable2 = gc_ls_player_stage_race_start_ans.GetAnswerInfo().GetPropTable(15235);
-				if (propTable2 > 0)
+				int achieveToken = answer.GetAnswerInfo().GetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_PLAYER_ACHIEVE_KEY);
+				if (achieveToken > 0)
 				{
-					GoogleAchieveManager.SendAchievement(propTable2);
+					GoogleAchieveManager.SendAchievement(achieveToken);
 				}
-				RaceManager.raceServerKey = gc_ls_player_stage_race_start_ans.GetAnswerInfo().GetPropTable(732);
-				DataManager.instance.UpdatePlayerMoneyInfo(gc_ls_player_stage_race_start_ans.GetMoneyInfo().GetPropTable());
+				RaceManager.raceServerKey = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_RANDOM_TICK_KEY);
+				DataManager.instance.UpdatePlayerMoneyInfo(answer.GetMoneyInfo().GetPropTable());
 				this.ShowPlayerCoin();
-				DataManager.instance.UpdatePlayerCarInfoDic(gc_ls_player_stage_race_start_ans.GetCarTableInfo().GetCarTable());
-				int itemNo = gc_ls_player_stage_race_start_ans.GetAnswerInfo().GetPropTable(709);
-				int propTable3 = gc_ls_player_stage_race_start_ans.GetAnswerInfo().GetPropTable(710);
-				int propTable4 = gc_ls_player_stage_race_start_ans.GetAnswerInfo().GetPropTable(711);
-				short[] array = new short[gc_ls_player_stage_race_start_ans.GetGameItems().Length];
-				Array.Copy(gc_ls_player_stage_race_start_ans.GetGameItems(), array, gc_ls_player_stage_race_start_ans.GetGameItems().Length);
-				game_car_level_stat_info levelStatInfo = new game_car_level_stat_info(gc_ls_player_stage_race_start_ans.GetCarLevelStatInfo());
-				base.StartCoroutine(this.InitMissionRace(itemNo, propTable3, propTable4, array, levelStatInfo));
+				DataManager.instance.UpdatePlayerCarInfoDic(answer.GetCarTableInfo().GetCarTable());
+				int teamSkillLv = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT1);
+				int teamSkillDur = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT2);
+				int teamSkillVol = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT3);
+				short[] gameItems = new short[answer.GetGameItems().Length];
+				Array.Copy(answer.GetGameItems(), gameItems, answer.GetGameItems().Length);
+				game_car_level_stat_info levelStatInfo = new game_car_level_stat_info(answer.GetCarLevelStatInfo());
+				base.StartCoroutine(this.InitMissionRace(teamSkillLv, teamSkillDur, teamSkillVol, gameItems, levelStatInfo));
 			}
 			else
 			{
@@ -411,56 +406,55 @@ public partial class GarageUIManager : MonoBehaviour {
 	/// </summary>
 	private void StartSpecialMissionRace()
 	{
-		int propTable = this.mSpecialMissionRaceInfo.GetPropTable(211);
+		int raceMode = this.mSpecialMissionRaceInfo.GetPropTable(211);
 		int selectedSpecialMissionNo = StageManager.instance.selectedSpecialMissionNo;
 		int selectedSpecialMissionDifficultyNo = StageManager.instance.selectedSpecialMissionDifficultyNo;
-		int num = 0;
-		int num2 = 0;
+		int carLevel = 0;
+		int gas = 0;
 		if (this.mIsRentMode)
 		{
 			player_clan_rent_car_info rentCarInfo = GarageUIManager.garageDataManager.GetRentCarInfo(this.mSelectRentUserNo);
-			num = rentCarInfo.GetPropTable(324);
-			GarageDataManager.rentCarLevel = num;
+			carLevel = rentCarInfo.GetPropTable((short)PropType.LEVEL);
+			GarageDataManager.rentCarLevel = carLevel;
 		}
 		else
 		{
-			player_car_info player_car_info = null;
+			player_car_info carInfo = null;
 			if (DataManager.instance.playerCarDictionary.ContainsKey(this.mSelectCarNo))
 			{
-				player_car_info = DataManager.instance.playerCarDictionary[this.mSelectCarNo];
+				carInfo = DataManager.instance.playerCarDictionary[this.mSelectCarNo];
 			}
-			num = player_car_info.GetPropTable(324);
-			num2 = player_car_info.GetPropTable(724);
+			carLevel = carInfo.GetPropTable((short)PropType.LEVEL);
+			gas = carInfo.GetPropTable((int)PropType.CAR_FUEL);
 		}
-		NetSender<gc_ls_player_mission_race_start_req, gc_ls_player_mission_race_start_ans> instance = new NetSender<gc_ls_player_mission_race_start_req, gc_ls_player_mission_race_start_ans>();
-		instance.GetReq().SetMoneyInfo(PlayerDataManager.instance.Get_player_money_info());
-		player_request_info requestInfo = instance.GetReq().GetRequestInfo();
+		NetSender<gc_ls_player_mission_race_start_req, gc_ls_player_mission_race_start_ans> sender = new NetSender<gc_ls_player_mission_race_start_req, gc_ls_player_mission_race_start_ans>();
+		sender.GetReq().SetMoneyInfo(PlayerDataManager.instance.Get_player_money_info());
+		player_request_info requestInfo = sender.GetReq().GetRequestInfo();
 		if (!this.mIsRentMode)
 		{
-			requestInfo.SetPropTable(724, num2);
+			requestInfo.SetPropTable((short)PlayerRequestInfoPropType._CPROP_CHANGED_CAR_GASOLINE, gas);
 		}
 		requestInfo.SetPropTable(305, selectedSpecialMissionNo);
 		requestInfo.SetPropTable(307, StageManager.instance.raceNo);
-		requestInfo.SetPropTable(211, propTable);
+		requestInfo.SetPropTable(211, raceMode);
 		requestInfo.SetPropTable(201, selectedSpecialMissionDifficultyNo);
-		requestInfo.SetPropTable(303, (int)this.mSelectCarNo);
-		requestInfo.SetPropTable(324, num);
-		instance.GetReq().SetRequestInfo(requestInfo);
-		instance.GetReq().SetGameItems(this.mRaceItemList.ToArray());
+		requestInfo.SetPropTable((short)PlayerRequestInfoPropType._CPROP_SELECTED_CAR_NO, (int)this.mSelectCarNo);
+		requestInfo.SetPropTable(324, carLevel);
+		sender.GetReq().SetRequestInfo(requestInfo);
+		sender.GetReq().SetGameItems(this.mRaceItemList.ToArray());
 		if (this.mIsRentMode)
 		{
-			instance.GetReq().SetRentPlayerNo(this.mSelectRentUserNo);
+			sender.GetReq().SetRentPlayerNo(this.mSelectRentUserNo);
 		}
-		instance.Send(delegate(gc_ls_player_mission_race_start_ans answer)
+		sender.Send(delegate(gc_ls_player_mission_race_start_ans answer)
 		{
-			gc_ls_player_mission_race_start_ans gc_ls_player_mission_race_start_ans = answer;
-			int result = gc_ls_player_mission_race_start_ans.GetResult();
+			int result = answer.GetResult();
 			if (result == 1)
 			{
-				int propTable2 = gc_ls_player_mission_race_start_ans.GetAnswerInfo().GetPropTable(15235);
-				if (propTable2 > 0)
+				int achieveToken = answer.GetAnswerInfo().GetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_PLAYER_ACHIEVE_KEY);
+				if (achieveToken > 0)
 				{
-					GoogleAchieveManager.SendAchievement(propTable2);
+					GoogleAchieveManager.SendAchievement(achieveToken);
 				}
 				// selectedSpecialMissionDifficultyNo is a local captured by the callback, so the
 				// event matches the difficulty that was sent. Values outside 1 to 6 send no event.
@@ -485,20 +479,20 @@ public partial class GarageUIManager : MonoBehaviour {
 					PartytrackPlugIn.SendEvent(Party.PartytrackData.Activity.FIRST_SPECIAL_MISSION_D6_START);
 					break;
 				}
-				RaceManager.raceServerKey = gc_ls_player_mission_race_start_ans.GetAnswerInfo().GetPropTable(732);
+				RaceManager.raceServerKey = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_RANDOM_TICK_KEY);
 				// Unlike the other Start methods, the car table is updated before the money info
 				// here. ShowPlayerCoin still runs after the money update, so the coin display
 				// shows the new balance.
-				DataManager.instance.UpdatePlayerCarInfoDic(gc_ls_player_mission_race_start_ans.GetCarTableInfo().GetCarTable());
-				DataManager.instance.UpdatePlayerMoneyInfo(gc_ls_player_mission_race_start_ans.GetMoneyInfo().GetPropTable());
+				DataManager.instance.UpdatePlayerCarInfoDic(answer.GetCarTableInfo().GetCarTable());
+				DataManager.instance.UpdatePlayerMoneyInfo(answer.GetMoneyInfo().GetPropTable());
 				this.ShowPlayerCoin();
-				int itemNo = gc_ls_player_mission_race_start_ans.GetAnswerInfo().GetPropTable(709);
-				int propTable3 = gc_ls_player_mission_race_start_ans.GetAnswerInfo().GetPropTable(710);
-				int propTable4 = gc_ls_player_mission_race_start_ans.GetAnswerInfo().GetPropTable(711);
-				short[] array = new short[gc_ls_player_mission_race_start_ans.GetGameItems().Length];
-				Array.Copy(gc_ls_player_mission_race_start_ans.GetGameItems(), array, gc_ls_player_mission_race_start_ans.GetGameItems().Length);
-				game_car_level_stat_info levelStatInfo = new game_car_level_stat_info(gc_ls_player_mission_race_start_ans.GetCarLevelStatInfo());
-				base.StartCoroutine(this.InitSpecialMissionRace(itemNo, propTable3, propTable4, array, levelStatInfo));
+				int teamSkillLv = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT1);
+				int teamSkillDur = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT2);
+				int teamSkillVol = answer.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_START_RACE_RESULT3);
+				short[] gameItems = new short[answer.GetGameItems().Length];
+				Array.Copy(answer.GetGameItems(), gameItems, answer.GetGameItems().Length);
+				game_car_level_stat_info levelStatInfo = new game_car_level_stat_info(answer.GetCarLevelStatInfo());
+				base.StartCoroutine(this.InitSpecialMissionRace(teamSkillLv, teamSkillDur, teamSkillVol, gameItems, levelStatInfo));
 			}
 			else if (result == 23201)
 			{
@@ -528,10 +522,10 @@ public partial class GarageUIManager : MonoBehaviour {
 			BinaryReader binaryReader = new BinaryReader(memoryStream);
 			int count = binaryReader.ReadInt32();
 			BZip2InputStream bZip2InputStream = new BZip2InputStream(memoryStream);
-			byte[] array = new byte[count];
-			bZip2InputStream.Read(array, 0, array.Length);
+			byte[] buffer = new byte[count];
+			bZip2InputStream.Read(buffer, 0, buffer.Length);
 			bZip2InputStream.Close();
-			result = array;
+			result = buffer;
 		}
 		catch (Exception)
 		{
@@ -712,8 +706,8 @@ public partial class GarageUIManager : MonoBehaviour {
 			player_car_info playerCarInfo = GarageUIManager.garageDataManager.GetPlayerCarInfo(this.mSelectCarNo);
 			// Key 722 is read as the maximum fuel and key 724 as the current fuel. Key 724 is also
 			// the value the Start methods send in the race request.
-			int maxGas = playerCarInfo.GetPropTable(722);
-			int curGas = playerCarInfo.GetPropTable(724);
+			int maxGas = playerCarInfo.GetPropTable((int)PropType.CAR_FUEL_MAX);
+			int curGas = playerCarInfo.GetPropTable((int)PropType.CAR_FUEL);
 			this.garageScrollList.spendGasSuccess += new GarageScrollList.SpendGasSuccess(this.SpendGasComplete);
 			this.garageScrollList.SpendGasBar(maxGas, curGas, this.mCurRemainGas, this.mSelectCarNo);
 		}
