@@ -1252,7 +1252,7 @@ public class GameUIHandler : MonoBehaviour
             RequestErrorHandler.instance.SetDisableScreen(false);
             if (player_result == 1)
             {
-                int achiveNo = ans.GetAnswerInfo().GetPropTable((short)15235);
+                int achiveNo = ans.GetAnswerInfo().GetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_PLAYER_ACHIEVE_KEY);
                 // An achievement is sent only for numbers above 0.
                 if (achiveNo > 0)
                 {
@@ -1288,7 +1288,7 @@ public class GameUIHandler : MonoBehaviour
             {
                 // 챌린지 게임 모드 종료
                 // 오픈 팝업
-                LeagueManager.instance.UpdateLeagueProgress(ans.GetAnswerInfo().GetPropTable((short)794));
+                LeagueManager.instance.UpdateLeagueProgress(ans.GetAnswerInfo().GetPropTable((short)PlayerAnswerInfoPropType._CPROP_PLAYER_LAST_COMPLTED_LEAGUE_NO));
                 // Result 23203 ends the league: the screen stays on the race until the reload
                 // succeeds.
                 StartCoroutine(LeagueManager.instance.ReloadLeagueData(OnReloadLeagueData));
@@ -1408,7 +1408,7 @@ public class GameUIHandler : MonoBehaviour
             RequestErrorHandler.instance.SetDisableScreen(false);
             if (player_result == 1)
             {
-                int achiveNo = ans.GetAnswerInfo().GetPropTable((short)15235);
+                int achiveNo = ans.GetAnswerInfo().GetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_PLAYER_ACHIEVE_KEY);
                 if (achiveNo > 0)
                 {
                     GoogleAchieveManager.SendAchievement(achiveNo);
@@ -1566,7 +1566,7 @@ public class GameUIHandler : MonoBehaviour
             RequestErrorHandler.instance.SetDisableScreen(false);
             if (player_result == 1)
             {
-                int achiveNo = ans.GetAnswerInfo().GetPropTable((short)15235);
+                int achiveNo = ans.GetAnswerInfo().GetPropTable((short)MT17DataTypes.PROP_TABLE_TYPE_ENUM.PROP_PLAYER_ACHIEVE_KEY);
                 if (achiveNo > 0)
                 {
                     GoogleAchieveManager.SendAchievement(achiveNo);

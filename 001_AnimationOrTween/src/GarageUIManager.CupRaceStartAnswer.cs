@@ -52,7 +52,7 @@ public partial class GarageUIManager : MonoBehaviour
 				DataManager.instance.UpdatePlayerCarInfoDic(ans.GetCarTableInfo().GetCarTable());
 				DataManager.instance.UpdatePlayerMoneyInfo(ans.GetMoneyInfo().GetPropTable());
 				garage.ShowPlayerCoin();
-				int remainChance = ans.GetAnswerInfo().GetPropTable(533);
+				int remainChance = ans.GetAnswerInfo().GetPropTable((short)tellalix.protocol.EANSWER_INFO.REMIAN_COUNT);
 				CupManager.instance.UpdateRemainChance(classNo, remainChance);
 				// The answer's tables are copied into new objects before the coroutine starts, so
 				// the race setup holds its own copies rather than the answer's instances.

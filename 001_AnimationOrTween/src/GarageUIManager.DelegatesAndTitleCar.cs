@@ -238,8 +238,8 @@ public partial class GarageUIManager : MonoBehaviour
     /// </summary>
     private void SetCrewInfo()
     {
-        mEngineerStateInfo = GetCrewLevelStatInfo(crewDataManager.playerCrewSetInfo.GetPropTable((short)690));
-        mManagerStateInfo = GetCrewLevelStatInfo(crewDataManager.playerCrewSetInfo.GetPropTable((short)691));
+        mEngineerStateInfo = GetCrewLevelStatInfo(crewDataManager.playerCrewSetInfo.GetPropTable((short)player_crew_set_info_prop._engineer_crew_no));
+        mManagerStateInfo = GetCrewLevelStatInfo(crewDataManager.playerCrewSetInfo.GetPropTable((short)player_crew_set_info_prop._manager_crew_no));
     }
 
     private game_crew_level_stat_info GetCrewLevelStatInfo(int crewNo)
@@ -250,7 +250,7 @@ public partial class GarageUIManager : MonoBehaviour
             return null;
         }
 
-        short crewLv = (short)playerCrewInfo.GetPropTable((short)685);
+        short crewLv = (short)playerCrewInfo.GetPropTable((short)PropConstant.Ids.crew_level);
         return crewDataManager.gameCrewInfo[(short)crewNo].GetLevelStatTableInfo().GetLevelStatTable()[crewLv];
     }
 

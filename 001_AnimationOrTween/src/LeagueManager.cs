@@ -582,7 +582,7 @@ public class LeagueManager {
 
             int result = answer.GetResult();
             if ( result == 1 ) {
-                Int32 progress = answer.GetAnswerInfo().GetPropTable( (short)794 );
+                Int32 progress = answer.GetAnswerInfo().GetPropTable( (short)PlayerAnswerInfoPropType._CPROP_PLAYER_LAST_COMPLTED_LEAGUE_NO );
 
                 // 리그 서포터에서 슈퍼리그를 정산해 줬을 때 리그 정보가 오면
                 if ( progress == 1 ) {
@@ -720,7 +720,7 @@ public class LeagueManager {
             int result = answer.GetResult();
             if ( result == 1 ) {
 
-                Int32 progress = answer.GetAnswerInfo().GetPropTable( (short)794 );
+                Int32 progress = answer.GetAnswerInfo().GetPropTable( (short)PlayerAnswerInfoPropType._CPROP_PLAYER_LAST_COMPLTED_LEAGUE_NO );
 
                 if ( progress == 1 && m_leagueProgress != 1 ) {
                     m_leagueInfo = new game_league_info( answer.GetLeagueInfo() );
@@ -782,7 +782,7 @@ public class LeagueManager {
             else {
                 // Fail.
                 if ( result == (int)ActionResult.RESULT_LEAGUE_ALREADY_FINISHED ) {
-                    instance.UpdateLeagueProgress( answer.GetAnswerInfo().GetPropTable( (short)794 ) );
+                    instance.UpdateLeagueProgress( answer.GetAnswerInfo().GetPropTable( (short)PlayerAnswerInfoPropType._CPROP_PLAYER_LAST_COMPLTED_LEAGUE_NO ) );
                 }
             }
 

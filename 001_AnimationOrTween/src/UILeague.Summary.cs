@@ -37,8 +37,8 @@ public partial class UILeague : MonoBehaviour
 		short finalRank = 0;
 		foreach (KeyValuePair<short, player_league_rank_info> rankInfo in LeagueManager.instance.league_final_rank_table.GetLeagueRankTable())
 		{
-			uint high = (uint)rankInfo.Value.GetPropTable((short)213);
-			uint low = (uint)rankInfo.Value.GetPropTable((short)212);
+			uint high = (uint)rankInfo.Value.GetPropTable(CommonDefinesLeague.LEAGUE_RACE_RANK_INFO_KEY__OWN_ID_H);
+			uint low = (uint)rankInfo.Value.GetPropTable(CommonDefinesLeague.LEAGUE_RACE_RANK_INFO_KEY__OWN_ID_L);
 			if ((((long)high << 32) | (long)low) == AuthConnector.playerID)
 			{
 				finalRank = rankInfo.Key;
@@ -95,7 +95,7 @@ public partial class UILeague : MonoBehaviour
 				uint low = (uint)rankInfo.Value.GetPropTable((short)CardEtt.player_league_race_rank_table_info_low_reg_guid);
 
 				goRank.transform.Find("Rank").GetComponent<UILabel>().text = rankInfo.Key.ToString();
-				goRank.transform.Find("Nickname").GetComponent<UILabel>().text = rankInfo.Value.GetTextTable((short)403);
+				goRank.transform.Find("Nickname").GetComponent<UILabel>().text = rankInfo.Value.GetTextTable(CommonDefinesLeague.LEAGUE_RACE_RANK_INFO_KEY__NAME);
 				goRank.transform.Find("RaceTime").GetComponent<UILabel>().text = Common.Util.IsEmptyRaceTime(raceTime) ? string.Empty : Common.Util.RaceTimeToString(raceTime);
 				goRank.transform.Find("Highlight").gameObject.SetActive((((long)high << 32) | (long)low) == AuthConnector.playerID);
 			}

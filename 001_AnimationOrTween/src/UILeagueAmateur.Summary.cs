@@ -33,8 +33,8 @@ public partial class UILeagueAmateur : MonoBehaviour {
 	{
 		Int16 finalRank = 0;
 		foreach( KeyValuePair<Int16, player_league_rank_info> pair in LeagueManager.instance.league_final_rank_table.GetLeagueRankTable() ){
-			UInt32 playerIdUpper = (UInt32)pair.Value.GetPropTable( 213 );
-			UInt32 playerIdLower = (UInt32)pair.Value.GetPropTable( 212 );
+			UInt32 playerIdUpper = (UInt32)pair.Value.GetPropTable( CommonDefinesLeague.LEAGUE_RACE_RANK_INFO_KEY__OWN_ID_H );
+			UInt32 playerIdLower = (UInt32)pair.Value.GetPropTable( CommonDefinesLeague.LEAGUE_RACE_RANK_INFO_KEY__OWN_ID_L );
 			if( (((Int64)playerIdUpper << 32) | (Int64)playerIdLower)==AuthConnector.playerID ){
 				finalRank = pair.Key;
 			}
@@ -78,12 +78,12 @@ public partial class UILeagueAmateur : MonoBehaviour {
 				goRank.name = infoRanking.Key.ToString();
 				goRank.transform.localPosition = trackRankPos[infoRanking.Key];
 
-				UInt32 playerIdUpper = (UInt32)infoRanking.Value.GetPropTable( 213 );
-				UInt32 playerIdLower = (UInt32)infoRanking.Value.GetPropTable( 212 );
-				int    raceTime      = infoRanking.Value.GetPropTable( 361 );
+				UInt32 playerIdUpper = (UInt32)infoRanking.Value.GetPropTable( CommonDefinesLeague.LEAGUE_RACE_RANK_INFO_KEY__OWN_ID_H );
+				UInt32 playerIdLower = (UInt32)infoRanking.Value.GetPropTable( CommonDefinesLeague.LEAGUE_RACE_RANK_INFO_KEY__OWN_ID_L );
+				int    raceTime      = infoRanking.Value.GetPropTable( CommonDefinesLeague.LEAGUE_RACE_RANK_INFO_KEY__LAST_RACE_TIME );
 
 				goRank.transform.Find("Rank").GetComponent<UILabel>().text = infoRanking.Key.ToString();
-				goRank.transform.Find("Nickname").GetComponent<UILabel>().text = infoRanking.Value.GetTextTable( 403 );
+				goRank.transform.Find("Nickname").GetComponent<UILabel>().text = infoRanking.Value.GetTextTable( CommonDefinesLeague.LEAGUE_RACE_RANK_INFO_KEY__NAME );
 				goRank.transform.Find("RaceTime").GetComponent<UILabel>().text = Util.IsEmptyRaceTime(raceTime) ? string.Empty : Util.RaceTimeToString(raceTime);
 				goRank.transform.Find("Highlight").gameObject.SetActive( (((Int64)playerIdUpper << 32) | (Int64)playerIdLower)==AuthConnector.playerID );
 			}
