@@ -237,9 +237,9 @@ public class UIClanCreate : MonoBehaviour
 
         // isBack only selects a different popup type; the OK handler is the same in both cases.
         if (isBack)
-            popupUIManager.OpenSinglePopup(strPopUpTitle, strPopupString, Localization.Localize("OK"), 15);
+            popupUIManager.OpenSinglePopup(strPopUpTitle, strPopupString, Localization.Localize("OK"), (int)PopupUIManager.POPUP_TYPE.POPUP_ERR_BACK_SCENE);
         else
-            popupUIManager.OpenSinglePopup(strPopUpTitle, strPopupString, Localization.Localize("OK"), 1);
+            popupUIManager.OpenSinglePopup(strPopUpTitle, strPopupString, Localization.Localize("OK"), (int)PopupUIManager.POPUP_TYPE.POPUP_ERR_NORMAL);
     }
 
     public void OnOkBtn(int popupType)

@@ -196,9 +196,9 @@ public class UIClanRecommend : MonoBehaviour {
 		popupUIManager.pushSinglePopupBtn += OnOkBtn;
 		popupUIManager.pushPopupCloseBtn += OnOkBtn;
 		if(isBack)
-			popupUIManager.OpenSinglePopup(title, desc, Localization.Localize("OK"), 15);
+			popupUIManager.OpenSinglePopup(title, desc, Localization.Localize("OK"), (int)PopupUIManager.POPUP_TYPE.POPUP_ERR_BACK_SCENE);
 		else
-			popupUIManager.OpenSinglePopup(title, desc, Localization.Localize("OK"), 1);
+			popupUIManager.OpenSinglePopup(title, desc, Localization.Localize("OK"), (int)PopupUIManager.POPUP_TYPE.POPUP_ERR_NORMAL);
 	}
 	/// <summary>
 	/// Every error popup type re-requests the recommended list, not the last search.

@@ -524,12 +524,12 @@ public class UICupHistory : MonoBehaviour {
         {
             // Type 15 makes OK return to the cup menu, through OnOkBtn.
             popupUIManager.OpenSinglePopup(title, message,
-                 Localization.Localize("OK"), 15);
+                 Localization.Localize("OK"), (int)PopupUIManager.POPUP_TYPE.POPUP_ERR_BACK_SCENE);
         }
         else
         {
             popupUIManager.OpenSinglePopup(title, message,
-                 Localization.Localize("OK"), 1);
+                 Localization.Localize("OK"), (int)PopupUIManager.POPUP_TYPE.POPUP_ERR_NORMAL);
         }
 	}
 

@@ -901,8 +901,8 @@ public class UICupMain : MonoBehaviour
         // isBack selects type 15, which reloads the cup screen on OK; otherwise type 1 only clears
         // the selection.
         if(isBack)
-            popupUIManager.OpenSinglePopup(popupTitle, popupDesc, Localization.Localize("OK"), 15);
+            popupUIManager.OpenSinglePopup(popupTitle, popupDesc, Localization.Localize("OK"), (int)PopupUIManager.POPUP_TYPE.POPUP_ERR_BACK_SCENE);
         else
-            popupUIManager.OpenSinglePopup(popupTitle, popupDesc, Localization.Localize("OK"), 1);
+            popupUIManager.OpenSinglePopup(popupTitle, popupDesc, Localization.Localize("OK"), (int)PopupUIManager.POPUP_TYPE.POPUP_ERR_NORMAL);
     }
 }

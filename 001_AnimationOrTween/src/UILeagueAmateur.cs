@@ -527,9 +527,9 @@ public partial class UILeagueAmateur : MonoBehaviour {
 		if(isBack)
 		{
 			// The popup type passed here decides where OnOkBtn goes.
-			popupUIManager.OpenSinglePopup (title, message, Localization.Localize("OK"), 15);
+			popupUIManager.OpenSinglePopup (title, message, Localization.Localize("OK"), (int)PopupUIManager.POPUP_TYPE.POPUP_ERR_BACK_SCENE);
 		}else{
-			popupUIManager.OpenSinglePopup (title, message, Localization.Localize("OK"), 1);		
+			popupUIManager.OpenSinglePopup (title, message, Localization.Localize("OK"), (int)PopupUIManager.POPUP_TYPE.POPUP_ERR_NORMAL);		
 		}
 	}
 
