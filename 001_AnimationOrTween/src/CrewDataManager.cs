@@ -553,8 +553,8 @@ public class CrewDataManager
 
                 // The bonus shown for hitting the coin cap is read from the scout table, not from
                 // the answer.
-                int value2 =scoutInfo.GetPropTable((short)game_scout_info_prop._crew_max_get_money_value);
-                maxLevelCoinValue = value2;
+                int maxGetMoneyValue =scoutInfo.GetPropTable((short)game_scout_info_prop._crew_max_get_money_value);
+                maxLevelCoinValue = maxGetMoneyValue;
 
                 dataMan.UpdatePlayerMoneyInfo(newPlayerMoneyInfo.GetPropTable());
                 dataMan.UpdatePlayerCrewTable(receiveCrewInfoTable);
@@ -616,30 +616,30 @@ public class CrewDataManager
                 // answers with 0 keeps the locally equipped crew, so a draw never empties an
                 // assigned role.
                 player_crew_set_info newCrewSetInfo = new player_crew_set_info();
-                int value3 = newPlayerCrewSetInfo.GetPropTable(((short)player_crew_set_info_prop._driver_crew_no));
-                int value4 = newPlayerCrewSetInfo.GetPropTable(((short)player_crew_set_info_prop._mechanic_crew_no));
-                int value5 = newPlayerCrewSetInfo.GetPropTable(((short)player_crew_set_info_prop._engineer_crew_no));
-                int value6 = newPlayerCrewSetInfo.GetPropTable(((short)player_crew_set_info_prop._manager_crew_no));
+                int driverCrewNo = newPlayerCrewSetInfo.GetPropTable(((short)player_crew_set_info_prop._driver_crew_no));
+                int mechanicCrewNo = newPlayerCrewSetInfo.GetPropTable(((short)player_crew_set_info_prop._mechanic_crew_no));
+                int engineerCrewNo = newPlayerCrewSetInfo.GetPropTable(((short)player_crew_set_info_prop._engineer_crew_no));
+                int managerCrewNo = newPlayerCrewSetInfo.GetPropTable(((short)player_crew_set_info_prop._manager_crew_no));
 
                 // Only nonzero server values override; a server answer that really clears a slot
                 // cannot take effect through this path.
-                if (value3 != 0)
-                    newCrewSetInfo.SetPropTable((short)player_crew_set_info_prop._driver_crew_no, value3);
+                if (driverCrewNo != 0)
+                    newCrewSetInfo.SetPropTable((short)player_crew_set_info_prop._driver_crew_no, driverCrewNo);
                 else
                     newCrewSetInfo.SetPropTable((short)player_crew_set_info_prop._driver_crew_no, m_myDriveNo);
 
-                if (value4 != 0)
-                    newCrewSetInfo.SetPropTable((short)player_crew_set_info_prop._mechanic_crew_no, value4);
+                if (mechanicCrewNo != 0)
+                    newCrewSetInfo.SetPropTable((short)player_crew_set_info_prop._mechanic_crew_no, mechanicCrewNo);
                 else
                     newCrewSetInfo.SetPropTable((short)player_crew_set_info_prop._mechanic_crew_no, m_myMechanicNo);
 
-                if (value5 != 0)
-                    newCrewSetInfo.SetPropTable((short)player_crew_set_info_prop._engineer_crew_no, value5);
+                if (engineerCrewNo != 0)
+                    newCrewSetInfo.SetPropTable((short)player_crew_set_info_prop._engineer_crew_no, engineerCrewNo);
                 else
                     newCrewSetInfo.SetPropTable((short)player_crew_set_info_prop._engineer_crew_no, m_myEngineerNo);
 
-                if (value6 != 0)
-                    newCrewSetInfo.SetPropTable((short)player_crew_set_info_prop._manager_crew_no, value6);
+                if (managerCrewNo != 0)
+                    newCrewSetInfo.SetPropTable((short)player_crew_set_info_prop._manager_crew_no, managerCrewNo);
                 else
                     newCrewSetInfo.SetPropTable((short)player_crew_set_info_prop._manager_crew_no, m_myManagerNo);
                 

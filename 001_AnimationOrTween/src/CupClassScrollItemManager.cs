@@ -234,12 +234,12 @@ public class CupClassScrollItemManager : MonoBehaviour
 				// A class counts as cleared when any history table's first summary matches this
 				// cup and class. The history shown is then read by m_triger.historyNum, which was
 				// set from IsClassHistoryExsit, not by the matching key.
-				foreach(var pike in DataManager.instance.historyRankTableDic)
+				foreach(var historyRank in DataManager.instance.historyRankTableDic)
 				{
-					if(pike.Value.Value.summaryInfos.Count == 0) continue;
+					if(historyRank.Value.Value.summaryInfos.Count == 0) continue;
 					
-					if(pike.Value.Value.summaryInfos[0].GetPropTable((int)EN_CUP_INFO.Int_Cup_No) ==  m_triger.cupNum &&
-						pike.Value.Value.summaryInfos[0].GetPropTable((int)EN_CUP_INFO.Int_Cup_Class_No) == m_triger.classNum)
+					if(historyRank.Value.Value.summaryInfos[0].GetPropTable((int)EN_CUP_INFO.Int_Cup_No) ==  m_triger.cupNum &&
+						historyRank.Value.Value.summaryInfos[0].GetPropTable((int)EN_CUP_INFO.Int_Cup_Class_No) == m_triger.classNum)
 					{
 						isCleared = true;
 						break;
@@ -753,16 +753,16 @@ catch (System.Exception)
         {
             foreach (var playerCarInfo in DataManager.instance.playerCarDictionary)
             {
-                var dmc = playerCarInfo.Key;
-                var gameCarInfo = GarageDataManager.instance.GetGameCarInfo(dmc);
+                var carNo = playerCarInfo.Key;
+                var gameCarInfo = GarageDataManager.instance.GetGameCarInfo(carNo);
                 // The car grade comes from the key by integer division, for example 3012 / 1000 =
                 // 3.
-                if (gameCarInfo.GetPropTable(spr_left) == (int)EN_CHECK.Allow && (m_triger.limitCarGrade == (dmc / (int)1000)))   // 조건부합 차량을 가지고 있는 경우
+                if (gameCarInfo.GetPropTable(spr_left) == (int)EN_CHECK.Allow && (m_triger.limitCarGrade == (carNo / 1000)))   // 조건부합 차량을 가지고 있는 경우
                 {
                     m_spSuite_Left.gameObject.SetActive(true);
                 }
 
-                if (gameCarInfo.GetPropTable(spr_right) == (int)EN_CHECK.Allow && (m_triger.limitCarGrade == (dmc / (int)1000)))
+                if (gameCarInfo.GetPropTable(spr_right) == (int)EN_CHECK.Allow && (m_triger.limitCarGrade == (carNo / 1000)))
                 {
                     m_spSuite_Right.gameObject.SetActive(true);
                 }

@@ -1401,10 +1401,10 @@ public class GarageDataManager
                 {
                     // A card the player did not hold before is reported with its full count from
                     // the answer.
-                    int pacth = pair.Value.GetPropTable((short)PLAYER_CARD_INFO.CARD_CNT);
-                    if (pacth != 0)
+                    int cardCount = pair.Value.GetPropTable((short)PLAYER_CARD_INFO.CARD_CNT);
+                    if (cardCount != 0)
                     {
-                        cardDic.Add(pair.Key, pacth);
+                        cardDic.Add(pair.Key, cardCount);
                     }
                 }
             }

@@ -1104,16 +1104,16 @@ public partial class GarageUIManager : MonoBehaviour
 
         SetCrewInfo();
 
-        GameObject eheh = GameObject.Find("Panel-Popup");
-        UIPanel popup_panel = eheh.GetComponent<UIPanel>();
+        GameObject popup_object = GameObject.Find("Panel-Popup");
+        UIPanel popup_panel = popup_object.GetComponent<UIPanel>();
         if (popupUIManager == null)
         {
             popupUIManager = popup_panel.GetComponent<PopupUIManager>();
         }
 
         // Get UIPanel shop_panel of Panel-Shop
-        GameObject ted = GameObject.Find("Panel-Shop");
-        UIPanel shop_panel = ted.GetComponent<UIPanel>();
+        GameObject shop_object = GameObject.Find("Panel-Shop");
+        UIPanel shop_panel = shop_object.GetComponent<UIPanel>();
         if (shopUIManager == null)
         {
             shopUIManager = shop_panel.GetComponent<ShopUIManager>();

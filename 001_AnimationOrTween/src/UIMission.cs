@@ -538,11 +538,11 @@ public class UIMission : MonoBehaviour
     /// </summary>
     void OpenNewAreaPopUp()
     {
-        string mesage = string.Empty;
+        string message = string.Empty;
         
-        mesage = Localization.Localize("MUI_NEW_AREA_OPEN");
+        message = Localization.Localize("MUI_NEW_AREA_OPEN");
 
-        popUiMgr.OpenSinglePopup(Localization.Localize("TITLE_MISSION"), mesage, Localization.Localize("OK"), (int)PopupUIManager.SinglePopupButtonCase.CASE_CLOSE);
+        popUiMgr.OpenSinglePopup(Localization.Localize("TITLE_MISSION"), message, Localization.Localize("OK"), (int)PopupUIManager.SinglePopupButtonCase.CASE_CLOSE);
         StageManager.instance.NewAreaOpen = StageManager.MissionEnlargeState.None;
         clickEnable = false;
     }
