@@ -226,7 +226,8 @@ public class UIClanMember : MonoBehaviour
 			int clanMaxPlayerCount = DataManager.instance.clanMaxPlayerCount;
 			int memberCount = clanMgr.mClanMemberList.GetClanMemberList().Length;
 			goPanelTop.transform.Find("MemberCount/Sprite/Label").GetComponent<UILabel>().text = memberCount + "/" + clanMaxPlayerCount;
-			StartCoroutine(SetMemberInfo(lastVisitTime));
+			// Started by name so that Reload can stop it.
+			StartCoroutine("SetMemberInfo", lastVisitTime);
 		}
 		else
 		{
@@ -414,7 +415,9 @@ public class UIClanMember : MonoBehaviour
 
 	public void Reload()
 	{
-		// Old rows are cleared first; otherwise the new list is added next to them.
+		// Old rows are cleared first, and a build still running is stopped; otherwise the new list
+		// is added next to them.
+		StopCoroutine("SetMemberInfo");
 		clanMgr.RemoveChildren(trGrid);
 		clanMgr.RequestPlayerClanMemberList(OnClanMemberList);
 	}

@@ -162,6 +162,35 @@ public class ClanTests
 	}
 
 	[Fact]
+	public void AMemberKickedWhileTheListIsBuiltLeavesEachOtherMemberListedOnce()
+	{
+		var log = Host.Reset();
+		using (GameServer server = Host.Server())
+		{
+			// FALCONS has grown to twelve: the rows are still being built when the kick's answer comes.
+			for (long id = 1201; id <= 1208; id++)
+			{
+				server.Players[id] = Player.New(id, "WINGMAN", "US", 15301);
+				server.JoinClan(server.Players[id], server.Players[1001].Clan, (int)CLAN_PLAYER_CLASS.STANDARD);
+			}
+			StartAs(1001).OnClanClick();
+			Screen<UIClanner>("Clanner").OnClanMember();
+			Host.Shows(log, "UI Root/Camera/ClanMember(Clone)/goScroll/UIGrid/1/Left/Name: GOOSE");
+			UIClanMember members = GameObject.Find("UI Root/Camera/ClanMember(Clone)").GetComponent<UIClanMember>();
+			members.OnClanMember(members.transform.Find("goScroll/UIGrid/1/Edit").gameObject);
+			Assert.True(Host.Shown("UI Root/Camera/ClanMemberManagePopup(Clone)"));
+			UIClanMemberManage manage = GameObject.Find("UI Root/Camera/ClanMemberManagePopup(Clone)").GetComponent<UIClanMemberManage>();
+			Host.Ready(manage, "enableClick");
+			manage.OnKick();
+			Assert.True(PlayerLoop.RunUntil(() => server.Players[1002].Clan == null, 20f));
+			Host.Shows(log, "UI Root/Camera/ClanMember(Clone)/goPanelTop/MemberCount/Sprite/Label: 11/" + DataManager.instance.clanMaxPlayerCount);
+			PlayerLoop.Run(3f);
+			Assert.Equal(11, members.transform.Find("goScroll/UIGrid").childCount);
+			Assert.Empty(PlayerLoop.Exceptions);
+		}
+	}
+
+	[Fact]
 	public void AMemberWhoLeavesFindsTheMenuOpeningNonClanner()
 	{
 		var log = Host.Reset();
