@@ -337,9 +337,9 @@ public partial class UILeagueAmateur : MonoBehaviour {
 				break;
 			}
 		}
-		// Missing either record forces rank 5, even when the sum, counted with 0 for the missing
-		// race, fits a tier.
-		if( noRecordCount==1 || noRecordCount==2 ){
+		// Missing either record, or a race with no row of the player's, forces rank 5, even when the
+		// sum, counted with 0 for the missing race, fits a tier.
+		if( noRecordCount==1 || noRecordCount==2 || raceTimeList.Count<2 ){
 			rank = 5;
 		}
 
