@@ -178,10 +178,7 @@ public class ClanTests
 			Host.Shows(log, "UI Root/Camera/ClanMember(Clone)/goScroll/UIGrid/1/Left/Name: GOOSE");
 			UIClanMember members = GameObject.Find("UI Root/Camera/ClanMember(Clone)").GetComponent<UIClanMember>();
 			members.OnClanMember(members.transform.Find("goScroll/UIGrid/1/Edit").gameObject);
-			Assert.True(Host.Shown("UI Root/Camera/ClanMemberManagePopup(Clone)"));
-			UIClanMemberManage manage = GameObject.Find("UI Root/Camera/ClanMemberManagePopup(Clone)").GetComponent<UIClanMemberManage>();
-			Host.Ready(manage, "enableClick");
-			manage.OnKick();
+			Screen<UIClanMemberManage>("ClanMemberManagePopup").OnKick();
 			Assert.True(PlayerLoop.RunUntil(() => server.Players[1002].Clan == null, 20f));
 			Host.Shows(log, "UI Root/Camera/ClanMember(Clone)/goPanelTop/MemberCount/Sprite/Label: 11/" + DataManager.instance.clanMaxPlayerCount);
 			PlayerLoop.Run(3f);
